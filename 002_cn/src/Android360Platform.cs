@@ -1,0 +1,6 @@
+/// <summary>
+/// Overrides nothing, so every call uses the BasePlat defaults.
+/// </summary>
+public class Android360Platform : BasePlat
+{
+}

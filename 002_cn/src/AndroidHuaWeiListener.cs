@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no callbacks; everything comes from BaseListener.
+/// </summary>
+public class AndroidHuaWeiListener : BaseListener
+{
+
+	
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Overrides nothing, so every call uses the BasePlat defaults.
+/// </summary>
+public class AndroidNDuoPlatform : BasePlat
+{
+	public AndroidNDuoPlatform ()
+	{
+		
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no callbacks; everything comes from BaseListener.
+/// </summary>
+public class AndroidOPPOListener : BaseListener
+{
+	
+}

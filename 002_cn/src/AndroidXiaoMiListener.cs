@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no callbacks; everything comes from BaseListener.
+/// </summary>
+public class AndroidXiaoMiListener : BaseListener
+{
+	
+
+	
+}

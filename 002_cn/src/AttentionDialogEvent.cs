@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class AttentionDialogEvent : BaseEvent{
+
+    /// <summary>
+    /// All three buttons only close window 462; none sends anything first.
+    /// </summary>
+    public void OnCancelAttentionBtnClick()
+    {
+        WndMgr.Instance().CloseWnd(462);
+    }
+
+    public void OnCloseBtnClick()
+    {
+        WndMgr.Instance().CloseWnd(462);
+    }
+
+    public void OnLeaveMsgBtnClick()
+    {
+        WndMgr.Instance().CloseWnd(462);
+    }
+}

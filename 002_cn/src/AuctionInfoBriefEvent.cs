@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class AuctionInfoBriefEvent : BaseEvent {
+    private AuctionInfoBriefWnd wnd;
+
+	/// <summary>
+	/// Start instead of Show, so the listener is added on first activation.
+	/// </summary>
+	void Start () {
+        wnd = (AuctionInfoBriefWnd)WndMgr.Instance().GetWnd(517);
+        UpdateInfor();
+        Messenger.AddListener(10500, UpdateInfor);
+	}
+
+    public override void Close()
+    {
+        // Removed before base.Close destroys the object.
+        Messenger.RemoveListener(10500, UpdateInfor);
+        base.Close();
+    }
+
+    void UpdateInfor()
+    {
+        wnd.UpdatePlayerInfor();
+    }
+
+    void OnBtnClick()
+    {
+        WndMgr.Instance().ShowWnd(150);
+    }
+
+    void OnVipBtnClick()
+    {
+        WndMgr.Instance().ShowWnd(481);
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The differing type-parameter counts let all four delegates share one name.
+/// </summary>
+public delegate void Callback();
+
+public delegate void Callback<T>(T arg1);
+
+public delegate void Callback<T, U>(T arg1, U arg2);
+
+public delegate void Callback<T, U, V>(T arg1, U arg2, V arg3);

@@ -1,0 +1,119 @@
+using UnityEngine;
+
+public class CatchSlaveEvent : BaseEvent
+{
+	private CatchSlaveWnd wnd;
+	private uint selectPosition;
+	// Use this for initialization
+	void Start ()
+	{
+		wnd = (CatchSlaveWnd)WndMgr.Instance().GetWnd(220);
+		
+		Messenger.AddListener(10320, OnHuntSlaveRush);
+		Messenger.AddListener(10500, OnUserUpdate);
+		Messenger.AddListener<int, string>(10311, OnHuntSlaveJudge);
+
+		Messenger.AddListener(68, OnGoToBattle);
+	}
+
+	public override void Close()
+	{
+		Messenger.RemoveListener(10320, OnHuntSlaveRush);
+		Messenger.RemoveListener(10500, OnUserUpdate);
+		Messenger.RemoveListener<int, string>(10311, OnHuntSlaveJudge);
+
+		Messenger.RemoveListener(68, OnGoToBattle);
+		base.Close();
+	}
+
+	private void OnUserUpdate()
+	{
+		wnd.UpDateSilver();
+	}
+
+	private void OnHuntSlaveRush()
+	{
+		Debug.LogWarning("SlaveRush");
+	}
+
+	private void OnGoToBattle()
+	{
+        WndMgr.Instance().SetShowing(false);
+		WndMgr.Instance().CloseWnd (220);
+	}
+
+	private void OnHuntSlaveJudge(int type, string name)
+	{
+		if(type == 0)
+		{
+			BattleMgr.GetIns().ToggleID = -2;
+			WndMgr.Instance().ShowWnd(510);
+			SessionMgr.Instance().SendHuntSlaveRush((uint)wnd.SlaveIndex, selectPosition);
+		}
+		else
+		{
+			DialogWnd dialogWnd = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+            if (null == dialogWnd) { return; }
+			dialogWnd.SetTitle("抓战俘");
+			dialogWnd.SetTxt(BaseData.GetInst().GetTips(201014,name));		//消耗XXX0银币进行战斗，战斗必须胜利，是否确定抓捕{0}
+			dialogWnd.SetOKBtnClickDelegate(this.gameObject, "OnOkBtnClick");
+		}
+		
+	}
+	
+	private void OnOkBtnClick()
+	{
+		BattleMgr.GetIns().ToggleID = -2;
+		WndMgr.Instance().ShowWnd(510);
+		SessionMgr.Instance().SendHuntSlaveRush((uint)wnd.SlaveIndex, selectPosition);
+	}
+	/// <summary>
+	/// 确认1按钮点击事件
+	/// </summary>
+	private void OnCatch1BtnClick()
+	{
+		
+		selectPosition = 0;
+		SessionMgr.Instance().SendHuntSlaveJudge((uint)wnd.SlaveIndex, selectPosition);
+	}
+	/// <summary>
+	/// 确认2按钮点击事件
+	/// </summary>
+	private void OnCatch2BtnClick()
+	{
+		selectPosition = 1;
+		SessionMgr.Instance().SendHuntSlaveJudge((uint)wnd.SlaveIndex, selectPosition);
+	}
+	/// <summary>
+	/// 确认3按钮点击事件
+	/// </summary>
+	private void OnCatch3BtnClick()
+	{
+		selectPosition = 2;
+		SessionMgr.Instance().SendHuntSlaveJudge((uint)wnd.SlaveIndex, selectPosition);
+	}
+	/// <summary>
+	/// 刷新按钮点击时间
+	/// </summary>
+	private void OnRefreshBtnClick()
+	{
+		int silver = (int)PlayerInfo.GetIns().lv * 50;
+		if(silver > PlayerInfo.GetIns().silver)
+		{
+             GameTools.ShowTips(201017);
+		}
+		else
+		{
+			SessionMgr.Instance().SendHuntSlaveRefresh(1);
+		}
+		
+	}
+	/// <summary>
+	/// 返回按钮点击事件
+	/// </summary>
+	private void OnBackBtnClick()
+	{
+		WndMgr.Instance().CloseWnd(220);
+        
+	}
+}

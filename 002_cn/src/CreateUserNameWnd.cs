@@ -1,0 +1,6 @@
+/// <summary>
+/// Window with no behaviour of its own beyond BaseWnd.
+/// </summary>
+public class CreateUserNameWnd : BaseWnd
+{
+}

@@ -1,0 +1,18 @@
+using Data;
+using UnityEngine;
+
+public class CustomServiceDialogEvent : BaseEvent
+{
+	public CustomServiceDialogEvent()
+	{
+	}
+	
+	/// <summary>
+	/// Back returns from window 364 to window 360.
+	/// </summary>
+	void OnBackBtnClick()
+	{
+		WndMgr.Instance().CloseWnd(364);
+		WndMgr.Instance().ShowWnd(360);
+	}
+}

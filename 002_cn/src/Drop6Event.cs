@@ -1,0 +1,85 @@
+using UnityEngine;
+using Wnd;
+using Vo;
+public class Drop6Event : BaseEvent
+{
+    Drop6Wnd wnd;
+    public override void Show()
+    {
+        base.Show();
+        WndMgr.Instance().SetShowing(true);
+        wnd = (Drop6Wnd)WndMgr.Instance().GetWnd((int)WndType.Drop6Wnd);
+        Invoke("ScaleEnd", 0.5f);
+    }
+    void ScaleEnd()
+    {
+        WndMgr.Instance().SetShowing(false);
+        wnd.ShowCompleted();
+    }
+    /// <summary>
+    /// Confirm and close do the same thing: both close this window and the Drop2 window under it.
+    /// </summary>
+    public void OnConfirmBtnClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WndType.Drop6Wnd);
+        WndMgr.Instance().CloseWnd((int)WndType.Drop2Wnd);
+    }
+    public void OnCloseBtnClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WndType.Drop6Wnd);
+        WndMgr.Instance().CloseWnd((int)WndType.Drop2Wnd);
+    }
+    /// <summary>
+    /// Ids below 70001 come from mix data and open as skills. Other ids are looked up in prop data
+    /// and open by their cType.
+    /// </summary>
+    void OnIamgeBtnClick()
+    {
+        //显示信息
+        if (wnd.ID < 70001)
+        {
+            //技能
+            int type = int.Parse(BaseData.GetInst().GetMixData(wnd.ID)["itemid"].ToString());
+            SkillInfoWnd SkillInfownd = (SkillInfoWnd)WndMgr.Instance().ShowWnd((int)WndType.SkillWnd);
+            if (SkillInfownd == null)
+            {
+                return;
+            }
+            SkillInfownd.ShowInfo(wnd.ID, wnd.ID, -1, SkillInfoWnd.BtnShowType.CloseOnly, false, null);
+        }
+        else
+        {
+            int type = int.Parse(BaseData.GetInst().GetPropData(wnd.ID)["cType"].ToString());
+            // Equipment and the three pifENG types share the equipment info window.
+            if (type == (int)PropType.Equip || type == (int)PropType.pifENG1 || type == (int)PropType.pifENG2 || type == (int)PropType.pifENG3)
+            {
+                //装备
+                EquipInfoWnd EquipInfownd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndType.EquipInfoWnd);
+                if (EquipInfownd == null)
+                {
+                    return;
+                }
+                EquipInfownd.ShowInfo(wnd.ID, -1, EquipInfoWnd.BtnShowType.CloseOnly);
+            }
+            else if (type == (int)PropType.Follwer)
+            {
+                //武将
+                FollowerInfoWnd FollowerInfownd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd((int)WndType.FollowWnd);
+                if (FollowerInfownd == null)
+                {
+                    return;
+                }
+                FollowerInfownd.ShowInfo(wnd.ID, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
+            }
+            else
+            {
+                PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd((int)WndType.PropWnd);
+                if (propInfoWnd == null)
+                {
+                    return;
+                }
+                propInfoWnd.SetProp(wnd.ID, -1);
+            }
+        }
+    }
+}

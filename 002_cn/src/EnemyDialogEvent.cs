@@ -1,0 +1,26 @@
+using UnityEngine;
+using Wnd;
+
+/// <summary>
+/// Every button here only closes the Propose window and takes no other action.
+/// </summary>
+public class EnemyDialogEvent : BaseEvent
+{
+
+    public void OnAttackBtnClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WndType.Propose);
+    }
+    public void OnAttentionBtnClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WndType.Propose);
+    }
+    public void OnCloseBtnClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WndType.Propose);
+    }
+    public void OnLeaveMsgBtnClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WndType.Propose);
+    }
+}

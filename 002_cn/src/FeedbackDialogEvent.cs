@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Dialog with close and quit buttons that both just close it.
+/// </summary>
+public class FeedbackDialogEvent : BaseEvent
+{
+    void OnCloseBtnClick()
+    {
+        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.feedbackDialog);
+    }
+
+    void OnQuitBtnClick()
+    {
+        this.OnCloseBtnClick();
+    }
+    void OnSendBtnClick()
+    {
+    }
+}

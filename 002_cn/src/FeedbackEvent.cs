@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class FeedbackEvent : BaseEvent
+{
+    UIInput input;
+    public override void Show()
+    {
+        base.Show();
+        input = GameTools.GetComponent<UIInput>("Feedback_Input_Content", this.gameObject);
+    }
+
+    void TurnOff()
+    {
+        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.feedback);
+    }
+
+    /// <summary>
+    /// Text that is empty or still the default placeholder counts as no feedback; only real text
+    /// closes the window with a confirmation tip.
+    /// </summary>
+    void FeedBack()
+    {
+        if (input.text != null && input.text != string.Empty && input.text != input.defaultText)
+        {
+            GameTools.ShowTips(201116);
+
+            WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.feedback);
+        }
+        else
+            GameTools.ShowTips(201281);
+    }
+}

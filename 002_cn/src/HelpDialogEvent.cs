@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Closes the help dialog.
+/// </summary>
+public class HelpDialogEvent : BaseEvent
+{
+    public HelpDialogEvent()
+	{
+
+	}
+
+    void OnCloseClick()
+    {
+        WndMgr.Instance().CloseWnd(WndID.HelpDiaLog);
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class LeaveMsgEvent : BaseEvent
+{
+    public LeaveMsgEvent()
+    :base ()
+    {
+
+    }
+
+    /// <summary>
+    /// Closing the message window returns to window 300.
+    /// </summary>
+    public void OnCloseBtnClick()
+    {
+        WndMgr.Instance().CloseWnd(460);
+        WndMgr.Instance().ShowWnd(300);
+    }
+
+    /// <summary>
+    /// Send currently only closes, same as the close button.
+    /// </summary>
+    public void OnSendBtnClick()
+    {
+
+        OnCloseBtnClick();
+    }
+
+}

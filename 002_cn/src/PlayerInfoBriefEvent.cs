@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class PlayerInfoBriefEvent : BaseEvent
+{
+    private PlayerInfoBriefWnd wnd;
+
+	/// <summary>
+	/// The window is looked up once here; UpdateInfor and UpdatePower assume Start ran before
+	/// either message arrives.
+	/// </summary>
+	private void Start(){
+		wnd = WndMgr.Instance().GetWnd(146) as PlayerInfoBriefWnd;
+
+        Messenger.AddListener(10500, UpdateInfor);
+        Messenger.AddListener(14007, UpdatePower);
+	}
+	
+	/// <summary>
+	/// Both listeners must be removed before base.Close, otherwise later 10500 or 14007 messages
+	/// reach a closed window.
+	/// </summary>
+	public override void Close()
+	{
+        Messenger.RemoveListener(10500, UpdateInfor);
+        Messenger.RemoveListener(14007, UpdatePower);
+		base.Close();
+	}
+	
+	#region 消息
+	/// <summary>
+	/// 更新角色信息
+	/// </summary>
+	private void UpdateInfor()
+	{
+		wnd.UpdatePlayerInfor();
+	}
+
+    private void UpdatePower()
+    {
+       
+        wnd.UpdatePlayerPower();
+    }
+
+    #endregion
+
+    #region 点击事件
+    private void OnBtnClick()
+    {
+        
+        WndMgr.Instance().ShowWnd(150);
+    }
+
+    private void OnVipBtnClick()
+    {
+        
+        WndMgr.Instance().ShowWnd(481);
+    }
+    #endregion
+}

@@ -1,0 +1,105 @@
+using Welrovo.GameData;
+using Welrovo.RPC;
+using Welrovo.Util;
+using Welrovo.Game;
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Prop info window handler. It also sells an item priced in gold through an input dialog.
+/// </summary>
+public class PropInfoEvent : BaseEvent
+{
+    private PropInfoWnd wnd;
+    private ChattingWnd chatWnd;
+    private int count;
+
+    void Start()
+    {
+        chatWnd = (ChattingWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_Chatting);
+        wnd = (PropInfoWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_PropInfo);
+        Messenger.AddListener(NotificationNames.CLIENT_BUY_PROPINFO, getPropBuyInfo);
+    }
+
+    public override void Close()
+    {
+        base.Close();
+        Messenger.RemoveListener(NotificationNames.CLIENT_BUY_PROPINFO, getPropBuyInfo);
+    }
+
+    public void OnCloseBtClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PropInfo);
+        if (wnd.GetPreUI() != -1)
+        {
+            WndMgr.Instance().ShowWnd(wnd.GetPreUI());
+        }
+    }
+
+    public void OnPropBuyBtnClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PropInfo);
+        // Gold below 9 opens the recharge prompt instead of the quantity dialog.
+        if (PlayerInfo.GetIns().gold < 9)
+        {
+            WndMgr.Instance().ShowWnd((int)WindowID.WindowID_Recharge_Diolog);
+        }
+        else {
+            setBuyLaBa();
+        }
+    }
+    public void setBuyLaBa()
+    {
+       DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd((int)WindowID.WindowID_DialogInput);
+        if (wnd == null)
+        {
+            return;
+        }
+        wnd.SetDialogType(1, 0, 9, PropType.Gold, true);
+        wnd.SetTitle("购买道具");
+        wnd.SetDes("您购买喇叭的数量");
+        wnd.SetPrice(8, PropType.Gold);
+        wnd.HideMaxBtn();
+        wnd.SetOkBtnClickDelegate(this.gameObject, "OnInputDialogOkBtnClick");
+    }
+
+    public void OnInputDialogOkBtnClick()
+    {
+        DialogInputWnd inputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_DialogInput);
+        // int.Parse throws on empty or non-numeric input. The count is also saved to PlayerPrefs
+        // under "propCount".
+        count = int.Parse(inputWnd.GetInputText());
+        PlayerPrefs.SetInt("propCount",count);
+        SessionMgr.Instance().SendShopBuy(71901, 1,count);
+    }
+    private void getPropBuyInfo()
+    {
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_DialogInput);
+		GameTools.ShowTips("购买道具成功,已发放至包裹中,请查收！");
+    }
+
+    public void OnProductSMClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PropInfo);
+        // Prop_GoalId of the shown item gives the id of the item it produces. Only equipment-type
+        // results open an info window.
+        int resId = int.Parse(BaseData.GetInst().GetMixData(wnd.GetResID())[GameDataKey.Prop_GoalId].ToString());
+        IDictionary data = BaseData.GetInst().GetPropData(resId);
+        if (data == null)
+        {
+            return;
+        }
+        int type = int.Parse(data["cType"].ToString());
+        PropType propType = (PropType)type;
+        if (propType == PropType.Belt || propType == PropType.Clothes || propType == PropType.Decoration || propType == PropType.Weapon)
+        {
+            EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WindowID.WindowID_EquipInfo);
+            if (equipInfoWnd == null)
+            {
+                return;
+            }
+            equipInfoWnd.ShowInfo(resId, -1, EquipInfoWnd.BtnShowType.CloseOnly);
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using Welrovo.GameData;
+using Welrovo.Util;
+using UnityEngine;
+using Welrovo.RPC;
+using Welrovo.Game;
+
+/// <summary>
+/// Public dialog handler. Forwards the three button clicks to delegates set on the window, each
+/// skipped when null.
+/// </summary>
+public class PublicDialogEvent : BaseEvent
+{
+    PublicDialogWnd wnd;
+
+    void Start()
+    {
+        wnd = (PublicDialogWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_PublicDialog);
+    }
+
+    public override void Show()
+    {
+        base.Show();
+        // Marks a window as animating for 0.5 seconds. During this, PlayerInfoEvent.OnGoToNotice
+        // does nothing.
+        WndMgr.Instance().SetShowing(true);
+        Invoke("ScaleEnd", 0.5f);
+    }
+
+    void ScaleEnd()
+    {
+        WndMgr.Instance().SetShowing(false);
+        wnd.ShowCompleted();
+    }
+
+    void OnLeftBtn(GameObject sender)
+    {
+        if (null != wnd.leftDelegate) wnd.leftDelegate(sender);
+    }
+
+    void OnMidBtn(GameObject sender)
+    {
+        if (null != wnd.midDelegate) wnd.midDelegate(sender);
+    }
+
+    void OnRightBtn(GameObject sender)
+    {
+        if (null != wnd.rightDelegate) wnd.rightDelegate(sender);
+    }
+
+    void OnClose()
+    {
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PublicDialog);
+        // The quit camera is turned off 0.45 seconds after closing.
+        Invoke("SetQuitCameraDisactive", 0.45f);
+    }
+
+    private void SetQuitCameraDisactive()
+    {
+        GameTools.GetMain().GetComponent<Main>().SetQuitCameraActive(false);
+    }
+}

@@ -1,0 +1,129 @@
+using Welrovo.GameData;
+using Welrovo.RPC;
+using Welrovo.Util;
+using UnityEngine;
+using Welrovo.Game;
+
+/// <summary>
+/// 角色改名临时类
+/// </summary>
+public class ReNameDialogEvent : BaseEvent
+{
+    UILabel _nameInput;
+    GameObject btnRandom;
+    bool btnRandomEnable = true; //刷新按钮
+
+    void Start()
+    {
+        _nameInput = GameTools.GetComponent<UILabel>("ReNameDialog_input_lb", gameObject);
+        btnRandom = GameTools.GetGameObject("ReNameDialog_Btn_Random", gameObject);
+
+        GameTools.EventClick("ReNameDialog_Btn_TurnOff", gameObject, "OnCloseBtnClick");
+        GameTools.EventClick("ReNameDialog_Btn_Close", gameObject, "OnCloseBtnClick");
+        GameTools.EventClick("ReNameDialog_Btn_Random", gameObject, "Randoms");
+        GameTools.EventClick("ReNameDialog_Btn_ReName", gameObject, "reMame");
+        Messenger.AddListener(ChatEvent.ON_RECONNECTED_CHATSERVER, onReNameCallBack);
+        _nameInput.text = PlayerInfo.GetIns().name;
+    }
+
+    public override void Close()
+    {
+        base.Close();
+        Messenger.RemoveListener(ChatEvent.ON_RECONNECTED_CHATSERVER, onReNameCallBack);
+    }
+
+    public void OnCloseBtnClick()
+    {
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_ReName);
+    }
+
+    private void onLoadBag()
+    {
+        Messenger.RemoveListener(NotificationNames.CLIENT_TIPSWNDSHOW, onLoadBag);
+        reMame();
+    }
+
+    private void reMame()
+    {
+        if (!PackageMgr.GetIns().Loaded)
+        {
+            Messenger.AddListener(NotificationNames.CLIENT_TIPSWNDSHOW, onLoadBag);
+            SessionMgr.Instance().SendGetBagInfoRQ();
+            return;
+        }
+
+        if (Manager<PackageMgr>.GetIns().GetPropCount(71905) <= 0)
+        {
+            GameTools.ShowTips(ReflectionData.Reanme_ItemNum);
+            return;
+        }
+
+        string testStr = _nameInput.text;
+        if (string.IsNullOrEmpty(testStr))
+        {
+            return;
+        }
+
+        //相同判定
+        if (PlayerInfo.GetIns().name == _nameInput.text)
+        {
+            GameTools.ShowTips(ReflectionData.Reanme_SameName);
+            return;
+        }
+
+        int num = 0;
+        for (int i = 0; i < _nameInput.text.Length; i++)
+        {
+            if (_nameInput.text[i] > 127)
+            {
+                num = num + 2;
+            }
+            else
+            {
+                num = num + 1;
+            }
+        }
+
+        if (num <= 14 && _nameInput.text.IndexOf(" ") == -1)
+        {
+            SessionMgr.Instance().SendReName(_nameInput.text);
+            onReNameCallBack();
+        }
+        else
+        {
+            GameTools.ShowTips(BaseData.GetInst().GetMixData(ReflectionData.Reanme_NameLimit)[GameDataKey.Descri].ToString());
+        }
+    }
+
+    private void onReNameCallBack()
+    {
+        PlayerInfo.GetIns().name = _nameInput.text;
+        Music.getInit().FadeInBGMusic("Default", 2.5f, 2.5f, true);
+        GameTools.ShowTips(ReflectionData.Reanme_SendSuccess);
+        ChatReConnected();
+    }
+
+    private void ChatReConnected()
+    {
+        uint _serverId = (uint)PlayerPrefs.GetInt(LocalData.Instance().ChooseSeverId);
+        SessionMgr.Instance().SendConnectChatServer(PlayerInfo.GetIns().playerId, _serverId, PlayerInfo.GetIns().name, (uint)PlayerInfo.GetIns().viplv);
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_ReName);
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PlaySetting);
+    }
+
+    private void Randoms()
+    {
+        if (btnRandomEnable)
+        {
+            _nameInput.text = CreateUserNameEvent.GetRandomName();
+            iTween.RotateAdd(btnRandom, iTween.Hash("amount", new Vector3(btnRandom.transform.rotation.x, btnRandom.transform.rotation.y, -360), "time", 1f,
+                "easetype", "linear", "oncomplete", "onBtnRandomeRotateAddEnd", "oncompletetarget", gameObject));
+            btnRandomEnable = false;
+        }
+    }
+
+    void onBtnRandomeRotateAddEnd()
+    {
+        btnRandomEnable = true;
+    }
+}

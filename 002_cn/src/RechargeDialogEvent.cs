@@ -1,0 +1,49 @@
+using UnityEngine;
+using Welrovo.Util;
+
+/// <summary>
+/// Recharge prompt handler. Shows VIP award items, requesting the award status first if it has not
+/// been loaded yet.
+/// </summary>
+public class RechargeDialogEvent : BaseEvent
+{
+    RechargeDialogWnd wnd;
+    public RechargeDialogEvent()
+    {
+
+    }
+
+    void Start()
+    {
+        wnd = (RechargeDialogWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_Recharge_Diolog);
+        // When the VIP data is not loaded, AddAwardItem runs later, on message 14002 from the
+        // reply.
+        Messenger.AddListener(14002, wnd.AddAwardItem);
+        if (!Manager<VipPriviligeMgr>.GetIns().Loaded)
+        {
+            SessionMgr.Instance().SendIsGotVipPrivilegeAward(); //展示vip动画
+            Debug.Log("SendIsGotVipPrivilegeAward");
+        }
+        else
+            wnd.AddAwardItem();
+    }
+
+    public void OnCloseBtnClick()
+    {
+        Messenger.RemoveListener(14002, wnd.AddAwardItem);
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_Recharge_Diolog);
+    }
+
+    void OnRechargeBtnClick()
+    {
+        // The listener is removed before the recharge window opens. If that window fails to open,
+        // this dialog stays open with no listener.
+        Messenger.RemoveListener(14002, wnd.AddAwardItem);
+        RechargeWnd rechargeWnd = (RechargeWnd)WndMgr.Instance().ShowWnd((int)WindowID.WindowID_Recharge);
+        if (rechargeWnd == null)
+        {
+            return;
+        }
+        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_Recharge_Diolog);
+    }
+}

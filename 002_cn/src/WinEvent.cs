@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class WinEvent : BaseEvent
+{
+    public void OnReplayBtnClick()
+    {
+    }
+
+    public void OnCloseBtnClick()
+    {
+    }
+}

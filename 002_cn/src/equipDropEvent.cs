@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class equipDropEvent : BaseEvent
+{
+	void closes()
+	{
+		WndMgr.Instance().CloseWnd(WndMgr.EquipDrop_Panel);
+		Messenger.Broadcast(EventType.BEGINNERS_GUIDE_DROP_CLOSE);
+		Invoke("BeginnersGuideBroadcast",0.5f);
+	}
+	
+	void equiplist()
+	{
+		WndMgr.Instance().HideAllWnd();
+		WndMgr.Instance().SetShowing(false);
+		WndMgr.Instance().ShowWnd(WndMgr.Equip_Wnd);
+		Invoke("delaySet", 1f);
+	}
+
+	void delaySet()
+	{
+		EquipWnd equipWnd = WndMgr.Instance().GetWnd(WndMgr.Equip_Wnd) as EquipWnd;
+		if (equipWnd != null)
+		{
+			equipWnd.ShowCertainPanel(EquipWnd.OptType.UpGrade);
+		}
+	}
+
+	private void BeginnersGuideBroadcast()
+	{
+		if (PlayerInfo.GetIns().lv < 4)
+		{
+			BeginnersGuideMessenger.Broadcast<bool>(BeginnersGuideMessenger.BEGINNERS_STATECHANGE,true);
+		}
+	}
+}

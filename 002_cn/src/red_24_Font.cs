@@ -1,0 +1,24 @@
+using UnityEngine;
+using Assets.Game.ResFile.UI.GUI.DialogElement;
+
+[RequireComponent(typeof(UILabel))]
+[ExecuteInEditMode]
+public class red_24_Font : CustomBaseLabel
+{
+    /// <summary>
+    /// Plain red 24 style; base.Init runs first so these values replace the defaults.
+    /// </summary>
+    protected override void Init()
+    {
+        base.Init();
+        v3TextScale = new Vector3(24f, 24f, 1f);
+
+        colorText = new Color32((byte)255, (byte)27, (byte)2, (byte)255);
+
+        strFont = "MiNiJianLingXin24";
+
+        uiLabelEffect = new UILabelEffect();
+        uiLabelEffect.EffectStyle = UILabel.Effect.None;
+        uiLabelEffect.EffectDistance = new Vector2(1f,1f);
+    }
+}

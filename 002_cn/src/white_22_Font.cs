@@ -1,0 +1,24 @@
+using UnityEngine;
+using Assets.Game.ResFile.UI.GUI.DialogElement;
+
+[ExecuteInEditMode]
+[RequireComponent(typeof(UILabel))]
+public class white_22_Font : CustomBaseLabel
+{
+    /// <summary>
+    /// Plain white 22 style; base.Init runs first so these values replace the defaults.
+    /// </summary>
+    protected override void Init()
+    {
+        base.Init();
+        v3TextScale = new Vector3(22f, 22f, 1f);
+
+        colorText = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
+
+        strFont = "MiNiJianLingXin22";
+
+        uiLabelEffect = new UILabelEffect();
+        uiLabelEffect.EffectStyle = UILabel.Effect.None;
+        uiLabelEffect.EffectDistance = new Vector2(1f, 1f);
+    }
+}
