@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class TextureScrollerHorizontal : MonoBehaviour
 {
+    public float scrollSpeed;
+
     void Update()
     {
         // The offset comes from total Time.time, so changing scrollSpeed mid-run makes it jump.

@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class TextureScrollerVertical : MonoBehaviour
 {
+    public float scrollSpeed;
+
     void Update()
     {
         // Example: scrollSpeed 0.5 at Time.time 4 gives offset (0, -2).

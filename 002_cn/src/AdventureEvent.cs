@@ -885,7 +885,7 @@ public class AdventureEvent : BaseEvent
             {
                 return;
             }
-            propInfoWnd.SetProp(resId);
+            propInfoWnd.SetProp(resId, -1);
         }
     }
 
@@ -1235,7 +1235,7 @@ public class AdventureEvent : BaseEvent
                 {
                     return;
                 }
-                skillInfoWnd.ShowInfo(-1, resId);
+                skillInfoWnd.ShowInfo(-1, resId, -1, SkillInfoWnd.BtnShowType.CloseOnly);
             }
             else if (resId > 73000)
             {
@@ -1253,7 +1253,7 @@ public class AdventureEvent : BaseEvent
                 {
                     return;
                 }
-                propInfoWnd.SetProp(resId);
+                propInfoWnd.SetProp(resId, -1);
             }
         }
         else
@@ -1874,7 +1874,7 @@ public class AdventureEvent : BaseEvent
                 {
                     return;
                 }
-                propInfoWnd.SetProp(mysteriousVo.resid);
+                propInfoWnd.SetProp(mysteriousVo.resid, -1);
             }
         }
     }

@@ -1445,7 +1445,7 @@ public class AdventureWnd : BaseWnd
 		
 		// Uses device time shifted by the server offset, so phase checks follow the server clock.
 		DateTime nowTime = System.DateTime.Now.Add(Manager<JackPotVo>.GetIns().deltaTimeServer);
-		long nowTimeStamp = GameTools.GetTimeStamp(nowTime);
+		long nowTimeStamp = (long)GameTools.GetTimeStamp(nowTime);
 		long delayTime = 0;
 		AdventureEvent adventureEvent = wndObject.GetComponent<AdventureEvent>();
 		adventureEvent.CancelUpdatePot();
@@ -1587,7 +1587,7 @@ public class AdventureWnd : BaseWnd
 		bool flag = false;
 		
 		DateTime nowTime = System.DateTime.Now.Add(Manager<JackPotVo>.GetIns().deltaTimeServer);
-		long nowTimeStamp = GameTools.GetTimeStamp(nowTime);
+		long nowTimeStamp = (long)GameTools.GetTimeStamp(nowTime);
 		
 		// Slot bounds are inclusive at both ends, so at an exact boundary the earlier slot wins.
 		// signType 0 means achieved for that slot.

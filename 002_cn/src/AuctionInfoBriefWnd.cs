@@ -1,4 +1,3 @@
-using SmoothMoves;
 using UnityEngine;
 
 public class AuctionInfoBriefWnd : BaseWnd

@@ -294,7 +294,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		
 		if( StepID == 300018 )
 		{
-			HomePageWnd  homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd( (int)UIType.HomePage );
+			HomePageWnd  homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd( (int)WndID.WND_ID_HOMEPAGE );
 			if( homePageWnd != null ) {
 				homePageWnd.allowGuideClick = true;
 			}
@@ -357,8 +357,8 @@ public class BeginnerGuideWnd : BaseWnd {
 	// 引导时根据阶段显示对应的按钮
 	private void SetBtnHide( int stepID )
 	{
-		HomePageWnd  homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd( (int)UIType.HomePage );
-		HomeCommonWnd homeCommonWnd = (HomeCommonWnd)WndMgr.Instance().GetWnd( (int)UIType.HomeCommon );
+		HomePageWnd  homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd( (int)WndID.WND_ID_HOMEPAGE );
+		HomeCommonWnd homeCommonWnd = (HomeCommonWnd)WndMgr.Instance().GetWnd( (int)WndID.WND_ID_HOMECOMMON );
 
 		string btnName = "\"\"";
 		switch( stepID )
@@ -569,8 +569,8 @@ public class BeginnerGuideWnd : BaseWnd {
 	// 根据按钮名称设置按钮状态
 	private void SetBtnActiveState( string btnName, bool state )
 	{
-		HomePageWnd homePageWnd = ( HomePageWnd )WndMgr.Instance().GetWnd( ( int )UIType.HomePage );
-		HomeCommonWnd homeCommonWnd = ( HomeCommonWnd )WndMgr.Instance().GetWnd( ( int )UIType.HomeCommon );
+		HomePageWnd homePageWnd = ( HomePageWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_HOMEPAGE );
+		HomeCommonWnd homeCommonWnd = ( HomeCommonWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_HOMECOMMON );
 		
 		// The first five letters choose the owning window: "homec" for HomeCommon and "homep" for
 		// HomePage. Other names are ignored.
@@ -699,7 +699,7 @@ public class BeginnerGuideWnd : BaseWnd {
 	// 处理引导步骤
 	private void ProcessGuideStep( int stepID )
 	{
-		HomePageWnd homePageWnd = ( HomePageWnd )WndMgr.Instance().GetWnd( ( int )UIType.HomePage );
+		HomePageWnd homePageWnd = ( HomePageWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_HOMEPAGE );
 		if( homePageWnd != null ) {
 			homePageWnd.allowGuideClick = false;
 		}
@@ -878,7 +878,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		// 红牌进化
 		if( stepID == ( int ) GuideStep.s76 || stepID == ( int ) GuideStep.s77 )
 		{
-			TrainingWnd trainingWnd = ( TrainingWnd )WndMgr.Instance().GetWnd( ( int )UIType.Training );
+			TrainingWnd trainingWnd = ( TrainingWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_TRAINING );
 			GameObject obj = trainingWnd.trainingBreakArrayLG;
 			if( obj != null ) {
 				originBtn = GameTools.GetGameObject( buttonName, obj );
@@ -1005,7 +1005,7 @@ public class BeginnerGuideWnd : BaseWnd {
 
 		// 选择出阵弟子
 		if( stepID == ( int ) GuideStep.s11 ) {
-			LineUpWnd lineUpWnd = ( LineUpWnd )WndMgr.Instance().GetWnd( ( int )UIType.LineUp );
+			LineUpWnd lineUpWnd = ( LineUpWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_LINEUP );
 			if( lineUpWnd == null ) {
 				GDebug.Log5( " 选择出阵弟子确定按钮 ， GetWnd( (int)UIType.LineUp ) 为空 " );
 				return;
@@ -1016,7 +1016,7 @@ public class BeginnerGuideWnd : BaseWnd {
 
 		// 选择装备
 		if( stepID == ( int ) GuideStep.s21 ) {
-			LineUpWnd lineUpWnd = ( LineUpWnd )WndMgr.Instance().GetWnd( ( int )UIType.LineUp );
+			LineUpWnd lineUpWnd = ( LineUpWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_LINEUP );
 			if( lineUpWnd == null ) {
 				GDebug.Log5( " 选择装备确定按钮 ， GetWnd( (int)UIType.LineUp ) 为空 " );
 				return;
@@ -1027,7 +1027,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		
 		// 选择武功参悟
 		if( stepID == ( int ) GuideStep.s49 ) {
-			UnderstandWnd understandWnd = ( UnderstandWnd )WndMgr.Instance().GetWnd( ( int )UIType.Understand );
+			UnderstandWnd understandWnd = ( UnderstandWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_UNDERSTAND );
 			if( understandWnd == null ) {
 				GDebug.Log5( " 选择参悟武功确定按钮 ， GetWnd( (int)UIType.Understand ) 为空 " );
 				return;
@@ -1039,7 +1039,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		
 		// 抓战俘
 		if( stepID == ( int ) GuideStep.s64 || stepID == ( int ) GuideStep.s112 ) {
-			TrainingWnd trainingWnd = ( TrainingWnd )WndMgr.Instance().GetWnd( ( int )UIType.Training );
+			TrainingWnd trainingWnd = ( TrainingWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_TRAINING );
 			if( trainingWnd == null ) {
 				GDebug.Log5( " 抓战俘空位 ， GetWnd( (int)UIType.Training ) 为空 " );
 				return;
@@ -1050,7 +1050,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		
 		// 册封
 		if( stepID == ( int ) GuideStep.s74 ) {
-			LineUpWnd lineUpWnd = ( LineUpWnd )WndMgr.Instance().GetWnd( ( int )UIType.LineUp );
+			LineUpWnd lineUpWnd = ( LineUpWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_LINEUP );
 			if( lineUpWnd == null ) {
 				GDebug.Log5( " 选择装备确定按钮 ， GetWnd( (int)UIType.LineUp ) 为空 " );
 				return;
@@ -1061,7 +1061,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		
 		// 镶嵌引导
 		if( stepID == 300083 ) {
-			InlayWnd inlayWnd = ( InlayWnd )WndMgr.Instance().GetWnd( ( int )UIType.Inlay );
+			InlayWnd inlayWnd = ( InlayWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_INLAY );
 			if( inlayWnd == null ) {
 				GDebug.Log5( " 触发引导 -> 选择镶嵌宝石确定按钮， GetWnd( (int)UIType.LineUp ) 为空 " );
 				return;
@@ -1072,7 +1072,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		
 		// 洗髓引导
 		if( stepID == ( int ) GuideStep.s100 ) {
-			TransferWnd transferWnd = ( TransferWnd )WndMgr.Instance().GetWnd( ( int )UIType.Transfer );
+			TransferWnd transferWnd = ( TransferWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_TRANSFER );
 			if( transferWnd == null ) {
 				GDebug.Log5( " 触发引导 -> 选择弟子传功宝石确定按钮， GetWnd( (int)UIType.LineUp ) 为空 " );
 				return;
@@ -1100,7 +1100,7 @@ public class BeginnerGuideWnd : BaseWnd {
 			// 通知服务器，强引导后的按键不可再次响应引导步骤
 			SessionMgr.Instance().SendGuideUpdate( stepID, 2, -1, "\"\"" );
 			
-			if( int.Parse( GetData( stepID, "uitype" ).ToString() ) == ( int ) UIType.RecruitEffect )
+			if( int.Parse( GetData( stepID, "uitype" ).ToString() ) == ( int ) WndID.RecruitEffect )
 			{
 				// The box-effect step on the recruit effect screen also reports the following step
 				// as done.
@@ -1587,7 +1587,7 @@ public class BeginnerGuideWnd : BaseWnd {
 			}
 		}
 		
-		BeginnersGuideMessenger.Broadcast< int >( ( uint ) GuideBroadcastType.TriggerGuide, ( uint ) TriggerGuideIndex.Cultivate_2 );
+		BeginnersGuideMessenger.Broadcast< int >( ( int ) GuideBroadcastType.TriggerGuide, ( int ) TriggerGuideIndex.DiscipleCultivate );
 		SessionMgr.Instance().SendGuideUpdate( ( int ) GuideStep.s1, 2, 1, "\"\"" );
 	} // end int BroadcastTriggerGuide_Skill()
 	
@@ -1603,13 +1603,13 @@ public class BeginnerGuideWnd : BaseWnd {
 			return;
 		}
 		
-		BeginnersGuideMessenger.Broadcast< int >( ( uint ) GuideBroadcastType.TriggerGuide, ( uint ) TriggerGuideIndex.Inlay );
+		BeginnersGuideMessenger.Broadcast< int >( ( int ) GuideBroadcastType.TriggerGuide, ( int ) TriggerGuideIndex.EquipInlay );
 		SessionMgr.Instance().SendGuideUpdate( ( int ) GuideStep.s1, 2, 2, "\"\"" );
 	} // end void BroadcastTriggerGuide_Inlay()
 	
 	// 洗练引导
 	public void BroadcastTriggerGuide_Forge() {
-		BeginnersGuideMessenger.Broadcast< int >( ( uint ) GuideBroadcastType.TriggerGuide, ( uint ) TriggerGuideIndex.Forge );
+		BeginnersGuideMessenger.Broadcast< int >( ( int ) GuideBroadcastType.TriggerGuide, ( int ) TriggerGuideIndex.EquipForge );
 		SessionMgr.Instance().SendGuideUpdate( ( int ) GuideStep.s1, 2, 3, "\"\"" );
 	} // end void BroadcastTriggerGuide_Forge
 	
@@ -1635,7 +1635,7 @@ public class BeginnerGuideWnd : BaseWnd {
 			}
 		}
 		
-		BeginnersGuideMessenger.Broadcast< int >( ( uint ) GuideBroadcastType.TriggerGuide, ( uint ) TriggerGuideIndex.Compose );
+		BeginnersGuideMessenger.Broadcast< int >( ( int ) GuideBroadcastType.TriggerGuide, ( int ) TriggerGuideIndex.EquipCompose );
 		SessionMgr.Instance().SendGuideUpdate( ( int ) GuideStep.s1, 2, 4, "\"\"" );
 	} // end void BroadcastTriggerGuide_Compose()
 	
@@ -1651,7 +1651,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		for( int i = 0; i < allFollList.Count; i++ ) {
 			FollowerVo follVo = allFollList[ i ];
 			if( !follVo.lineUp && follVo.lv > 1 ) {
-				BeginnersGuideMessenger.Broadcast< int >( ( uint ) GuideBroadcastType.TriggerGuide, ( uint ) TriggerGuideIndex.Transfer );
+				BeginnersGuideMessenger.Broadcast< int >( ( int ) GuideBroadcastType.TriggerGuide, ( int ) TriggerGuideIndex.DiscipleTransfer );
 				SessionMgr.Instance().SendGuideUpdate( ( int ) GuideStep.s1, 2, 5, "\"\"" );
 				return;
 			}
@@ -1664,7 +1664,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		for( int i = 0; i < emptyCell.Count; i++ ) {
 			// The trigger fires once on the first stack of that item with 10 or more, then stops.
 			if( emptyCell[ i ].resId == 71904 && emptyCell[ i ].count >= 10 ) {
-				BeginnersGuideMessenger.Broadcast< int >( ( uint ) GuideBroadcastType.TriggerGuide, ( uint ) TriggerGuideIndex.Cultivate );
+				BeginnersGuideMessenger.Broadcast< int >( ( int ) GuideBroadcastType.TriggerGuide, ( int ) TriggerGuideIndex.DiscipleCultivate );
 				SessionMgr.Instance().SendGuideUpdate( ( int ) GuideStep.s1, 2, 6, "\"\"" );
 				return;
 			}
@@ -1684,7 +1684,7 @@ public class BeginnerGuideWnd : BaseWnd {
                 continue;
             }
 
-            BeginnersGuideMessenger.Broadcast<int>((uint)GuideBroadcastType.TriggerGuide, (uint)TriggerGuideIndex.Breakthrough);
+            BeginnersGuideMessenger.Broadcast<int>((int)GuideBroadcastType.TriggerGuide, (int)TriggerGuideIndex.DiscipleBreak);
             SessionMgr.Instance().SendGuideUpdate((int)GuideStep.s1, 2, 7, "\"\"");
             return;
         }
@@ -1745,7 +1745,7 @@ public class BeginnerGuideWnd : BaseWnd {
 	public void SetHomepageBtnHide() {
 		shownBtnList = Manager< FunctionMgr >.GetIns().GetShownBtnList();
 		
-		HomePageWnd homePageWnd = ( HomePageWnd )WndMgr.Instance().GetWnd( ( int )UIType.HomePage );
+		HomePageWnd homePageWnd = ( HomePageWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_HOMEPAGE );
 		if( homePageWnd == null ) {
 			return;
 		}

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Welrovo.Util;
-using Welrovo.Game;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -13,7 +12,7 @@ public class BossFightRewardEvent : BaseEvent
     private BossFightRewardWnd wnd;
     void Start()
     {
-        wnd = (BossFightRewardWnd)WndMgr.Instance().GetWnd(WndID.BossFightReward);
+        wnd = (BossFightRewardWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BossFightReward);
     }
 
     public override void Show()
@@ -31,7 +30,7 @@ public class BossFightRewardEvent : BaseEvent
     /// </summary>
     public void OnCloseClick()
     {
-        WndMgr.Instance().CloseWnd(WndID.BossFightReward);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BossFightReward);
         // While the boss is alive, closing only returns the player to the fight screen.
         if (Manager<CombatBossMgr>.GetIns().IsBossDie)
         {
@@ -40,14 +39,14 @@ public class BossFightRewardEvent : BaseEvent
               // The flag is cleared before the top-ten screen opens, so the next close takes the
               // leave-fight branch.
               Manager<CombatBossMgr>.GetIns().IsTopTen = false;
-              WndMgr.Instance().ShowWnd(WndID.BossFightingTenReward);
+              WndMgr.Instance().ShowWnd(WndID.WND_ID_BossFightRewardTen);
             }
             else
             {
                 Manager<CombatBossMgr>.GetIns().getbattleList().Clear();
                 //发送协议 告知服务端
                 SessionMgr.Instance().SendBossBattle();
-                TrainingWnd trainingWnd1 = WndMgr.Instance().GetWnd<TrainingWnd>(WndID.Training);
+                TrainingWnd trainingWnd1 = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
                 trainingWnd1.GetWndGameObject().GetComponent<TrainingEvent>().trainingshowBossPanle();
 
                 GameTools.ShowTips(201274);
@@ -55,7 +54,7 @@ public class BossFightRewardEvent : BaseEvent
         }
         else
         {
-            BossFightingWnd bossFightingWnd= WndMgr.Instance().GetWnd<BossFightingWnd>(WndID.BossFighting);
+            BossFightingWnd bossFightingWnd= (BossFightingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BOSS_FIGHTING);
             if (bossFightingWnd != null)
             {
                 // Marks the player as back on the fight screen, so boss time-over and top-ten

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Welrovo.Util;
-using Welrovo.Game;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -12,7 +11,7 @@ public class BossFightRewardTenEvent : BaseEvent
     private BossFightRewardTenWnd wnd;
     void Start()
     {
-        wnd = (BossFightRewardTenWnd)WndMgr.Instance().GetWnd(WndID.BossFightingTenReward);
+        wnd = (BossFightRewardTenWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BossFightRewardTen);
     }
 
     public override void Show()
@@ -29,13 +28,13 @@ public class BossFightRewardTenEvent : BaseEvent
     /// </summary>
     public void OnCloseClick()
     {
-        WndMgr.Instance().CloseWnd(WndID.BossFightingTenReward);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BossFightRewardTen);
         // The showing flag is cleared so any wait loop polling GetShowing can finish.
         WndMgr.Instance().SetShowing(false);
         Manager<CombatBossMgr>.GetIns().getbattleList().Clear();
         //发送协议 告知服务端
         SessionMgr.Instance().SendBossBattle();
-        TrainingWnd trainingWnd1 = WndMgr.Instance().GetWnd<TrainingWnd>(WndID.Training);
+        TrainingWnd trainingWnd1 = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
         trainingWnd1.GetWndGameObject().GetComponent<TrainingEvent>().trainingshowBossPanle();
         GameTools.ShowTips(201274);
         // The boss connection is closed last, after the battle request has been sent.

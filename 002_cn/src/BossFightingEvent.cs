@@ -2,10 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using WelrovoEngine;
 using Welrovo.Util;
-using Welrovo.Game;
-using Welrovo.GameData;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -35,21 +32,21 @@ public class BossFightingEvent : BaseEvent
     private int huntBossHPValue;
     void Start()
     {
-        wnd = (BossFightingWnd)WndMgr.Instance().GetWnd(WndID.BossFighting);
+        wnd = (BossFightingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BOSS_FIGHTING);
 
         // Every listener added here must also be removed in Close, or handlers keep firing on a
         // closed window.
-        Messenger.AddListener(GameActionFlag.BossRush, GetBossRush);
-        Messenger.AddListener(GameActionFlag.StrongRebirth, GetStrongRebirth);
-		Messenger.AddListener(GameActionFlag.REBIRTH, GetREBIRTH);
+        Messenger.AddListener(EventID.BOSS_ITEM_UPDATE, GetBossRush);
+        Messenger.AddListener(EventID.SESSION_STRONGREBIRTH, GetStrongRebirth);
+		Messenger.AddListener(EventID.SESSION_BOSSREBIRTH, GetREBIRTH);
 
 
-        Messenger.AddListener(GameActionFlag.BossBattleGameServer, getBossBattleGameServer);
-		Messenger.AddListener(GameActionFlag.EnterBossGameInfo, getEnterBossGameInfo);
-        Messenger.AddListener(GameActionFlag.BeatBossBrodcast, getBeatBossBrodcast);
-        Messenger.AddListener<int>(PlayerActionFlag.ShowTip, BossDeadError);
-        Messenger.AddListener(GameActionFlag.BossTimeOver, getBossTimeOverInfo);
-        Messenger.AddListener(GameActionFlag.BattleBossTen, getBattleBossTenInfo);
+        Messenger.AddListener(EventID.SESSION_BATTLE_FIELD, getBossBattleGameServer);
+		Messenger.AddListener(EventID.SESSION_ENTERBOSSGAME, getEnterBossGameInfo);
+        Messenger.AddListener(EventID.ID_BOSSBRODCAST, getBeatBossBrodcast);
+        Messenger.AddListener<int>(EventID.ShowTip, BossDeadError);
+        Messenger.AddListener(EventID.ID_ENTERBOSSTIME, getBossTimeOverInfo);
+        Messenger.AddListener(EventID.BattleBossTen, getBattleBossTenInfo);
 
         FightBossPlayerList = Manager<CombatBossMgr>.GetIns().GetFightingBossStatuslist();
         if (FightBossPlayerList != null && FightBossPlayerList.Count > 0)
@@ -67,7 +64,7 @@ public class BossFightingEvent : BaseEvent
         // Polls every 0.1 seconds to refresh the revive countdown and the event countdown.
         InvokeRepeating("GetDataCircle", 0, 0.1f);
 
-		TrainingWnd trainingWnd = WndMgr.Instance().GetWnd<TrainingWnd>(WndID.Training);
+		TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
 		if (trainingWnd != null)
 		{
 			trainingWnd.setPlayerObject(false);
@@ -126,15 +123,15 @@ public class BossFightingEvent : BaseEvent
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(GameActionFlag.BossRush,  GetBossRush);
-        Messenger.RemoveListener(GameActionFlag.StrongRebirth,  GetStrongRebirth);
-		Messenger.RemoveListener(GameActionFlag.REBIRTH, GetREBIRTH);
-        Messenger.RemoveListener(GameActionFlag.BossBattleGameServer, getBossBattleGameServer);
-        Messenger.RemoveListener(GameActionFlag.EnterBossGameInfo, getEnterBossGameInfo);
-        Messenger.RemoveListener(GameActionFlag.BeatBossBrodcast, getBeatBossBrodcast);
-        Messenger.RemoveListener(GameActionFlag.BossTimeOver, getBossTimeOverInfo);
-        Messenger.RemoveListener(GameActionFlag.BattleBossTen, getBattleBossTenInfo);
-        Messenger.RemoveListener<int>(PlayerActionFlag.ShowTip, BossDeadError);
+        Messenger.RemoveListener(EventID.BOSS_ITEM_UPDATE,  GetBossRush);
+        Messenger.RemoveListener(EventID.SESSION_STRONGREBIRTH,  GetStrongRebirth);
+		Messenger.RemoveListener(EventID.SESSION_BOSSREBIRTH, GetREBIRTH);
+        Messenger.RemoveListener(EventID.SESSION_BATTLE_FIELD, getBossBattleGameServer);
+        Messenger.RemoveListener(EventID.SESSION_ENTERBOSSGAME, getEnterBossGameInfo);
+        Messenger.RemoveListener(EventID.ID_BOSSBRODCAST, getBeatBossBrodcast);
+        Messenger.RemoveListener(EventID.ID_ENTERBOSSTIME, getBossTimeOverInfo);
+        Messenger.RemoveListener(EventID.BattleBossTen, getBattleBossTenInfo);
+        Messenger.RemoveListener<int>(EventID.ShowTip, BossDeadError);
         // Restores the training music that Show replaced.
         Music.getInit().FadeInBGMusic("TrainingBM", 2.5f, 2.5f, true);
 
@@ -164,21 +161,21 @@ public class BossFightingEvent : BaseEvent
                 break;
 
             case 201505:
-                WndMgr.Instance().CloseWnd(WndID.Battle);
+                WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
                 break;
         }
     }
 
     void CloseBossFight()
     {
-        WndMgr.Instance().CloseWnd(WndID.Battle);
-        WndMgr.Instance().CloseWnd(WndID.BossFighting);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BOSS_FIGHTING);
         WndMgr.Instance().SetShowing(false);
         // The local battle list is cleared before the server is told the session ended.
         Manager<CombatBossMgr>.GetIns().getbattleList().Clear();
         //发送协议 告知服务端
         SessionMgr.Instance().SendBossBattle();
-        TrainingWnd trainingWnd1 = WndMgr.Instance().GetWnd<TrainingWnd>(WndID.Training);
+        TrainingWnd trainingWnd1 = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
         trainingWnd1.GetWndGameObject().GetComponent<TrainingEvent>().trainingshowBossPanle();
         Utility.GetRoot().GetComponent<ClientServer>().CloseBossServer();
     }
@@ -214,10 +211,10 @@ public class BossFightingEvent : BaseEvent
         {
             Debug.LogWarning("!!!!!!!!!!!");
 			GameTools.ShowTips(201274);
-            WndMgr.Instance().CloseWnd(WndID.BossFighting);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_BOSS_FIGHTING);
             Manager<CombatBossMgr>.GetIns().getbattleList().Clear();
             SessionMgr.Instance().SendBossBattle();
-            TrainingWnd trainingWnd1 = WndMgr.Instance().GetWnd<TrainingWnd>(WndID.Training);
+            TrainingWnd trainingWnd1 = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
             trainingWnd1.GetWndGameObject().GetComponent<TrainingEvent>().trainingshowBossPanle();
             
             Utility.GetRoot().GetComponent<ClientServer>().CloseBossServer();
@@ -234,7 +231,7 @@ public class BossFightingEvent : BaseEvent
         if (wnd.IsInBossFihtGUI == true)
         {
             Debug.LogWarning("!!!!!!!!!!!");
-            WndMgr.Instance().ShowWnd(WndID.BossFightingTenReward);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_BossFightRewardTen);
             CloseBossFight();
         }
 
@@ -512,7 +509,7 @@ public class BossFightingEvent : BaseEvent
     /// </summary>
     public void GetStrongRebirth()
     {
-        WndMgr.Instance().ShowWnd(WndID.Battle);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
         bossid = PlayerPrefs.GetInt("bossid");
         SessionMgr.Instance().SendBossRush();
         BattleMgr.GetIns().ToggleID = bossid;
@@ -522,7 +519,7 @@ public class BossFightingEvent : BaseEvent
     }
     public void GetREBIRTH()
     {
-        WndMgr.Instance().ShowWnd(WndID.Battle);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
         bossid = PlayerPrefs.GetInt("bossid");
         SessionMgr.Instance().SendBossRush();
         BattleMgr.GetIns().ToggleID = bossid;
@@ -543,7 +540,7 @@ public class BossFightingEvent : BaseEvent
     void OnQuitBtnClick()
     {
         Utility.GetRoot().GetComponent<ClientServer>().CloseBossServer();
-        WndMgr.Instance().CloseWnd(WndID.BossFighting);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BOSS_FIGHTING);
         WndMgr.Instance().SetShowing(false);
         
     }
@@ -557,7 +554,7 @@ public class BossFightingEvent : BaseEvent
 
     void OnGoBattleBtnClick()
     {
-        WndMgr.Instance().ShowWnd(WndID.Battle);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
         bossid = PlayerPrefs.GetInt("bossid");
         BattleMgr.GetIns().ToggleID = bossid;
         BattleMgr.GetIns().CanSkip = true;
@@ -590,7 +587,7 @@ public class BossFightingEvent : BaseEvent
         // these prefabs are pushed to z = -1; Close resets them to z = 0.
         if (int.Parse(PlayerInfo.GetIns().gold.ToString()) < 10)
         {
-            WndMgr.Instance().ShowWnd(WndID.GoldShortage);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGE);
             PrefabMgr.Instance().GetPrefab("Recharge").transform.localPosition = new Vector3(0, 0, -1);
             PrefabMgr.Instance().GetPrefab("VipPrivilege").transform.localPosition = new Vector3(0, 0, -1);
             PrefabMgr.Instance().GetPrefab("PropInfo").transform.localPosition = new Vector3(0, 0, -1);
@@ -610,7 +607,7 @@ public class BossFightingEvent : BaseEvent
         // Normal revive needs 2 gold.
         if (int.Parse(PlayerInfo.GetIns().gold.ToString()) < 2)
         {
-            WndMgr.Instance().ShowWnd(WndID.GoldShortage);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGE);
             PrefabMgr.Instance().GetPrefab("Recharge").transform.localPosition = new Vector3(0, 0, -1);
             PrefabMgr.Instance().GetPrefab("VipPrivilege").transform.localPosition = new Vector3(0, 0, -1);
             PrefabMgr.Instance().GetPrefab("PropInfo").transform.localPosition = new Vector3(0, 0, -1);
@@ -631,7 +628,7 @@ public class BossFightingEvent : BaseEvent
     public void OnTopBtnClick()
     {
         // This local variable hides the wnd field.
-        BossHuntRankingWnd wnd = (BossHuntRankingWnd)WndMgr.Instance().ShowWnd(WndID.BossHuntRank);
+        BossHuntRankingWnd wnd = (BossHuntRankingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_BossHuntRanking);
         if (wnd == null)
         {
             return;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Welrovo.Util;
-using Welrovo.Game;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -18,6 +17,6 @@ public class BossHuntRankingEvent : BaseEvent
     /// </summary>
     public void OnCloseClick()
     {
-        WndMgr.Instance().CloseWnd(WndID.BossHuntRank);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BossHuntRanking);
     }
 }

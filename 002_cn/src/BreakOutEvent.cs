@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Welrovo.GameData;
-using Welrovo.Game;
 using Object = UnityEngine.Object;
 
 /// <summary>
@@ -12,10 +10,10 @@ public class BreakOutEvent : BaseEvent
     private BreakOutWnd wnd;
     void Start()
     {
-        wnd = (BreakOutWnd)WndMgr.Instance().GetWnd(WndID.BreakOut);
+        wnd = (BreakOutWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BREAKOUT);
         // Subscribes a window method, so the same delegate must be removed in Close before
         // base.Close.
-        Messenger.AddListener(GameActionFlag.FollowerLeap, wnd.BreakOut);
+        Messenger.AddListener(EventID.FollowerLeap, wnd.BreakOut);
 		
     }
     public override void Show()
@@ -35,7 +33,7 @@ public class BreakOutEvent : BaseEvent
 
     public override void Close()
     {
-        Messenger.RemoveListener(GameActionFlag.FollowerLeap, wnd.BreakOut);
+        Messenger.RemoveListener(EventID.FollowerLeap, wnd.BreakOut);
         base.Close();
     }
 
@@ -47,7 +45,7 @@ public class BreakOutEvent : BaseEvent
         // The checks run in order: the soul check comes first, then the item 71919 count check,
         // then the max-level check. A shortage of item 71919 reuses the soul-shortage tip 201091.
         FollowerMgr.FollowerState result = Manager<FollowerMgr>.GetIns().CanBreak(wnd.GetFollower());
-        if (result == FollowerMgr.FollowerState.Ok)//符合，发协议到服务器
+        if (result == FollowerMgr.FollowerState.CanBreakOut)//符合，发协议到服务器
         {
             SessionMgr.Instance().SendFollowerLeap((uint)wnd.GetFollower().instId);
         }
@@ -69,7 +67,7 @@ public class BreakOutEvent : BaseEvent
     /// </summary>
     public void OnExitBtnClick()
     {
-        WndMgr.Instance().CloseWnd(WndID.BreakOut);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BREAKOUT);
     }
     /// <summary>
     /// 右侧突破道具高亮框
@@ -81,7 +79,7 @@ public class BreakOutEvent : BaseEvent
         if (curClick.GetComponent<UIData>().Data != null)
         {
             int id = (int)curClick.transform.GetComponent<UIData>().Data;
-            PropInfoWnd wnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.PropInfo);
+            PropInfoWnd wnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
             if (wnd == null)
             {
                 return;
@@ -98,7 +96,7 @@ public class BreakOutEvent : BaseEvent
         if (curClick.GetComponent<UIData>().Data != null)
         {
             int id = (int)curClick.transform.GetComponent<UIData>().Data;
-            FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.FollowerInfo);
+            FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
             if (wnd == null)
             {
                 return;
@@ -130,7 +128,7 @@ public class BreakOutEvent : BaseEvent
 
         int id = (int)uidata.Data;
 
-        SkillInfoWnd wnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.SkillInfo);
+        SkillInfoWnd wnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
 
         if (wnd == null)
         {

@@ -69,7 +69,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
 
         canUpdate = true;
 
-        trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndType.TrainingWnd);
+        trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
         // Runs about every 11 ms. Minute changes are detected by polling rather than by a separate
         // timer.
         InvokeRepeating("GetDataCircle", 0, 0.011f);
@@ -453,7 +453,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
     {
         SessionMgr.Instance().SendResistSlaveRhsh();
         BattleMgr.GetIns().ToggleID = -2;
-        WndMgr.Instance().ShowWnd(WndType.BattleWnd);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
     }
 
     // 抢夺囚徒按钮
@@ -472,7 +472,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
         // The slot comes from the last character of the button name, "...Btn1" to "...Btn4". That
         // allows only single-digit slots, which are converted to 0-based for the window.
         int index = int.Parse(current.name.Substring(current.name.Length - 1, 1));
-        CatchSlaveWnd csWnd = (CatchSlaveWnd)WndMgr.Instance().ShowWnd(WndType.CatchSlaveWnd);
+        CatchSlaveWnd csWnd = (CatchSlaveWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_CATCH_SLAVE);
         if (csWnd == null)
             return;
         csWnd.SlaveIndex = index - 1;
@@ -493,7 +493,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
         bool boolTemp = int.TryParse(temp.name.Substring(temp.name.Length - 1, 1), out index);
         if (!boolTemp)
             return;
-        SlaveInfoDialogWnd eDWnd = (SlaveInfoDialogWnd)WndMgr.Instance().ShowWnd(WndType.SlaveInfoDialogWnd);
+        SlaveInfoDialogWnd eDWnd = (SlaveInfoDialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SlaveInfoDialog);
 
         if (eDWnd == null)
             return;
@@ -528,7 +528,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
 
         if (type == PropType.Skill)
         {
-            SkillInfoWnd equipInfoWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndType.SkillInfoWnd);
+            SkillInfoWnd equipInfoWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
             if (equipInfoWnd == null)
                 return;
             equipInfoWnd.ShowInfo(0, reward.ResID, -1, SkillInfoWnd.BtnShowType.CloseOnly, false, null);
@@ -544,7 +544,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
                 type = (PropType)int.Parse(proper["cType"].ToString());
                 if (type == PropType.Follower)
                 {
-                    FollowerInfoWnd fInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndType.FollowerInfoWnd);
+                    FollowerInfoWnd fInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
                     if (fInfoWnd == null)
                         return;
                     fInfoWnd.ShowInfo(reward.ResID, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
@@ -552,13 +552,13 @@ public class CatchSlaveLGLogic : MonoBehaviour
                 }
                 if (type == PropType.Weapon || type == PropType.Clothes || type == PropType.Belt || type == PropType.Decoration)
                 {
-                    EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndType.EquipInfoWnd);
+                    EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
                     if (equipInfoWnd == null)
                         return;
                     equipInfoWnd.ShowInfo(reward.ResID, -1, EquipInfoWnd.BtnShowType.CloseOnly);
                     return;
                 }
-                PropInfoWnd pInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndType.PropInfoWnd);
+                PropInfoWnd pInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
                 if (pInfoWnd == null)
                     return;
                 pInfoWnd.SetProp(reward.ResID, -1);
@@ -577,7 +577,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
         }
         else
         {
-            WndMgr.Instance().ShowWnd(WndType.RechargeWnd);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGE);
         }
     }
 

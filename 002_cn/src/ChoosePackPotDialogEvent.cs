@@ -1,5 +1,4 @@
 using System;
-using Data;
 using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
@@ -119,7 +118,7 @@ public class ChoosePackPotDialogEvent : BaseEvent
         // Local clock shifted by the stored server offset, so window checks follow server time
         // rather than the device clock.
         DateTime t = DateTime.Now.Add(Manager<JackPotVo>.GetIns().deltaTimeServer);
-        long timeStamp = GameTools.GetTimeStamp(t);
+        long timeStamp = (long)GameTools.GetTimeStamp(t);
         if (timeStamp < Manager<JackPotVo>.GetIns().timeStamp[0])
         {
             GameTools.ShowTips(201022);

@@ -1,4 +1,3 @@
-using Net;
 using System;
 using System.Collections.Generic;
 

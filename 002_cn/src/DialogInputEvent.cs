@@ -58,7 +58,7 @@ public class DialogInputEvent : BaseEvent
 
     void Start()
     {
-        wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WNDTYPE.WT_DIALOGINPUTWND);
+        wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
 
         objAddBtn = GameTools.GetGameObject("DialogInput_Btn_Add", gameObject);
         // Turn off the press-time limit on each button so that a held press keeps getting reported
@@ -138,7 +138,7 @@ public class DialogInputEvent : BaseEvent
 
         WndMgr.Instance().SetShowing(false);
         // The dialog closes whether the purchase went through or the top-up window opened.
-        WndMgr.Instance().CloseWnd(WNDTYPE.WT_DIALOGINPUTWND);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
     }
 	
 	/// <summary>
@@ -150,21 +150,21 @@ public class DialogInputEvent : BaseEvent
 		PropType type = wnd.GetPropType();
 		if (type == PropType.Gold)
 		{
-			WndMgr.Instance().ShowWnd(WNDTYPE.WT_BUYGOLD);
+			WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
 		}
 		else if (type == PropType.Silver)
 		{
-			WndMgr.Instance().CloseWnd(WNDTYPE.WT_DIALOGINPUTWND);
+			WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
 		}
 		else if (type == PropType.Glory)
 		{
-			WndMgr.Instance().CloseWnd(WNDTYPE.WT_DIALOGINPUTWND);
+			WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
 		}
 	}
 
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd(WNDTYPE.WT_DIALOGINPUTWND);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
     }
 
     /// <summary>

@@ -112,6 +112,15 @@ public class DialogInputWnd : SmallPopWndBase
     }
 	
 	/// <summary>
+	/// Passed as the first argument of SetDialogType (the starting quantity): the text-and-input
+	/// dialog starts at 1, as the other buy dialogs do.
+	/// </summary>
+	public static class DialogType
+	{
+		public const int TextandInput = 1;
+	}
+
+	/// <summary>
 	/// Call after InitEvent, since it writes to the price sprite, labels and input. _max is only
 	/// used as the cap when no currency is given or when _showtype is 1.
 	/// </summary>

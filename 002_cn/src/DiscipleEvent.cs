@@ -22,15 +22,15 @@ public class DiscipleEvent : BaseEvent
         if (!isInit)
         {
             isInit = true;
-            wnd = (DiscipleWnd)WndMgr.Instance().GetWnd(WNDTYPE.WT_DISCIPLEWND);
+            wnd = (DiscipleWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DISCILE);
         }
         
-        Messenger.AddListener<int>(ProtoDefine.PD_WI_UPDATESOULINFO, OnSoulUpdateDelegate);
-        Messenger.AddListener<int>(ProtoDefine.PD_WI_DELETESOULINFO, OnDeleteSoulDelegate);
-        Messenger.AddListener<int>(ProtoDefine.FOLLOWERADD, OnAddFollDelegate);
-        Messenger.AddListener<int>(ProtoDefine.FOLLOWERUPDATE, OnUpdateFollDelegate);
-        Messenger.AddListener<int>(ProtoDefine.FOLLOWERDELETE, OnDeleteFollDelegate);
-        Messenger.AddListener(ProtoDefine.RC_PRO, OnGetBagInfoDelegate);
+        Messenger.AddListener<int>(EventID.UPDATESOUL, OnSoulUpdateDelegate);
+        Messenger.AddListener<int>(EventID.DELSOUL, OnDeleteSoulDelegate);
+        Messenger.AddListener<int>(EventID.ADDFOLLOWER, OnAddFollDelegate);
+        Messenger.AddListener<int>(EventID.UPDATEFOLLOWER, OnUpdateFollDelegate);
+        Messenger.AddListener<int>(EventID.DELFOLLOWER, OnDeleteFollDelegate);
+        Messenger.AddListener(EventID.RC_PRO, OnGetBagInfoDelegate);
 
         disciplePanel = GameTools.GetGameObject("disciple_panel", gameObject);
 
@@ -67,12 +67,12 @@ public class DiscipleEvent : BaseEvent
 
     public override void Close()
     {
-        Messenger.RemoveListener<int>(ProtoDefine.PD_WI_UPDATESOULINFO, OnSoulUpdateDelegate);
-        Messenger.RemoveListener<int>(ProtoDefine.PD_WI_DELETESOULINFO, OnDeleteSoulDelegate);
-        Messenger.RemoveListener<int>(ProtoDefine.FOLLOWERADD, OnAddFollDelegate);
-        Messenger.RemoveListener<int>(ProtoDefine.FOLLOWERUPDATE, OnUpdateFollDelegate);
-        Messenger.RemoveListener<int>(ProtoDefine.FOLLOWERDELETE, OnDeleteFollDelegate);
-        Messenger.RemoveListener(ProtoDefine.RC_PRO, OnGetBagInfoDelegate);
+        Messenger.RemoveListener<int>(EventID.UPDATESOUL, OnSoulUpdateDelegate);
+        Messenger.RemoveListener<int>(EventID.DELSOUL, OnDeleteSoulDelegate);
+        Messenger.RemoveListener<int>(EventID.ADDFOLLOWER, OnAddFollDelegate);
+        Messenger.RemoveListener<int>(EventID.UPDATEFOLLOWER, OnUpdateFollDelegate);
+        Messenger.RemoveListener<int>(EventID.DELFOLLOWER, OnDeleteFollDelegate);
+        Messenger.RemoveListener(EventID.RC_PRO, OnGetBagInfoDelegate);
 
         base.Close();
     }
@@ -104,7 +104,7 @@ public class DiscipleEvent : BaseEvent
         {
             // A newly added follower opens the recruit result window before the roster list is
             // refreshed. If that window fails to open, the list is not refreshed.
-            RecruitWnd wnd = (RecruitWnd)WndMgr.Instance().ShowWnd(WNDTYPE.WT_RECRUITWND);
+            RecruitWnd wnd = (RecruitWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_RECRUIT);
             if (wnd == null)
             {
                 return;
@@ -148,7 +148,7 @@ public class DiscipleEvent : BaseEvent
     {
         if (this.isEnterTransfer)
         {
-            TransferWnd wnd = (TransferWnd)WndMgr.Instance().ShowWnd((int)WNDTYPE.WT_TRANSFERWND);
+            TransferWnd wnd = (TransferWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRANSFER);
             if (wnd != null)
             {
                 wnd.SetFoll(this.selectFoll);
@@ -208,7 +208,7 @@ public class DiscipleEvent : BaseEvent
             return;
         }
 
-        BreakOutWnd wnd = (BreakOutWnd)WndMgr.Instance().ShowWnd(WNDTYPE.WT_BREAKOUTWND);
+        BreakOutWnd wnd = (BreakOutWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_BREAKOUT);
         if (wnd == null)
         {
             return;
@@ -235,7 +235,7 @@ public class DiscipleEvent : BaseEvent
         }
         else
         {
-            TransferWnd wnd = (TransferWnd)WndMgr.Instance().ShowWnd(WNDTYPE.WT_TRANSFERWND);
+            TransferWnd wnd = (TransferWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRANSFER);
             if (wnd == null)
             {
                 return;
@@ -262,7 +262,7 @@ public class DiscipleEvent : BaseEvent
         }
         else
         {
-            GroopWnd wnd = (GroopWnd)WndMgr.Instance().ShowWnd(WNDTYPE.WT_GROOPINFOWND);
+            GroopWnd wnd = (GroopWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_GROOP);
             if (wnd == null)
             {
                 return;
@@ -282,14 +282,14 @@ public class DiscipleEvent : BaseEvent
                 return;
             }
 
-            FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WNDTYPE.WT_FOLLOWERINFOWND);
+            FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
             if (wnd == null)
             {
                 return;
             }
 
             FollowerVo vo = (FollowerVo)ud.Data;
-            wnd.ShowInfo(vo.resId, true, WNDTYPE.WT_DISCIPLEWND, FollowerInfoWnd.BtnShowType.CloseOnly);
+            wnd.ShowInfo(vo.resId, true, WndID.WND_ID_DISCILE, FollowerInfoWnd.BtnShowType.CloseOnly);
         }
     }
     public void OnSoulSMFrameClick()
@@ -301,14 +301,14 @@ public class DiscipleEvent : BaseEvent
             return;
         }
 
-        FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WNDTYPE.WT_FOLLOWERINFOWND);
+        FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
         if (wnd == null)
         {
             return;
         }
 
         FollowerVo vo = (FollowerVo)ud.Data;
-        wnd.ShowInfo(vo.resId, false, WNDTYPE.WT_DISCIPLEWND, FollowerInfoWnd.BtnShowType.CloseOnly);
+        wnd.ShowInfo(vo.resId, false, WndID.WND_ID_DISCILE, FollowerInfoWnd.BtnShowType.CloseOnly);
     }
     void OnRecruitBtnClick()
     {
@@ -326,9 +326,9 @@ public class DiscipleEvent : BaseEvent
         // is Achieve. Otherwise a recruit request is sent if allowed.
         if (Manager<FollowerMgr>.GetIns().IsHaveFoll(soulVo))
         {
-            if (Manager<FollowerMgr>.GetIns().CanBreak(soulVo) == FollowerMgr.BreakoutCondition.Achieve)
+            if (Manager<FollowerMgr>.GetIns().CanBreak(soulVo) == FollowerMgr.FollowerState.CanBreakOut)
             {
-                BreakOutWnd wnd = (BreakOutWnd)WndMgr.Instance().ShowWnd(WNDTYPE.WT_BREAKOUTWND);
+                BreakOutWnd wnd = (BreakOutWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_BREAKOUT);
                 if (wnd != null)
                 {
                     wnd.SetFoll(vo);
@@ -435,8 +435,8 @@ public class DiscipleEvent : BaseEvent
 
     void OnGoToMarketBtnClick()
     {
-        WndMgr.Instance().CloseWnd(WNDTYPE.WT_DISCIPLEWND);
-        WndMgr.Instance().CloseWnd(WNDTYPE.WT_MAINCITYWND);
-        WndMgr.Instance().ShowWnd(WNDTYPE.WT_MARKETWND);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DISCILE);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_HOMEPAGE);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_MARKET);
     }
 }

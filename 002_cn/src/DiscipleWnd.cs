@@ -1,7 +1,4 @@
-using Game;
-using Game.Data;
 using UnityEngine;
-using UI.Section.Activity;
 
 /// <summary>
 /// 伙伴界面
@@ -679,7 +676,7 @@ public class DiscipleWnd : BaseWnd
         {
             FollowerVo follVo = Manager<FollowerMgr>.GetIns().GetFoll(vo.resId);
             FollowerMgr.FollowerState state = Manager<FollowerMgr>.GetIns().CanBreak(follVo);
-            if (state == FollowerMgr.FollowerState.CanBreak)
+            if (state == FollowerMgr.FollowerState.CanBreakOut)
             {
                 NGUITools.SetActive(lbl4.gameObject, false);
                 NGUITools.SetActive(btn3, true);

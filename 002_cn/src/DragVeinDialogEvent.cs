@@ -1,12 +1,10 @@
 using UnityEngine;
-using Wnd;
-using Vo;
 public class DragVeinDialogEvent : BaseEvent
 {
     DragVeinDialogWnd wnd;
     void Start()
     {
-        wnd = (DragVeinDialogWnd)WndMgr.Instance().GetWnd((int)WndType.DragVeinDialogWnd);
+        wnd = (DragVeinDialogWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DragVeinDialog);
     }
 
     /// <summary>
@@ -27,13 +25,13 @@ public class DragVeinDialogEvent : BaseEvent
 
     void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.DragVeinDialogWnd);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragVeinDialog);
     }
     void OnGoBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.DragVeinDialogWnd);
-        WndMgr.Instance().CloseWnd((int)WndType.TrainingWnd);
-        LineUpWnd lineupWnd = (LineUpWnd)WndMgr.Instance().ShowWnd((int)WndType.LineUpWnd);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragVeinDialog);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_TRAINING);
+        LineUpWnd lineupWnd = (LineUpWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LINEUP);
         if (lineupWnd != null)
         {
             // Opens the lineup that matches the nest, using its Quality cast directly to a lineup

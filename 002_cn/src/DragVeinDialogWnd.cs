@@ -1,8 +1,4 @@
-using Engine;
-using Game;
-using Game.Data;
 using UnityEngine;
-using UI.Labourer;
 
 /// <summary>
 /// 龙脉弹窗

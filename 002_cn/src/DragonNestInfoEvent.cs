@@ -1,7 +1,4 @@
 using UnityEngine;
-using Wnd;
-using Vo;
-using Utils;
 
 public class DragonNestInfoEvent : BaseEvent
 {
@@ -13,7 +10,7 @@ public class DragonNestInfoEvent : BaseEvent
     // Use this for initialization
     void Start()
     {
-        wnd = (DragonNestInfoWnd)WndMgr.Instance().GetWnd((int)WndType.DragonInfoWnd);
+        wnd = (DragonNestInfoWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DragonNestInfo);
         lblTime = GameTools.GetComponent<UILabel>("DragonNestInfo_Lbl_Time", gameObject);
         animationParent = GameTools.GetTransform("DragonNestInfo_panel", gameObject).FindChild("StretchAnchor").gameObject;
         StartCutDown();
@@ -25,18 +22,18 @@ public class DragonNestInfoEvent : BaseEvent
     public override void Show()
     {
         base.Show();
-        Messenger.AddListener((int)MessageDefine.MSG_BATTLE_START, OnGoToBattle);
-        Messenger.AddListener((int)MessageDefine.MSG_BATTLE_END, OnBattleEnd);
-        Messenger.AddListener<int>((int)FlagDefine.ENCOUNTER_ERROR, OnError);
-        Messenger.AddListener((int)FlagDefine.MSG_DRAGONAREA_RESULT, OnGiveUpDragonArea);
+        Messenger.AddListener((int)EventID.MSG_BATTLE_START, OnGoToBattle);
+        Messenger.AddListener((int)EventID.MSG_BATTLE_END, OnBattleEnd);
+        Messenger.AddListener<int>((int)EventID.ENCOUNTER_ERROR, OnError);
+        Messenger.AddListener((int)EventID.MSG_DRAGONAREA_RESULT, OnGiveUpDragonArea);
     }
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener((int)MessageDefine.MSG_BATTLE_START, OnGoToBattle);
-        Messenger.RemoveListener((int)MessageDefine.MSG_BATTLE_END, OnBattleEnd);
-        Messenger.RemoveListener<int>((int)FlagDefine.ENCOUNTER_ERROR, OnError);
-		 Messenger.RemoveListener((int)FlagDefine.MSG_DRAGONAREA_RESULT, OnGiveUpDragonArea);
+        Messenger.RemoveListener((int)EventID.MSG_BATTLE_START, OnGoToBattle);
+        Messenger.RemoveListener((int)EventID.MSG_BATTLE_END, OnBattleEnd);
+        Messenger.RemoveListener<int>((int)EventID.ENCOUNTER_ERROR, OnError);
+		 Messenger.RemoveListener((int)EventID.MSG_DRAGONAREA_RESULT, OnGiveUpDragonArea);
     }
 
     void OnBattleEnd()
@@ -58,11 +55,11 @@ public class DragonNestInfoEvent : BaseEvent
     void DelayClose()
     {
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().CloseWnd((int)WndType.DragonInfoWnd);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragonNestInfo);
     }
     void OnError(int error)
     {
-        WndMgr.Instance().CloseWnd((int)WndType.WaitingWnd);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_BATTLE_LOAD);
     }
 
     void StartCutDown()
@@ -101,7 +98,7 @@ public class DragonNestInfoEvent : BaseEvent
         // Blocks repeated presses once closing has started. Nothing in this class sets canPress
         // back to true.
         canPress = false;
-        WndMgr.Instance().CloseWnd((int)WndType.DragonInfoWnd);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragonNestInfo);
     }
 
 
@@ -120,8 +117,8 @@ public class DragonNestInfoEvent : BaseEvent
             {
                 if (PlayerInfo.GetIns().gold < 10)
                 {
-                    WndMgr.Instance().ShowWnd((int)WndType.GotGoldWnd);
-                    WndMgr.Instance().CloseWnd((int)WndType.DragonInfoWnd);
+                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+                    WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragonNestInfo);
                     return;
                 }
                 OccupyJudge();
@@ -139,7 +136,7 @@ public class DragonNestInfoEvent : BaseEvent
         // the request is sent from OnOccupyOkBtnClick.
         if (Manager<DragonVeinMgr>.GetIns().IsSelfOccupy(vo.Quality))
         {
-            DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndType.Dialog);
+            DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
             dialog.SetTitle("矿脉提醒");
             dialog.SetTxt(BaseData.GetInst().GetTips((int)TIPS_CONFIG.OCCUPY_HAVE_ALREADY));
             dialog.SetOKBtnClickDelegate(gameObject, "OnOccupyOkBtnClick");
@@ -150,7 +147,7 @@ public class DragonNestInfoEvent : BaseEvent
             // before the occupy request goes out.
             BattleMgr.GetIns().ToggleID = -5; //专用于检测龙穴战斗 标识
             BattleMgr.GetIns().CanSkip = false;
-            WndMgr.Instance().ShowWnd((int)WndType.WaitingWnd);
+            WndMgr.Instance().ShowWnd((int)WndID.WND_ID_BATTLE_LOAD);
             SessionMgr.Instance().SendOccupyDragonArea(vo.Quality, vo.Position);
             // The spend effect plays only when RemainTime is exactly zero, while the gold check
             // above also covers negative values.
@@ -170,9 +167,9 @@ public class DragonNestInfoEvent : BaseEvent
     {
         DragonHoleVo vo = wnd.GetDragNest();
         BattleMgr.GetIns().ToggleID = -5; //专用于检测龙穴战斗 标识
-        WndMgr.Instance().CloseWnd((int)WndType.Dialog);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DIALOG);
         BattleMgr.GetIns().CanSkip = false;
-        WndMgr.Instance().ShowWnd((int)WndType.WaitingWnd);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_BATTLE_LOAD);
         SessionMgr.Instance().SendOccupyDragonArea(vo.Quality, vo.Position);
         Debug.Log("RemainTime : " + vo.RemainTime);
         if (vo.RemainTime == 0)
@@ -189,7 +186,7 @@ public class DragonNestInfoEvent : BaseEvent
 
     void OnQuitBtnClick()
     {
-         DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndType.Dialog);
+         DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
          dialog.SetTitle("矿脉提醒");
          dialog.SetTxt(BaseData.GetInst().GetTips((int)TIPS_CONFIG.OCCUPY_RESULT_OK));
          dialog.SetOKBtnClickDelegate(gameObject, "OnQuitOkBtnClick");
@@ -207,7 +204,7 @@ public class DragonNestInfoEvent : BaseEvent
     // 放弃矿脉后 的回调
     void OnGiveUpDragonArea()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.Dialog);
-        WndMgr.Instance().CloseWnd((int)WndType.DragonInfoWnd);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DIALOG);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragonNestInfo);
     }
 }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Wnd;
-using Vo;
 
 public class Drop2Event : BaseEvent
 {
@@ -13,7 +11,7 @@ public class Drop2Event : BaseEvent
     public void OnSoulListBtnClick()
     {
         //添加一步弱引导
-        BeginnerGuideWnd beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndType.BeginnerGuideWnd);
+        BeginnerGuideWnd beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_BeginnerGuide);
         if (beginnerGuideWnd != null)
         {
             beginnerGuideWnd.isFromGuide = true;
@@ -33,7 +31,7 @@ public class Drop2Event : BaseEvent
 
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((int)WndType.DiscipleWnd);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DISCILE);
         // Waits 1 s before switching the disciple window to the soul panel, so the window has
         // finished opening.
         Invoke("delaySet1", 1f);
@@ -41,7 +39,7 @@ public class Drop2Event : BaseEvent
 
     void delaySet1()
     {
-        DiscipleWnd  discipleWnd = (DiscipleWnd)WndMgr.Instance().GetWnd((int)WndType.DiscipleWnd);
+        DiscipleWnd  discipleWnd = (DiscipleWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DISCILE);
             if (discipleWnd != null)
             {
                 discipleWnd.ShowCertainPanel(DiscipleWnd.ShowType.Soul);
@@ -57,7 +55,7 @@ public class Drop2Event : BaseEvent
         residueBtnDown = true;
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndType.TrainingWnd);
+        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
         trainingWnd.firstItemType = TrainingWnd.ItemType.Residue;
 
     }
@@ -68,7 +66,7 @@ public class Drop2Event : BaseEvent
     {
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((int)WndType.EquipWnd);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIP);
         Invoke("delaySet", 1f);
     }
 
@@ -77,13 +75,13 @@ public class Drop2Event : BaseEvent
     /// </summary>
     void delaySet()
     {
-        EquipWnd euipWnd = (EquipWnd)WndMgr.Instance().GetWnd((int)WndType.EquipWnd);
+        EquipWnd euipWnd = (EquipWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_EQUIP);
         euipWnd.GetWndGameObject().SendMessage("OnComposeSilkBtnClick");
     }
 
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.Award2Wnd);
-        Messenger.Broadcast((int)MessageDefine.RESIDUE_CLEAR_COMPLETED);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop2);
+        Messenger.Broadcast((int)EventID.RESIDUE_CLEAR_COMPLETED);
     }
 }

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Wnd;
-using Vo;
 public class Drop6Event : BaseEvent
 {
     Drop6Wnd wnd;
@@ -8,7 +6,7 @@ public class Drop6Event : BaseEvent
     {
         base.Show();
         WndMgr.Instance().SetShowing(true);
-        wnd = (Drop6Wnd)WndMgr.Instance().GetWnd((int)WndType.Drop6Wnd);
+        wnd = (Drop6Wnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_Drop6);
         Invoke("ScaleEnd", 0.5f);
     }
     void ScaleEnd()
@@ -21,13 +19,13 @@ public class Drop6Event : BaseEvent
     /// </summary>
     public void OnConfirmBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.Drop6Wnd);
-        WndMgr.Instance().CloseWnd((int)WndType.Drop2Wnd);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop6);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop2);
     }
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.Drop6Wnd);
-        WndMgr.Instance().CloseWnd((int)WndType.Drop2Wnd);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop6);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop2);
     }
     /// <summary>
     /// Ids below 70001 come from mix data and open as skills. Other ids are looked up in prop data
@@ -40,7 +38,7 @@ public class Drop6Event : BaseEvent
         {
             //技能
             int type = int.Parse(BaseData.GetInst().GetMixData(wnd.ID)["itemid"].ToString());
-            SkillInfoWnd SkillInfownd = (SkillInfoWnd)WndMgr.Instance().ShowWnd((int)WndType.SkillWnd);
+            SkillInfoWnd SkillInfownd = (SkillInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SKILLINFO);
             if (SkillInfownd == null)
             {
                 return;
@@ -54,7 +52,7 @@ public class Drop6Event : BaseEvent
             if (type == (int)PropType.Equip || type == (int)PropType.pifENG1 || type == (int)PropType.pifENG2 || type == (int)PropType.pifENG3)
             {
                 //装备
-                EquipInfoWnd EquipInfownd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndType.EquipInfoWnd);
+                EquipInfoWnd EquipInfownd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIPMENTINFO);
                 if (EquipInfownd == null)
                 {
                     return;
@@ -64,7 +62,7 @@ public class Drop6Event : BaseEvent
             else if (type == (int)PropType.Follwer)
             {
                 //武将
-                FollowerInfoWnd FollowerInfownd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd((int)WndType.FollowWnd);
+                FollowerInfoWnd FollowerInfownd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_FOLLOWINFO);
                 if (FollowerInfownd == null)
                 {
                     return;
@@ -73,7 +71,7 @@ public class Drop6Event : BaseEvent
             }
             else
             {
-                PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd((int)WndType.PropWnd);
+                PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_PROPINFO);
                 if (propInfoWnd == null)
                 {
                     return;

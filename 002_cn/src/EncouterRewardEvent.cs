@@ -1,6 +1,4 @@
 using UnityEngine;
-using Wnd;
-using Vo;
 public class EncouterRewardEvent : BaseEvent
 {
     #region     --- 自定义方法 ---
@@ -9,8 +7,8 @@ public class EncouterRewardEvent : BaseEvent
     /// </summary>
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.Award1Wnd);
-        WndMgr.Instance().ShowWnd((int)WndType.Award7Wnd);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENCOUTER_REWARD);
+        WndMgr.Instance().ShowWnd((int)WndID.Award7Wnd);
     }
     #endregion
 }

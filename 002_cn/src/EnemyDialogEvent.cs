@@ -1,5 +1,4 @@
 using UnityEngine;
-using Wnd;
 
 /// <summary>
 /// Every button here only closes the Propose window and takes no other action.
@@ -9,18 +8,18 @@ public class EnemyDialogEvent : BaseEvent
 
     public void OnAttackBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.Propose);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENEMYDIALOG);
     }
     public void OnAttentionBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.Propose);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENEMYDIALOG);
     }
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.Propose);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENEMYDIALOG);
     }
     public void OnLeaveMsgBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndType.Propose);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENEMYDIALOG);
     }
 }

@@ -11,7 +11,7 @@ public class EquipInfoEvent : BaseEvent
     GameObject equipment_info_panel;
     void Start()
     {
-        wnd = (EquipInfoWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.equipInfo);
+        wnd = (EquipInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_EQUIPMENTINFO);
     }
     public override void Show()
     {
@@ -53,7 +53,7 @@ public class EquipInfoEvent : BaseEvent
 
     public void OnChangeBtClick()
     {
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.equipInfo);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_EQUIPMENTINFO);
         // Looks the lineup window up by its clone name; if that object is absent, Find returns
         // null and the SendMessage call throws.
         GameObject upgradeWnd = GameObject.Find("LineUp(Clone)");
@@ -75,12 +75,12 @@ public class EquipInfoEvent : BaseEvent
             GameTools.ShowTips(BaseData.GetInst().GetMixData(201026)["des"].ToString());
             return;
         }
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.equipInfo);
-        UpgradeWnd upgradeWnd = (UpgradeWnd)WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.upgrade);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_EQUIPMENTINFO);
+        UpgradeWnd upgradeWnd = (UpgradeWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_UPGRADE);
         if (upgradeWnd == null)
             return;
         upgradeWnd.SetEquip(wnd.GetEquip());
-        LineUpWnd linup = (LineUpWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.lineup);
+        LineUpWnd linup = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
         GameObject upgradeWnd_GO = upgradeWnd.GetWndGameObject();
         // Only when the lineup window is showing are player info refreshed and its top follower
         // image hidden.
@@ -93,6 +93,6 @@ public class EquipInfoEvent : BaseEvent
 
     public void OnCloseBtClick()
     {
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.equipInfo);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_EQUIPMENTINFO);
     }
 }

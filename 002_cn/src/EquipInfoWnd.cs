@@ -1,4 +1,4 @@
-using UnityEngine;using System.Collections;using NetWork;using System.Collections.Generic;
+using UnityEngine;using System.Collections;using System.Collections.Generic;
 
 public class EquipInfoWnd:PopWndBase{
     private UILabel lblLv;//等级

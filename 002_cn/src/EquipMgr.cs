@@ -958,5 +958,16 @@ public class EquipMgr : Manager<EquipMgr>
         /// </summary>
         None
     }
+
+    /// <summary>
+    /// 装备类型: the type index of GetList and GetNoUsedList (1 arms, 2 belt, 3 clothes, 4 jewelry).
+    /// </summary>
+    public enum EquipType
+    {
+        Weapon = 1,     //武器
+        Girdle = 2,     //腰带
+        Armor = 3,      //衣服
+        Accessory = 4   //饰品
+    }
     #endregion
 }

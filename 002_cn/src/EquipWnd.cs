@@ -1305,7 +1305,7 @@ public class EquipWnd : BaseWnd
             // The upgrade button sprite reflects whether the equipment can be upgraded now;
             // ResetEquipByData repeats this check when data changes.
             EquipMgr.EquipState es = Manager<EquipMgr>.GetIns().CanUpGrade(pVo);
-            if (es == EquipMgr.EquipState.CanNotUpgrade)
+            if (es == EquipMgr.EquipState.CanNotUpGrade)
             {
                 GameTools.SetImgBtn(upGradeButton, "BXJG_AtlasFollowerFormation", "Follower88", "Follower88", "Follower88", "Follower88", true);
             }
@@ -1752,7 +1752,7 @@ public class EquipWnd : BaseWnd
             GameObject btn = GameTools.GetGameObject("upgradePanel_btn_upGradeBtn", go);
             UIImageButton button = btn.GetComponent<UIImageButton>();            
             EquipMgr.EquipState es = Manager<EquipMgr>.GetIns().CanUpGrade(equ);
-            if (es == EquipMgr.EquipState.CanNotUpgrade)
+            if (es == EquipMgr.EquipState.CanNotUpGrade)
             {
                 GameTools.SetImgBtn(button, "BXJG_AtlasFollowerFormation", "Follower88", "Follower88", "Follower88", "Follower88", true);
             }

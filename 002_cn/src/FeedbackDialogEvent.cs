@@ -7,7 +7,7 @@ public class FeedbackDialogEvent : BaseEvent
 {
     void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.feedbackDialog);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FeedbackDialogWnd);
     }
 
     void OnQuitBtnClick()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CoroutineTasks;
 
 /// <summary>
 /// 反馈小窗口.

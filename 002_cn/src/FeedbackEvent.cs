@@ -11,7 +11,7 @@ public class FeedbackEvent : BaseEvent
 
     void TurnOff()
     {
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.feedback);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FEEDBACK);
     }
 
     /// <summary>
@@ -24,7 +24,7 @@ public class FeedbackEvent : BaseEvent
         {
             GameTools.ShowTips(201116);
 
-            WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.feedback);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_FEEDBACK);
         }
         else
             GameTools.ShowTips(201281);

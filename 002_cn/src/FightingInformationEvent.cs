@@ -11,12 +11,12 @@ public class FightingInformationEvent : BaseEvent
     public override void Show()
     {        
         base.Show();
-        fightingInfoWnd = (FightingInformationWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.FightingInfo);
+        fightingInfoWnd = (FightingInformationWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FightingInformation);
     }
 
     void Replay()
     {
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.FightingInfo);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FightingInformation);
         InitBattle.ib.ReplayBattle();
     }
 
@@ -29,7 +29,7 @@ public class FightingInformationEvent : BaseEvent
         InitBattle.ib.ClearBattleObjects();
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        SkillsWnd skillWnd = (SkillsWnd)WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.skills_main);
+        SkillsWnd skillWnd = (SkillsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLS);
         if (skillWnd != null)
         {
             skillWnd.ShowCertainPanel(SkillsWnd.OptType.Skill);
@@ -41,7 +41,7 @@ public class FightingInformationEvent : BaseEvent
         InitBattle.ib.ClearBattleObjects();
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.market);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_MARKET);
     }
     void goUpequip()
     {
@@ -49,14 +49,14 @@ public class FightingInformationEvent : BaseEvent
         WndMgr.Instance().HideAllWnd();
 
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.equip);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIP);
         // The upgrade panel is chosen one second later, after the equip window has had time to
         // build.
         Invoke("delaySet", 1f);
     }
     void delaySet()
     {
-        EquipWnd equip = (EquipWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.equip);
+        EquipWnd equip = (EquipWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_EQUIP);
         if (equip != null)
         {
             equip.ShowCertainPanel(EquipWnd.OptType.UpGrade);
@@ -67,7 +67,7 @@ public class FightingInformationEvent : BaseEvent
         InitBattle.ib.ClearBattleObjects();
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        DiscipleWnd discipleWnd = (DiscipleWnd)WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.follower);
+        DiscipleWnd discipleWnd = (DiscipleWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE);
         if (discipleWnd != null)
         {
             discipleWnd.ShowCertainPanel(DiscipleWnd.ShowType.Follower);
@@ -81,14 +81,14 @@ public class FightingInformationEvent : BaseEvent
         bool showNormalReward = false;
         bool autoClosing = false;
         BattleMgr.GetIns().CanSkip = false;
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.FightingInfo);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FightingInformation);
         // On a repeated challenge, only the extra reward list decides whether a reward window
         // appears.
         if (fightingInfoWnd.GetRepeated())
         {
             if (Manager<DropMgr>.GetIns().rewards != null && Manager<DropMgr>.GetIns().rewards.Count > 0)
             {
-                WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.broadExtraReward);
+                WndMgr.Instance().ShowWnd(WndID.WND_ID_Drop6);
                 showNormalReward = true;
             }
             else {
@@ -118,13 +118,13 @@ public class FightingInformationEvent : BaseEvent
                     || prop == PropType.Belt //腰带
                     || prop == PropType.Decoration) //装饰
                 {
-                    WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.broadEquipGot);
+                    WndMgr.Instance().ShowWnd(WndID.WND_ID_equipDrop);
                     showNormalReward = true;
                 }
                 // 装备宝箱
                 else if (prop == PropType.Box)
                 {
-                    WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.broadBoxGot);
+                    WndMgr.Instance().ShowWnd(WndID.broadBoxGot);
                     showNormalReward = true;
                 }
                 // 随从碎片
@@ -134,7 +134,7 @@ public class FightingInformationEvent : BaseEvent
                     prop == PropType.Darksteel ||
                     prop == PropType.Powder)
                 {
-                    WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.broadFollowerGot);
+                    WndMgr.Instance().ShowWnd(WndID.WND_ID_Drop2);
                     showNormalReward = true;
                 }
                 // 技能
@@ -161,11 +161,11 @@ public class FightingInformationEvent : BaseEvent
         {
             GDebug.Log5("Upgrade~~~~~");
             WndMgr.Instance().SetShowing(false);
-            MFUpgradeWnd upWnd = (MFUpgradeWnd)WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.upgradeWnd);
+            MFUpgradeWnd upWnd = (MFUpgradeWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_MFUpgradeWnd);
             if (upWnd == null)
                 return;
             GDebug.Log5("MFUWnd is not null");
-            WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.FightingInfo);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_FightingInformation);
             PlayerInfo.GetIns().WhetherUpgrade = false;
 
             // 如果再挑战 可能会显示普通奖励界面(showNormalReward) 见时优先显示这个界面 为ture的时候
@@ -188,7 +188,7 @@ public class FightingInformationEvent : BaseEvent
             if (BattleMgr.GetIns().IsBattleWin && Manager<ToggleMgr>.GetIns().IsPassed(chapterId) && Manager<ToggleMgr>.GetIns().IsPassing(chapterId))
             {
                 WndMgr.Instance().SetShowing(false);
-                ToggleStoryWnd toggleWnd = (ToggleStoryWnd)WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.toggleStory);
+                ToggleStoryWnd toggleWnd = (ToggleStoryWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_ToggleStory);
                 if (toggleWnd == null)
                     return;
                 toggleWnd.SetChapter(chapterId);
@@ -215,7 +215,7 @@ public class FightingInformationEvent : BaseEvent
         InitBattle.ib.ClearBattleObjects();
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.lineup);
+        LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LINEUP);
         if (wnd != null)
         {
             wnd.ShowLinUpView();
@@ -234,7 +234,7 @@ public class FightingInformationEvent : BaseEvent
             iTween.MoveTo(tempEffect, iTween.Hash("y", 50f, "time", 0.5f, "islocal", true, "easetype", "easeOutCubic"));
         }
 
-        BeginnerGuideWnd beginnerGuilde = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.BeginnerGuide);
+        BeginnerGuideWnd beginnerGuilde = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         // The forced guide step is only signalled below level 5 while the strong guide is
         // unfinished.
         if (PlayerInfo.GetIns().lv < 5 && beginnerGuilde != null && !beginnerGuilde.isStrongGuideFinished)//监听强制引导步骤

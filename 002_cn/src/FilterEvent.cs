@@ -12,7 +12,7 @@ public class FilterEvent : BaseEvent
     {
         base.Show();
         WndMgr.Instance().SetShowing(true);
-        wnd = (FilterWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.Shield);
+        wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         StartCoroutine(ResetClip());
         Invoke("MoveEnd", 0.5f);
     }
@@ -29,7 +29,7 @@ public class FilterEvent : BaseEvent
     {
         WndMgr.Instance().SetShowing(false);
         wnd.ShowCompleted();
-        BeginnerGuideWnd beginnerGuilde = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.BeginnerGuide);
+        BeginnerGuideWnd beginnerGuilde = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         // The guide step fires below level 4 only while the strong guide is unfinished.
         if (PlayerInfo.GetIns().lv < 4 && beginnerGuilde != null && !beginnerGuilde.isStrongGuideFinished)//监听强制引导步骤
         {

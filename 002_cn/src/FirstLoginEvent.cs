@@ -27,7 +27,7 @@ public class FirstLoginEvent : BaseEvent
         {
             Utility.GetRoot().GetComponent<ClientServer>().GoonStart();
         }
-        wnd = (FirstLoginWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.firstLogin);
+        wnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN);
 
         string account;
         // Empty global values are filled from PlayerPrefs, so a relaunch shows the last used
@@ -72,13 +72,13 @@ public class FirstLoginEvent : BaseEvent
         }
         // Every listener added here is removed in Close; the two lists must stay in step so
         // nothing fires into a closed window.
-        Messenger.AddListener<bool>((uint)Envent.Login, GetGameServer);
-        Messenger.AddListener((uint)Envent.AddFollowerSucc, GetFollwer);
-        Messenger.AddListener((uint)Envent.GetGMImation, GetfollImation);
-        Messenger.AddListener((uint)Envent.AddMYself, GetPlayerImation);
-        Messenger.AddListener((uint)Envent.GetGuideList, GetBeginnerGuideList);
-        Messenger.AddListener((uint)Envent.AddListDisap, Destory1Wait);
-        Messenger.AddListener((uint)Envent.GetAreaListInfoSucceed, GetAreaListInfo);
+        Messenger.AddListener<bool>(EventID.EnterSelectPlayerWnd, GetGameServer);
+        Messenger.AddListener(EventID.LoadUserInfo, GetFollwer);
+        Messenger.AddListener(EventID.GetGMImation, GetfollImation);
+        Messenger.AddListener(EventID.OnJoinGameSucceedEvent, GetPlayerImation);
+        Messenger.AddListener(EventID.SESSION_GUIDE, GetBeginnerGuideList);
+        Messenger.AddListener(EventID.AddListDisap, Destory1Wait);
+        Messenger.AddListener(EventID.SelectRegion, GetAreaListInfo);
         // The server list is requested only when none is cached; GetAreaListInfo handles the
         // reply.
         if (Manager<RegionMgr>.GetIns().GetRegionlist().Count == 0)
@@ -102,18 +102,18 @@ public class FirstLoginEvent : BaseEvent
     void OnUpdateSelectedArea()
     {
         wnd.SetFirstLoginActive(false);
-        WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.areaSelect);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_CHOOSESERVER);
     }
 
     public override void Close()
     {
-        Messenger.RemoveListener<bool>((uint)Envent.Login, GetGameServer);
-        Messenger.RemoveListener((uint)Envent.AddFollowerSucc, GetFollwer);
-        Messenger.RemoveListener((uint)Envent.GetGMImation, GetfollImation);
-        Messenger.RemoveListener((uint)Envent.AddMYself, GetPlayerImation);
-        Messenger.RemoveListener((uint)Envent.GetGuideList, GetBeginnerGuideList);
-        Messenger.RemoveListener((uint)Envent.AddListDisap, Destory1Wait);
-        Messenger.RemoveListener((uint)Envent.GetAreaListInfoSucceed, GetAreaListInfo);
+        Messenger.RemoveListener<bool>(EventID.EnterSelectPlayerWnd, GetGameServer);
+        Messenger.RemoveListener(EventID.LoadUserInfo, GetFollwer);
+        Messenger.RemoveListener(EventID.GetGMImation, GetfollImation);
+        Messenger.RemoveListener(EventID.OnJoinGameSucceedEvent, GetPlayerImation);
+        Messenger.RemoveListener(EventID.SESSION_GUIDE, GetBeginnerGuideList);
+        Messenger.RemoveListener(EventID.AddListDisap, Destory1Wait);
+        Messenger.RemoveListener(EventID.SelectRegion, GetAreaListInfo);
         base.Close();
     }
 
@@ -124,7 +124,7 @@ public class FirstLoginEvent : BaseEvent
             // Enter logs in only while the login button is visible.
             if (wnd.loginGameButton.activeSelf)
             {
-                WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.loading);
+                WndMgr.Instance().CloseWnd(WndID.WND_ID_LOAD_DOWNLOAD);
                 OnLoginGameClick();
             }
         }
@@ -176,7 +176,7 @@ public class FirstLoginEvent : BaseEvent
         // Above the guide level limit no opening comic exists, so nothing is removed or shown.
         if (PlayerInfo.GetIns().lv > BeginnerGuideWnd.LevelRestrict)
             return;
-        BeginnerGuideWnd beginnGuide = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.BeginnerGuide);
+        BeginnerGuideWnd beginnGuide = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (beginnGuide != null)
         {
             int childCount = beginnGuide.GetWndGameObject().transform.childCount;
@@ -204,13 +204,13 @@ public class FirstLoginEvent : BaseEvent
 
     void showCreateUserName()
     {
-        WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.createUserName);
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.firstLogin);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_CreateUserName);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FIRSTLOGIN);
     }
     void showChooseFollower()
     {
-        WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.chooseFollower);
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.firstLogin);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_ChooseFollwer);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FIRSTLOGIN);
     }
 
     public void GetPlayerImation()
@@ -224,7 +224,7 @@ public class FirstLoginEvent : BaseEvent
         Utility.firstShowLineUp = true;
 
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.lineup);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_LINEUP);
         // The lineup is opened first and home follows about 2.75 s later, after the fade out.
         Invoke("waitLineup", 2f);
     }
@@ -248,11 +248,11 @@ public class FirstLoginEvent : BaseEvent
     void showHome()
     {
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.firstLogin);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FIRSTLOGIN);
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.home);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_HOMEPAGE);
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((uint)WndEnum.Enum.bottom);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_HOMECOMMON);
 
         // Loading-time assets are released once home is showing, then unused assets are unloaded.
         PrefabMgr.Instance().DelAsset("DownLoad", true);
@@ -427,6 +427,6 @@ public class FirstLoginEvent : BaseEvent
 
     void delayShowBeginnerGuide()
     {
-        GameTools.GetAsyncLoadEvent().ShowWnd((uint)WndEnum.Enum.BeginnerGuide);
+        GameTools.GetAsyncLoadEvent().ShowWnd(WndID.WND_ID_BeginnerGuide);
     }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CoroutineTasks;
 
 //首次登陆注册界面
 public class FirstLoginWnd : BaseWnd

@@ -10,7 +10,7 @@ public class FollowerAchieveEvent : BaseEvent
 
     void Start()
     {
-        wnd = (FollowerAchieveWnd)WndMgr.Instance().GetWnd((uint)WndEnum.Enum.FollowerAchieveWnd);
+        wnd = (FollowerAchieveWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FollowerAchieve);
     }
 
 
@@ -32,7 +32,7 @@ public class FollowerAchieveEvent : BaseEvent
 
     void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((uint)WndEnum.Enum.FollowerAchieveWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FollowerAchieve);
 
     }
 

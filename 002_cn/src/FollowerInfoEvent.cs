@@ -22,10 +22,10 @@ public class FollowerInfoEvent : BaseEvent
 
     void Start()
     {
-        wnd = (FollowerInfoWnd)WndMgr.Instance().GetWnd(WndID.FollowerInfoWnd);
+        wnd = (FollowerInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FOLLOWINFO);
         // 获取招募窗体对象
-        recruitWnd = (RecruitWnd)WndMgr.Instance().GetWnd(WndID.RecruitWnd);
-        Messenger.AddListener(Protocol.GET_BAGINFO, OnGetBagInfoDelegate);
+        recruitWnd = (RecruitWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_RECRUIT);
+        Messenger.AddListener(EventID.NetBagData, OnGetBagInfoDelegate);
     }
 
     public override void Show()
@@ -71,7 +71,7 @@ public class FollowerInfoEvent : BaseEvent
         base.Close();
         // The bag listener is removed before the early return, so a window that stays loaded does
         // not keep reacting to bag replies.
-        Messenger.RemoveListener(Protocol.GET_BAGINFO, OnGetBagInfoDelegate);
+        Messenger.RemoveListener(EventID.NetBagData, OnGetBagInfoDelegate);
         if (wnd.GetCurrType() == FollowerInfoWnd.BtnShowType.CloseAndNotRelease)
         {
             return;
@@ -90,7 +90,7 @@ public class FollowerInfoEvent : BaseEvent
     public void OnExitBtnClick()
     {
         CanClick = false;
-        WndMgr.Instance().CloseWnd(WndID.FollowerInfoWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FOLLOWINFO);
 
         // 如果是从获得武将对话框跳转到此页的
         if ( RecruitEvent.getSoulHightFrameBtn || RecruitEvent.recruitCollisionDown )
@@ -100,7 +100,7 @@ public class FollowerInfoEvent : BaseEvent
 
             if ( recruitWnd != null )
             {
-                WndMgr.Instance().ShowWnd(WndID.RecruitWnd);
+                WndMgr.Instance().ShowWnd(WndID.WND_ID_RECRUIT);
                 // The main recruit panel is activated half a second later, after the recruit
                 // window has been shown.
                 Invoke("move", 0.5f);
@@ -110,7 +110,7 @@ public class FollowerInfoEvent : BaseEvent
 
     private void move()
     {
-        RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().GetWnd(WndID.RecruitWnd);
+        RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_RECRUIT);
         GameObject recruitMainPanel = GameTools.GetGameObject("recruit_main_panel", recruitWnd.GetWndGameObject());
         recruitMainPanel.SetActive( true );
     }
@@ -137,8 +137,8 @@ public class FollowerInfoEvent : BaseEvent
             return;
         }
 
-        WndMgr.Instance().CloseWnd(WndID.FollowerInfoWnd);
-        GroopWnd wndGroop = (GroopWnd)WndMgr.Instance().ShowWnd(WndID.GroopWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FOLLOWINFO);
+        GroopWnd wndGroop = (GroopWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_GROOP);
 
         if (wndGroop == null)
         {
@@ -170,8 +170,8 @@ public class FollowerInfoEvent : BaseEvent
 
         // ToggleWnd is used here rather than CloseWnd, so the details window can come back when
         // the skill window closes.
-        WndMgr.Instance().ToggleWnd(WndID.FollowerInfoWnd);
-        SkillInfoWnd skillInfoWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.SkillInfoWnd);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_FOLLOWINFO);
+        SkillInfoWnd skillInfoWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
 
         if (skillInfoWnd == null)
         {
@@ -185,7 +185,7 @@ public class FollowerInfoEvent : BaseEvent
             skillInfoWnd.ShowInfo(
                 -1,
                 wnd.GetGiftSkill(),
-                WndID.FollowerInfoWnd,
+                WndID.WND_ID_FOLLOWINFO,
                 SkillInfoWnd.BtnShowType.CloseOnly
                 , false
                 , null);
@@ -195,7 +195,7 @@ public class FollowerInfoEvent : BaseEvent
             skillInfoWnd.ShowInfo(
                 -1,
                 wnd.GetGiftSkill(),
-                WndID.FollowerInfoWnd,
+                WndID.WND_ID_FOLLOWINFO,
                 SkillInfoWnd.BtnShowType.UnderstandAndClose
                 , true
                 , wnd.GetFoll());
@@ -213,13 +213,13 @@ public class FollowerInfoEvent : BaseEvent
             return;
         }
 
-        LineUpWnd lineupWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.LineUpWnd);
+        LineUpWnd lineupWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
         if (lineupWnd != null && lineupWnd.IsShow)
         {
             GameObject wndGameObj = lineupWnd.GetWndGameObject();
             if (wndGameObj != null)
             {
-                WndMgr.Instance().CloseWnd(WndID.FollowerInfoWnd);
+                WndMgr.Instance().CloseWnd(WndID.WND_ID_FOLLOWINFO);
                 wndGameObj.SendMessage("SelectFoll");
             }
         }
@@ -229,7 +229,7 @@ public class FollowerInfoEvent : BaseEvent
     {
         WndMgr.Instance().CloseWnd(WndID.MonsChallengeConfirm);
         WndMgr.Instance().CloseWnd(WndID.MonsChallengeInfoWnd);
-        WndMgr.Instance().CloseWnd(WndID.FollowerInfoWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FOLLOWINFO);
         WndMgr.Instance().ShowWnd(WndID.DailyChallengeWnd);
     }
 
@@ -284,8 +284,8 @@ public class FollowerInfoEvent : BaseEvent
         // When bag data is already cached, the flag is cleared and the transfer window opens right
         // away.
         isEnterTransfer = false;
-        WndMgr.Instance().CloseWnd(WndID.FollowerInfoWnd);
-        TransferWnd transferWnd = (TransferWnd)WndMgr.Instance().ShowWnd(WndID.TransferWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FOLLOWINFO);
+        TransferWnd transferWnd = (TransferWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRANSFER);
 
         if (transferWnd == null)
         {
@@ -294,7 +294,7 @@ public class FollowerInfoEvent : BaseEvent
 
         transferWnd.SetFoll(this.wnd.GetFoll());
 
-        LineUpWnd lineWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.LineUpWnd);
+        LineUpWnd lineWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
         if (lineWnd != null && lineWnd.IsShow)
         {
             // When the lineup window is open, the showing lock is released and the top hero image
@@ -315,8 +315,8 @@ public class FollowerInfoEvent : BaseEvent
         if (isEnterTransfer)
         {
             isEnterTransfer = false;
-            WndMgr.Instance().CloseWnd(WndID.FollowerInfoWnd);
-            TransferWnd wnd = (TransferWnd)WndMgr.Instance().ShowWnd(WndID.TransferWnd);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_FOLLOWINFO);
+            TransferWnd wnd = (TransferWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRANSFER);
 
             if (wnd == null)
             {
@@ -325,7 +325,7 @@ public class FollowerInfoEvent : BaseEvent
 
             wnd.SetFoll(this.wnd.GetFoll());
 
-            LineUpWnd lineWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.LineUpWnd);
+            LineUpWnd lineWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
             if (lineWnd != null && lineWnd.IsShow)
             {
                 WndMgr.Instance().SetShowing( false );

@@ -14,7 +14,7 @@ public class FollowerValueEvent : BaseEvent
 
     void Start()
     {
-        wnd = (FollowerValueWnd)WndMgr.Instance().GetWnd(WndID.FollowerValueWnd);
+        wnd = (FollowerValueWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FollowerValue);
         pnlValue = GameTools.GetComponent<UIDraggablePanel>("FollowerValue_Pnl_Value", gameObject);
     }
 
@@ -34,7 +34,7 @@ public class FollowerValueEvent : BaseEvent
 
     private void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd(WndID.FollowerValueWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FollowerValue);
     }
 
     private void OnDetailInfoShow()

@@ -9,7 +9,7 @@ public class ForceOffLineDialogEvent : BaseEvent
 
     void Start()
     {
-        wnd = (ForceOffLineDialogWnd)WndMgr.Instance().GetWnd(WndID.ForceOffLineDialog);
+        wnd = (ForceOffLineDialogWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_ForceOffLineDialog);
     }
 
     public override void Show()

@@ -26,17 +26,17 @@ public class ForgeEvent : BaseEvent
 
     void Start()
     {
-        wnd = (ForgeWnd)WndMgr.Instance().GetWnd(WndID.ForgeWnd);
+        wnd = (ForgeWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FORGE);
         // The prefab is fetched again in PlayEffect because ClearParticle sets this reference to
         // null.
         succeed_particle_prefab = PrefabMgr.Instance().GetPrefab("zhuang_bei_zhi_zao_2");
-        Messenger.AddListener<int>(Protocol.GEN_EQUIP, OnEquipAdd);
-        Messenger.AddListener<int>(Protocol.ERROR, OnError);
+        Messenger.AddListener<int>(EventID.GEN_EQUIP, OnEquipAdd);
+        Messenger.AddListener<int>(EventID.ERROR, OnError);
     }
     public override void Close()
     {
-        Messenger.RemoveListener<int>(Protocol.GEN_EQUIP, OnEquipAdd);
-        Messenger.RemoveListener<int>(Protocol.ERROR, OnError);
+        Messenger.RemoveListener<int>(EventID.GEN_EQUIP, OnEquipAdd);
+        Messenger.RemoveListener<int>(EventID.ERROR, OnError);
         ClearParticle();
         ClearParticle_Light();
         base.Close();
@@ -49,7 +49,7 @@ public class ForgeEvent : BaseEvent
     private void OnProduceBtnClick()
     {
         int equipResID = Manager<PatternMgr>.GetIns().GetEquipResID(wnd.GetDrawing().resId);
-        EquipInfoWnd inforWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.EquipInfoWnd);
+        EquipInfoWnd inforWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
 
         if (inforWnd == null)
         {
@@ -81,7 +81,7 @@ public class ForgeEvent : BaseEvent
             (PropType)propType == PropType.Decoration ||
             (PropType)propType == PropType.Belt)
             {
-                EquipInfoWnd inforWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.EquipInfoWnd);
+                EquipInfoWnd inforWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
 
                 if (inforWnd == null)
                 {
@@ -93,7 +93,7 @@ public class ForgeEvent : BaseEvent
             else
             {
                 // 物品详细信息窗口
-                PropInfoWnd pinforWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.PropInfoWnd);
+                PropInfoWnd pinforWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
 
                 if (pinforWnd == null)
                 {
@@ -105,7 +105,7 @@ public class ForgeEvent : BaseEvent
         }
         else
         {
-            EquipInfoWnd inforWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.EquipInfoWnd);
+            EquipInfoWnd inforWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
 
             if (inforWnd == null)
             {
@@ -130,7 +130,7 @@ public class ForgeEvent : BaseEvent
     }
     private void Forge()
     {
-        WndMgr.Instance().CloseWnd(WndID.ForgeWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FORGE);
     }
     public void OnForgeBtnClick()
     {
@@ -165,12 +165,12 @@ public class ForgeEvent : BaseEvent
     {
         if (!canPress)
             return;
-        WndMgr.Instance().CloseWnd(WndID.ForgeWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FORGE);
     }
 
     public void AddEquipList(List<EquipVo> list)
     {
-        FilterWnd filter = (FilterWnd)WndMgr.Instance().GetWnd(WndID.FilterWnd);
+        FilterWnd filter = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (filter != null)
         {
             UITable uiTable = filter.FilterTable();
@@ -209,7 +209,7 @@ public class ForgeEvent : BaseEvent
         if (uiData!=null)
         {
             EquipVo data = (EquipVo)uiData.Data;
-            EquipInfoWnd wndEquipInfo = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.EquipInfoWnd);
+            EquipInfoWnd wndEquipInfo = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
 
             if (wndEquipInfo == null)
             {
@@ -225,7 +225,7 @@ public class ForgeEvent : BaseEvent
 
     private void OnFilterOkBtnClick_Equip()
     {
-        FilterWnd wndFilter = (FilterWnd)WndMgr.Instance().GetWnd(WndID.FilterWnd);
+        FilterWnd wndFilter = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         List<Transform> lstTransform = wndFilter.GetSelectItemList();
 
         // 只选一件装备
@@ -242,7 +242,7 @@ public class ForgeEvent : BaseEvent
                 if (quality > 3)
                 {
                     // 弹出确认框提示玩家
-                    DialogWnd wndDialog = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.DialogWnd);
+                    DialogWnd wndDialog = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
 
                     if (wndDialog == null)
                     {
@@ -256,7 +256,7 @@ public class ForgeEvent : BaseEvent
                 else if (IsContainHighGem(selectVo))
                 {
                     // 弹出确认框提示玩家
-                    DialogWnd wndDialog = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.DialogWnd);
+                    DialogWnd wndDialog = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
 
                     if (wndDialog == null)
                     {
@@ -273,7 +273,7 @@ public class ForgeEvent : BaseEvent
             }
         }
 
-        WndMgr.Instance().CloseWnd(WndID.FilterWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
     }
 
     private void OnDialogOkBtnClick()
@@ -373,7 +373,7 @@ public class ForgeEvent : BaseEvent
     {
         yield return new WaitForSeconds(1f);
         equipIDAdd = insID;
-        EquipInfoWnd inforWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.EquipInfoWnd);
+        EquipInfoWnd inforWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
 
         if (inforWnd == null)
         {
@@ -390,7 +390,7 @@ public class ForgeEvent : BaseEvent
             StartCoroutine(ResetEquipIDAdd());
 
             // 合成锻造界面关闭延后到打开其他框的时候关闭
-            WndMgr.Instance().CloseWnd(WndID.ForgeWnd);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_FORGE);
         }
     }
 }

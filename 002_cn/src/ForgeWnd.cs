@@ -103,11 +103,11 @@ public class ForgeWnd : PopWndBase
 	/// <summary>
 	/// Fills the whole window for a pattern; a null pattern only clears the count and instance id.
 	/// </summary>
-	public void SetDrawing( PatternVo d )
+	public void SetDrawing( PatternVo pattern )
 	{
 		needNum = 0;
 		
-		patternVo = d;
+		patternVo = pattern;
 		equipInsID = 0;
 		if( patternVo == null )
 		{

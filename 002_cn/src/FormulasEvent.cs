@@ -24,11 +24,11 @@ public class FormulasEvent : BaseEvent
 
 	void Start()
 	{
-		wnd = (FormulasWnd)WndMgr.Instance().GetWnd(WndID.Formulas);
-		Messenger.AddListener(EventName.FollowerUpdateFinished, LoadFoll);
-		Messenger.AddListener(EventName.TruntkSkillUp, SkillUp);
-		Messenger.AddListener<int>(EventName.CrossErrMsg, OnError);
-        Messenger.AddListener<int>(EventName.UpdateUniqueDelegate, OnUpdateUniqueDelegate);
+		wnd = (FormulasWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FORMULAS);
+		Messenger.AddListener(EventID.FollowerUpdateFinished, LoadFoll);
+		Messenger.AddListener(EventID.TruntkSkillUp, SkillUp);
+		Messenger.AddListener<int>(EventID.CrossErrMsg, OnError);
+        Messenger.AddListener<int>(EventID.ID_SKILLENTRY, OnUpdateUniqueDelegate);
 
 		if(!Manager<FollowerMgr>.GetIns().Loaded)
 		{
@@ -55,10 +55,10 @@ public class FormulasEvent : BaseEvent
 
 	public override void Close()
 	{
-		Messenger.RemoveListener(EventName.FollowerUpdateFinished, LoadFoll);
-		Messenger.RemoveListener(EventName.TruntkSkillUp, SkillUp);
-		Messenger.RemoveListener<int>(EventName.CrossErrMsg, OnError);
-        Messenger.RemoveListener<int>(EventName.UpdateUniqueDelegate, OnUpdateUniqueDelegate);
+		Messenger.RemoveListener(EventID.FollowerUpdateFinished, LoadFoll);
+		Messenger.RemoveListener(EventID.TruntkSkillUp, SkillUp);
+		Messenger.RemoveListener<int>(EventID.CrossErrMsg, OnError);
+        Messenger.RemoveListener<int>(EventID.ID_SKILLENTRY, OnUpdateUniqueDelegate);
         
         base.Close();
 	}
@@ -137,7 +137,7 @@ public class FormulasEvent : BaseEvent
 			// OnDialogOkBtnClick using the stored selectFollObj.
 			if(foll.lv > 1)
 			{
-                DialogWnd wnd2 = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.Dialog);
+                DialogWnd wnd2 = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
 
                 if (wnd2 == null)
                 {
@@ -328,6 +328,6 @@ public class FormulasEvent : BaseEvent
             return;
         }
 
-        WndMgr.Instance().CloseWnd(WndID.Formulas);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FORMULAS);
 	}
 }

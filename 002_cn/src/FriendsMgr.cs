@@ -37,11 +37,11 @@ public class FriendsMgr : Manager<FriendsMgr>
     {
         base.Clear();
 
-        Utility.ClearList<PlayerInfo>(listFriends);
-        Utility.ClearList<PlayerInfo>(listEnemies);
-        Utility.ClearList<PlayerInfo>(listOtherPlayers);
-        Utility.ClearList<PlayerInfo>(PlayerList);
-        Utility.ClearList<PlayerInfo>(atlist);
+        Utility.ClearList(listFriends);
+        Utility.ClearList(listEnemies);
+        Utility.ClearList(listOtherPlayers);
+        Utility.ClearList(PlayerList);
+        Utility.ClearList(atlist);
     }
 
     public List<PlayerInfo> Getatlist()

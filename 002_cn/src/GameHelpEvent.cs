@@ -16,7 +16,7 @@ public class GameHelpEvent : BaseEvent
 
     void Start()
     {
-        gameHelpWnd = (GameHelpWnd)WndMgr.Instance().GetWnd(WndID.GameHelp);
+        gameHelpWnd = (GameHelpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_GameHelp);
         StartCoroutine(ResetPanelClip());
     }
 
@@ -115,46 +115,46 @@ public class GameHelpEvent : BaseEvent
         int tempGoWndId = index1;
         switch (tempGoWndId)
         {
-            case WndID.Skills:
-                SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd(WndID.Skills);
+            case WndID.WND_ID_SKILLS:
+                SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLS);
                 if (skillsWnd != null)
                 {
                     skillsWnd.ShowCertainPanel((SkillsWnd.OptType)index2);
                 }
                 break;
-            case WndID.Society:
-                SocietyWnd societyWnd = (SocietyWnd)WndMgr.Instance().ShowWnd(WndID.Society);
+            case WndID.WND_ID_SOCIETY:
+                SocietyWnd societyWnd = (SocietyWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SOCIETY);
                 break;
-            case WndID.Market:
-                MarketWnd marketWnd = (MarketWnd)WndMgr.Instance().ShowWnd(WndID.Market);
+            case WndID.WND_ID_MARKET:
+                MarketWnd marketWnd = (MarketWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_MARKET);
                 if (marketWnd != null)
                 {
                     marketWnd.marketOptType = (MarketWnd.OptType)index2;
                 }
                 break;
             case 230:
-                AdventureWnd encounterWnd = (AdventureWnd)WndMgr.Instance().ShowWnd(WndID.Adventure);
+                AdventureWnd encounterWnd = (AdventureWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_Adventure);
                 if (encounterWnd != null)
                 {
                     encounterWnd.firstItemType = (AdventureWnd.ItemType)index2;
                 }
                 break;
-            case WndID.Training:
+            case WndID.WND_ID_TRAINING:
                 // Static flag read elsewhere to know the training window was opened from help.
                 gameHelpDown = true;
-                TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.Training);
+                TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
                 trainingWnd.firstItemType = (TrainingWnd.ItemType)index2;
                 break;
             case WndID.Shop:
                 WndMgr.Instance().ShowWnd(WndID.Shop);
                 break;
             case 260:
-                EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd(EquipWnd.EquipWndID);
+                EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIP);
                 equipWnd.ShowOpt((EquipWnd.OptType)index2);
                 equipWnd.SetCurOptBtnNormal(true);
                 break;
             case 180:
-                DiscipleWnd discipleWnd = (DiscipleWnd)WndMgr.Instance().ShowWnd(WndID.Disciple);
+                DiscipleWnd discipleWnd = (DiscipleWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE);
                 if (discipleWnd != null)
                 {
                     discipleWnd.ShowCertainPanel((DiscipleWnd.ShowType)index2);
@@ -164,7 +164,7 @@ public class GameHelpEvent : BaseEvent
                 // -1440 stands for a closed line-up panel; y == 0 means it is already showing, so
                 // nothing is reopened.
                 float y = -1440;
-                BaseWnd lineUpWnd = WndMgr.Instance().GetWnd(WndID.LineUp);
+                BaseWnd lineUpWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
                 if (lineUpWnd != null)
                 {
                     LineUpWnd lineupWnd = (LineUpWnd)lineUpWnd;
@@ -177,7 +177,7 @@ public class GameHelpEvent : BaseEvent
                 }
                 WndMgr.Instance().HideAllWnd();
                 WndMgr.Instance().SetShowing(false);
-                LineUpWnd wnd2 = (LineUpWnd)WndMgr.Instance().ShowWnd(WndID.LineUp);
+                LineUpWnd wnd2 = (LineUpWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LINEUP);
                 if (wnd2 != null)
                 {
                     wnd2.ShowLinUpView();
@@ -190,7 +190,7 @@ public class GameHelpEvent : BaseEvent
 
     private void delaySet()
     {
-        EquipWnd wnd = (EquipWnd)WndMgr.Instance().GetWnd(WndID.Equip);
+        EquipWnd wnd = (EquipWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_EQUIP);
         if (wnd != null)
         {
             wnd.ShowOpt(EquipWnd.OptType.Inlay);
@@ -199,6 +199,6 @@ public class GameHelpEvent : BaseEvent
 
     private void Quit()
     {
-        WndMgr.Instance().CloseWnd(WndID.GameHelp);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_GameHelp);
     }
 }

@@ -13,7 +13,7 @@ public class GetUpShowEvent: BaseEvent
     public override void Show()
     {
 		base.Show();
-		guswnd=(GetUpShowWnd)WndMgr.Instance().GetWnd(WndID.GetUpShow);
+		guswnd=(GetUpShowWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_GetUpShow);
 		StartCoroutine(AddItem());
 	}
 	/// <summary>
@@ -48,7 +48,7 @@ public class GetUpShowEvent: BaseEvent
 
 	void CloseWnd()
 	{
-		WndMgr.Instance().CloseWnd(WndID.GetUpShow);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_GetUpShow);
 	}
 
 	void EndUpShow(GameObject _item)

@@ -18,7 +18,7 @@ public class GradeMgr : Manager<GradeMgr>
     public override void Clear()
     {
         base.Clear();             
-        Utility.ClearList<int>(award);
+        Utility.ClearList(award);
     }
     /// <summary>
     /// True only when every award entry is non-zero; an empty list also returns true.

@@ -15,11 +15,11 @@ public class GroopEvent : BaseEvent
 
 	void Start()
 	{
-		wnd = (GroopWnd)WndMgr.Instance().GetWnd(WndID.Groop);
+		wnd = (GroopWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_GROOP);
 		flyParent = GameTools.GetTransform("groop_panel", gameObject).FindChild ("Stretch_Bottom").gameObject;
 
-		Messenger.AddListener<FollowerVo>(EventName.FollowerCultivate, OnCultiveDelegate);
-		Messenger.AddListener(EventName.CultivateAccept, OnAcceptDelegate);
+		Messenger.AddListener<FollowerVo>(EventID.FollowerCultivate, OnCultiveDelegate);
+		Messenger.AddListener(EventID.CultivateAccept, OnAcceptDelegate);
 		groop_particle_bg = GameTools.GetGameObject("groop_particle_bg", gameObject);
 		// Restarts the background particles every 5 seconds if they have stopped.
 		InvokeRepeating("RepeatParticleBg", 0, 5);
@@ -51,15 +51,15 @@ public class GroopEvent : BaseEvent
 
 	public override void Close()
 	{
-        Messenger.RemoveListener<FollowerVo>(EventName.FollowerCultivate, OnCultiveDelegate);
-		Messenger.RemoveListener(EventName.CultivateAccept, OnAcceptDelegate);
+        Messenger.RemoveListener<FollowerVo>(EventID.FollowerCultivate, OnCultiveDelegate);
+		Messenger.RemoveListener(EventID.CultivateAccept, OnAcceptDelegate);
 		base.Close();
 	}
 
 	public void OnCultivateBtnClick()
 	{
 		GroopWnd.FollState result = wnd.CanGrooop();
-		if(result == GroopWnd.FollState.Correct)
+		if(result == GroopWnd.FollState.CanGroop)
 		{
 			SessionMgr.Instance().SendFollowerCultivate((uint)wnd.GetGroopType(), (uint)wnd.GetFoll().instId);
 		}
@@ -69,13 +69,13 @@ public class GroopEvent : BaseEvent
 		}
 		else if(result == GroopWnd.FollState.GoldLack)
 		{
-            WndMgr.Instance().ShowWnd(WndID.Charge);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
 		}
 	}
 
 	public void OnExitLv1BtnClick()
 	{
-		WndMgr.Instance().CloseWnd(WndID.Groop);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_GROOP);
 	}
 
 	public void OnAcceptBtnClick()

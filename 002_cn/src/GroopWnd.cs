@@ -159,21 +159,21 @@ public class GroopWnd : PopWndBase
         Show(wndObject);
         // Listeners are added on every Show and removed in Hide and Close. Each AddListener needs
         // a matching RemoveListener, or a reopened window gets each event twice.
-        Messenger.AddListener(EventName.GetBagInfo, OnGetBagInfoDelegate);
-        Messenger.AddListener<FollowerVo, int>(EventName.GetCultivateInfo, OnGetCultivateInfoDelegate);
+        Messenger.AddListener(EventID.NetBagData, OnGetBagInfoDelegate);
+        Messenger.AddListener<FollowerVo, int>(EventID.GetCultivateInfo, OnGetCultivateInfoDelegate);
     }
 
     public override void Hide()
     {
-        Messenger.RemoveListener(EventName.GetBagInfo, OnGetBagInfoDelegate);
-        Messenger.RemoveListener<FollowerVo, int>(EventName.GetCultivateInfo, OnGetCultivateInfoDelegate);
+        Messenger.RemoveListener(EventID.NetBagData, OnGetBagInfoDelegate);
+        Messenger.RemoveListener<FollowerVo, int>(EventID.GetCultivateInfo, OnGetCultivateInfoDelegate);
         base.Hide();
     }
 
     public override void Close()
     {
-        Messenger.RemoveListener(EventName.GetBagInfo, OnGetBagInfoDelegate);
-        Messenger.RemoveListener<FollowerVo, int>(EventName.GetCultivateInfo, OnGetCultivateInfoDelegate);
+        Messenger.RemoveListener(EventID.NetBagData, OnGetBagInfoDelegate);
+        Messenger.RemoveListener<FollowerVo, int>(EventID.GetCultivateInfo, OnGetCultivateInfoDelegate);
         delayClose();
     }
 

@@ -16,14 +16,14 @@ public class GrudgeEvent : BaseEvent
     /// </summary>
     public  void OnAddFriendClick()
     {
-        WndMgr.Instance().ToggleWnd(WndID.GrudgeUI);
-        WndMgr.Instance().ShowWnd(WndID.AddFriend);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_GRUDGE);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_ChiefOfficerDiaLog);
     }
 
     public void OnLeaveMegBtnClick()
     {
-        WndMgr.Instance().ToggleWnd(WndID.GrudgeUI);
-        WndMgr.Instance().ShowWnd(WndID.ExtractUI);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_GRUDGE);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_LEAVEMSG);
     }
     public void OnSwordBtnClick()
     {
@@ -31,11 +31,11 @@ public class GrudgeEvent : BaseEvent
 
     public void OnEnemyNameClick()
     {
-        WndMgr.Instance().ShowWnd(WndID.HereEnemy);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_ENEMYDIALOG);
     }
 
     public void OnAttentionNameClick()
     {
-        WndMgr.Instance().ShowWnd(WndID.Intimate);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_ATTENTIONDIALOG);
     }
 }

@@ -24,7 +24,7 @@ public class GuideMovieEvent : BaseEvent
     public override void Show()
     {
         base.Show();
-        _wnd = WndMgr.Instance().GetWnd(WndID.GuideMovie) as GuideMovieWnd;
+        _wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_GuideMovie) as GuideMovieWnd;
         _videoScreen = GameTools.GetGameObject("GuideMovie_VideoScreen", gameObject);
         _moviePanel = GameTools.GetGameObject("GuideMovie_MoviePanel", gameObject);
         _videoScreen.SetActive(true);
@@ -113,7 +113,7 @@ public class GuideMovieEvent : BaseEvent
                 break;
         }
 
-        WndMgr.Instance().CloseWnd(WndID.GuideMovie);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_GuideMovie);
 
     }
 

@@ -26,7 +26,7 @@ public class GuideMovieWnd : BaseWnd
 
         // While the movie plays, the mask on the first-login window is turned on if that window
         // exists.
-        FirstLoginWnd firstLoginWnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.FirstLoginWnd);
+        FirstLoginWnd firstLoginWnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN);
         if (firstLoginWnd != null)
         {
             firstLoginWnd.SetMaskActive(true);
@@ -51,7 +51,7 @@ public class GuideMovieWnd : BaseWnd
 
     internal static void ShowBeforeBattleMovie(OnBeforeBattleMovieFinished onFinished)
     {
-        var wnd = (WndMgr.Instance().ShowWnd(WndID.GuideMovieWnd) as GuideMovieWnd);
+        var wnd = (WndMgr.Instance().ShowWnd(WndID.WND_ID_GuideMovie) as GuideMovieWnd);
         // Callbacks are added with += and never removed here. Showing the same movie again stacks
         // handlers, and every earlier callback runs again.
         wnd.onBeforeBattleMovieFinishedFunc += onFinished;
@@ -63,7 +63,7 @@ public class GuideMovieWnd : BaseWnd
 
     internal static void ShowAfterBattleMovie(OnAfterBattleMovieFinished onFinished)
     {
-        var wnd = (WndMgr.Instance().ShowWnd(WndID.GuideMovieWnd) as GuideMovieWnd);
+        var wnd = (WndMgr.Instance().ShowWnd(WndID.WND_ID_GuideMovie) as GuideMovieWnd);
         wnd.onAfterBattleMovieFinishedFunc += onFinished;
 
         wnd.wndObject.SendMessage("playMovieByPrefabName", MovieType.AfterBattleMovie);

@@ -12,6 +12,6 @@ public class HelpDialogEvent : BaseEvent
 
     void OnCloseClick()
     {
-        WndMgr.Instance().CloseWnd(WndID.HelpDiaLog);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_HelpDialogWnd);
     }
 }

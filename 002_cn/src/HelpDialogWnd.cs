@@ -36,7 +36,7 @@ public class HelpDialogWnd : PopWndBase
 
     internal static void Show(string titleText, string desc)
     {
-        HelpDialogWnd wnd = WndMgr.Instance().ShowWnd(WndID.HelpDialog) as HelpDialogWnd;
+        HelpDialogWnd wnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_HelpDialogWnd) as HelpDialogWnd;
         // If the window manager returns no HelpDialogWnd, the text is dropped without an error.
         if (wnd != null)
         {

@@ -13,10 +13,10 @@ public class HomeCommonEvent : BaseEvent
 
     void Start()
     {
-        homeCommonWnd = (HomeCommonWnd)WndMgr.Instance().GetWnd(WndID.HomeCommon);
-        Messenger.AddListener(EventName.ChatServerInfo, GetChatServerInfo);
-        Messenger.AddListener(EventName.EnterChatService, GetEnterChatServer);
-        Messenger.AddListener(EventName.HomeChatBroadcast, GetHomeChatBroadcastInfo);
+        homeCommonWnd = (HomeCommonWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMECOMMON);
+        Messenger.AddListener(EventID.SESSION_SOCKET_CONNECT, GetChatServerInfo);
+        Messenger.AddListener(EventID.SESSION_CHAT_SERVER, GetEnterChatServer);
+        Messenger.AddListener(EventID.SESSION_MSG_BROADCAST, GetHomeChatBroadcastInfo);
 
         SessionMgr.Instance().SendEnterChatService();
 
@@ -24,21 +24,21 @@ public class HomeCommonEvent : BaseEvent
         // remove it, so a level change while open leaves them mismatched.
         if (PlayerInfo.GetIns().lv < 4)
         {
-            Messenger.AddListener(EventName.BeginnerGuideList, GetBeginnerGuideList);
+            Messenger.AddListener(EventID.SESSION_GUIDE, GetBeginnerGuideList);
         }
     }
 
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(EventName.ChatServerInfo, GetChatServerInfo);
-        Messenger.RemoveListener(EventName.EnterChatService, GetEnterChatServer);
-        Messenger.RemoveListener(EventName.HomeChatBroadcast, GetHomeChatBroadcastInfo);
+        Messenger.RemoveListener(EventID.SESSION_SOCKET_CONNECT, GetChatServerInfo);
+        Messenger.RemoveListener(EventID.SESSION_CHAT_SERVER, GetEnterChatServer);
+        Messenger.RemoveListener(EventID.SESSION_MSG_BROADCAST, GetHomeChatBroadcastInfo);
 
 
         if (PlayerInfo.GetIns().lv < 4)
         {
-            Messenger.RemoveListener(EventName.BeginnerGuideList, GetBeginnerGuideList);
+            Messenger.RemoveListener(EventID.SESSION_GUIDE, GetBeginnerGuideList);
         }
     }
 
@@ -55,7 +55,7 @@ public class HomeCommonEvent : BaseEvent
 
     void GetHomeChatBroadcastInfo()
     {
-        homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.HomePage);
+        homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         if (homePageWnd != null)
         {
             NGUITools.SetActive(homeCommonWnd.homeCommonChatObj, true);
@@ -79,7 +79,7 @@ public class HomeCommonEvent : BaseEvent
         PrefabMgr.Instance().ReleaseAll();
         System.GC.Collect();
         
-        if (WndMgr.Instance().GetWnd(WndID.HomePage) != null || WndMgr.Instance().GetShowing())
+        if (WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE) != null || WndMgr.Instance().GetShowing())
         {
             return;
         }
@@ -91,13 +91,13 @@ public class HomeCommonEvent : BaseEvent
 
     private void HomePageBtnDelay()
     {
-        WndMgr.Instance().ShowWnd(WndID.HomePage);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_HOMEPAGE);
     }
 
     public void OnLineUpBtnClick()
     {
         float y = -1440;
-        BaseWnd wnd = WndMgr.Instance().GetWnd(WndID.LineUp);
+        BaseWnd wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
         if (wnd != null)
         {
             LineUpWnd lineupWnd = (LineUpWnd)wnd;
@@ -110,7 +110,7 @@ public class HomeCommonEvent : BaseEvent
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        LineUpWnd wnd2 = (LineUpWnd)WndMgr.Instance().ShowWnd(WndID.LineUp);
+        LineUpWnd wnd2 = (LineUpWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LINEUP);
         if (wnd2 != null)
         {
             wnd2.ShowLinUpView();
@@ -120,46 +120,46 @@ public class HomeCommonEvent : BaseEvent
     public void OnSocietyBtnClick()
     {
 		UnityEngine.Debug.Log("OnSocietyBtnClick");
-        if (WndMgr.Instance().GetWnd(WndID.Society) != null || WndMgr.Instance().GetShowing())
+        if (WndMgr.Instance().GetWnd(WndID.WND_ID_SOCIETY) != null || WndMgr.Instance().GetShowing())
         {
             return;
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(WndID.Society);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_SOCIETY);
     }
 
     public void OnEncounterBtnClick()
     {
-        if (WndMgr.Instance().GetWnd(WndID.Encounter) != null || WndMgr.Instance().GetShowing())
+        if (WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure) != null || WndMgr.Instance().GetShowing())
         {
             return;
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        AdventureWnd wnd = (AdventureWnd)WndMgr.Instance().ShowWnd(WndID.Encounter);
+        AdventureWnd wnd = (AdventureWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_Adventure);
     }
 
     public void OnTrainingBtnClick()
     {
-        if (WndMgr.Instance().GetWnd(WndID.Training) != null || WndMgr.Instance().GetShowing())
+        if (WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING) != null || WndMgr.Instance().GetShowing())
         {
             return;
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(WndID.Training);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
     }
 
     public void OnMarketBtnClick()
     {
-        if (WndMgr.Instance().GetWnd(WndID.Market) != null || WndMgr.Instance().GetShowing())
+        if (WndMgr.Instance().GetWnd(WndID.WND_ID_MARKET) != null || WndMgr.Instance().GetShowing())
         {
             return;
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(WndID.Market);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_MARKET);
     }
 
     private void BeginnersGuideBroadcast()
@@ -173,7 +173,7 @@ public class HomeCommonEvent : BaseEvent
 
     void GetBeginnerGuideList()
     {
-        BeginnerGuideWnd tempWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.BeginnerGuideWnd);
+        BeginnerGuideWnd tempWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
 
         if (tempWnd == null)
         {

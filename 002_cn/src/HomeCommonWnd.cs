@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Cross;
-using MeshAnim;
-using UnityForms;
 
 /// <summary>
 /// Shell window shared by the main screens: bottom navigation, a one-line preview of the newest

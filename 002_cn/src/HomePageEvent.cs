@@ -25,7 +25,7 @@ public class HomePageEvent : BaseEvent
     /// </summary>
     void Start()
     {
-        homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(UIConst.HOMEPAGEWND);
+        homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         StartCoroutine(EnableMoving());
         // Touch swipes are polled every 0.1 seconds rather than every frame, so a swipe turns into
         // at most ten carousel steps per second.
@@ -56,10 +56,10 @@ public class HomePageEvent : BaseEvent
         WndMgr.Instance().SetShowing(true);
         // Each listener added here must be removed in Close with the same signature, or it keeps
         // firing after the page closes.
-        Messenger.AddListener(MessengerEvent.UPDATE_SENDMESSAGE, OnUpdateLetterCount);
-        Messenger.AddListener(MessengerEvent.INFOR_JUMP, JumpInfo); 
-        Messenger.AddListener<int>(MessengerEvent.Lingxing_Error,Prompt);
-        Messenger.AddListener(MessengerEvent.GET_ACUTIONINFO, OnGetAuctionInfoDelegate);
+        Messenger.AddListener(EventID.UPDATE_SENDMESSAGE, OnUpdateLetterCount);
+        Messenger.AddListener(EventID.INFOR_JUMP, JumpInfo); 
+        Messenger.AddListener<int>(EventID.Lingxing_Error,Prompt);
+        Messenger.AddListener(EventID.GET_ACUTIONINFO, OnGetAuctionInfoDelegate);
 
         objLetterCount = GameTools.GetGameObject("HomePage_Obj_LetterIcon", gameObject);
         OnUpdateLetterCount();
@@ -98,10 +98,10 @@ public class HomePageEvent : BaseEvent
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(MessengerEvent.UPDATE_SENDMESSAGE, OnUpdateLetterCount);     
-        Messenger.RemoveListener(MessengerEvent.GET_ACUTIONINFO, OnGetAuctionInfoDelegate);   
-        Messenger.RemoveListener(MessengerEvent.INFOR_JUMP, JumpInfo); 
-        Messenger.RemoveListener<int>(MessengerEvent.Lingxing_Error,Prompt);     
+        Messenger.RemoveListener(EventID.UPDATE_SENDMESSAGE, OnUpdateLetterCount);     
+        Messenger.RemoveListener(EventID.GET_ACUTIONINFO, OnGetAuctionInfoDelegate);   
+        Messenger.RemoveListener(EventID.INFOR_JUMP, JumpInfo); 
+        Messenger.RemoveListener<int>(EventID.Lingxing_Error,Prompt);     
     }
 
     
@@ -211,7 +211,7 @@ public class HomePageEvent : BaseEvent
         {
             WndMgr.Instance().SetShowing(false);
             WndMgr.Instance().HideAllWnd();
-            LineUpWnd lineUpWnd = (LineUpWnd)WndMgr.Instance().ShowWnd(UIConst.LINEUPWND);
+            LineUpWnd lineUpWnd = (LineUpWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LINEUP);
             if (lineUpWnd != null)
             {
                 int lineUpNum =homePageWnd.centerFollPosition;
@@ -231,7 +231,7 @@ public class HomePageEvent : BaseEvent
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        DiscipleWnd discipleWnd = (DiscipleWnd)WndMgr.Instance().ShowWnd(UIConst.DISCIPLEWND);
+        DiscipleWnd discipleWnd = (DiscipleWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE);
         if (discipleWnd != null)
         {
             discipleWnd.ShowCertainPanel(DiscipleWnd.ShowType.Follower);
@@ -246,7 +246,7 @@ public class HomePageEvent : BaseEvent
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd(UIConst.EQUIPWND);
+        EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIP);
         if (equipWnd != null)
         {
             equipWnd.ShowCertainPanel(EquipWnd.OptType.UpGrade);
@@ -262,7 +262,7 @@ public class HomePageEvent : BaseEvent
 
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        SkillsWnd skillWnd = (SkillsWnd)WndMgr.Instance().ShowWnd(UIConst.SKILLWND);
+        SkillsWnd skillWnd = (SkillsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLS);
         if (skillWnd != null)
         {
             skillWnd.ShowCertainPanel(SkillsWnd.OptType.Skill);
@@ -289,7 +289,7 @@ public class HomePageEvent : BaseEvent
     private void  OnGetAuctionInfoDelegate()
      {
         WndMgr.Instance().HideAllWnd();
-        WndMgr.Instance().ShowWnd(UIConst.AUCTIONWND);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_AUCTION);
      }
 
     /// <summary>
@@ -318,7 +318,7 @@ public class HomePageEvent : BaseEvent
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(UIConst.CHATTINGWND);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_CHATTING);
     }
 
     public void OnGrudgeBtnClick()
@@ -348,7 +348,7 @@ public class HomePageEvent : BaseEvent
     {
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(UIConst.INFORWND);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_INFOR);
     }
 
     public void OnMapBtnClick()
@@ -359,7 +359,7 @@ public class HomePageEvent : BaseEvent
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(UIConst.MAPWND);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_MAP);
     }
 
     public void OnPackageBtnClick()
@@ -369,7 +369,7 @@ public class HomePageEvent : BaseEvent
             return;
         }
         WndMgr.Instance().HideAllWnd();
-        WndMgr.Instance().ShowWnd(UIConst.PACKAGEWND);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_PACKAGE);
     }
 
     public void OnSettingBtnClick()
@@ -380,7 +380,7 @@ public class HomePageEvent : BaseEvent
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(UIConst.SETTINGWND);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_SETTING);
     }
 
     void OnLeftBtnClick()

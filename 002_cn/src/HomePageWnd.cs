@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Cross;
-using MeshAnim;
 
 /// <summary>
 /// Home screen: an eight-slot hero carousel with locked-slot hints, plus a horizontally dragged row

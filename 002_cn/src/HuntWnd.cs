@@ -1,5 +1,4 @@
 using UnityEngine;
-using Cross;
 
 /// <summary>
 /// Hunting screen: this class only wires its three bottom buttons to their handlers.

@@ -24,7 +24,7 @@ public class InforEvent : BaseEvent
 
     void Start()
     {
-        wnd = (InforWnd)WndMgr.Instance().GetWnd(UIConst.INFORWND);
+        wnd = (InforWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_INFOR);
 
         // The friend list is requested only when it's missing or empty, because friend invites
         // need the current friend count.
@@ -38,10 +38,10 @@ public class InforEvent : BaseEvent
     {
         base.Show();
         WndMgr.Instance().SetShowing(true);
-        Messenger.AddListener<List<RewardVO>>(MessengerEvent.REWARD_BOX, OnGetBoxInfo);
-        Messenger.AddListener(MessengerEvent.LETTER_GET, OnLetterGetDelegate);
-        Messenger.AddListener<int, int>(MessengerEvent.LETTER_UPDATE, OnLetterUpdate);
-        Messenger.AddListener<int>(MessengerEvent.SEND_MESSAGE_ADD, OnAddLetterDelegate);
+        Messenger.AddListener<List<RewardVO>>(EventID.REWARD_BOX, OnGetBoxInfo);
+        Messenger.AddListener(EventID.SESSION_LETTER_GET, OnLetterGetDelegate);
+        Messenger.AddListener<int, int>(EventID.LETTER_UPDATE, OnLetterUpdate);
+        Messenger.AddListener<int>(EventID.SEND_MESSAGE_ADD, OnAddLetterDelegate);
 
         info_panel = GameTools.GetGameObject("infor_panel", gameObject);
         rewardParent = info_panel.transform.Find("Stretch_Top").gameObject;
@@ -111,10 +111,10 @@ public class InforEvent : BaseEvent
     /// </summary>
     void ShowReward_Fix()
     {
-        GetUpShowWnd wnd = (GetUpShowWnd)WndMgr.Instance().GetWnd(UIConst.GETUPSHOWWND);
+        GetUpShowWnd wnd = (GetUpShowWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_GetUpShow);
         if (wnd == null)
         {
-            wnd = (GetUpShowWnd)WndMgr.Instance().ShowWnd(UIConst.GETUPSHOWWND);
+            wnd = (GetUpShowWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_GetUpShow);
         }
         if (wnd != null)
         {
@@ -136,10 +136,10 @@ public class InforEvent : BaseEvent
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener<List<RewardVO>>(MessengerEvent.REWARD_BOX, OnGetBoxInfo);
-        Messenger.RemoveListener(MessengerEvent.LETTER_GET, OnLetterGetDelegate);
-        Messenger.RemoveListener<int, int>(MessengerEvent.LETTER_UPDATE, OnLetterUpdate);
-        Messenger.RemoveListener<int>(MessengerEvent.SEND_MESSAGE_ADD, OnAddLetterDelegate);
+        Messenger.RemoveListener<List<RewardVO>>(EventID.REWARD_BOX, OnGetBoxInfo);
+        Messenger.RemoveListener(EventID.SESSION_LETTER_GET, OnLetterGetDelegate);
+        Messenger.RemoveListener<int, int>(EventID.LETTER_UPDATE, OnLetterUpdate);
+        Messenger.RemoveListener<int>(EventID.SEND_MESSAGE_ADD, OnAddLetterDelegate);
     }
 
     /// <summary>
@@ -435,7 +435,7 @@ public class InforEvent : BaseEvent
             else if (battle.type == (int)SendMessageVo.HaveReward.Reward)
             {
                 resid = 0;
-                LastBossFightRewardWnd wnd = (LastBossFightRewardWnd)WndMgr.Instance().ShowWnd(UIConst.BOSS_REWARD);
+                LastBossFightRewardWnd wnd = (LastBossFightRewardWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LastBossFightReward);
                 wnd.showBossRewardPanel(battle.resId);
             }
 
@@ -471,7 +471,7 @@ public class InforEvent : BaseEvent
         // column of their prop data, which must be a number.
         if (prop == PropType.Skill)
         {
-            SkillInfoWnd skillInfoWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(UIConst.SKILLINFOWND);
+            SkillInfoWnd skillInfoWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
             skillInfoWnd.ShowInfo(-1, resid, -1, SkillInfoWnd.BtnShowType.CloseOnly,false,null);
         }
         else
@@ -479,17 +479,17 @@ public class InforEvent : BaseEvent
             prop = (PropType)int.Parse(BaseData.GetInst().GetPropData(resid)["cType"].ToString());
             if (prop == PropType.Follower)
             {
-                FollowerInfoWnd followerInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(UIConst.FOLLOWERINFO);
+                FollowerInfoWnd followerInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
                 followerInfoWnd.ShowInfo(resid, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
             }
             else if (prop == PropType.Weapon || prop == PropType.Clothes || prop == PropType.Belt || prop == PropType.Decoration)
             {
-                EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(UIConst.EQUIP_INFO);
+                EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
                 equipInfoWnd.ShowInfo(resid, -1, EquipInfoWnd.BtnShowType.CloseOnly);
             }
             else
             {
-                PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(UIConst.PROPINFOWND);
+                PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
                 propInfoWnd.SetProp(resid, -1);
             }
         }
@@ -553,31 +553,31 @@ public class InforEvent : BaseEvent
         {
             inforFanJi = true;
             WndMgr.Instance().HideAllWnd();
-            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(UIConst.TRAININGWND);
+            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
             wnd.firstItemType = TrainingWnd.ItemType.Sword;
         }
         else if (messageVO.type == (int)SendMessageVo.HaveReward.BossAdvent)
         {        
             WndMgr.Instance().HideAllWnd();
-            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(UIConst.TRAININGWND);
+            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
             wnd.firstItemType = TrainingWnd.ItemType.Boss;
         }
         else if (messageVO.type == (int)SendMessageVo.HaveReward.DragVeinance)
         {
             WndMgr.Instance().HideAllWnd();
-            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(UIConst.TRAININGWND);
+            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
             wnd.firstItemType = TrainingWnd.ItemType.DragVein;
         }
         else if (messageVO.type == (int)SendMessageVo.HaveReward.Suppress)
         {
             WndMgr.Instance().HideAllWnd();
-            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(UIConst.TRAININGWND);
+            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
             wnd.firstItemType = TrainingWnd.ItemType.Suppress;
         }
         else if (messageVO.type == (int)SendMessageVo.HaveReward.Slave)
         {
             WndMgr.Instance().HideAllWnd();
-            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(UIConst.TRAININGWND);
+            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
             wnd.firstItemType = TrainingWnd.ItemType.Slave;
         }
     }
@@ -589,7 +589,7 @@ public class InforEvent : BaseEvent
         if(isCatched)
         {
              WndMgr.Instance().HideAllWnd();
-        TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(UIConst.TRAININGWND);
+        TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
         wnd.firstItemType = TrainingWnd.ItemType.Slave;
         }
         else if (Manager<SlaveMgr>.GetIns().IsSlaveFull())
@@ -599,7 +599,7 @@ public class InforEvent : BaseEvent
         else
         {
             WndMgr.Instance().HideAllWnd();
-            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(UIConst.TRAININGWND);
+            TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
             wnd.firstItemType = TrainingWnd.ItemType.Slave;
         }
     }

@@ -1,7 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Golf;
 using UnityEngine;
 
 public class InforWnd : BaseWnd

@@ -779,7 +779,7 @@ public class InitBattle : MonoBehaviour
 
         ShowFollowUpInfo(0.5f);
 
-        TrainingWnd tw = (TrainingWnd)WndMgr.Instance().GetWnd((int)WndEnum.TrainingWnd);
+        TrainingWnd tw = (TrainingWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING);
         // Only battles that use formation 0 tell the training window that skip was pressed.
         if (this.formation == 0 && tw != null)
             tw.isSkipBtnClicked = true;
@@ -4308,7 +4308,7 @@ public class InitBattle : MonoBehaviour
             Invoke("DestoryBattleAsset", 1f);
         }
 
-        BeginnerGuideWnd comicBattleWindow = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndEnum.BeginnerGuideWnd);
+        BeginnerGuideWnd comicBattleWindow = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_BeginnerGuide);
         GameObject comicBattle = comicBattleWindow.GetWndGameObject();
 
         iTween.ShakePosition(comicBattle, iTween.Hash(
@@ -4319,7 +4319,7 @@ public class InitBattle : MonoBehaviour
 
     private void SetBattleRunningFalse()
     {
-        BeginnerGuideWnd window = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndEnum.BeginnerGuideWnd);
+        BeginnerGuideWnd window = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_BeginnerGuide);
         if (window != null)
         {
             window.isBattleRunning = false;
@@ -4375,7 +4375,7 @@ public class InitBattle : MonoBehaviour
     void ShowFightingInfo()
     {
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((int)WndEnum.ToughBattleResultWnd);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_FightingInformation);
 
     }
 
@@ -4395,12 +4395,12 @@ public class InitBattle : MonoBehaviour
             {
                 if (Manager<CombatBossMgr>.GetIns().IsTopTen)
                 {
-                    WndMgr.Instance().ShowWnd((int)WndEnum.CombatBossResultWnd);
+                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_BossFightRewardTen);
                 }
             }
             else
             {
-                WndMgr.Instance().ShowWnd((int)WndEnum.PVPfailWnd);
+                WndMgr.Instance().ShowWnd((int)WndID.WND_ID_BossFightReward);
             }
         }
         else
@@ -4411,8 +4411,8 @@ public class InitBattle : MonoBehaviour
 
     void ShowSuppressBattleInfo()
     {
-        SuppressBattleResultWnd suppressWnd = (SuppressBattleResultWnd)WndMgr.Instance().ShowWnd((int)WndEnum.SuppressBattleResultWnd);
-        TrainingWnd tw = (TrainingWnd)(WndMgr.Instance().GetWnd((int)WndEnum.TrainingWnd));
+        SuppressBattleResultWnd suppressWnd = (SuppressBattleResultWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SuppressBattleResult);
+        TrainingWnd tw = (TrainingWnd)(WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING));
         suppressWnd.ShowResultPanel(tw.curSuppressIndex);
 
         GDebug.Log5(" 显示平乱战斗结果 ");
@@ -4536,12 +4536,12 @@ public class InitBattle : MonoBehaviour
 
         Music.getInit().StopAudio();
 
-        if (WndMgr.Instance().GetWnd((int)WndEnum.TrainingWnd) != null ||
-                WndMgr.Instance().GetWnd((int)WndEnum.PVPfailWnd) != null)
+        if (WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING) != null ||
+                WndMgr.Instance().GetWnd((int)WndID.WND_ID_BossFightReward) != null)
         {
             Music.getInit().FadeInBGMusic("TrainingBM", 2.5f, 2.5f, true);
         }
-        else if (WndMgr.Instance().GetWnd((int)WndEnum.SocietyWnd) != null)
+        else if (WndMgr.Instance().GetWnd((int)WndID.WND_ID_SOCIETY) != null)
         {
             Music.getInit().FadeInBGMusic("SocietyMusic", 2.5f, 2.5f, true);
         }
@@ -4574,12 +4574,12 @@ public class InitBattle : MonoBehaviour
             Messenger.Broadcast(9999);
         }
 
-        if (WndMgr.Instance().GetWnd((int)WndEnum.TrainingWnd) != null ||
-                WndMgr.Instance().GetWnd((int)WndEnum.PVPfailWnd) != null)
+        if (WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING) != null ||
+                WndMgr.Instance().GetWnd((int)WndID.WND_ID_BossFightReward) != null)
         {
             Music.getInit().FadeInBGMusic("TrainingBM", 2.5f, 2.5f, true);
         }
-        else if (WndMgr.Instance().GetWnd((int)WndEnum.SocietyWnd) != null)
+        else if (WndMgr.Instance().GetWnd((int)WndID.WND_ID_SOCIETY) != null)
         {
             Music.getInit().FadeInBGMusic("SocietyMusic", 2.5f, 2.5f, true);
         }

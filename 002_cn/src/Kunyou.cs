@@ -1,4 +1,3 @@
-using PurificBuddha;
 using System.Collections.Generic;
 using UnityEngine;
 

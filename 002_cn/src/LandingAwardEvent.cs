@@ -8,6 +8,12 @@ using UnityEngine;
 /// </summary>
 public class LandingAwardEvent : BaseEvent
 {
+    /// <summary>
+    /// Event id of the open-server reward list ([get, day]): HandleGetOpenServerReward broadcasts
+    /// it under its cmd, 14103, and PlayerInfoEvent opens this window on it.
+    /// </summary>
+    public const int RESLIGHTBTN = 14103;
+
     private GameObject clickGet;
     private LandingAwardWnd law;
 

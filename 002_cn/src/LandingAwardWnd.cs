@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Boomlagoon.JSON;
 
 public class LandingAwardWnd : PopWndBase
 {
@@ -51,7 +50,7 @@ public class LandingAwardWnd : PopWndBase
 		isShow = true;
         //伸缩动画
         Show(GameTools.GetGameObject("LandingAward_panel", wndObject), GameTools.GetGameObject("LandingAward_mask", wndObject));
-        HomePageWnd homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.HomePage);
+        HomePageWnd homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         if (homePageWnd != null)
         {
           
@@ -63,7 +62,7 @@ public class LandingAwardWnd : PopWndBase
     {
         base.delayClose();
 		
-		HomePageWnd homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.HomePage);
+		HomePageWnd homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         if (homePageWnd != null)
         {
             Utility.enablePageMove = true;

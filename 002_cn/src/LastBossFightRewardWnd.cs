@@ -2,8 +2,6 @@ using System.Collections;
 
 using System.Collections.Generic;
 using UnityEngine;
-using Boomlagoon.JSON;
-using Boomlagoon;
 
 public class LastBossFightRewardWnd : PopWndBase
 {
@@ -47,14 +45,14 @@ public class LastBossFightRewardWnd : PopWndBase
         #region Listener
         // The listener exists only while shown. Close removes it, so a preview reply that arrives
         // after closing is ignored.
-        Messenger.AddListener<List<RewardVO>>((int)CmdID.TREASURE_BOX_REWARD, GetTeasureBoxInfo);
+        Messenger.AddListener<List<RewardVO>>((int)EventID.TREASURE_BOX_REWARD, GetTeasureBoxInfo);
         #endregion
     }
 
     public override void Close()
     {
         #region RemveListener
-        Messenger.RemoveListener<List<RewardVO>>((int)CmdID.TREASURE_BOX_REWARD, GetTeasureBoxInfo);
+        Messenger.RemoveListener<List<RewardVO>>((int)EventID.TREASURE_BOX_REWARD, GetTeasureBoxInfo);
         #endregion
         base.delayClose();
     }

@@ -25,6 +25,7 @@ public class LineUpMgr : Manager<LineUpMgr>
         Purple,  //紫 
 
         None,   //空,也可以认为就是没上线
+        Chas = 5,   //橙: quality 5 has no side lineup of its own (same value as None)
     }
 
     public LineUpMgr()

@@ -36,26 +36,26 @@ public class Loader : MonoBehaviour
 	{               
         // Each screen message is handled by loading that screen's icons first and then sending the
         // screen's own update message, so the screen draws only after its assets are in.
-        Messenger.AddListener(SendMessageKeys.ChapterManagerPrepare, GetChapterInfo_CallBack);
-        Messenger.AddListener(SendMessageKeys.ShopGetProps, GetShopPropsInfo_CallBack);
-        Messenger.AddListener(SendMessageKeys.DropRush, Toggle_Rush);
-        Messenger.AddListener(SendMessageKeys.GetProp, AddAuction_CallBack);
-        Messenger.AddListener(SendMessageKeys.SkillFightIconInfo, BattleEvent_CallBack);
-        Messenger.AddListener(SendMessageKeys.DestroysManagerPrepare, BrokenArray_CallBack);
-        Messenger.AddListener(SendMessageKeys.BrokenArrayPrepareRefresh, GetBrokenArrayPrepareInfo_CallBack);
-        Messenger.AddListener(SendMessageKeys.BrokenArrayQuit, GetQuitBrokenArray_CallBack);
-        Messenger.AddListener(SendMessageKeys.DestroysMaganagerRefresh, BrokenArrayRefresh_CallBack);
-        Messenger.AddListener(SendMessageKeys.ChapterFight, GetCHapterFightInfo_CallBack);
-        Messenger.AddListener(SendMessageKeys.ChapterManagerRefresh, GetChapterRefresh_CallBack);
-        Messenger.AddListener(SendMessageKeys.SwordFightRefreshLookOther, GetLunJianLook_CallBack);
-        Messenger.AddListener(SendMessageKeys.GroupLevelAward, GetLevelAward);
-        Messenger.AddListener(SendMessageKeys.CombatBossManagerInfoUpdate, GetBossRush_CallBack);
-        Messenger.AddListener(SendMessageKeys.CombatBossReward10, GetBossRewardTen_CallBack);
-        Messenger.AddListener(SendMessageKeys.CombatBossManagerRefresh, GetBeatBossView_CallBack);
-        Messenger.AddListener(SendMessageKeys.SwordManagerRefresh, GetSwordFightingView_CallBack);
-        Messenger.AddListener(SendMessageKeys.CloudBuyBossInfoRefresh, GetBossCase_CallBack);
-        Messenger.AddListener(SendMessageKeys.FollowerShopRecruit, GetFollowerShopRecruit_CallBack);
-        Messenger.AddListener(SendMessageKeys.LuckyRefresh, GetLuckDrowInfo_CallBack);
+        Messenger.AddListener(EventID.NetSkillChipData, GetChapterInfo_CallBack);
+        Messenger.AddListener(EventID.ShopGetProps, GetShopPropsInfo_CallBack);
+        Messenger.AddListener(EventID.DropRush, Toggle_Rush);
+        Messenger.AddListener(EventID.GetProp, AddAuction_CallBack);
+        Messenger.AddListener(EventID.ID_GETBATTLEVO, BattleEvent_CallBack);
+        Messenger.AddListener(EventID.NetBrokenData, BrokenArray_CallBack);
+        Messenger.AddListener(EventID.BrokenArrayPrepareRefresh, GetBrokenArrayPrepareInfo_CallBack);
+        Messenger.AddListener(EventID.BrokenArrayQuit, GetQuitBrokenArray_CallBack);
+        Messenger.AddListener(EventID.DestroysMaganagerRefresh, BrokenArrayRefresh_CallBack);
+        Messenger.AddListener(EventID.ID_CHAPTERFIGHT, GetCHapterFightInfo_CallBack);
+        Messenger.AddListener(EventID.ID_REFRESHCHAPTERLIST, GetChapterRefresh_CallBack);
+        Messenger.AddListener(EventID.SESSION_SWORD_INFORMATION, GetLunJianLook_CallBack);
+        Messenger.AddListener(EventID.SESSION_GET_SYS_GRADE, GetLevelAward);
+        Messenger.AddListener(EventID.SESSION_GET_BOSS_RUSH, GetBossRush_CallBack);
+        Messenger.AddListener(EventID.ID_BOSSBROADCAST, GetBossRewardTen_CallBack);
+        Messenger.AddListener(EventID.SESSION_GET_BOSS_VIEW, GetBeatBossView_CallBack);
+        Messenger.AddListener(EventID.SESSION_SWORD_VIEW, GetSwordFightingView_CallBack);
+        Messenger.AddListener(EventID.SESSION_BOSSCASE, GetBossCase_CallBack);
+        Messenger.AddListener(EventID.FollowerShopRecruit, GetFollowerShopRecruit_CallBack);
+        Messenger.AddListener(EventID.SESSION_GET_GETLUCKDROW_INFO, GetLuckDrowInfo_CallBack);
     }
     #region 战斗卡牌
     private void BattleEvent_CallBack()
@@ -91,7 +91,7 @@ public class Loader : MonoBehaviour
         }
         Main.isBattleGo = true;
         yield return new WaitForSeconds(0f);
-        Messenger.Broadcast(SendMessageKeys.ShowIconList);
+        Messenger.Broadcast(EventID.ShowIconList);
     }
     /// <summary>
     /// Assumes the mix data for resid exists and has a bustID. A missing entry throws here,
@@ -136,11 +136,11 @@ public class Loader : MonoBehaviour
         yield return new WaitForSeconds(0f);
         if (!isRefresh)
         {
-            Messenger.Broadcast(SendMessageKeys.TOWER_PACKAGE_PRE_OPEN);
+            Messenger.Broadcast(EventID.TOWER_PACKAGE_PRE_OPEN);
         }
         else
         {
-            Messenger.Broadcast(SendMessageKeys.TOWER_PACKAGE_REFRESH);
+            Messenger.Broadcast(EventID.TOWER_PACKAGE_REFRESH);
         }
     }
     IEnumerator LoadBrokenArrayPrepareAtlas()
@@ -151,7 +151,7 @@ public class Loader : MonoBehaviour
         {
             yield return StartCoroutine(LoadIconAtlas(rewardVOList[i].id));
         }
-        Messenger.Broadcast(SendMessageKeys.TOWER_PREVIEW_UPDATE);
+        Messenger.Broadcast(EventID.TOWER_PREVIEW_UPDATE);
     }
     IEnumerator LoadQuitBrokenArrayAtlas()
     {
@@ -161,7 +161,7 @@ public class Loader : MonoBehaviour
         {
             yield return StartCoroutine(LoadIconAtlas(rewardVOList[i].id));
         }
-        Messenger.Broadcast(SendMessageKeys.TOWER_COMLETE_UPDATE);
+        Messenger.Broadcast(EventID.TOWER_COMLETE_UPDATE);
     }
     #endregion
     #region 论剑
@@ -194,7 +194,7 @@ public class Loader : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(0f);
-        Messenger.Broadcast(SendMessageKeys.SWORD_LOOK_SIDE_UPDATE);
+        Messenger.Broadcast(EventID.SWORD_LOOK_SIDE_UPDATE);
     }
     #endregion
     #region 征讨BOSS
@@ -222,7 +222,7 @@ public class Loader : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(0f);
-        Messenger.Broadcast(SendMessageKeys.COMBAT_VIEW_OTHER_INFO);
+        Messenger.Broadcast(EventID.COMBAT_VIEW_OTHER_INFO);
     }
     #endregion
     #region 斗剑临安
@@ -246,7 +246,7 @@ public class Loader : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(0f);
-        Messenger.Broadcast(SendMessageKeys.SWORD_VIEW_OTHER_INFO);
+        Messenger.Broadcast(EventID.SWORD_VIEW_OTHER_INFO);
     }
     #endregion 
     #region 云购BOSS
@@ -257,7 +257,7 @@ public class Loader : MonoBehaviour
     IEnumerator LoadBossCaseAtlas()
     {
         yield return new WaitForSeconds(0f);
-        Messenger.Broadcast(SendMessageKeys.BOSSINFO_UPDATE);
+        Messenger.Broadcast(EventID.BOSSINFO_UPDATE);
     }
     private void GetBossRush_CallBack()
     {
@@ -274,7 +274,7 @@ public class Loader : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(0f);
-        Messenger.Broadcast(SendMessageKeys.BOSS_ITEM_UPDATE);
+        Messenger.Broadcast(EventID.BOSS_ITEM_UPDATE);
     }
     private void GetBossRewardTen_CallBack()
     {
@@ -292,7 +292,7 @@ public class Loader : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(0f);
-        Messenger.Broadcast(SendMessageKeys.BOSS_RESULT_UPDATE);
+        Messenger.Broadcast(EventID.BOSS_RESULT_UPDATE);
     }
     #endregion
     #region 疾行招募
@@ -322,7 +322,7 @@ public class Loader : MonoBehaviour
             yield return StartCoroutine(LoadIconAtlas(Manager<MallMgr>.GetIns().soulid));
         }
         yield return new WaitForSeconds(0f);
-        Messenger.Broadcast(SendMessageKeys.SHOP_UPDATE_FOLLOW);
+        Messenger.Broadcast(EventID.SHOP_UPDATE_FOLLOW);
     }
     #endregion
     #region 章节
@@ -346,7 +346,7 @@ public class Loader : MonoBehaviour
                yield return StartCoroutine(LoadIconAtlas(SkillChipList[i].skillresid));
             }
         }
-        Messenger.Broadcast(SendMessageKeys.GATE_INFO_UPDATE);
+        Messenger.Broadcast(EventID.GATE_INFO_UPDATE);
     }
     //奇遇抽奖
     private void GetLuckDrowInfo_CallBack()
@@ -364,7 +364,7 @@ public class Loader : MonoBehaviour
                 yield return StartCoroutine(LoadIconAtlas(lotteryList[i].resid));
             }
         }
-        Messenger.Broadcast(SendMessageKeys.LUCK_DROW_UPDATE);
+        Messenger.Broadcast(EventID.LUCK_DROW_UPDATE);
     }
     #endregion
     #region 踏破系统
@@ -381,7 +381,7 @@ public class Loader : MonoBehaviour
         {
             yield return StartCoroutine(LoadIconAtlas(Manager<DropMgr>.GetIns().resid));
         }       
-        Messenger.Broadcast(SendMessageKeys.DROP_UPDATE_INFO);
+        Messenger.Broadcast(EventID.DROP_UPDATE_INFO);
     }
     #endregion
     #region 商城
@@ -393,7 +393,7 @@ public class Loader : MonoBehaviour
     private void GetShopPropsInfo_CallBack()
     {
         ReadShopXlsx();
-        Messenger.Broadcast(SendMessageKeys.SHOP_UPDATE);  
+        Messenger.Broadcast(EventID.SHOP_UPDATE);  
     }
 
     public void ReadShopXlsx()
@@ -420,13 +420,13 @@ public class Loader : MonoBehaviour
         // table rather than the mix table.
         int propid = 71907;
         yield return StartCoroutine(LoadSinglePropIconAtlas(propid));
-        Messenger.Broadcast(SendMessageKeys.THREE_ELITE_GAINACTIVITYIFNO);
+        Messenger.Broadcast(EventID.THREE_ELITE_GAINACTIVITYIFNO);
     }
     #endregion
     #region 拍卖行
     private void AddAuction_CallBack()
     {
-        Messenger.Broadcast(SendMessageKeys.AUCTION_UPDATE);
+        Messenger.Broadcast(EventID.AUCTION_UPDATE);
     }
     #endregion
     #region 章节战斗
@@ -452,7 +452,7 @@ public class Loader : MonoBehaviour
                 }
             }
         }
-        Messenger.Broadcast(SendMessageKeys.CHAPTER_SHOW_BATTLE_INFO);
+        Messenger.Broadcast(EventID.CHAPTER_SHOW_BATTLE_INFO);
     }
     private void GetChapterRefresh_CallBack()
     {
@@ -473,7 +473,7 @@ public class Loader : MonoBehaviour
                 }
             }
         }
-        Messenger.Broadcast(SendMessageKeys.CHAPTER_SHOW_BATTLE_INFO_REFRESH);
+        Messenger.Broadcast(EventID.CHAPTER_SHOW_BATTLE_INFO_REFRESH);
     }
     #endregion
     /// <summary>

@@ -19,9 +19,9 @@ public class LocalTimer : MonoBehaviour {
     {
         // Any of these three messages can start the timer; each handler checks isRecovering so
         // repeated messages do not stack timers.
-        Messenger.AddListener((int)MSG_ID.MSG_ID_GETPLAYERINFO_SC, GetPlayerInfoDelegate);
-        Messenger.AddListener((int)MSG_ID.MSG_ID_UPDATEPLAYERINFO_SC, UpdatePlayerInfoDelegate);
-        Messenger.AddListener((int)MSG_ID.MSG_ID_POWERINFO_SC, UpdatePower);
+        Messenger.AddListener((int)EventID.OnJoinGameSucceedEvent, GetPlayerInfoDelegate);
+        Messenger.AddListener((int)EventID.SESSION_UPDATE_USER_INFO, UpdatePlayerInfoDelegate);
+        Messenger.AddListener((int)EventID.CLIENT_Power, UpdatePower);
     }
     void GetPlayerInfoDelegate()
     {
@@ -107,7 +107,7 @@ public class LocalTimer : MonoBehaviour {
     {
         PlayerInfo.GetIns().curforce++;
         PlayerInfo.GetIns().isRestartRecover = false;
-        Messenger.Broadcast((int)MSG_ID.MSG_ID_POWERINFO_SC);
+        Messenger.Broadcast((int)EventID.CLIENT_Power);
 
         if (PlayerInfo.GetIns().curforce >= PlayerInfo.GetIns().maxforce)
         {

@@ -16,7 +16,7 @@ public class LoginRewardEvent : BaseEvent
     {
         base.Show();
         WndMgr.Instance().SetShowing(true);
-        wnd = (LoginRewardWnd)WndMgr.Instance().GetWnd(WindowID.WindowID_LoginReward);
+        wnd = (LoginRewardWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LoginReward);
         login_reward_panel = GameTools.GetGameObject("login_reward_panel", gameObject);
         login_reward_mask = GameTools.GetGameObject("login_reward_mask", gameObject);
         // Zero-time moves reset the panel and mask to their start state each time the window
@@ -26,13 +26,13 @@ public class LoginRewardEvent : BaseEvent
         wnd.Init();
         Invoke("InitEnd", 0.5f);
         // Removed in Close; a Show without Close would add the listener twice.
-        Messenger.AddListener(MessengerID.SIGN_IN, OnSignInDelegate);
+        Messenger.AddListener(EventID.SignIn, OnSignInDelegate);
     }
 
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(MessengerID.SIGN_IN, OnSignInDelegate);
+        Messenger.RemoveListener(EventID.SignIn, OnSignInDelegate);
     }
 
     private void InitEnd()
@@ -101,12 +101,12 @@ public class LoginRewardEvent : BaseEvent
     }
     private void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd(WindowID.WindowID_LoginReward);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LoginReward);
         Invoke("ShowHomePage", 0.5f);
     }
     private void ShowHomePage()
     {
-        WndMgr.Instance().ShowWnd(WindowID.WindowID_HomePage_New);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_HOMEPAGE);
     }
     private void OnRewardBtnClick()
     {

@@ -9,7 +9,7 @@ public class LunJiangLookDialogEvent : BaseEvent
     // Use this for initialization
     void Start()
     {
-        lunJianWnd = (LunJiangLookDialogWnd)WndMgr.Instance().GetWnd(WindowID.WindowID_TownLunjiangLook);
+        lunJianWnd = (LunJiangLookDialogWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LunJiangLookDialogWnd);
     }
 
     public override void Close()
@@ -19,6 +19,6 @@ public class LunJiangLookDialogEvent : BaseEvent
 
     void OnCloseClick()
     {
-        WndMgr.Instance().CloseWnd(WindowID.WindowID_TownLunjiangLook);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LunJiangLookDialogWnd);
     }
 }

@@ -14,12 +14,12 @@ public class MFUpgradeEvent : BaseEvent
     // Use this for initialization
     void Start ()
     {
-        wnd=(MFUpgradeWnd)WndMgr.Instance().GetWnd(WindowID.WindowID_MF_Upgrade);
+        wnd=(MFUpgradeWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_MFUpgradeWnd);
     }
 
     void Exit()
     {
-        WndMgr.Instance().CloseWnd(WindowID.WindowID_MF_Upgrade);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_MFUpgradeWnd);
         // Delayed 0.3 s so the broadcasts run after the window closes.
         Invoke("BroadBattleFinish",0.3f);
     }
@@ -36,7 +36,7 @@ public class MFUpgradeEvent : BaseEvent
     void BroadBattleFinish()
     {
 		if (wnd.IsBroadBattleFinish) {
-            Messenger.Broadcast (MessengerID.STRONG_LEAD_COMPLATED);
+            Messenger.Broadcast (EventID.STRONG_LEAD_COMPLATED);
 		}
 		BeginnersGuideBroadcast ();
     }
@@ -44,7 +44,7 @@ public class MFUpgradeEvent : BaseEvent
 
 	void BeginnersGuideBroadcast()
 	{
-		BeginnerGuideWnd f = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WindowID.WindowID_BeginnerGuide);
+		BeginnerGuideWnd f = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
 		// Re-enables guide colliders only below level 5 while the strong guide is unfinished.
 		if (PlayerInfo.GetIns ().lv < 5 && f != null && !f.isStrongGuideFinished) {
 			BeginnersGuideMessenger.Broadcast(BeginnersGuideMessenger.BeginnersGuideMessageType.NoticeWndEnableCollider, true);

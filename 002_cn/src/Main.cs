@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.IO;
-using Assets.Script;
 using cn.sharesdk.unity3d;
 
 public class Main : MonoBehaviour
@@ -67,13 +66,13 @@ public class Main : MonoBehaviour
 
         // Listeners are registered before ConnectGate so the first LOGIN_RET and error events are
         // not lost.
-        Messenger.AddListener<int>((int)Events.GAME_ERROR, OnError);
-        Messenger.AddListener((int)Events.GAME_ENFORCE_OFFLINE, OnEnForceOffLineDelegate);
-        Messenger.AddListener<Boolean>((int)Events.LOGIN_RET, LoginRet);
-        Messenger.AddListener((int)Events.ENTER_GAME_RET, EnterGameRet);
-        Messenger.AddListener((int)Events.CONNECT_CHAT_SERVER_RET, ConnectChatServerRet);
-        Messenger.AddListener((int)Events.ENTER_BOSS_GAME_RET, EnterBossGameRet);
-        Messenger.AddListener((int)Events.DOWNLOAD_UPDATE, DownLoadUpdate);
+        Messenger.AddListener<int>((int)EventID.shownMessage, OnError);
+        Messenger.AddListener((int)EventID.ID_OFFLINE, OnEnForceOffLineDelegate);
+        Messenger.AddListener<Boolean>((int)EventID.LOGIN_RET, LoginRet);
+        Messenger.AddListener((int)EventID.ENTER_GAME_RET, EnterGameRet);
+        Messenger.AddListener((int)EventID.SESSION_CHAT_SERVER, ConnectChatServerRet);
+        Messenger.AddListener((int)EventID.SESSION_ENTERBOSSGAME, EnterBossGameRet);
+        Messenger.AddListener((int)EventID.CheckingReSourceUpdate, DownLoadUpdate);
         Utility.GetRoot().GetComponent<ClientServer>().AddStartListener();
         Utility.GetRoot().GetComponent<BattleStart>().AddBattleStartListener();
 
@@ -88,13 +87,13 @@ public class Main : MonoBehaviour
     /// </summary>
     private void OnApplicationQuit()
     {
-        Messenger.RemoveListener<int>((int)Events.GAME_ERROR, OnError);
-        Messenger.RemoveListener((int)Events.GAME_ENFORCE_OFFLINE, OnEnForceOffLineDelegate);
-        Messenger.RemoveListener<Boolean>((int)Events.LOGIN_RET, LoginRet);
-        Messenger.RemoveListener((int)Events.ENTER_GAME_RET, EnterGameRet);
-        Messenger.RemoveListener((int)Events.CONNECT_CHAT_SERVER_RET, ConnectChatServerRet);
-        Messenger.RemoveListener((int)Events.ENTER_BOSS_GAME_RET, EnterBossGameRet);
-        Messenger.RemoveListener((int)Events.DOWNLOAD_UPDATE, DownLoadUpdate);
+        Messenger.RemoveListener<int>((int)EventID.shownMessage, OnError);
+        Messenger.RemoveListener((int)EventID.ID_OFFLINE, OnEnForceOffLineDelegate);
+        Messenger.RemoveListener<Boolean>((int)EventID.LOGIN_RET, LoginRet);
+        Messenger.RemoveListener((int)EventID.ENTER_GAME_RET, EnterGameRet);
+        Messenger.RemoveListener((int)EventID.SESSION_CHAT_SERVER, ConnectChatServerRet);
+        Messenger.RemoveListener((int)EventID.SESSION_ENTERBOSSGAME, EnterBossGameRet);
+        Messenger.RemoveListener((int)EventID.CheckingReSourceUpdate, DownLoadUpdate);
         Utility.GetRoot().GetComponent<ClientServer>().CloseListener();
         Utility.GetRoot().GetComponent<BattleStart>().BattleCloseListener();
 
@@ -117,7 +116,7 @@ public class Main : MonoBehaviour
         if (!pause)
         {
             ClearNotify();
-            ReconnectionWnd reWnd = (ReconnectionWnd)WndMgr.Instance().GetWnd(WndID.RECONNECTION_WND);
+            ReconnectionWnd reWnd = (ReconnectionWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_Reconnection);
             if (reWnd == null)
             {
                 Utility.GetRoot().GetComponent<ClientServer>().GameRerConnect();
@@ -159,7 +158,7 @@ public class Main : MonoBehaviour
 
         GDebug.Log2("Re LoginRet:" + Utility.stepStatus);
 
-        if (Utility.stepStatus >= Utility.LoginStatus.ENTER_GAME)
+        if (Utility.stepStatus >= Utility.Status.ENTER_GAME)
         {
             Utility.GetRoot().GetComponent<ClientServer>().ConnectGame();
         }
@@ -213,7 +212,7 @@ public class Main : MonoBehaviour
         Utility.enablePageMove = true;
 
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().CloseWnd(WndID.RECONNECTION_WND);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_Reconnection);
         GameObject objBattleContent = GameObject.Find("BattleContent");
         if (objBattleContent != null)
         {
@@ -227,7 +226,7 @@ public class Main : MonoBehaviour
             objHome.GetComponent<HomeCommonEvent>().OnHomePageBtnClick();
             BattleMgr.GetIns().CanSkip = false;
 
-            BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.BEGINNER_GUIDE_WND);
+            BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
             // Without a beginner guide window nothing more is needed.
             if (wnd == null)
             {
@@ -254,7 +253,7 @@ public class Main : MonoBehaviour
 
     private void BeginnersGuideBroadcast()
     {
-        BeginnersGuideMessenger.Broadcast<bool>(BeginnersGuideEvent.BG_TOGGLE_WINDOW_VISIBLE, false);
+        BeginnersGuideMessenger.Broadcast<bool>(EventID.BG_TOGGLE_WINDOW_VISIBLE, false);
     }
 
     public void ReadConfigBasicData()
@@ -312,7 +311,7 @@ public class Main : MonoBehaviour
 
     private void delayShowLoadDown()
     {
-        WndMgr.Instance().ShowWnd(WndID.LOADING_DOWNLOAD_WND);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_LOAD_DOWNLOAD);
     }
 
     public void StartLogoSceneDestroy(float t_time)
@@ -346,7 +345,7 @@ public class Main : MonoBehaviour
 
     private void delayShowDownLoad()
     {
-        WndMgr.Instance().ShowWnd(WndID.DOWNLOAD_WND);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_DOWNLOAD);
     }
 
     /// <summary>
@@ -370,7 +369,7 @@ public class Main : MonoBehaviour
         Utility.soonQuit = true;
         SetQuitCameraActive(true);
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(WndID.ENFORCE_OFFLINE);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_ForceOffLineDialog);
     }
 
     /// <summary>
@@ -380,7 +379,7 @@ public class Main : MonoBehaviour
     public void ShowTips(int tipId)
     {
         WndMgr.Instance().SetShowing(false);
-        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.TIPS_WND);
+        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TIPS);
         if (wnd == null)
         {
             return;
@@ -391,7 +390,7 @@ public class Main : MonoBehaviour
     public void ShowTips(int tipId, string param1)
     {
         WndMgr.Instance().SetShowing(false);
-        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.TIPS_WND);
+        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TIPS);
         if (wnd == null)
         {
             return;
@@ -402,7 +401,7 @@ public class Main : MonoBehaviour
     public void ShowTips(int tipId, string param1, string param2)
     {
         WndMgr.Instance().SetShowing(false);
-        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.TIPS_WND);
+        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TIPS);
         if (wnd == null)
         {
             return;
@@ -413,7 +412,7 @@ public class Main : MonoBehaviour
     public void ShowTips(int tipId, string param1, string param2, string param3)
     {
         WndMgr.Instance().SetShowing(false);
-        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.TIPS_WND);
+        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TIPS);
         if (wnd == null)
         {
             return;
@@ -424,7 +423,7 @@ public class Main : MonoBehaviour
     public void ShowTips(string txt)
     {
         WndMgr.Instance().SetShowing(false);
-        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.TIPS_WND);
+        TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TIPS);
         if (wnd == null)
         {
             return;
@@ -445,7 +444,7 @@ public class Main : MonoBehaviour
         }
         else if (error == DisplayId.NOT_ENOUGH_INVENTORY)
         {
-            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.DIALOG_WND);
+            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (wnd == null)
             {
                 return;
@@ -461,7 +460,7 @@ public class Main : MonoBehaviour
         }
         else if (error == DisplayId.CANNOT_BUY_SALE_PROPS)
         {
-            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.DIALOG_WND);
+            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (wnd == null)
             {
                 return;
@@ -694,7 +693,7 @@ public class Main : MonoBehaviour
                 }
                 else
                 {
-                    PublicDialogWnd dialogWnd = (PublicDialogWnd)WndMgr.Instance().ShowWnd(WndID.PUBLIC_DIALOG_WND);
+                    PublicDialogWnd dialogWnd = (PublicDialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PublicDialogWnd);
                     if (dialogWnd != null)
                     {
                         SetQuitCameraActive(true);
@@ -729,7 +728,7 @@ public class Main : MonoBehaviour
     void OnQuitGameDialogGetInForum(GameObject sender)
     {
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().CloseWnd(WndID.PUBLIC_DIALOG_WND);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PublicDialogWnd);
     }
 
     /// <summary>
@@ -749,10 +748,10 @@ public class Main : MonoBehaviour
     {
         OutMgr.isSwitchAccount = true;
         WndMgr.Instance().HideAllWnd();
-        LineUpWnd LWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.LINE_UP_WND);
+        LineUpWnd LWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
         if (LWnd != null)
         {
-            WndMgr.Instance().CloseWnd(WndID.LINE_UP_WND);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_LINEUP);
         }
 
         GameObject battleObj = GameObject.Find("BattleContent");
@@ -783,10 +782,10 @@ public class Main : MonoBehaviour
     void delayShowLogin()
     {
         PrefabMgr.Instance().ReleaseAll();
-        FirstLoginWnd wnd2 = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.FIRST_LOGIN_WND);
+        FirstLoginWnd wnd2 = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN);
         if (wnd2 == null)
         {
-            WndMgr.Instance().ShowWnd(WndID.FIRST_LOGIN_WND);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_FIRSTLOGIN);
         }
         Utility.GetRoot().GetComponent<ClientServer>().ClearGameSocket();
     }

@@ -21,8 +21,8 @@ public class MapEvent : BaseEvent
 
     void Start()
     {
-        wnd = (MapWnd)WndMgr.Instance().GetWnd(WindowID.WindowID_Map);
-        Messenger.AddListener(MessengerID.GETMAPINFO,getMapInfo);
+        wnd = (MapWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_MAP);
+        Messenger.AddListener(EventID.NetMapData,getMapInfo);
         InvokeRepeating("GetDataCircle", 0, 0.1f);
     }
 
@@ -105,7 +105,7 @@ public class MapEvent : BaseEvent
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(MessengerID.GETMAPINFO,getMapInfo);
+        Messenger.RemoveListener(EventID.NetMapData,getMapInfo);
     }
 
     public void getMapInfo()
@@ -138,7 +138,7 @@ public class MapEvent : BaseEvent
         switch (tag)
         {
             case MapWnd.OptType.Disciple:
-                FollowerInfoWnd follower = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WindowID.WindowID_RoleInfo);
+                FollowerInfoWnd follower = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
                 if (follower == null)
                 {
                     return;
@@ -166,7 +166,7 @@ public class MapEvent : BaseEvent
                 break;
 
             case MapWnd.OptType.Equip:
-                EquipInfoWnd equip = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WindowID.WindowID_EquipInfo);
+                EquipInfoWnd equip = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
                 if (equip == null)
                 {
                     return;
@@ -186,7 +186,7 @@ public class MapEvent : BaseEvent
                 break;
 
             case MapWnd.OptType.Skill:
-                SkillInfoWnd skill = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WindowID.WindowID_SkillInfo);
+                SkillInfoWnd skill = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
                 if(skill == null)
                 {
                     return;

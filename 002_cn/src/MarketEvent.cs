@@ -63,30 +63,30 @@ public class MarketEvent : BaseEvent
     void Start()
     {
         // Cached once in Start; every handler below dereferences wnd without a null check.
-        wnd = (MarketWnd)WndMgr.Instance().GetWnd((int)WNDID.MARKET);
+        wnd = (MarketWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_MARKET);
 
         //游戏数据监听
-        Messenger.AddListener((int)NoticeType.PackageInfoRS, getShopInfo);
-        Messenger.AddListener((int)NoticeType.MarketBuyingRS, getShopBuyInfo);
-        Messenger.AddListener((int)NoticeType.FollowerShopRecruit, getShopRecruitInfo);
+        Messenger.AddListener((int)EventID.SHOP_UPDATE, getShopInfo);
+        Messenger.AddListener((int)EventID.MarketBuyingRS, getShopBuyInfo);
+        Messenger.AddListener((int)EventID.SHOP_UPDATE_FOLLOW, getShopRecruitInfo);
 
-        Messenger.AddListener((int)NoticeType.FollowerSeriesRecruit, getShopSeriesRecruitInfo);
-        Messenger.AddListener((int)NoticeType.FollowerRecruit, getRecruitInfo);
-        Messenger.AddListener<int>((int)NoticeType.AddFollower, OnAddFollList);
-        Messenger.AddListener<int>((int)NoticeType.AddSoul, onAddSoulList);
-        Messenger.AddListener((int)NoticeType.BagInfoRS, getBagInfo);
+        Messenger.AddListener((int)EventID.FollowerSeriesRecruit, getShopSeriesRecruitInfo);
+        Messenger.AddListener((int)EventID.FollowerRecruit, getRecruitInfo);
+        Messenger.AddListener<int>((int)EventID.ADDFOLLOWER, OnAddFollList);
+        Messenger.AddListener<int>((int)EventID.ADDSOUL, onAddSoulList);
+        Messenger.AddListener((int)EventID.NetBagData, getBagInfo);
 
-        Messenger.AddListener((int)NoticeType.PropInfoRS, UpdatePropsList);
-        Messenger.AddListener((int)NoticeType.PlayerItemAdd, UpdatePropsList);
+        Messenger.AddListener((int)EventID.MODPROP, UpdatePropsList);
+        Messenger.AddListener((int)EventID.ADDPROP, UpdatePropsList);
         //更新道具面板
-        Messenger.AddListener((int)NoticeType.EquipGetRS, getEquipInfo);
+        Messenger.AddListener((int)EventID.ADDEQUIP, getEquipInfo);
 
-        Messenger.AddListener<int>((int)NoticeType.MaterialAdd, UpdateMaterialInfo); //增加材料
-        Messenger.AddListener<int>((int)NoticeType.MaterialCostRS, UpdateMaterialInfo);//消耗材料
+        Messenger.AddListener<int>((int)EventID.ADDMATERIAL, UpdateMaterialInfo); //增加材料
+        Messenger.AddListener<int>((int)EventID.MODCOUNT, UpdateMaterialInfo);//消耗材料
 
         // After a disconnect all shop, bag, prop, equipment and material data is asked for again,
         // since cached counts may be stale.
-        Messenger.AddListener((int)NoticeType.GameDisconnection, UpdateGameDisconnect);
+        Messenger.AddListener((int)EventID.GameDisconnection, UpdateGameDisconnect);
 
         // Called once at start to do the first load of the same data.
         UpdateGameDisconnect();
@@ -102,26 +102,26 @@ public class MarketEvent : BaseEvent
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener((int)NoticeType.PackageInfoRS, getShopInfo);
-        Messenger.RemoveListener((int)NoticeType.MarketBuyingRS, getShopBuyInfo);
-        Messenger.RemoveListener((int)NoticeType.FollowerShopRecruit, getShopRecruitInfo);
+        Messenger.RemoveListener((int)EventID.SHOP_UPDATE, getShopInfo);
+        Messenger.RemoveListener((int)EventID.MarketBuyingRS, getShopBuyInfo);
+        Messenger.RemoveListener((int)EventID.SHOP_UPDATE_FOLLOW, getShopRecruitInfo);
 
-        Messenger.RemoveListener((int)NoticeType.FollowerSeriesRecruit, getShopSeriesRecruitInfo);
-        Messenger.RemoveListener<int>((int)NoticeType.AddFollower, OnAddFollList);
-        Messenger.RemoveListener((int)NoticeType.FollowerRecruit, getRecruitInfo);
+        Messenger.RemoveListener((int)EventID.FollowerSeriesRecruit, getShopSeriesRecruitInfo);
+        Messenger.RemoveListener<int>((int)EventID.ADDFOLLOWER, OnAddFollList);
+        Messenger.RemoveListener((int)EventID.FollowerRecruit, getRecruitInfo);
 
-        Messenger.RemoveListener<int>((int)NoticeType.AddSoul, onAddSoulList);
-        Messenger.RemoveListener((int)NoticeType.BagInfoRS, getBagInfo);
+        Messenger.RemoveListener<int>((int)EventID.ADDSOUL, onAddSoulList);
+        Messenger.RemoveListener((int)EventID.NetBagData, getBagInfo);
 
-        Messenger.RemoveListener((int)NoticeType.PropInfoRS, UpdatePropsList);
-        Messenger.RemoveListener((int)NoticeType.PlayerItemAdd, UpdatePropsList);
+        Messenger.RemoveListener((int)EventID.MODPROP, UpdatePropsList);
+        Messenger.RemoveListener((int)EventID.ADDPROP, UpdatePropsList);
         //更新道具面板
-        Messenger.RemoveListener((int)NoticeType.EquipGetRS, getEquipInfo);
+        Messenger.RemoveListener((int)EventID.ADDEQUIP, getEquipInfo);
 
-        Messenger.RemoveListener<int>((int)NoticeType.MaterialAdd, UpdateMaterialInfo);
-        Messenger.RemoveListener<int>((int)NoticeType.MaterialCostRS, UpdateMaterialInfo);
+        Messenger.RemoveListener<int>((int)EventID.ADDMATERIAL, UpdateMaterialInfo);
+        Messenger.RemoveListener<int>((int)EventID.MODCOUNT, UpdateMaterialInfo);
 
-        Messenger.RemoveListener((int)NoticeType.GameDisconnection, UpdateGameDisconnect);
+        Messenger.RemoveListener((int)EventID.GameDisconnection, UpdateGameDisconnect);
     }
 
     public override void Show()
@@ -188,7 +188,7 @@ public class MarketEvent : BaseEvent
         // The guide broadcast only fires for players below level 4.
         if (PlayerInfo.GetIns().lv < 4)
         {
-            BeginnersGuideMessenger.Broadcast<bool>((int)BeginnersGuideEvent.MarketWndShow, true);
+            BeginnersGuideMessenger.Broadcast<bool>((int)EventID.MarketWndShow, true);
         }
     }
 
@@ -245,12 +245,12 @@ public class MarketEvent : BaseEvent
             // opens.
             if (follower != null)
             {
-                RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().ShowWnd((int)WNDID.RECRUIT); //召唤信息界面
+                RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECRUIT); //召唤信息界面
                 if (recruitWnd == null)
                 {
                     return;
                 }
-                recruitWnd.ShowWnd(follower, (int)WNDID.MARKET);
+                recruitWnd.ShowWnd(follower, (int)WndID.WND_ID_MARKET);
 
                 recruitWnd.setRecruitGameObject();   //显示三个门派图片
                 recruitWnd.SetGridButton(follower.resId, true);
@@ -258,12 +258,12 @@ public class MarketEvent : BaseEvent
         }
         if (Manager<MallMgr>.GetIns().type == 2)
         {
-            RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().ShowWnd((int)WNDID.RECRUIT); //召唤信息界面
+            RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECRUIT); //召唤信息界面
             if (recruitWnd == null)
             {
                 return;
             }
-            recruitWnd.showSoulWnd(Manager<MallMgr>.GetIns().soulid, (int)WNDID.MARKET);
+            recruitWnd.showSoulWnd(Manager<MallMgr>.GetIns().soulid, (int)WndID.WND_ID_MARKET);
 
             recruitWnd.setRecruitGameObject();
             recruitWnd.showSoulBtn();
@@ -274,7 +274,7 @@ public class MarketEvent : BaseEvent
     public void getShopSeriesRecruitInfo()
     {
         wnd.isFirstRecruit();
-        WndMgr.Instance().ShowWnd((int)WNDID.TENTOONERESAULT);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SeriesRecruit);
     }
 
     public void getBagInfo()
@@ -388,7 +388,7 @@ public class MarketEvent : BaseEvent
 
     private void OnRechargeOptBtnClick()
     {
-        RechargeWnd recharge = (RechargeWnd)WndMgr.Instance().ShowWnd((int)WNDID.RECHARGE);
+        RechargeWnd recharge = (RechargeWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGE);
         if (recharge == null)
         {
             return;
@@ -417,7 +417,7 @@ public class MarketEvent : BaseEvent
                 recruitType = 0;
                 if (PlayerInfo.GetIns().gold < 1800)
                 {
-                    WndMgr.Instance().ShowWnd((int)WNDID.YUANBAOBUZU);
+                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
                 }
                 else
                 {
@@ -429,7 +429,7 @@ public class MarketEvent : BaseEvent
                 recruitType = 1;
                 if (PlayerInfo.GetIns().gold < 900)
                 {
-                    WndMgr.Instance().ShowWnd((int)WNDID.YUANBAOBUZU);
+                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
                 }
                 else
                 {
@@ -441,7 +441,7 @@ public class MarketEvent : BaseEvent
                 recruitType = 2;
                 if (PlayerInfo.GetIns().gold < 90)
                 {
-                    WndMgr.Instance().ShowWnd((int)WNDID.YUANBAOBUZU);
+                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
                 }
                 else
                 {
@@ -475,7 +475,7 @@ public class MarketEvent : BaseEvent
                         {
                             if (PlayerInfo.GetIns().gold < 10)
                             {
-                                WndMgr.Instance().ShowWnd((int)WNDID.YUANBAOBUZU);
+                                WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
                             }
                             else
                             {
@@ -491,7 +491,7 @@ public class MarketEvent : BaseEvent
                 {
                     if (PlayerInfo.GetIns().gold < 10)
                     {
-                        WndMgr.Instance().ShowWnd((int)WNDID.YUANBAOBUZU);
+                        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
                     }
                     else
                     {
@@ -513,7 +513,7 @@ public class MarketEvent : BaseEvent
                 {
                     if (PlayerInfo.GetIns().gold < 100)
                     {
-                        WndMgr.Instance().ShowWnd((int)WNDID.YUANBAOBUZU);
+                        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
                     }
                     else
                     {
@@ -537,7 +537,7 @@ public class MarketEvent : BaseEvent
                 {
                     if (PlayerInfo.GetIns().gold < 200)
                     {
-                        WndMgr.Instance().ShowWnd((int)WNDID.YUANBAOBUZU);
+                        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
                     }
                     else
                     {
@@ -579,11 +579,11 @@ public class MarketEvent : BaseEvent
         string name = curData["name"].ToString();
         if (PlayerInfo.GetIns().gold < cost)
         {
-            WndMgr.Instance().ShowWnd((int)WNDID.YUANBAOBUZU);
+            WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
         }
         else
         {
-            DialogInputWnd dialog = (DialogInputWnd)WndMgr.Instance().ShowWnd((int)WNDID.INPUTDIA);
+            DialogInputWnd dialog = (DialogInputWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG_INPUT);
             if (dialog == null)
             {
                 return;
@@ -599,7 +599,7 @@ public class MarketEvent : BaseEvent
 
     public void OnInputDialogOkBtnClick()
     {
-        DialogInputWnd dialogInput = (DialogInputWnd)WndMgr.Instance().GetWnd((int)WNDID.INPUTDIA);
+        DialogInputWnd dialogInput = (DialogInputWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DIALOG_INPUT);
         if (dialogInput != null)
         {
             // int.Parse throws if the dialog text is not a whole number.
@@ -634,7 +634,7 @@ public class MarketEvent : BaseEvent
         // The VIP gate is checked before gold, so a player short on both only sees the VIP dialog.
         if (PlayerInfo.GetIns().viplv < int.Parse(curData["vip"].ToString()))
         {
-            DialogWnd dlg = (DialogWnd)WndMgr.Instance().ShowWnd((int)WNDID.SURE);
+            DialogWnd dlg = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
             if (dlg == null)
             {
                 return;
@@ -653,7 +653,7 @@ public class MarketEvent : BaseEvent
         {
             if (PlayerInfo.GetIns().gold < cost)
             {
-                WndMgr.Instance().ShowWnd((int)WNDID.YUANBAOBUZU);
+                WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
             }
             else
             {
@@ -688,7 +688,7 @@ public class MarketEvent : BaseEvent
 
         PlayerPrefs.SetString("libaoBoxId", gateWayId);
 
-        WndMgr.Instance().ShowWnd((int)WNDID.BOXPREVIEW);
+        WndMgr.Instance().ShowWnd((int)WndID.BOXPREVIEW);
     }
 
     private void OnDaoJuHighFrame()
@@ -698,7 +698,7 @@ public class MarketEvent : BaseEvent
         if (curBtnData != null)
         {
             PackageVo curPackage = (PackageVo)curBtnData.Data;
-            PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd((int)WNDID.PROPINFO);
+            PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_PROPINFO);
             if (propInfoWnd == null)
             {
                 return;

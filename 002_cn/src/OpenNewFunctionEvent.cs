@@ -22,7 +22,7 @@ public class OpenNewFunctionEvent : BaseEvent
         base.Show();
         // A small negative z draws this window in front of others at z = 0.
         transform.localPosition = new Vector3(0, 0, -0.2f);
-        openNewFunctionWnd = (OpenNewFunctionWnd)WndMgr.Instance().GetWnd((int)WNDID.OPENFUNCTIONWND);
+        openNewFunctionWnd = (OpenNewFunctionWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_OpenNewFunction);
     }
     public override void Close()
     {
@@ -31,12 +31,12 @@ public class OpenNewFunctionEvent : BaseEvent
 
     void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WNDID.OPENFUNCTIONWND);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_OpenNewFunction);
     }
 
     void GoToNewFunction()
     {
-        BeginnerGuideWnd beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WNDID.BEGGINNERGUIDEWND);
+        BeginnerGuideWnd beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_BeginnerGuide);
         if (beginnerGuideWnd != null)
         {
             beginnerGuideWnd.isFromGuide = true;
@@ -64,7 +64,7 @@ public class OpenNewFunctionEvent : BaseEvent
                 GDebug.Log5(" 残章 ");
                 curGuidTraining = true;
                 residueGuidTraining = true;
-                TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WNDID.TRAINING);
+                TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
                 // The training window result is used without a null check, unlike the other
                 // routes.
                 trainingWnd.firstItemType = TrainingWnd.ItemType.Residue;
@@ -82,21 +82,21 @@ public class OpenNewFunctionEvent : BaseEvent
                 GDebug.Log5(" 论剑 ");
                 curGuidTraining = true;
                 swordFightGuidTraining = true;
-                TrainingWnd trainingWnd2 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WNDID.TRAINING);
+                TrainingWnd trainingWnd2 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
                 trainingWnd2.firstItemType = TrainingWnd.ItemType.Sword;
                 break;
             case 300062://战俘
                 GDebug.Log5(" 战俘 ");
                 curGuidTraining = true;
                 slaveGuidTraining = true;
-                TrainingWnd trainingWnd3 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WNDID.TRAINING);
+                TrainingWnd trainingWnd3 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
                 trainingWnd3.firstItemType = TrainingWnd.ItemType.Slave;
                 break;
             case 300067://boss战
                 GDebug.Log5(" Boss 战 ");
                 bossGuidTraining = true;
                 curGuidTraining = true;
-                TrainingWnd trainingWnd4 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WNDID.TRAINING);
+                TrainingWnd trainingWnd4 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
                 trainingWnd4.firstItemType = TrainingWnd.ItemType.Boss;
                 break;
         }
@@ -105,7 +105,7 @@ public class OpenNewFunctionEvent : BaseEvent
 
     void GoToEquip()
     {
-        EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd((int)WNDID.EQUIPWND);
+        EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIP);
         if (equipWnd != null)
         {
             equipWnd.ShowCertainPanel(EquipWnd.OptType.UpGrade);
@@ -114,12 +114,12 @@ public class OpenNewFunctionEvent : BaseEvent
 
     void GoToTraining()
     {
-        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WNDID.TRAINING);
+        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
     }
 
     void GoToFormulas()
     {
-        SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd((int)WNDID.SKILLS);
+        SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SKILLS);
         if (skillsWnd != null)
         {
             skillsWnd.ShowCertainPanel(SkillsWnd.OptType.Formulas);
@@ -127,7 +127,7 @@ public class OpenNewFunctionEvent : BaseEvent
     }
     void GoToUnderstand()
     {
-        SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd((int)WNDID.SKILLS);
+        SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SKILLS);
         if (skillsWnd != null)
         {
             skillsWnd.ShowCertainPanel(SkillsWnd.OptType.Skill);
@@ -136,7 +136,7 @@ public class OpenNewFunctionEvent : BaseEvent
 
     void GoToMoneyGod()
     {
-        AdventureWnd adventureWnd = (AdventureWnd)WndMgr.Instance().ShowWnd((int)WNDID.ADVENTUREWND);
+        AdventureWnd adventureWnd = (AdventureWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_Adventure);
         if (adventureWnd != null)
         {
             adventureWnd.firstItemType = AdventureWnd.ItemType.MoneyGold;

@@ -1,5 +1,3 @@
-using PigeonCoopToolkit.Effects.Trails;
-using Proto;
 using UnityEngine;
  
 

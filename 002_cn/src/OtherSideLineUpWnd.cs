@@ -1,6 +1,4 @@
-using PigeonCoopToolkit.Effects.Trails;
 using System;
-using Proto;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -206,7 +204,7 @@ public class OtherSideLineUpWnd : PopWndBase
                 }
             }
             _lbAchieve.text = achieveString;
-			UIImageButton _btnFollSMItem = GameTools.EventClick("OtherSideLineUpFollSMItem_Btn_FollHight", otherSideLineUpSm, wndObject, "OnDiscipleItemSMFrameClick");
+			GameTools.EventClick("OtherSideLineUpFollSMItem_Btn_FollHight", otherSideLineUpSm, wndObject, "OnDiscipleItemSMFrameClick");
 		}
         grdInfor.Reposition();
         tableSm.Reposition();

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Proto;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -24,15 +24,15 @@ public class PackageVo : IComparer<PackageVo>
 		}else{
 			
 			// Two gold items of the same cType sort by resId, higher first.
-			if(xcType==(int)BaseData.PROP_TYPE.GOLD&&ycType==(int)BaseData.PROP_TYPE.GOLD){
+			if(xcType==(int)PropType.Gold&&ycType==(int)PropType.Gold){
 				if(x.resId<y.resId){
 					return 1;
 				}else if(x.resId>y.resId){
 					return -1;
 				}
 			}else if(
-			xcType==(int)BaseData.PROP_TYPE.FOLLOWCHIP&&ycType==(int)BaseData.PROP_TYPE.FOLLOWCHIP||
-			xcType==(int)BaseData.PROP_TYPE.EQUIP&&ycType==(int)BaseData.PROP_TYPE.EQUIP){
+			xcType==(int)PropType.Fragment&&ycType==(int)PropType.Fragment||
+			xcType==(int)PropType.equip&&ycType==(int)PropType.equip){
 						// Follower chips and equipment sort by collection, higher first, before
 						// quality is checked.
 						if (int.Parse(BaseData.GetInst().GetPropData (x.resId)["collection"].ToString()) < int.Parse(BaseData.GetInst().GetPropData (y.resId)["collection"].ToString()))

@@ -1,7 +1,4 @@
-using Welrovo.GameData;
-using Welrovo.RPC;
 using Welrovo.Util;
-using Welrovo.Game;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,17 +28,17 @@ public class PlayerInfoEvent : BaseEvent
 
     void Start()
     {
-        wnd = (PlayerInfoWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_PlayerInfo);
+        wnd = (PlayerInfoWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_PLAYERINFO);
         //Actor_Info
-        Messenger.AddListener(NotificationNames.CLIENT_Rechange, UpdateInfor);
-        Messenger.AddListener(NotificationNames.CLIENT_Power, UpdatePower);
+        Messenger.AddListener(EventID.CLIENT_Rechange, UpdateInfor);
+        Messenger.AddListener(EventID.CLIENT_Power, UpdatePower);
         Messenger.AddListener(14004, GetNoticeInfo);
         Messenger.AddListener(14002, ShowVipAnimation);
         //play Info
         Messenger.AddListener<int[]>(LandingAwardEvent.RESLIGHTBTN, ListenerOpenAwardClick);
-        Messenger.AddListener(NotificationNames.CLIENT_GETDAYSIGNINFO, ListenerSignAwardClick);
-        Messenger.AddListener(NotificationNames.CLIENT_GET_GOLDAWARD, ListenerGoldAwardClick);
-        Messenger.AddListener(ResponseC2SEvents.ACTIVITY_USERACTIVITYINF_TOS_READY, wnd.ActivityControl);
+        Messenger.AddListener(EventID.CLIENT_GETDAYSIGNINFO, ListenerSignAwardClick);
+        Messenger.AddListener(EventID.CLIENT_GET_GOLDAWARD, ListenerGoldAwardClick);
+        Messenger.AddListener(EventID.ACTIVITY_USERACTIVITYINF_TOS_READY, wnd.ActivityControl);
 
         // The top panel's clip is reset 0.3 seconds after Start rather than immediately.
         StartCoroutine(resetPanelClip());
@@ -62,15 +59,15 @@ public class PlayerInfoEvent : BaseEvent
         ClearVipParticle();
 
         //Actor_Info
-        Messenger.RemoveListener(NotificationNames.CLIENT_Rechange, UpdateInfor);
-        Messenger.RemoveListener(NotificationNames.CLIENT_Power, UpdatePower);
+        Messenger.RemoveListener(EventID.CLIENT_Rechange, UpdateInfor);
+        Messenger.RemoveListener(EventID.CLIENT_Power, UpdatePower);
         Messenger.RemoveListener(14004, GetNoticeInfo);
         Messenger.RemoveListener(14002, ShowVipAnimation);
         //play Info
         Messenger.RemoveListener<int[]>(LandingAwardEvent.RESLIGHTBTN, ListenerOpenAwardClick);
-        Messenger.RemoveListener(NotificationNames.CLIENT_GETDAYSIGNINFO, ListenerSignAwardClick);
-        Messenger.RemoveListener(NotificationNames.CLIENT_GET_GOLDAWARD, ListenerGoldAwardClick);
-        Messenger.RemoveListener(ResponseC2SEvents.ACTIVITY_USERACTIVITYINF_TOS_READY, wnd.ActivityControl);
+        Messenger.RemoveListener(EventID.CLIENT_GETDAYSIGNINFO, ListenerSignAwardClick);
+        Messenger.RemoveListener(EventID.CLIENT_GET_GOLDAWARD, ListenerGoldAwardClick);
+        Messenger.RemoveListener(EventID.ACTIVITY_USERACTIVITYINF_TOS_READY, wnd.ActivityControl);
 
         base.Close();
     }
@@ -208,18 +205,18 @@ public class PlayerInfoEvent : BaseEvent
 
     void OnBtnClick()
     {
-        WndMgr.Instance().ShowWnd((int)WindowID.WindowID_PlaySetting);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LEADERINFO);
     }
 
     void OnSystemBtnClick()
     {
-        WndMgr.Instance().ShowWnd((int)WindowID.WindowID_SystemSet);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SETTING);
     }
 
     void OnVipBtnClick()
     {
         Debug.Log("Call OnVipBtnClick");
-        WndMgr.Instance().ShowWnd((int)WindowID.WindowID_PrivilegeInfo);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_VIP_PRIVILEGE);
     }
 
     #region 公告控制
@@ -409,7 +406,7 @@ public class PlayerInfoEvent : BaseEvent
 
     void ListenerOpenAwardClick(int[] sr)
     {
-        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd((int)WindowID.WindowID_Landing);
+        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LandingAward);
         if (wnd != null)
         {
             wnd.LD = LandingAwardWnd.LANDDIALOG.LAND_Award;
@@ -428,10 +425,10 @@ public class PlayerInfoEvent : BaseEvent
     /// </summary>
     void ListenerSignAwardClick()
     {
-        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_Landing);
+        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_LandingAward);
         if (wnd == null)
         {
-            wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd((int)WindowID.WindowID_Landing);
+            wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LandingAward);
             if (wnd != null)
                 wnd.LD = LandingAwardWnd.LANDDIALOG.LAND_SIGN;
         }
@@ -441,7 +438,7 @@ public class PlayerInfoEvent : BaseEvent
 
     void OnMoneyClick()
     {
-        WndMgr.Instance().ShowWnd((int)WindowID.WindowID_Recharge);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGE);
     }
 
     /// <summary>
@@ -455,7 +452,7 @@ public class PlayerInfoEvent : BaseEvent
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        ChattingWnd wnd = (ChattingWnd)WndMgr.Instance().ShowWnd((int)WindowID.WindowID_Chatting);
+        ChattingWnd wnd = (ChattingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_CHATTING);
         if (wnd != null)
         {
             StartCoroutine(OpenNotice(wnd.GetWndGameObject()));
@@ -480,7 +477,7 @@ public class PlayerInfoEvent : BaseEvent
 
     void ListenerGoldAwardClick()
     {
-        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd((int)WindowID.WindowID_Landing);
+        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LandingAward);
         if (wnd != null)
         {
             wnd.LD = LandingAwardWnd.LANDDIALOG.LAND_GoldAward;

@@ -1,7 +1,4 @@
-using Welrovo.GameData;
-using Welrovo.RPC;
 using Welrovo.Util;
-using Welrovo.Game;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,20 +14,20 @@ public class PropInfoEvent : BaseEvent
 
     void Start()
     {
-        chatWnd = (ChattingWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_Chatting);
-        wnd = (PropInfoWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_PropInfo);
-        Messenger.AddListener(NotificationNames.CLIENT_BUY_PROPINFO, getPropBuyInfo);
+        chatWnd = (ChattingWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_CHATTING);
+        wnd = (PropInfoWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_PROPINFO);
+        Messenger.AddListener(EventID.CLIENT_BUY_PROPINFO, getPropBuyInfo);
     }
 
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(NotificationNames.CLIENT_BUY_PROPINFO, getPropBuyInfo);
+        Messenger.RemoveListener(EventID.CLIENT_BUY_PROPINFO, getPropBuyInfo);
     }
 
     public void OnCloseBtClick()
     {
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PropInfo);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PROPINFO);
         if (wnd.GetPreUI() != -1)
         {
             WndMgr.Instance().ShowWnd(wnd.GetPreUI());
@@ -39,11 +36,11 @@ public class PropInfoEvent : BaseEvent
 
     public void OnPropBuyBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PropInfo);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PROPINFO);
         // Gold below 9 opens the recharge prompt instead of the quantity dialog.
         if (PlayerInfo.GetIns().gold < 9)
         {
-            WndMgr.Instance().ShowWnd((int)WindowID.WindowID_Recharge_Diolog);
+            WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
         }
         else {
             setBuyLaBa();
@@ -51,7 +48,7 @@ public class PropInfoEvent : BaseEvent
     }
     public void setBuyLaBa()
     {
-       DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd((int)WindowID.WindowID_DialogInput);
+       DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG_INPUT);
         if (wnd == null)
         {
             return;
@@ -66,7 +63,7 @@ public class PropInfoEvent : BaseEvent
 
     public void OnInputDialogOkBtnClick()
     {
-        DialogInputWnd inputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_DialogInput);
+        DialogInputWnd inputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DIALOG_INPUT);
         // int.Parse throws on empty or non-numeric input. The count is also saved to PlayerPrefs
         // under "propCount".
         count = int.Parse(inputWnd.GetInputText());
@@ -75,13 +72,13 @@ public class PropInfoEvent : BaseEvent
     }
     private void getPropBuyInfo()
     {
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_DialogInput);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DIALOG_INPUT);
 		GameTools.ShowTips("购买道具成功,已发放至包裹中,请查收！");
     }
 
     public void OnProductSMClick()
     {
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PropInfo);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PROPINFO);
         // Prop_GoalId of the shown item gives the id of the item it produces. Only equipment-type
         // results open an info window.
         int resId = int.Parse(BaseData.GetInst().GetMixData(wnd.GetResID())[GameDataKey.Prop_GoalId].ToString());
@@ -94,7 +91,7 @@ public class PropInfoEvent : BaseEvent
         PropType propType = (PropType)type;
         if (propType == PropType.Belt || propType == PropType.Clothes || propType == PropType.Decoration || propType == PropType.Weapon)
         {
-            EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WindowID.WindowID_EquipInfo);
+            EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIPMENTINFO);
             if (equipInfoWnd == null)
             {
                 return;

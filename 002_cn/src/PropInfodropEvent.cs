@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Welrovo.GameData;
 using Welrovo.Util;
 using UnityEngine;
 using System.Collections;
@@ -16,8 +15,8 @@ public class PropInfodropEvent : BaseEvent
     }
     void closes()
     {
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_DropReveals);
-        Messenger.Broadcast(ChatEvent.OnChatShowNotice);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PropInfoDrop);
+        Messenger.Broadcast(EventID.OnChatShowNotice);
     }
     /// <summary>
     /// 点击按钮进行使用

@@ -1,8 +1,5 @@
-using Welrovo.GameData;
 using Welrovo.Util;
 using UnityEngine;
-using Welrovo.RPC;
-using Welrovo.Game;
 
 /// <summary>
 /// Public dialog handler. Forwards the three button clicks to delegates set on the window, each
@@ -14,7 +11,7 @@ public class PublicDialogEvent : BaseEvent
 
     void Start()
     {
-        wnd = (PublicDialogWnd)WndMgr.Instance().GetWnd((int)WindowID.WindowID_PublicDialog);
+        wnd = (PublicDialogWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_PublicDialogWnd);
     }
 
     public override void Show()
@@ -49,7 +46,7 @@ public class PublicDialogEvent : BaseEvent
 
     void OnClose()
     {
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PublicDialog);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PublicDialogWnd);
         // The quit camera is turned off 0.45 seconds after closing.
         Invoke("SetQuitCameraDisactive", 0.45f);
     }

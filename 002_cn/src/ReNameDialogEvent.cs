@@ -1,8 +1,5 @@
-using Welrovo.GameData;
-using Welrovo.RPC;
 using Welrovo.Util;
 using UnityEngine;
-using Welrovo.Game;
 
 /// <summary>
 /// 角色改名临时类
@@ -22,24 +19,24 @@ public class ReNameDialogEvent : BaseEvent
         GameTools.EventClick("ReNameDialog_Btn_Close", gameObject, "OnCloseBtnClick");
         GameTools.EventClick("ReNameDialog_Btn_Random", gameObject, "Randoms");
         GameTools.EventClick("ReNameDialog_Btn_ReName", gameObject, "reMame");
-        Messenger.AddListener(ChatEvent.ON_RECONNECTED_CHATSERVER, onReNameCallBack);
+        Messenger.AddListener(EventID.ON_RECONNECTED_CHATSERVER, onReNameCallBack);
         _nameInput.text = PlayerInfo.GetIns().name;
     }
 
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(ChatEvent.ON_RECONNECTED_CHATSERVER, onReNameCallBack);
+        Messenger.RemoveListener(EventID.ON_RECONNECTED_CHATSERVER, onReNameCallBack);
     }
 
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_ReName);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ReNameDialog);
     }
 
     private void onLoadBag()
     {
-        Messenger.RemoveListener(NotificationNames.CLIENT_TIPSWNDSHOW, onLoadBag);
+        Messenger.RemoveListener(EventID.CLIENT_TIPSWNDSHOW, onLoadBag);
         reMame();
     }
 
@@ -47,7 +44,7 @@ public class ReNameDialogEvent : BaseEvent
     {
         if (!PackageMgr.GetIns().Loaded)
         {
-            Messenger.AddListener(NotificationNames.CLIENT_TIPSWNDSHOW, onLoadBag);
+            Messenger.AddListener(EventID.CLIENT_TIPSWNDSHOW, onLoadBag);
             SessionMgr.Instance().SendGetBagInfoRQ();
             return;
         }
@@ -107,8 +104,8 @@ public class ReNameDialogEvent : BaseEvent
     {
         uint _serverId = (uint)PlayerPrefs.GetInt(LocalData.Instance().ChooseSeverId);
         SessionMgr.Instance().SendConnectChatServer(PlayerInfo.GetIns().playerId, _serverId, PlayerInfo.GetIns().name, (uint)PlayerInfo.GetIns().viplv);
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_ReName);
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_PlaySetting);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ReNameDialog);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_LEADERINFO);
     }
 
     private void Randoms()

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using Welrovo.Util;
 using System.Collections.Generic;
-using Welrovo.GameData;
 
 /// <summary>
 /// Reward window handler. Builds share text for the current reward class and passes it to
@@ -22,7 +21,7 @@ public class ReceiveAwardEvent : BaseEvent
 
     public void OnCloseBtuClick()
     {
-        WndMgr.Instance().CloseWnd((int)WindowID.WindowID_GetAward);
+        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ReceiveAward);
     }
 
     void OnGameSharingBtuClick()

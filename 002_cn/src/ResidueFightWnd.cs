@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic; 
 using System; 
-using Mobilizer.BFW.Core;
 
 /// <summary>
 /// 残片截取npc界面

@@ -10,6 +10,18 @@ public class SendMessageVo : IComparer<SendMessageVo> {
 		Society = 2,
 		System = 3
 	};
+	/// <summary>
+	/// The type of a battle report (BattleInfoVo.type), as InforWnd lists them: 1 duel (can be
+	/// fought back), 2 reward, 3 mine, 4 arena, 5 slave card. No report of the server's carries 6.
+	/// </summary>
+	public enum HaveReward{
+		Boss = 1,
+		Reward = 2,
+		DragVeinance = 3,
+		Suppress = 4,
+		Slave = 5,
+		BossAdvent = 6
+	};
 	public int messageId;
 	public long timestamp;
 	public MessageType messageType;

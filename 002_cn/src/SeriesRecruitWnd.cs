@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic; 
-using Mobilizer.BFW.Core;
 
 /*
  * 类说明	：系列招募结果界面

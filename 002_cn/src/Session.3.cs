@@ -43,7 +43,7 @@ public partial class Session : MonoBehaviour
 		
 		// Listeners are notified only after all counters and the drop list have been stored, so
 		// they read complete data.
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GET_BOSS_RUSH);		
+		Messenger.Broadcast(EventID.SESSION_GET_BOSS_RUSH);		
 	}
 	
 	#endregion
@@ -56,7 +56,7 @@ public partial class Session : MonoBehaviour
 	/// <param name="cmd">Cmd.</param>
 	static void HandEnterBossgame(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_ENTERBOSSGAME);
+		Messenger.Broadcast(EventID.SESSION_ENTERBOSSGAME);
 	}
 	
 	#endregion
@@ -68,7 +68,7 @@ public partial class Session : MonoBehaviour
 	/// <param name="cmd">Cmd.</param>
 	static void HandleBossStrongRebirth(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_STRONGREBIRTH);
+		Messenger.Broadcast(EventID.SESSION_STRONGREBIRTH);
 	}
 	
 	#endregion
@@ -81,7 +81,7 @@ public partial class Session : MonoBehaviour
 	/// <param name="cmd">Cmd.</param>
 	static void HandleBossRebirth(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_BOSSREBIRTH);
+		Messenger.Broadcast(EventID.SESSION_BOSSREBIRTH);
 	}
 	
 	#endregion
@@ -94,7 +94,7 @@ public partial class Session : MonoBehaviour
 	/// <param name="cmd">Cmd.</param>
 	static void HandleResidueChapterRush(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_RESIDUECHAPTER_RUSH);
+		Messenger.Broadcast(EventID.SESSION_RESIDUECHAPTER_RUSH);
 	}
 	
 	#endregion
@@ -107,7 +107,7 @@ public partial class Session : MonoBehaviour
 	/// <param name="cmd">Cmd.</param>
 	static void HandleResidueChapterTransform(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_RESIDUECHAPTERTRANSFORM);
+		Messenger.Broadcast(EventID.SESSION_RESIDUECHAPTERTRANSFORM);
 	}
 	
 	#endregion
@@ -130,7 +130,7 @@ public partial class Session : MonoBehaviour
 		//剑征服得奖励(领奖界面)
 		Manager<ReceiveAwardMgr>.GetIns().SetRaclass(ReceiveAwardMgr.RACLASS.RA_LunJian);
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SWORD_RUSH);
+		Messenger.Broadcast(EventID.SESSION_SWORD_RUSH);
 	}
 	
 	#endregion
@@ -146,7 +146,7 @@ public partial class Session : MonoBehaviour
 		// This goes into receiveObtainGold, kept apart from obtainGold set by the rush response,
 		// so the two amounts do not overwrite each other.
 		Manager<SwordfightMgr>.GetIns().receiveObtainGold = System.Int32.Parse(jsonData["obtainGold"].ToString());
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SWORD_GET);
+		Messenger.Broadcast(EventID.SESSION_SWORD_GET);
 		
 	}
 	
@@ -219,7 +219,7 @@ public partial class Session : MonoBehaviour
 			
 			Manager<FriendsMgr>.GetIns().AddOtherPlayers(otherPlayerInfo);
 		}
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SWORD_VIEW);
+		Messenger.Broadcast(EventID.SESSION_SWORD_VIEW);
 	}
 	#endregion
 	
@@ -288,7 +288,7 @@ public partial class Session : MonoBehaviour
 			}
 			Manager<FriendsMgr>.GetIns().AddOtherPlayers(otherPlayerInfo);
 		}
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GET_BOSS_VIEW);
+		Messenger.Broadcast(EventID.SESSION_GET_BOSS_VIEW);
 	}
 	
 	#endregion
@@ -314,7 +314,7 @@ public partial class Session : MonoBehaviour
 		
 		playerInfo.name = jsonData["name"].ToString();
 		Manager<SwordfightMgr>.GetIns().AddPlayersInformation(playerInfo);
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SWORD_INFORMATION);
+		Messenger.Broadcast(EventID.SESSION_SWORD_INFORMATION);
 	}
 	#endregion
 	
@@ -323,7 +323,7 @@ public partial class Session : MonoBehaviour
 	{	
 		Manager<SwordfightMgr>.GetIns().dispExtraCount = System.Int32.Parse(jsonData["count"].ToString());
 		Manager<SwordfightMgr>.GetIns().dispExtraGold = System.Int32.Parse(jsonData["gold"].ToString());
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SWORD_EXTRATIMES);
+		Messenger.Broadcast(EventID.SESSION_SWORD_EXTRATIMES);
 	}
 	#endregion
 
@@ -333,7 +333,7 @@ public partial class Session : MonoBehaviour
 		ReceivePhysicalStrengthVo.GetIns().lunch = System.Int32.Parse(jsonData["lunch"].ToString());
 		ReceivePhysicalStrengthVo.GetIns().dinner = System.Int32.Parse(jsonData["dinner"].ToString());
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GET_FORCE);
+		Messenger.Broadcast(EventID.SESSION_GET_FORCE);
 		
 	}
 	#endregion
@@ -347,7 +347,7 @@ public partial class Session : MonoBehaviour
 	{
 		ReceivePhysicalStrengthVo.GetIns().lunch = System.Int32.Parse(jsonData["lunch"].ToString());//调用时间
 		ReceivePhysicalStrengthVo.GetIns().dinner = System.Int32.Parse(jsonData["dinner"].ToString());//调用时间
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GET_FORCE_INFO);
+		Messenger.Broadcast(EventID.SESSION_GET_FORCE_INFO);
 	}
 	#endregion
 
@@ -361,7 +361,7 @@ public partial class Session : MonoBehaviour
 		//收集章节体力(领奖界面)
 		Manager<ReceiveAwardMgr>.GetIns().SetRaclass(ReceiveAwardMgr.RACLASS.RA_SOCIETY);
 		Manager<ReceiveAwardMgr>.GetIns().SetSocirtyChapterID(index);
-		Messenger.Broadcast<int>(MESSENGERENUM.SESSION_GET_CHAPTER_FORCE,index);
+		Messenger.Broadcast<int>(EventID.SESSION_GET_CHAPTER_FORCE,index);
 		
 	}
 	#endregion
@@ -370,7 +370,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleTreasureHuntRun(string cmd)
 	{	
-		Messenger.Broadcast(MESSENGERENUM.SESSION_TREASURE_RUN);
+		Messenger.Broadcast(EventID.SESSION_TREASURE_RUN);
 	}
 	
 	#endregion
@@ -379,7 +379,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleInvite(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_INVITE);
+		Messenger.Broadcast(EventID.SESSION_INVITE);
 	}
 	
 	#endregion
@@ -388,7 +388,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandlePay(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_PAY);
+		Messenger.Broadcast(EventID.SESSION_PAY);
 	}
 	
 	#endregion
@@ -402,7 +402,7 @@ public partial class Session : MonoBehaviour
 		
 		GameTools.ShowTips(RoleAdventureText.GainSucsess);
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_ENERGY_BUY);
+		Messenger.Broadcast(EventID.SESSION_ENERGY_BUY);
 	}
 	#endregion
 	
@@ -410,7 +410,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleLetterRush(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_LETTER_RUSH);
+		Messenger.Broadcast(EventID.SESSION_LETTER_RUSH);
 	}
 	
 	#endregion
@@ -419,7 +419,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleLetterGet(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_LETTER_GET);
+		Messenger.Broadcast(EventID.SESSION_LETTER_GET);
 	}
 	
 	#endregion
@@ -428,7 +428,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleLetterRefuseInvite(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_LETTER_REFUSEINVITE);
+		Messenger.Broadcast(EventID.SESSION_LETTER_REFUSEINVITE);
 	}
 	
 	#endregion
@@ -437,7 +437,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleLetterAgreeInvite(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_LETTER_AGREEINVITE);
+		Messenger.Broadcast(EventID.SESSION_LETTER_AGREEINVITE);
 	}
 	
 	#endregion
@@ -446,7 +446,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleSocietyAddFriend(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SOCIETY_ADDFRIEND);
+		Messenger.Broadcast(EventID.SESSION_SOCIETY_ADDFRIEND);
 	}
 	
 	#endregion
@@ -455,7 +455,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleSocietyLeaveWord(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SOCIETY_LEAVEWORD);
+		Messenger.Broadcast(EventID.SESSION_SOCIETY_LEAVEWORD);
 	}
 	
 	#endregion
@@ -464,7 +464,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleSocietyRush(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SOCIETY_RUSH);
+		Messenger.Broadcast(EventID.SESSION_SOCIETY_RUSH);
 	}
 	
 	#endregion
@@ -473,7 +473,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleSocietyFocus(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SOCIETY_FOCUS);
+		Messenger.Broadcast(EventID.SESSION_SOCIETY_FOCUS);
 	}
 	
 	#endregion
@@ -481,7 +481,7 @@ public partial class Session : MonoBehaviour
 	#region HandleTalk
 	static void HandleTalk(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_TALK);
+		Messenger.Broadcast(EventID.SESSION_TALK);
 	}
 	
 	#endregion
@@ -490,7 +490,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleBugSubmit(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_BUGSUBMIT);
+		Messenger.Broadcast(EventID.SESSION_BUGSUBMIT);
 	}
 	
 	#endregion
@@ -499,7 +499,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandleCDKeyExchange(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_CDKEY_EXCHANGE);
+		Messenger.Broadcast(EventID.SESSION_CDKEY_EXCHANGE);
 	}
 	
 	#endregion
@@ -510,7 +510,7 @@ public partial class Session : MonoBehaviour
 	{
 		//vip领奖
 		Manager<ReceiveAwardMgr>.GetIns().SetRaclass(ReceiveAwardMgr.RACLASS.RA_VIP);
-		Messenger.Broadcast(MESSENGERENUM.SESSION_VIPGET);
+		Messenger.Broadcast(EventID.SESSION_VIPGET);
 	}
 	
 	#endregion
@@ -536,7 +536,7 @@ public partial class Session : MonoBehaviour
 			Manager<PackageMgr>.GetIns().AddObtainPackage(packageVo);
 		}		
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_USEPROP);	
+		Messenger.Broadcast(EventID.SESSION_USEPROP);	
 	}
 	
 	#endregion
@@ -560,7 +560,7 @@ public partial class Session : MonoBehaviour
 					
 			Manager<PackageMgr>.GetIns().AddSeriesOpenBox(packageVo);
 		}
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SERIES_OPEN_BOX);	
+		Messenger.Broadcast(EventID.SESSION_SERIES_OPEN_BOX);	
 	}
 	
 	#endregion
@@ -569,14 +569,14 @@ public partial class Session : MonoBehaviour
 	
 	static void HandDeleteSocials(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SOCIALS_DELETE);	
+		Messenger.Broadcast(EventID.SESSION_SOCIALS_DELETE);	
 	}
 	#endregion
 	#region HandPaperSale
 	
 	static void HandPaperSale(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_PAPER_SALE);
+		Messenger.Broadcast(EventID.SESSION_PAPER_SALE);
 	}
 	#endregion
 	
@@ -584,7 +584,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandRegisterNickname(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_REGISTERNICKNAME);
+		Messenger.Broadcast(EventID.SESSION_REGISTERNICKNAME);
 	}
 	
 	#endregion
@@ -593,7 +593,7 @@ public partial class Session : MonoBehaviour
 	
 	static void HandObtainFollower(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_OBTAIN_FOLLOWER);
+		Messenger.Broadcast(EventID.SESSION_OBTAIN_FOLLOWER);
 	}
 	#endregion
 	
@@ -648,7 +648,7 @@ public partial class Session : MonoBehaviour
 			Manager<FunctionMgr>.GetIns().AddShownBtnList(shownBtnList[i].ToString());
 		}
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GUIDE);
+		Messenger.Broadcast(EventID.SESSION_GUIDE);
 	}
 	
 	/// <summary>
@@ -701,7 +701,7 @@ public partial class Session : MonoBehaviour
 			Manager<FunctionMgr>.GetIns().AddShownBtnList(shownBtnList[i].ToString());
 		}
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GUIDE_UDPATE);
+		Messenger.Broadcast(EventID.SESSION_GUIDE_UDPATE);
 	}
 	
 	#endregion
@@ -737,7 +737,7 @@ public partial class Session : MonoBehaviour
 		
 		Manager<MallMgr>.GetIns().remainPurpleCount = System.Int32.Parse(jsonData["remainPurpleCount"].ToString());
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_RECRUIT);
+		Messenger.Broadcast(EventID.SESSION_RECRUIT);
 	}
 	
 	#endregion
@@ -756,7 +756,7 @@ public partial class Session : MonoBehaviour
 		// raw value must fit in an int before the division.
 		Manager<GodOfWealthVo>.GetIns().nextObtain = System.Int32.Parse(jsonData["nextObtain"].ToString()) / 1000;
 		Manager<GodOfWealthVo>.GetIns().nowmoney = System.Int32.Parse(jsonData["nowmoney"].ToString());
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GODOFWEALTH_INFO);
+		Messenger.Broadcast(EventID.SESSION_GODOFWEALTH_INFO);
 	}
 	
 	#endregion
@@ -776,7 +776,7 @@ public partial class Session : MonoBehaviour
 		Manager<GodOfWealthVo>.GetIns().type  = System.Int32.Parse(jsonData["type"].ToString());//招财类型
 		Manager<GodOfWealthVo>.GetIns().needmoney  = System.Int32.Parse(jsonData["needmoney"].ToString());//摇钱消耗金币
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GODOFWEALTH);
+		Messenger.Broadcast(EventID.SESSION_GODOFWEALTH);
 	}
 	#endregion
 	
@@ -811,7 +811,7 @@ public partial class Session : MonoBehaviour
 			}			
 		}
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_BOSSCASE);
+		Messenger.Broadcast(EventID.SESSION_BOSSCASE);
 	}
 	#endregion
 	
@@ -837,7 +837,7 @@ public partial class Session : MonoBehaviour
 			}
 		}
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GET_GETLUCKDROW_INFO);
+		Messenger.Broadcast(EventID.SESSION_GET_GETLUCKDROW_INFO);
 	}
 	#endregion
 	
@@ -863,7 +863,7 @@ public partial class Session : MonoBehaviour
 			}
 		}
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GET_GETLUCKDROW);
+		Messenger.Broadcast(EventID.SESSION_GET_GETLUCKDROW);
 	}
 	#endregion
 	
@@ -874,7 +874,7 @@ public partial class Session : MonoBehaviour
 		// The boss server address is only stored here; listeners of SESSION_BATTLE_FIELD act on
 		// it.
 		JFSocket.GetInstance().bossPort = System.Int32.Parse(jsonData["port"].ToString());
-		Messenger.Broadcast(MESSENGERENUM.SESSION_BATTLE_FIELD);
+		Messenger.Broadcast(EventID.SESSION_BATTLE_FIELD);
 	}
 	#endregion
 	
@@ -885,7 +885,7 @@ public partial class Session : MonoBehaviour
 		Manager<AdventureVo>.GetIns().levelReward = System.Int32.Parse(jsonData["levelReward"].ToString());
 		Manager<AdventureVo>.GetIns().luckReward = System.Int32.Parse(jsonData["luckReward"].ToString());
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_ADVENTURE);
+		Messenger.Broadcast(EventID.SESSION_ADVENTURE);
 	}
 	#endregion
 	
@@ -896,7 +896,7 @@ public partial class Session : MonoBehaviour
 	/// <param name="cmd"></param>
 	static void HandGloryExchange(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GLORY_EXCHANGE);
+		Messenger.Broadcast(EventID.SESSION_GLORY_EXCHANGE);
 		
 	}
 	#endregion
@@ -917,7 +917,7 @@ public partial class Session : MonoBehaviour
 			Manager<GradeMgr>.GetIns().award.Add(System.Int32.Parse(awards[i].ToString()));
 		}
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GET_SYS_GRADE_INFO);
+		Messenger.Broadcast(EventID.SESSION_GET_SYS_GRADE_INFO);
 	}
 	#endregion
 	
@@ -937,7 +937,7 @@ public partial class Session : MonoBehaviour
 			Manager<GradeMgr>.GetIns().award.Add(System.Int32.Parse(awards[i].ToString()));
 		}
 		
-		Messenger.Broadcast(MESSENGERENUM.SESSION_GET_SYS_GRADE);
+		Messenger.Broadcast(EventID.SESSION_GET_SYS_GRADE);
 	}
 	#endregion
 	
@@ -948,7 +948,7 @@ public partial class Session : MonoBehaviour
 		// with the new address.
 		JFSocket.GetInstance().ChatIp = jsonData["ip"].ToString();
 		JFSocket.GetInstance().ChatPort = System.Int32.Parse(jsonData["port"].ToString());
-		Messenger.Broadcast(MESSENGERENUM.SESSION_SOCKET_CONNECT);
+		Messenger.Broadcast(EventID.SESSION_SOCKET_CONNECT);
 	}
 	#endregion
 	
@@ -958,7 +958,7 @@ public partial class Session : MonoBehaviour
 		// The horn count is passed in the message, not stored in a manager.
 		ChatVo vo = new ChatVo();
 		vo.count = System.Int32.Parse(jsonData["count"].ToString());
-		Messenger.Broadcast<ChatVo>(MESSENGERENUM.SESSION_REQUEST_HORN,vo);
+		Messenger.Broadcast<ChatVo>(EventID.SESSION_REQUEST_HORN,vo);
 	}
 	#endregion
 	
@@ -974,7 +974,7 @@ public partial class Session : MonoBehaviour
 		vo.content = jsonData["content"].ToString();
 		// Broadcast chat and normal chat content both go into the same ChatMgr list.
 		Manager<ChatMgr>.GetIns().AddChat(vo);
-		Messenger.Broadcast(MESSENGERENUM.SESSION_MSG_BROADCAST);
+		Messenger.Broadcast(EventID.SESSION_MSG_BROADCAST);
 	}
 	#endregion
 	
@@ -984,14 +984,14 @@ public partial class Session : MonoBehaviour
 		ChatVo vo = new ChatVo();
 		vo.send = System.Int32.Parse(jsonData["send"].ToString());
 		vo.count = System.Int32.Parse(jsonData["count"].ToString());
-		Messenger.Broadcast<ChatVo>(MESSENGERENUM.SESSION_CHECK_HORN,vo);
+		Messenger.Broadcast<ChatVo>(EventID.SESSION_CHECK_HORN,vo);
 	}
 	#endregion
 	
 	#region HandExitChat
 	public void HandExitChat(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_EXIT_CAHT);
+		Messenger.Broadcast(EventID.SESSION_EXIT_CAHT);
 	}
 	#endregion
 	
@@ -1005,14 +1005,14 @@ public partial class Session : MonoBehaviour
 		vo.vipLevel = System.Int32.Parse(jsonData["vipLevel"].ToString());
 		vo.content = jsonData["content"].ToString();
 		Manager<ChatMgr>.GetIns().AddChat(vo);
-		Messenger.Broadcast(MESSENGERENUM.SESSION_CHAT_CONTENT);
+		Messenger.Broadcast(EventID.SESSION_CHAT_CONTENT);
 	}
 	#endregion
 	
 	#region HandConnectChatServer
 	public void HandConnectChatServer(string cmd)
 	{
-		Messenger.Broadcast(MESSENGERENUM.SESSION_CHAT_SERVER);
+		Messenger.Broadcast(EventID.SESSION_CHAT_SERVER);
 	}
 	#endregion
 	
@@ -1187,7 +1187,7 @@ public partial class Session : MonoBehaviour
 		
 		// The general update is sent before the beginner-guide message, so guide listeners see
 		// refreshed data.
-		Messenger.Broadcast(MESSENGERENUM.SESSION_UPDATE_USER_INFO);
+		Messenger.Broadcast(EventID.SESSION_UPDATE_USER_INFO);
 		
 		// The guide update fires only when the level went up and the new level is below 15.
 		if(o != null && System.Int32.Parse(o["lv"].ToString()) > oldLv && System.Int32.Parse(o["lv"].ToString()) < 15)

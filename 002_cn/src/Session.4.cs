@@ -17,7 +17,7 @@ public partial class Session : MonoBehaviour
         Manager<SoulMgr>.GetIns().AddSoulDic(soul);
         Messenger.Broadcast<int>(EventID.ADDSOUL, soul.resId);
         //处理引导
-        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndType.BeginnerGuideWnd);
+        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (wnd != null)
         {
             if (PlayerInfo.GetIns().lv >= 22 && !wnd.IsTriggered(TriggerGuideIndex.DiscipleBreak))
@@ -60,7 +60,7 @@ public partial class Session : MonoBehaviour
         }
 
         //处理引导
-        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndType.BeginnerGuideWnd);
+        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (wnd != null)
         {
             if (PlayerInfo.GetIns().lv >= 22 && !wnd.IsTriggered(TriggerGuideIndex.DiscipleBreak))
@@ -166,7 +166,7 @@ public partial class Session : MonoBehaviour
         Messenger.Broadcast<int>(EventID.ADDEQUIP, equip.instId);
 
         //处理引导
-        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndType.BeginnerGuideWnd);
+        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (wnd != null)
         {
             if (PlayerInfo.GetIns().lv >= 20 && !wnd.IsTriggered(TriggerGuideIndex.EquipInlay))
@@ -265,7 +265,7 @@ public partial class Session : MonoBehaviour
                 Messenger.Broadcast<int>(EventID.ADDPATTERN, pattern.resId);
 
                 //处理引导  原需求：获得新图纸，播新手引导
-                BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndType.BeginnerGuideWnd);
+                BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
                 if (wnd != null)
                 {
                     if (PlayerInfo.GetIns().lv >= 14 && !wnd.IsTriggered(TriggerGuideIndex.EquipForge))
@@ -285,7 +285,7 @@ public partial class Session : MonoBehaviour
         }
 
         //处理引导
-        BeginnerGuideWnd wndt = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndType.BeginnerGuideWnd);
+        BeginnerGuideWnd wndt = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (wndt != null)
         {
             // This check runs once after the whole list has been processed, whatever kinds of
@@ -387,7 +387,7 @@ public partial class Session : MonoBehaviour
         Messenger.Broadcast<int>(EventID.MODSKILL, skillVo.instId);
 
         //处理引导
-        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndType.BeginnerGuideWnd);
+        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (wnd != null)
         {
             // The skill guide is offered from level 5 and receives the added skill.
@@ -488,7 +488,7 @@ public partial class Session : MonoBehaviour
         }
 
         //处理引导
-        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndType.BeginnerGuideWnd);
+        BeginnerGuideWnd wnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         // At most one guide fires per message. Transfer is checked first and needs level 20.
         // Cultivate is the fallback at level 15 and runs whenever the transfer branch does not.
         if (bCheckYuFu && wnd != null && PlayerInfo.GetIns().lv >= 20 && !wnd.IsTriggered(TriggerGuideIndex.DiscipleTransfer))

@@ -279,7 +279,7 @@ public partial class Session : MonoBehaviour {
 			// depends on that order.
 			Manager<FightingMgr>.GetIns().AddlistRound(rvo);
 		}
-		Messenger.Broadcast(MessageID.ID_GETBATTLEVO);
+		Messenger.Broadcast(EventID.ID_GETBATTLEVO);
 	}
 	
 	
@@ -312,7 +312,7 @@ public partial class Session : MonoBehaviour {
 		}
 		
 		Manager<FightingMgr>.GetIns().AddResult(vo);
-		Messenger.Broadcast(MessageID.ID_GETINCREMENTINFO);
+		Messenger.Broadcast(EventID.ID_GETINCREMENTINFO);
 	}
 	
 	private static void EventUpdateUinqueSkill(string cmd)
@@ -326,9 +326,9 @@ public partial class Session : MonoBehaviour {
 		// A non-zero exchangeid takes priority as the id that is broadcast; otherwise the skill's
 		// own resid is sent.
 		if(vo.exchangeid != 0)
-			Messenger.Broadcast<Int32>(MessageID.ID_SKILLENTRY,vo.exchangeid);
+			Messenger.Broadcast<Int32>(EventID.ID_SKILLENTRY,vo.exchangeid);
 		else
-			Messenger.Broadcast<Int32>(MessageID.ID_SKILLENTRY,vo.resId);
+			Messenger.Broadcast<Int32>(EventID.ID_SKILLENTRY,vo.resId);
 	}
 	
 	
@@ -377,7 +377,7 @@ public partial class Session : MonoBehaviour {
 			// FriendsMgr.
 			Manager<FriendsMgr>.GetIns().AddOtherPlayers(info);
 		}
-		Messenger.Broadcast(MessageID.ID_SENDSCIETYVIEW);
+		Messenger.Broadcast(EventID.ID_SENDSCIETYVIEW);
 	}
 	
 	
@@ -403,7 +403,7 @@ public partial class Session : MonoBehaviour {
 			Manager<SkillChipMgr>.GetIns().AddSkillChipPlayers(info);
 		}
 		
-		Messenger.Broadcast(MessageID.ID_CHAPTERBROADCAST);
+		Messenger.Broadcast(EventID.ID_CHAPTERBROADCAST);
 	}
 
 
@@ -430,7 +430,7 @@ public partial class Session : MonoBehaviour {
 			}
 			Manager<SkillChipMgr>.GetIns().AddSkillChipPlayers(info);
 		}
-		Messenger.Broadcast(MessageID.ID_REFRESHCHAPTERLIST);
+		Messenger.Broadcast(EventID.ID_REFRESHCHAPTERLIST);
 	}
 	
 	private static void EventGetChapterFightInfo(string cmd)
@@ -454,7 +454,7 @@ public partial class Session : MonoBehaviour {
 			Manager<SkillChipMgr>.GetIns().AddSkillChipPlayers(info);
 		}
 		
-		Messenger.Broadcast(MessageID.ID_CHAPTERFIGHT);
+		Messenger.Broadcast(EventID.ID_CHAPTERFIGHT);
 	}
 	
 	
@@ -496,7 +496,7 @@ public partial class Session : MonoBehaviour {
 		Manager<CombatBossMgr>.GetIns().bossBlood= Int32.Parse(jsonData["bossBlood"].ToString());
 
 		
-		Messenger.Broadcast(MessageID.ID_BOSSBRODCAST);
+		Messenger.Broadcast(EventID.ID_BOSSBRODCAST);
 	}
 	
 	private static void EventBeatBossTopBroadcast(string cmd)
@@ -515,7 +515,7 @@ public partial class Session : MonoBehaviour {
 		Manager<CombatBossMgr>.GetIns().rank= Int32.Parse(jsonData["rank"].ToString());
 		// IsTopTen is always set to true here, whatever rank was received.
 		Manager<CombatBossMgr>.GetIns().IsTopTen = true;
-		Messenger.Broadcast(MessageID.ID_BOSSBROADCAST);
+		Messenger.Broadcast(EventID.ID_BOSSBROADCAST);
 	}
 	
 	private static void EventNoticeInfoBroadcast(string cmd)
@@ -553,7 +553,7 @@ info.vip = Int32.Parse(jsonData["vip"].ToString());
 		
 		
 		Manager<NoticeInfoMgr>.GetIns().AddChat(info);
-		Messenger.Broadcast(MessageID.ID_NOTICEINFO);
+		Messenger.Broadcast(EventID.ID_NOTICEINFO);
 		
 		// Type 7 notices are also copied into the chat list. This happens after the notice
 		// broadcast, so notice listeners run before the chat entry exists.
@@ -565,7 +565,7 @@ info.vip = Int32.Parse(jsonData["vip"].ToString());
 			vo.vipLevel = Int32.Parse(jsonData["vip"].ToString());
 			vo.content = (jsonData["info"].ToString());
 			Manager<ChatMgr>.GetIns().AddChat(vo);
-			Messenger.Broadcast(MessageID.ID_ADDCHATLIST);
+			Messenger.Broadcast(EventID.ID_ADDCHATLIST);
 		}
 	}
 	
@@ -597,14 +597,14 @@ info.vip = Int32.Parse(jsonData["vip"].ToString());
 			vo.isTest  = Int32.Parse(one["ifTest"].ToString());
 			Manager<SwordfightMgr>.GetIns().AddSwordfight(vo);
 		}
-		Messenger.Broadcast(MessageID.SwordFight_ID);
+		Messenger.Broadcast(EventID.SwordFight_ID);
 	}
 	
 	
 	private static void EventBossOver(string cmd)
 	{
 		BattleMgr.GetIns().IsBossDie = true;
-		Messenger.Broadcast(MessageID.BOSSOVER);
+		Messenger.Broadcast(EventID.BOSSOVER);
 	}
 	
 	private static void EventBossTimeOver(string cmd)
@@ -617,21 +617,21 @@ info.vip = Int32.Parse(jsonData["vip"].ToString());
 		// The boss window is taken as startTime plus 0.5 hours, which is 30 minutes; a start at
 		// 20:00 gives an end of 20:30.
 		Manager<CombatBossMgr>.GetIns().EndBossTime = GameTools.GetDateTimeByTimeStamp(Manager<CombatBossMgr>.GetIns().startTime).AddHours(0.5);
-		Messenger.Broadcast(MessageID.ID_ENTERBOSSTIME);
+		Messenger.Broadcast(EventID.ID_ENTERBOSSTIME);
 	}
 	
 	
 	
 	private static void EventEnforceOffline(string cmd)
 	{
-		Messenger.Broadcast(MessageID.ID_OFFLINE);
+		Messenger.Broadcast(EventID.ID_OFFLINE);
 	}
 
 	
 	private static void EventAuctionFinishTime(string cmd)
 	{
 		Manager<AuctionMgr>.GetIns().remainTime = Int64.Parse(jsonData["remainTime"].ToString());
-		Messenger.Broadcast(MessageID.AutionTime_ID);
+		Messenger.Broadcast(EventID.AutionTime_ID);
 	}
 	
 	private static void EventEventLevelUp(string cmd)
@@ -650,7 +650,7 @@ info.vip = Int32.Parse(jsonData["vip"].ToString());
 		// addForce is optional; when it is absent, pointss keeps its previous value.
 		if(jsonData.Contains("addForce"))
 			PlayerInfo.GetIns().pointss = Int32.Parse(jsonData["addForce"].ToString());
-		Messenger.Broadcast(MessageID.ID_SETUP);
+		Messenger.Broadcast(EventID.ID_SETUP);
 	}
 	
 	/// <summary>
@@ -762,7 +762,7 @@ info.vip = Int32.Parse(jsonData["vip"].ToString());
 	
 	private static void HandDayUpdatePlayer(string cmd)
 	{
-		Messenger.Broadcast(MessageID.ID_HANDAYDAYUPDATE);
+		Messenger.Broadcast(EventID.ID_HANDAYDAYUPDATE);
 	}
 
 
@@ -772,7 +772,7 @@ info.vip = Int32.Parse(jsonData["vip"].ToString());
 		// The cartoon battle reuses the normal battle parsing. Both ID_GETBATTLEVO and then
 		// ID_CARTOOLBATTLELIST are broadcast, in that order.
 		HandleEventBattles(cmd);
-		Messenger.Broadcast(MessageID.ID_CARTOOLBATTLELIST);
+		Messenger.Broadcast(EventID.ID_CARTOOLBATTLELIST);
 	}
 
 	void HandleGetSupressRewardInfo(string cmd)
@@ -794,7 +794,7 @@ info.vip = Int32.Parse(jsonData["vip"].ToString());
 		// The award class is set before the broadcast so that ID_AWARDNOTIFYRESULT listeners read
 		// RA_SUPPRESS.
 		Manager<ReceiveAwardMgr>.GetIns().SetRaclass(ReceiveAwardMgr.RACLASS.RA_SUPPRESS);
-		Messenger.Broadcast(MessageID.ID_AWARDNOTIFYRESULT);
+		Messenger.Broadcast(EventID.ID_AWARDNOTIFYRESULT);
 	}
 
 

@@ -68,7 +68,7 @@ public partial class Session : MonoBehaviour
                 if (data.Contains("errorcode")) {
                     jsonData = (System.Collections.IDictionary)Json.Deserialize(data);
                     int errocode = int.Parse(jsonData["errorcode"].ToString());
-                    Messenger.Broadcast<int>(ProtocoMsg.shownMessage, errocode);
+                    Messenger.Broadcast<int>(EventID.shownMessage, errocode);
                     WndMgr.Instance().CloseWnd(544);
                     GameTools.CloseWaitAll();
                 }
@@ -152,7 +152,7 @@ public partial class Session : MonoBehaviour
         else
         {
             int errocode = int.Parse(jsonData["errorcode"].ToString());
-            Messenger.Broadcast<int>(ProtocoMsg.shownMessage, errocode);
+            Messenger.Broadcast<int>(EventID.shownMessage, errocode);
             WndMgr.Instance().CloseWnd(544);
             GameTools.CloseWaitAll();
         }
@@ -200,7 +200,7 @@ public partial class Session : MonoBehaviour
             int tmpl = Manager<SendMessageMgr>.GetIns().GetLetterCount();
             Manager<SendMessageMgr>.GetIns().SetLetterCount(nlet);
             if((tmpl == 0 && nlet != 0) || (tmpl != 0 && nlet == 0))
-                Messenger.Broadcast(ProtocoMsg.remindSendMessage);
+                Messenger.Broadcast(EventID.remindSendMessage);
         }
     }
 
@@ -240,7 +240,7 @@ public partial class Session : MonoBehaviour
             Manager<UpdateVo>.GetIns().length = length;
         }
 
-        Messenger.Broadcast(ProtocoMsg.CheckingReSourceUpdate);
+        Messenger.Broadcast(EventID.CheckingReSourceUpdate);
     }
 	
 	static void HandIsGotVipPrivilegeAward(string cmd)
@@ -254,7 +254,7 @@ public partial class Session : MonoBehaviour
 			Manager<VipPriviligeMgr>.GetIns().listIsGotVipAward.Add(temp);
 		}
 		Manager<VipPriviligeMgr>.GetIns().Loaded = true;
-		Messenger.Broadcast(ProtocoMsg.ONeventRequestvipMessage);
+		Messenger.Broadcast(EventID.ONeventRequestvipMessage);
 	}
 	
 	static void HandleGetAreaList(string cmd)
@@ -273,14 +273,14 @@ public partial class Session : MonoBehaviour
 			Manager<RegionMgr>.GetIns().AddRegionlist(regionVo);
 		}
 		
-		Messenger.Broadcast(ProtocoMsg.SelectRegion);
+		Messenger.Broadcast(EventID.SelectRegion);
 	}
 	
 	static void HandleGetGameServer(string cmd)
 	{
 		PlayerInfo.GetIns().userid = jsonData["userId"].ToString();
 		PlayerPrefs.SetString("userid", PlayerInfo.GetIns().userid);
-		Messenger.Broadcast(ProtocoMsg.ChooseAreaEvent);
+		Messenger.Broadcast(EventID.ChooseAreaEvent);
 	}
 
 	/// <summary>
@@ -334,12 +334,12 @@ public partial class Session : MonoBehaviour
 		}
 		// The select-player window is always opened, even when a login error code was handled
 		// above. islogin is false when the field is missing.
-		Messenger.Broadcast<bool>(ProtocoMsg.EnterSelectPlayerWnd, islogin);
+		Messenger.Broadcast<bool>(EventID.EnterSelectPlayerWnd, islogin);
 	}
 
 	static void HandModifyPW(string cmd) 
 	{
-		Messenger.Broadcast(ProtocoMsg.ModifyPW);
+		Messenger.Broadcast(EventID.ModifyPW);
 	}
 
     static void HandleLogin(string cmd) 
@@ -371,7 +371,7 @@ public partial class Session : MonoBehaviour
         // subtract it to get server time from the local clock.
         GlobalData.deltaSysTime = System.DateTime.Now.Subtract(netUtcTime);
 
-        Messenger.Broadcast(ProtocoMsg.LoadUserInfo);
+        Messenger.Broadcast(EventID.LoadUserInfo);
     }
 
     static void HandleSignIn(string cmd) 
@@ -400,7 +400,7 @@ public partial class Session : MonoBehaviour
             }
         }
 
-        Messenger.Broadcast(ProtocoMsg.SignIn);
+        Messenger.Broadcast(EventID.SignIn);
     }
 
     static void HandleGetPlayerInfo(string cmd) 
@@ -472,7 +472,7 @@ public partial class Session : MonoBehaviour
             }
         }
 
-        Messenger.Broadcast(ProtocoMsg.OnJoinGameSucceedEvent);
+        Messenger.Broadcast(EventID.OnJoinGameSucceedEvent);
     }
 
     static void HandleGetFollowerInfo(string cmd) 
@@ -496,7 +496,7 @@ public partial class Session : MonoBehaviour
             vo.soulCount = int.Parse(jsonls["count"].ToString());
             Manager<SoulMgr>.GetIns().AddSoulDic(vo);
         }
-        Messenger.Broadcast (ProtocoMsg.NetFollowerData);
+        Messenger.Broadcast (EventID.NetFollowerData);
     }
     /// <summary>
     /// 加载装备、材料与图纸信息
@@ -594,14 +594,14 @@ public partial class Session : MonoBehaviour
                 }
             }
         }
-        Messenger.Broadcast(ProtocoMsg.NetEquipData);
+        Messenger.Broadcast(EventID.NetEquipData);
     }
 
     public static void HandleRechargeListinfo(string cmd)
     {
         Manager<RechargeVo>.GetIns().rechargeListInfo = (IList)jsonData["rewardGolds"];
         Manager<RechargeVo>.GetIns().resID = int.Parse(jsonData["resId"].ToString());
-        Messenger.Broadcast(ProtocoMsg.RechargeListinfo);
+        Messenger.Broadcast(EventID.RechargeListinfo);
     }
 
     static void HandleGetMaterialInfo(string cmd) 
@@ -673,7 +673,7 @@ public partial class Session : MonoBehaviour
             vo.currExp = int.Parse(jsonls["curexp"].ToString());
             Manager<UniqueSkillMgr>.GetIns().AddUniqueSkill(vo);
         }
-        Messenger.Broadcast(ProtocoMsg.NetSkillData);
+        Messenger.Broadcast(EventID.NetSkillData);
     }
 
     static void HandleGetToggleInfo(string cmd) 
@@ -707,7 +707,7 @@ public partial class Session : MonoBehaviour
         // isEat is 1 for eaten. Any other value is treated as not eaten.
         Manager<ToggleMgr>.GetIns().SetEaten(chapterID, iseat == 1 ? true : false);
 
-        Messenger.Broadcast<int>(ProtocoMsg.NetToggleData, chapterID);
+        Messenger.Broadcast<int>(EventID.NetToggleData, chapterID);
     }
 
     static void EventUpdateToggle(string cmd) {
@@ -744,7 +744,7 @@ public partial class Session : MonoBehaviour
 		{
 			Manager<ToggleMgr>.GetIns().AddChpaterStar(int.Parse(perfectId[i].ToString()), int.Parse(chapterStars[i].ToString()));
 		}
-        Messenger.Broadcast<int>(ProtocoMsg.EventToggleUpdate, vo.resId);
+        Messenger.Broadcast<int>(EventID.EventToggleUpdate, vo.resId);
     }
 
     static void HandleGetBagInfo(string cmd) {
@@ -760,7 +760,7 @@ public partial class Session : MonoBehaviour
             vo.count = int.Parse(jsonls["count"].ToString());
             Manager<PackageMgr>.GetIns().AddProp(vo);
         }
-        Messenger.Broadcast(ProtocoMsg.NetBagData);
+        Messenger.Broadcast(EventID.NetBagData);
     }
 
     static void HandleGetMapInfo(string cmd) {
@@ -783,7 +783,7 @@ public partial class Session : MonoBehaviour
         for (int i = 0; i < equipid.Count; i ++) {
             Manager<MapMgr>.GetIns().GetequipList().Add(int.Parse(equipid[i].ToString()));
         }
-        Messenger.Broadcast(ProtocoMsg.NetMapData);
+        Messenger.Broadcast(EventID.NetMapData);
     }
 
     static void HandleGetResidueChapterInfo(string cmd) {
@@ -809,11 +809,11 @@ public partial class Session : MonoBehaviour
             }
             Manager<SkillChipMgr>.GetIns().AddSkillChip(vo);
         }
-        Messenger.Broadcast(ProtocoMsg.NetSkillChipData);
+        Messenger.Broadcast(EventID.NetSkillChipData);
     }
 
     static void HandleBrokenArrayInfo(string cmd) {
         SetBrokenInfo();
-        Messenger.Broadcast(ProtocoMsg.NetBrokenData);
+        Messenger.Broadcast(EventID.NetBrokenData);
     }
 }

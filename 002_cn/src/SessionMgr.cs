@@ -215,10 +215,10 @@ public class SessionMgr
 
 	}
 
-    public void SendLoginRQ(long playerId, string userID, uint platform, uint channel, uint area)
+    public void SendLoginRQ(long playerId, string userID, uint platform, int channel, uint area)
     {
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
-        // playerId is a long. platform, channel and area are uints.
+        // playerId is a long. platform and area are uints; channel is Main.platformChannel.
         sb.Append("{\"cmd\":" + 10027 + ",\"playerId\":");
         sb.Append(playerId);
         sb.Append(",\"userId\":");

@@ -62,9 +62,8 @@ public class SkillInfoEvent : BaseEvent
     {
         System.Collections.IDictionary propData = BaseData.GetInst().GetPropData(this.wnd.GetResID());
         string text = propData["name"].ToString();
-        string content = BaseData.GetInst().GetTips(0x312de, new object[] { text, GameTools.GetShareUrlText });
-        object[] values = new object[] { content, "擎天柱 OnLine", "test description", GameTools.GetShareUrl, Convert.ToString((int) 2), GameTools.GetShareUrl, "擎天柱 OnLine", string.Empty, Main.shareTypes, "ScreenShot.png" };
-        GameTools.GetMain().GetComponent<Main>().CallShare(values);
+        string content = BaseData.GetInst().GetTips(0x312de, text, GameTools.GetShareUrlText);
+        GameTools.GetMain().GetComponent<Main>().CallShare(content, "擎天柱 OnLine", "test description", GameTools.GetShareUrl, Convert.ToString((int) 2), GameTools.GetShareUrl, "擎天柱 OnLine", string.Empty, Main.shareTypes, "ScreenShot.png");
     }
 
     public void OnUnderstandBtnClick()

@@ -19,9 +19,9 @@ public class SkillsEvent : BaseEvent
 	{
 		wnd = (SkillsWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_SKILLS);
 
-		Messenger.AddListener(MsgIDDefine.SKILL_UNDERSTAND_BTN_CLICK, ResetSkillListShow);
-		Messenger.AddListener<int>(MsgIDDefine.UPDATE_SKILL, OnUpdateSkillDelegate);
-		Messenger.AddListener<int>(MsgIDDefine.UPDATE_UNIQUE, OnUpdateUniqueDelegate);
+		Messenger.AddListener(EventID.SKILL_UNDERSTAND_BTN_CLICK, ResetSkillListShow);
+		Messenger.AddListener<int>(EventID.UPDATESKILL, OnUpdateSkillDelegate);
+		Messenger.AddListener<int>(EventID.ID_SKILLENTRY, OnUpdateUniqueDelegate);
 
 	}
 
@@ -63,9 +63,9 @@ public class SkillsEvent : BaseEvent
 	
 	public override void Close ()
 	{
-		Messenger.RemoveListener(MsgIDDefine.SKILL_UNDERSTAND_BTN_CLICK, ResetSkillListShow);
-		Messenger.RemoveListener<int>(MsgIDDefine.UPDATE_SKILL, OnUpdateSkillDelegate);
-		Messenger.RemoveListener<int>(MsgIDDefine.UPDATE_UNIQUE, OnUpdateUniqueDelegate);
+		Messenger.RemoveListener(EventID.SKILL_UNDERSTAND_BTN_CLICK, ResetSkillListShow);
+		Messenger.RemoveListener<int>(EventID.UPDATESKILL, OnUpdateSkillDelegate);
+		Messenger.RemoveListener<int>(EventID.ID_SKILLENTRY, OnUpdateUniqueDelegate);
 		base.Close ();
 	}
 
@@ -173,7 +173,7 @@ public class SkillsEvent : BaseEvent
 			return;
 		}
         
-        SkillInfoWnd skillInfoSMWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SKILLINFOSM);
+        SkillInfoWnd skillInfoSMWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SKILLINFO);
 		if (skillInfoSMWnd == null) {
 						return;
 				}

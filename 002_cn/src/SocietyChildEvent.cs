@@ -45,22 +45,22 @@ public class SocietyChildEvent : BaseEvent
 	
 	void Start()
 	{
-		wnd = (SocietyChildWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_SOCIETYCHILD);
+		wnd = (SocietyChildWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_SocietyChild);
 		fightCount1 = GameTools.GetComponent<UILabel> ("soc_fight1_count", wnd.GetWndGameObject ());
 		fightCount2 = GameTools.GetComponent<UILabel> ("soc_fight2_count", wnd.GetWndGameObject ());
 		fightCount3 = GameTools.GetComponent<UILabel> ("soc_fight3_count", wnd.GetWndGameObject ());
 
 		// This registers wnd.InitToggle directly. Close removes that same delegate, so wnd must
 		// still be set when Close runs.
-		Messenger.AddListener(MsgIDDefine.INIT_TOGGLE ,wnd.InitToggle);
+		Messenger.AddListener(EventID.NetToggleData ,wnd.InitToggle);
 
-		Messenger.AddListener(MsgIDDefine.UPDATE_INFO_SUCC, UpdateInfoSucc);
-		Messenger.AddListener(MsgIDDefine.ENEMYBUY_SUCC, EnemyBuySucc);
-        Messenger.AddListener(MsgIDDefine.REFRESH_TOGGLE_TIME_SUCC, RefreshToggleTimeSucc);
+		Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfoSucc);
+		Messenger.AddListener(EventID.ENEMYBUY_SUCC, EnemyBuySucc);
+        Messenger.AddListener(EventID.REFRESH_TOGGLE_TIME_SUCC, RefreshToggleTimeSucc);
 
-        Messenger.AddListener<int>(MsgIDDefine.UPDATE_TOGGLE_INFO, UpdateToggleInfo);
+        Messenger.AddListener<int>(EventID.EventToggleUpdate, UpdateToggleInfo);
 
-		Messenger.AddListener (MsgIDDefine.OPEN_BAG, Open);
+		Messenger.AddListener (EventID.OPEN_BAG, Open);
 
 		WndMgr.Instance().SetShowing(true);
 		// The cooldown is polled every 0.1s for as long as this object lives.
@@ -81,15 +81,15 @@ public class SocietyChildEvent : BaseEvent
 	{
 		base.Close ();
 		
-		Messenger.RemoveListener(MsgIDDefine.INIT_TOGGLE ,wnd.InitToggle);
+		Messenger.RemoveListener(EventID.NetToggleData ,wnd.InitToggle);
 
-		Messenger.RemoveListener(MsgIDDefine.UPDATE_INFO_SUCC, UpdateInfoSucc);
-		Messenger.RemoveListener(MsgIDDefine.ENEMYBUY_SUCC, EnemyBuySucc);
-		Messenger.RemoveListener(MsgIDDefine.REFRESH_TOGGLE_TIME_SUCC, RefreshToggleTimeSucc);
+		Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfoSucc);
+		Messenger.RemoveListener(EventID.ENEMYBUY_SUCC, EnemyBuySucc);
+		Messenger.RemoveListener(EventID.REFRESH_TOGGLE_TIME_SUCC, RefreshToggleTimeSucc);
 
-        Messenger.RemoveListener<int>(MsgIDDefine.UPDATE_TOGGLE_INFO, UpdateToggleInfo);
+        Messenger.RemoveListener<int>(EventID.EventToggleUpdate, UpdateToggleInfo);
 
-		Messenger.RemoveListener (MsgIDDefine.OPEN_BAG, Open);
+		Messenger.RemoveListener (EventID.OPEN_BAG, Open);
 		
 	}
 
@@ -103,7 +103,7 @@ public class SocietyChildEvent : BaseEvent
 		} 
 		else if (Manager<PackageMgr>.GetIns ().type == 2)
 		{
-			WndMgr.Instance ().ShowWnd ((int)WndID.WND_ID_PACKAGESM);		
+			WndMgr.Instance ().ShowWnd ((int)WndID.WND_ID_PackageDropRWnd);		
 		}
 		else if(Manager<PackageMgr>.GetIns ().type == 3)
 		{
@@ -194,7 +194,7 @@ public class SocietyChildEvent : BaseEvent
 	public void OnCloseBtnClick()
 	{
 		
-		WndMgr.Instance().CloseWnd( (int)WndID.WND_ID_SOCIETYCHILD);
+		WndMgr.Instance().CloseWnd( (int)WndID.WND_ID_SocietyChild);
 	}
 	
 	/// <summary>
@@ -304,8 +304,8 @@ public class SocietyChildEvent : BaseEvent
 
 	public void TurnToSell()
 	{
-		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_SOCIETYCHILD);
-		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PACKAGESM);
+		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_SocietyChild);
+		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PackageDropRWnd);
 		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DIALOG);
 
 
@@ -327,13 +327,13 @@ public class SocietyChildEvent : BaseEvent
 
 	public void EnterFight()
 	{
-		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_SOCIETYCHILD);
+		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_SocietyChild);
         
 		// -1 in hardState[1] sends a first-time rush and shows the first-clear window. Any other
 		// value sends a repeated rush with that value.
 		if (hardState [1] == -1) 
 		{
-			WndMgr.Instance ().ShowWnd ((int)WndID.WND_ID_SOCIETYFIRST);
+			WndMgr.Instance ().ShowWnd ((int)WndID.WND_ID_BATTLE_LOAD);
             BattleMgr.GetIns().CanSkip = Manager<ToggleMgr>.GetIns().CanSkip(wnd.GetToggleID());
 			SessionMgr.Instance ().SendToggleRush ((uint)wnd.GetToggleID(), (uint)hardState [0]);
 
@@ -349,7 +349,7 @@ public class SocietyChildEvent : BaseEvent
     void onLoadBag()
     {
         // This listener removes itself, so each bag load triggers BuyPhysic only once.
-        Messenger.RemoveListener(MsgIDDefine.REFRESH_BAG, onLoadBag);
+        Messenger.RemoveListener(EventID.REFRESH_BAG, onLoadBag);
         BuyPhysic();
     }
 
@@ -359,7 +359,7 @@ public class SocietyChildEvent : BaseEvent
         // requested first and this method runs again on REFRESH_BAG.
         if (!Manager<PackageMgr>.GetIns().Loaded)
         {
-            Messenger.AddListener(MsgIDDefine.REFRESH_BAG, onLoadBag);
+            Messenger.AddListener(EventID.REFRESH_BAG, onLoadBag);
             SessionMgr.Instance().SendGetBagInfoRQ();
             return;
         }
@@ -498,7 +498,7 @@ public class SocietyChildEvent : BaseEvent
 
 			if (rCost > PlayerInfo.GetIns().gold) 
 			{
-				WndMgr.Instance().ShowWnd((int)WndID.WND_ID_GOLDCAN);		
+				WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);		
 			} 
 			else 
 			{
@@ -515,7 +515,7 @@ public class SocietyChildEvent : BaseEvent
 		int rCost =     int.Parse(BaseData.GetInst().GetMixData(BuyPhysicTime +1)["SpendIngot"].ToString());
         if (rCost > PlayerInfo.GetIns().gold)
         {
-            WndMgr.Instance().ShowWnd((int)WndID.WND_ID_GOLDCAN);
+            WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
         }
         else
         {
@@ -573,7 +573,7 @@ public class SocietyChildEvent : BaseEvent
 
 		if (rCost > PlayerInfo.GetIns().gold) 
 		{
-			WndMgr.Instance().ShowWnd((int)WndID.WND_ID_GOLDCAN);		
+			WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);		
 		}
 		else 
 		{
@@ -649,7 +649,7 @@ public class SocietyChildEvent : BaseEvent
 		    case 11:
 		    case 12:
 		    case 13:
-                EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIPINFO);
+                EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIPMENTINFO);
                 if (equipInfoWnd == null)
                 {
                     return;
@@ -658,7 +658,7 @@ public class SocietyChildEvent : BaseEvent
                 equipInfoWnd.ShowInfo(itemRes, -1,EquipInfoWnd.BtnShowType.CloseOnly);
                 break;
             case 1://随从
-                FollowerInfoWnd followerInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_FOLLOWERINFOWND);
+                FollowerInfoWnd followerInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_FOLLOWINFO);
                 if (followerInfoWnd == null)
                 {
                     return;

@@ -433,7 +433,7 @@ public class TrainingEvent : BaseEvent
         }
         // Releases the boss card asset loaded for the saved boss id; a boss entry without cardID
         // is skipped.
-        Hashtable bossData = BaseData.GetInst().GetMixData(PlayerPrefs.GetInt("bossid"));
+        IDictionary bossData = BaseData.GetInst().GetMixData(PlayerPrefs.GetInt("bossid"));
         if (bossData.Contains("cardID"))
         {
             PrefabMgr.Instance().DelAsset(bossData["cardID"].ToString(), false);
@@ -689,7 +689,7 @@ public class TrainingEvent : BaseEvent
                 break;
         }
 
-        Hashtable propData = BaseData.GetInst().GetPropData(propID);
+        IDictionary propData = BaseData.GetInst().GetPropData(propID);
         newItemName = propData["name"].ToString();
         rewardDes.text = newItemName + " * " + rewardNum.ToString();
         GameTools.SetIconSprite(img_RewardItem, propID, 1f);
@@ -1221,14 +1221,14 @@ public class TrainingEvent : BaseEvent
     public void onClickLunJianHelpBtn()
     {
 
-        Hashtable promptData = BaseData.GetInst().GetPromptData(205003);
+        IDictionary promptData = BaseData.GetInst().GetPromptData(205003);
         string helpString = promptData["des"].ToString();
         HelpDialogWnd.Show("帮助", helpString);
     }
 
     public void onClickHelpBtn()
     {
-        Hashtable promptData = BaseData.GetInst().GetPromptData(205005);
+        IDictionary promptData = BaseData.GetInst().GetPromptData(205005);
         string helpString = promptData["des"].ToString();
         HelpDialogWnd.Show("帮助", helpString);
     }
@@ -1254,10 +1254,10 @@ public class TrainingEvent : BaseEvent
         int id = int.Parse(itemId);
         if (BaseData.GetInst().GetPropType(id) == PropType.Skill)
         {
-            Hashtable skill = BaseData.GetInst().GetMixData(id);
+            IDictionary skill = BaseData.GetInst().GetMixData(id);
             id = int.Parse(skill["itemid"].ToString());
         }
-        Hashtable hash = BaseData.GetInst().GetPropData(id);
+        IDictionary hash = BaseData.GetInst().GetPropData(id);
         int itemType = 0;
         int.TryParse(hash["cType"].ToString(), out itemType);
         switch ((PropType)(uint)itemType)
@@ -1712,7 +1712,7 @@ public class TrainingEvent : BaseEvent
         GameObject Target = UICamera.currentTouch.current;
         UIData data = Target.transform.parent.parent.GetComponent<UIData>();
         SkillChipVo skillChip = (SkillChipVo)data.Data;
-        Hashtable hashtable = BaseData.GetInst().GetPropData(skillChip.skillresid);
+        IDictionary hashtable = BaseData.GetInst().GetPropData(skillChip.skillresid);
         int skillId = int.Parse(hashtable["itemid"].ToString());
         SkillInfoWnd skillInfoCtrl = (SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
         if (skillInfoCtrl == null)
@@ -2102,7 +2102,7 @@ public class TrainingEvent : BaseEvent
         {
             // Only the last entry of the reward list is shown as the guard reward, and the loop
             // runs exactly once. An empty list would index at -1 and throw.
-            Hashtable table = BaseData.GetInst().GetPropData(curBlockRewardVOList[curBlockRewardVOList.Count - 1].id);
+            IDictionary table = BaseData.GetInst().GetPropData(curBlockRewardVOList[curBlockRewardVOList.Count - 1].id);
             string rewardType = table["name"].ToString();
             int rewardNum = curBlockRewardVOList[curBlockRewardVOList.Count - 1].num;
             int level = int.Parse(table["quality"].ToString());
@@ -2208,7 +2208,7 @@ public class TrainingEvent : BaseEvent
                 // calls that re-enable input checks and detect completion are not scheduled.
                 return;
             }
-            Hashtable table = BaseData.GetInst().GetPropData(itemId);
+            IDictionary table = BaseData.GetInst().GetPropData(itemId);
             int level = int.Parse(table["quality"].ToString());
             string itemName = table["name"].ToString();
             rewardDes.text = itemName + " × " + itemNum.ToString();
@@ -2350,7 +2350,7 @@ public class TrainingEvent : BaseEvent
     #endregion
     void OnBreakArrayHelpClick()
     {
-        Hashtable promptData = BaseData.GetInst().GetPromptData(205002);
+        IDictionary promptData = BaseData.GetInst().GetPromptData(205002);
         string helpString = promptData["des"].ToString();
         HelpDialogWnd.Show("帮助", helpString);
     }
@@ -2544,7 +2544,7 @@ public class TrainingEvent : BaseEvent
         }
         else
         {
-            Hashtable table = BaseData.GetInst().GetPropData(Manager<DestroysMgr>.GetIns().rewardVOList[index - 1].id);
+            IDictionary table = BaseData.GetInst().GetPropData(Manager<DestroysMgr>.GetIns().rewardVOList[index - 1].id);
             itemKind = int.Parse(table["cType"].ToString());
         }
 
@@ -2627,7 +2627,7 @@ public class TrainingEvent : BaseEvent
     #region 龙脉战
     void OnDragVeinHelpBtnClick()
     {
-        Hashtable promptData = BaseData.GetInst().GetPromptData(205007);
+        IDictionary promptData = BaseData.GetInst().GetPromptData(205007);
         string helpString = promptData["des"].ToString();
         HelpDialogWnd.Show("帮助", helpString);
     }
@@ -2886,7 +2886,7 @@ public class TrainingEvent : BaseEvent
     }
     void OnDefendCountryHelpBtnClick()
     {
-        Hashtable promptData = BaseData.GetInst().GetPromptData(205006);
+        IDictionary promptData = BaseData.GetInst().GetPromptData(205006);
         string helpString = promptData["des"].ToString();
         HelpDialogWnd.Show("帮助", helpString);
     }

@@ -1,4 +1,3 @@
-using Protocol;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,15 +22,15 @@ public class UpgradeEvent : BaseEvent
 	// Use this for initialization
 	void Start()
 	{
-		wnd = WndMgr.Instance().GetWnd(WndMgr.UpGrade_Panel) as UpgradeWnd;
+		wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_UPGRADE) as UpgradeWnd;
 		effectFlyPar = GameTools.GetTransform("upgrade_panel", gameObject).FindChild("Bottom").gameObject;
 		upgrade_particle_prefab = PrefabMgr.Instance().GetPrefab("4");
-		Messenger.AddListener<int>(EventType.NET_RECEIVE_EquipUpgrade, UpGrade);
+		Messenger.AddListener<int>(EventID.NET_RECEIVE_EquipUpgrade, UpGrade);
 	}
 	public override void Close()
 	{
 		wnd.btnUpGrade.gameObject.collider.enabled = true;
-		Messenger.RemoveListener<int>(EventType.NET_RECEIVE_EquipUpgrade, UpGrade);
+		Messenger.RemoveListener<int>(EventID.NET_RECEIVE_EquipUpgrade, UpGrade);
 		ClearParticle();
 		ClearZhuangBeiQiangHuaParticle();
 		base.Close();
@@ -150,7 +149,7 @@ public class UpgradeEvent : BaseEvent
     {
         if (isAutomaticUpGrade)
             isAutomaticUpGrade = false;
-        WndMgr.Instance().CloseWnd(WndMgr.UpGrade_Panel);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_UPGRADE);
     }
 
     public void OnUpgradeBtnClick()

@@ -1,7 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using Protocol;
 
 public class UserLoginEvent : BaseEvent
 {
@@ -54,16 +53,16 @@ public class UserLoginEvent : BaseEvent
 		inputAccount.text = strAccount;
 		inputPassword.text = password;
 		inputPassword.isPassword = true;
-		Messenger.AddListener<bool>(EventType.NET_RECEIVE_LoginConfirm, OnLogInDelegate);
-		Messenger.AddListener(EventType.NET_RECEIVE_GameServer, GAME_SERVER);
+		Messenger.AddListener<bool>(EventID.NET_RECEIVE_LoginConfirm, OnLogInDelegate);
+		Messenger.AddListener(EventID.NET_RECEIVE_GameServer, GAME_SERVER);
 		InvokeRepeating("GetDataCircle", 0, 0.1f);
 	}
 
 	public override void Close()
 	{
 		base.Close();
-		Messenger.RemoveListener<bool>(EventType.NET_RECEIVE_LoginConfirm, OnLogInDelegate);
-		Messenger.RemoveListener(EventType.NET_RECEIVE_GameServer, GAME_SERVER);
+		Messenger.RemoveListener<bool>(EventID.NET_RECEIVE_LoginConfirm, OnLogInDelegate);
+		Messenger.RemoveListener(EventID.NET_RECEIVE_GameServer, GAME_SERVER);
 	}
 
 	void Update()
@@ -84,7 +83,7 @@ public class UserLoginEvent : BaseEvent
 		}
 		else if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
 		{
-			if (WndMgr.Instance().GetWnd(WndMgr.TipsWnd) == null)
+			if (WndMgr.Instance().GetWnd(WndID.WND_ID_TIPS) == null)
 			{
 				inputAccount.selected = false;
 				inputPassword.selected = false;
@@ -120,7 +119,7 @@ public class UserLoginEvent : BaseEvent
 
         if (IsReconnect)
         {
-            WndMgr.Instance().CloseWnd(WndMgr.LoginWnd);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_UserLoginWnd);
             isReconnect = false;
         }
         else
@@ -135,7 +134,7 @@ public class UserLoginEvent : BaseEvent
             PlayerPrefs.SetString(LocalData.Instance().Account, lblAccount.text);
             PlayerPrefs.SetString(LocalData.Instance().Password, lblPassword.text);
             GlobalData.password = lblPassword.text;
-            WndMgr.Instance().CloseWnd(WndMgr.LoginWnd);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_UserLoginWnd);
             GlobalData.isLogin = true;
         }
 	}
@@ -152,8 +151,8 @@ public class UserLoginEvent : BaseEvent
 
 	private void Registration()
 	{
-		WndMgr.Instance().CloseWnd(WndMgr.LoginWnd);
-		WndMgr.Instance().ShowWnd(WndMgr.RegistrationWnd);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_UserLoginWnd);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_UserRegistrationWnd);
 	}
 
 	private void OnChangePWBtnClick()
@@ -164,8 +163,8 @@ public class UserLoginEvent : BaseEvent
 		}
 		else
 		{
-			WndMgr.Instance().CloseWnd(WndMgr.LoginWnd);
-			WndMgr.Instance().ShowWnd(WndMgr.ChangePW_Wnd);
+			WndMgr.Instance().CloseWnd(WndID.WND_ID_UserLoginWnd);
+			WndMgr.Instance().ShowWnd(WndID.WND_ID_CHANGEPASSWORD);
 		}
 	}
 
@@ -248,7 +247,7 @@ public class UserLoginEvent : BaseEvent
     {
         if (wnd_Login == null)
         {
-            wnd_Login = WndMgr.Instance().GetWnd(WndMgr.Login_Wnd) as FirstLoginWnd;
+            wnd_Login = WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN) as FirstLoginWnd;
         }
         if (IsOpen)
         {

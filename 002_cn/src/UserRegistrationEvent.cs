@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using Protocol;
 using UnityEngine;
 
 public class UserRegistrationEvent : BaseEvent
@@ -27,14 +26,14 @@ public class UserRegistrationEvent : BaseEvent
 		inputAccount.defaultText = Account.text;
 		inputPW.defaultText = Password.text;
 		inputCP.defaultText = CP.text;
-		Messenger.AddListener(EventType.NET_RECEIVE_GameServer, OnRegisterDelegate);
+		Messenger.AddListener(EventID.NET_RECEIVE_GameServer, OnRegisterDelegate);
 		InvokeRepeating("GetDataCircle", 0, 0.1f);
 	}
 
 	public override void Close()
 	{
 		base.Close();
-		Messenger.RemoveListener(EventType.NET_RECEIVE_GameServer, OnRegisterDelegate);
+		Messenger.RemoveListener(EventID.NET_RECEIVE_GameServer, OnRegisterDelegate);
 	}
 
 	void Update()
@@ -90,9 +89,9 @@ public class UserRegistrationEvent : BaseEvent
 		PlayerPrefs.SetString(LocalData.Instance().Account, Account.text);
 		PlayerPrefs.SetString(LocalData.Instance().Password, Password.text);
 		GlobalData.password = Password.text;
-		WndMgr.Instance().CloseWnd(WndMgr.RegistrationWnd);
-		WndMgr.Instance().CloseWnd(WndMgr.Login_Wnd);
-		WndMgr.Instance().ShowWnd(WndMgr.Login_Wnd);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_UserRegistrationWnd);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_FIRSTLOGIN);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_FIRSTLOGIN);
 	}
 
 	private void Prompt(int ErrNwes)
@@ -102,8 +101,8 @@ public class UserRegistrationEvent : BaseEvent
 
 	private void OnReturnClick()
 	{
-		WndMgr.Instance().ShowWnd(WndMgr.LoginWnd);
-		WndMgr.Instance().CloseWnd(WndMgr.RegistrationWnd);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_UserLoginWnd);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_UserRegistrationWnd);
 	}
 
 	private void OnRegistrationClick()
@@ -217,7 +216,7 @@ public class UserRegistrationEvent : BaseEvent
     {
         if (wnd_Login == null)
         {
-            wnd_Login = WndMgr.Instance().GetWnd(WndMgr.Login_Wnd) as FirstLoginWnd;
+            wnd_Login = WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN) as FirstLoginWnd;
         }
         if (IsOpen)
         {

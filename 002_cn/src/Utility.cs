@@ -120,8 +120,8 @@ public static class Utility
         Manager<VipPriviligeMgr>.GetIns().Clear();
         Manager<ReceiveAwardMgr>.GetIns().Clear();
 
-        WndMgr.Instance().CloseWnd(eWnd.Chat);
-        WndMgr.Instance().CloseWnd(eWnd.Follower);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_CHATTING);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FOLLOWINFO);
 
         Manager<FunctionMgr>.GetIns().GetList().Clear();
         Manager<FunctionMgr>.GetIns().GetserverTableList().Clear();

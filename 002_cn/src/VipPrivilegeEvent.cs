@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using Protocol;
 
 public class VipPrivilegeEvent : BaseEvent
 {
@@ -13,9 +12,9 @@ public class VipPrivilegeEvent : BaseEvent
     private char[] awardItemName;
     void Start()
     {
-        wnd = WndMgr.Instance().GetWnd(WndMgr.VipPrivilege_Wnd) as VipPrivilegeWnd;
-        Messenger.AddListener(EventType.VIP_UpgradeAwardItemDelegate, HandIsGotVipPrivilegeAward);
-        Messenger.AddListener(EventType.VIP_GetAwardDelegate, UpdateShow);
+        wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_VIP_PRIVILEGE) as VipPrivilegeWnd;
+        Messenger.AddListener(EventID.VIP_UpgradeAwardItemDelegate, HandIsGotVipPrivilegeAward);
+        Messenger.AddListener(EventID.VIP_GetAwardDelegate, UpdateShow);
         StartCoroutine(ResetPanelClip());
         awardItemName = "AwardItem(Clone)".ToCharArray();
         if (!Manager<VipPriviligeMgr>.GetIns().Loaded)
@@ -56,14 +55,14 @@ public class VipPrivilegeEvent : BaseEvent
         int cType = int.Parse(BaseData.GetInst().GetPropData(ResId)["cType"].ToString());
         if (cType == 1) 
         {
-            FollowerInfoWnd followerWnd = WndMgr.Instance().ShowWnd(WndMgr.FollowerInfo_Wnd) as FollowerInfoWnd;
+            FollowerInfoWnd followerWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO) as FollowerInfoWnd;
             if (followerWnd == null) 
                 return;
             followerWnd.ShowInfo(ResId, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
         }
         else if (cType == 2) 
         {
-            SkillInfoWnd skillWnd = WndMgr.Instance().ShowWnd(WndMgr.SkillInfoWnd) as SkillInfoWnd;
+            SkillInfoWnd skillWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO) as SkillInfoWnd;
             if (skillWnd == null) 
                 return;
             int level = wnd.skillDic[ResId];
@@ -71,14 +70,14 @@ public class VipPrivilegeEvent : BaseEvent
         }
         else if (cType == 4 || cType == 11 || cType == 12 || cType == 13)
         {
-            EquipInfoWnd equipWnd = WndMgr.Instance().ShowWnd(WndMgr.EquipInfo_Wnd) as EquipInfoWnd;
+            EquipInfoWnd equipWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO) as EquipInfoWnd;
             if (equipWnd == null)
                 return;
             equipWnd.ShowInfo(ResId, 0,EquipInfoWnd.BtnShowType.CloseOnly);
         }
         else 
         {
-            PropInfoWnd propInfoWnd = WndMgr.Instance().ShowWnd(WndMgr.PropInfo_Wnd) as PropInfoWnd;
+            PropInfoWnd propInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO) as PropInfoWnd;
             if (propInfoWnd == null)
                 return;
             propInfoWnd.SetProp(ResId, -1);
@@ -97,18 +96,18 @@ public class VipPrivilegeEvent : BaseEvent
     void OnRechargeClick()
     {
         OnCloseClick();
-        if (WndMgr.Instance().GetWnd(WndMgr.VipRechargeAward_Wnd) == null)
+        if (WndMgr.Instance().GetWnd(WndID.VipRechargeAward_Wnd) == null)
         {
             Debug.Log("Vip Show Recharge");
-            WndMgr.Instance().ShowWnd(WndMgr.VipRechargeAward_Wnd);
+            WndMgr.Instance().ShowWnd(WndID.VipRechargeAward_Wnd);
         }
     }
 
     void OnCloseClick()
     {
-        Messenger.RemoveListener(EventType.VIP_GetAwardDelegate, UpdateShow);
-        Messenger.RemoveListener(EventType.VIP_UpgradeAwardItemDelegate, HandIsGotVipPrivilegeAward);
-        WndMgr.Instance().CloseWnd(WndMgr.VipPrivilege_Wnd);
+        Messenger.RemoveListener(EventID.VIP_GetAwardDelegate, UpdateShow);
+        Messenger.RemoveListener(EventID.VIP_UpgradeAwardItemDelegate, HandIsGotVipPrivilegeAward);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_VIP_PRIVILEGE);
     }
 
     void UpdateShow()
@@ -120,6 +119,6 @@ public class VipPrivilegeEvent : BaseEvent
         Manager<VipPriviligeMgr>.GetIns().listIsGotVipAward[indexkey - 1] = 1;
         SessionMgr.Instance().SendIsGotVipPrivilegeAward();
         Manager<ReceiveAwardMgr>.GetIns().nVip = indexkey - 1;
-        WndMgr.Instance().ShowWnd(WndMgr.VipUpdateAward_Wnd);
+        WndMgr.Instance().ShowWnd(WndID.VipUpdateAward_Wnd);
     }
 }

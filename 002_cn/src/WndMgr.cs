@@ -18,9 +18,9 @@ public class WndMgr{
 
 	public BaseWnd ShowWnd(int wndType){
 		//选将页面记录，如果是选将页面显示过了就直接返回
-		if(wndType == (int)WND_TYPE.DAREBATTLE_WND){
+		if(wndType == (int)WndID.DAREBATTLE_WND){
 			// A DAREBATTLE_WND request is ignored while CHOOSEHERO_WND is cached.
-			if(GetWnd((int)WND_TYPE.CHOOSEHERO_WND) != null)
+			if(GetWnd((int)WndID.CHOOSEHERO_WND) != null)
 				return null;
 		}
 
@@ -127,9 +127,9 @@ public class WndMgr{
 			// MAIN_WND and BEGINNER_WND are left as they are, COMMON_WND is only hidden and stays
 			// cached, and every other window is closed and dropped. While showing is set, nothing
 			// is closed or hidden.
-			if((int)arrMyArrayList[i] != (int)WND_TYPE.MAIN_WND && (int)arrMyArrayList[i] != (int)WND_TYPE.COMMON_WND && (int)arrMyArrayList[i] != (int)WND_TYPE.BEGINNER_WND)
+			if((int)arrMyArrayList[i] != (int)WndID.WND_ID_HOMEPAGE && (int)arrMyArrayList[i] != (int)WndID.WND_ID_HOMECOMMON && (int)arrMyArrayList[i] != (int)WndID.WND_ID_BeginnerGuide)
 				CloseWnd((int)arrMyArrayList[i]);
-			else if((int)arrMyArrayList[i] ==  (int)WND_TYPE.COMMON_WND){
+			else if((int)arrMyArrayList[i] ==  (int)WndID.WND_ID_HOMECOMMON){
 				HideWnd((int)arrMyArrayList[i]);
 			}
 		}

@@ -4,8 +4,8 @@ public class equipDropEvent : BaseEvent
 {
 	void closes()
 	{
-		WndMgr.Instance().CloseWnd(WndMgr.EquipDrop_Panel);
-		Messenger.Broadcast(EventType.BEGINNERS_GUIDE_DROP_CLOSE);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_equipDrop);
+		Messenger.Broadcast(EventID.BEGINNERS_GUIDE_DROP_CLOSE);
 		Invoke("BeginnersGuideBroadcast",0.5f);
 	}
 	
@@ -13,13 +13,13 @@ public class equipDropEvent : BaseEvent
 	{
 		WndMgr.Instance().HideAllWnd();
 		WndMgr.Instance().SetShowing(false);
-		WndMgr.Instance().ShowWnd(WndMgr.Equip_Wnd);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIP);
 		Invoke("delaySet", 1f);
 	}
 
 	void delaySet()
 	{
-		EquipWnd equipWnd = WndMgr.Instance().GetWnd(WndMgr.Equip_Wnd) as EquipWnd;
+		EquipWnd equipWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_EQUIP) as EquipWnd;
 		if (equipWnd != null)
 		{
 			equipWnd.ShowCertainPanel(EquipWnd.OptType.UpGrade);

@@ -52,7 +52,7 @@ public class equipDropWnd : PopWndBase
         // This branch only computes a value that nothing reads.
         if (resType1 == 4 || resType1 == 11 || resType1 == 12 || resType1 == 13)
         {
-            int leadvalue = Manager<LineUpMgr>.GetIns().GetEquipBaseValue(resQuality);
+            float leadvalue = Manager<LineUpMgr>.GetIns().GetEquipBaseValue(resQuality);
         }
 
         // A Property2 of 0 means the item has no second stat, so that row is hidden; the first

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Receives the UC SDK's callbacks, sent by message to this component on Main. The SDK names the
+/// user only by the session id it returns (AndroidUCPlatform.getSid sends the same id to the
+/// server), so that id is the platform user.
+/// </summary>
+public class AndroidUCListener : BaseListener
+{
+	public static string Sid = string.Empty;
+
+	/// <summary>
+	/// Message is the session id. An empty message keeps the previous login.
+	/// </summary>
+	void androidUC_loginCallBack(string msg)
+	{
+		if (string.IsNullOrEmpty(msg))
+		{
+			return;
+		}
+		Sid = msg;
+		PlatSDKInfo.UID = Sid;
+		OpenFirstLogin();
+		GameTools.SetFirstLoginUserName(Sid);
+	}
+
+	/// <summary>
+	/// The user logged out in the SDK: the platform user is cleared and the game goes back to login
+	/// as Main's own logout does.
+	/// </summary>
+	void androidUC_logoutCallBack(string msg)
+	{
+		Sid = string.Empty;
+		PlatSDKInfo.UID = string.Empty;
+		GameTools.GetMain().GetComponent<Main>().PlatLogOut();
+	}
+
+	/// <summary>
+	/// The user confirmed leaving in the SDK's exit dialog; the SDK has already exited.
+	/// </summary>
+	void androidUC_exitCallBack(string msg)
+	{
+		Application.Quit();
+	}
+}

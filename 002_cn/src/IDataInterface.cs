@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker of the table row records that ExcelData reads; no member is called through it.
+/// </summary>
+public interface IDataInterface
+{
+}

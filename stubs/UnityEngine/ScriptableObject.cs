@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.ScriptableObject: a plain data object (asset bundles fill its public fields).
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+    }
+}
