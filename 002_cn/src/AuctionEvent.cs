@@ -476,16 +476,16 @@ public class AuctionEvent : BaseEvent {
         {
             int curType = (int)int.Parse(BaseData.GetInst().GetPropData(goods.resid)["cType"].ToString());
             if (curType == (int)PropType.Weapon ||
-                curType == (int)PropType.Armor ||
-                curType == (int)PropType.Accessory ||
-                curType == (int)PropType.Fashion)
+                curType == (int)PropType.Clothes ||
+                curType == (int)PropType.Decoration ||
+                curType == (int)PropType.Belt)
             {
                 EquipInfoWnd wnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
                 if (wnd == null)
                     return;
                 wnd.ShowInfo(goods.resid, -1, EquipInfoWnd.BtnShowType.CloseOnly);
             }
-            else if (curType == (int)PropType.Fellow)
+            else if (curType == (int)PropType.Follower)
             {
                 FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(130);
                 if (wnd == null)

@@ -1679,7 +1679,7 @@ public class BeginnerGuideWnd : BaseWnd {
         {
 
             // The first follower that can break through triggers the guide once.
-            if (Manager<FollowerMgr>.GetIns().CanBreak(allFollList[i]) != FollowerBreakResult.Agree)
+            if (Manager<FollowerMgr>.GetIns().CanBreak(allFollList[i]) != FollowerMgr.FollowerState.CanBreakOut)
             {
                 continue;
             }

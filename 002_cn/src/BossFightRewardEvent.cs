@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Welrovo.Util;
 using Object = UnityEngine.Object;
 
 /// <summary>

@@ -259,7 +259,7 @@ public class BreakOutWnd : PopWndBase
             }
             // Only the sprite is switched; the final true keeps the button clickable either way,
             // so the click handler must check CanBreak itself.
-            if (Manager<FollowerMgr>.GetIns().CanBreak(follVo) == FollowerErrorCode.E_SUCCESS)
+            if (Manager<FollowerMgr>.GetIns().CanBreak(follVo) == FollowerMgr.FollowerState.CanBreakOut)
             {
                 GameTools.SetImgBtn(btnBreakOut, btnBreakAtlasName,
                                     btnBreakNormalName, btnBreakNormalName,
@@ -303,7 +303,7 @@ public class BreakOutWnd : PopWndBase
         else
             breakOutSoulNeedNum.text = GameTools.EncodeColor(Color.red) + Manager<FollowerMgr>.GetIns().GetSoulCount(breakOutSoulId) + "/" + Manager<FollowerMgr>.GetIns().BreakNeedSoul(follVo);
 
-        if (Manager<FollowerMgr>.GetIns().CanBreak(follVo) == FollowerErrorCode.E_SUCCESS)
+        if (Manager<FollowerMgr>.GetIns().CanBreak(follVo) == FollowerMgr.FollowerState.CanBreakOut)
         {
             GameTools.SetImgBtn(btnBreakOut, btnBreakAtlasName,
                                 btnBreakNormalName, btnBreakNormalName,

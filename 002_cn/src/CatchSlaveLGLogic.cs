@@ -331,7 +331,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
                 GameTools.SetQualitySprite(rewardFrame_Sprite, quality, 1.0f);
                 continue;
             }
-            if (type == PropType.Prop || type == PropType.Follower)
+            if (type == PropType.None || type == PropType.Follower)
             {
                 IDictionary proper = BaseData.GetInst().GetPropData(list[i].ResID);
                 if (proper != null)
@@ -534,7 +534,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
             equipInfoWnd.ShowInfo(0, reward.ResID, -1, SkillInfoWnd.BtnShowType.CloseOnly, false, null);
             return;
         }
-        if (type == PropType.Prop || type == PropType.Follower)
+        if (type == PropType.None || type == PropType.Follower)
         {
             IDictionary proper = BaseData.GetInst().GetPropData(reward.ResID);
             if (proper != null)

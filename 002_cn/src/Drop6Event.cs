@@ -48,8 +48,8 @@ public class Drop6Event : BaseEvent
         else
         {
             int type = int.Parse(BaseData.GetInst().GetPropData(wnd.ID)["cType"].ToString());
-            // Equipment and the three pifENG types share the equipment info window.
-            if (type == (int)PropType.Equip || type == (int)PropType.pifENG1 || type == (int)PropType.pifENG2 || type == (int)PropType.pifENG3)
+            // The four equipment slot cTypes (4, 11, 12, 13) share the equipment info window.
+            if (type == (int)PropType.Weapon || type == (int)PropType.Clothes || type == (int)PropType.Belt || type == (int)PropType.Decoration)
             {
                 //装备
                 EquipInfoWnd EquipInfownd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIPMENTINFO);
@@ -59,7 +59,7 @@ public class Drop6Event : BaseEvent
                 }
                 EquipInfownd.ShowInfo(wnd.ID, -1, EquipInfoWnd.BtnShowType.CloseOnly);
             }
-            else if (type == (int)PropType.Follwer)
+            else if (type == (int)PropType.Follower)
             {
                 //武将
                 FollowerInfoWnd FollowerInfownd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_FOLLOWINFO);

@@ -105,7 +105,7 @@ public class FightingInformationWnd : PopWndBase
 
 
         // Row order in lineMap drives both the followerExp index and the item order in the table.
-        List<FollowerOnLineVo> lineMap = Manager<LineUpMgr>.GetIns().GetList(Constant.FollowerType.FollowerTypeMain);
+        List<FollowerOnLineVo> lineMap = Manager<LineUpMgr>.GetIns().GetList((int)LineUpMgr.LineUpType.Main);
 
         UILabel Silvernum = GameTools.GetComponent<UILabel>("FI_Lb_Silvernum", wndObject);
         Silvernum.text = Manager<DropMgr>.GetIns().silver.ToString();

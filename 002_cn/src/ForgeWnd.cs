@@ -244,7 +244,7 @@ public class ForgeWnd : PopWndBase
 			
 			// Equipment-type materials are counted from owned equipment, not from the material
 			// store.
-			if( ctype == (int)ECardType.ECT_EQUIP || ctype == (int)ECardType.ECT_AMULET|| ctype == (int)ECardType.ECT_SHOE|| ctype == (int)ECardType.ECT_RING )
+			if( ctype == (int)PropType.Weapon || ctype == (int)PropType.Decoration|| ctype == (int)PropType.Belt|| ctype == (int)PropType.Clothes )
 			{
 				GameTools.SetEquipSMSprite( sprtImg, vo.resId,1);
 				equipResID = vo.resId;

@@ -375,7 +375,7 @@ public class LineUpMgr : Manager<LineUpMgr>
             return null;
         }
         // Equipment slots are fixed by index: 0 weapon, 1 armour, 2 girdle, 3 accessory.
-        return Manager<EquipMgr>.GetIns().GetEquip(vo.GetEquip(0), (int)PropType.WEAPON);
+        return Manager<EquipMgr>.GetIns().GetEquip(vo.GetEquip(0), (int)EquipMgr.EquipType.Weapon);
     }
     /// <summary>
     /// 获取防具信息
@@ -393,7 +393,7 @@ public class LineUpMgr : Manager<LineUpMgr>
         {
             return null;
         }
-        return Manager<EquipMgr>.GetIns().GetEquip(vo.GetEquip(1), (int)PropType.ARMOUR);
+        return Manager<EquipMgr>.GetIns().GetEquip(vo.GetEquip(1), (int)EquipMgr.EquipType.Armor);
     }
     /// <summary>
     /// 获取腰带信息
@@ -411,7 +411,7 @@ public class LineUpMgr : Manager<LineUpMgr>
         {
             return null;
         }
-        return Manager<EquipMgr>.GetIns().GetEquip(vo.GetEquip(2), (int)PropType.GIRDLE);
+        return Manager<EquipMgr>.GetIns().GetEquip(vo.GetEquip(2), (int)EquipMgr.EquipType.Girdle);
     }
     /// <summary>
     /// 获取配饰信息
@@ -429,7 +429,7 @@ public class LineUpMgr : Manager<LineUpMgr>
         {
             return null;
         }
-        return Manager<EquipMgr>.GetIns().GetEquip(vo.GetEquip(3), (int)PropType.ACCESSORY);
+        return Manager<EquipMgr>.GetIns().GetEquip(vo.GetEquip(3), (int)EquipMgr.EquipType.Accessory);
     }
     /// <summary>
     /// 获取手势1

@@ -158,7 +158,7 @@ public class Main : MonoBehaviour
 
         GDebug.Log2("Re LoginRet:" + Utility.stepStatus);
 
-        if (Utility.stepStatus >= Utility.Status.ENTER_GAME)
+        if (Utility.stepStatus >= Utility.Status.ConnectGameFinished)
         {
             Utility.GetRoot().GetComponent<ClientServer>().ConnectGame();
         }

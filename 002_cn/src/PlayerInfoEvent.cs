@@ -1,4 +1,3 @@
-using Welrovo.Util;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -321,8 +320,8 @@ public class PlayerInfoEvent : BaseEvent
                             homepage_lbl_News.text = BaseData.GetInst().GetTips(ReflectionData.Notics_Prop_Type_Equip, name, itemName);
                         }
                     }
-                    else if (type == (int)PropType.Materials || type == (int)PropType.Cailiao
-                        || type == (int)PropType.Debris || type == (int)PropType.Chip) //材料、材料、副本碎片、将魂碎片
+                    else if (type == (int)PropType.Silk || type == (int)PropType.Darksteel
+                        || type == (int)PropType.Fragment || type == (int)PropType.Follower) //材料、材料、副本碎片、将魂碎片
                     {
                         if (Manager<NoticeInfoMgr>.GetIns().minType == 2)
                         {
@@ -337,7 +336,7 @@ public class PlayerInfoEvent : BaseEvent
                             homepage_lbl_News.text = BaseData.GetInst().GetTips(ReflectionData.Notics_Prop_Type_Suipian, name, itemName);
                         }
                     }
-                    else if (type == (int)PropType.SpecialGiftBox)//特殊道具
+                    else if (type == (int)PropType.GiftBag)//特殊道具
                     {
                         homepage_lbl_News.text = BaseData.GetInst().GetTips(ReflectionData.Notics_Prop_Type_Prop, name, itemName);
                     }

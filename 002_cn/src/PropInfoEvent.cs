@@ -1,4 +1,3 @@
-using Welrovo.Util;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

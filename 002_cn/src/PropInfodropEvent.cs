@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Welrovo.Util;
 using UnityEngine;
 using System.Collections;
 

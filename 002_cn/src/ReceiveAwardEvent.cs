@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Welrovo.Util;
 using System.Collections.Generic;
 
 /// <summary>

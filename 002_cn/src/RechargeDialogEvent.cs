@@ -1,5 +1,4 @@
 using UnityEngine;
-using Welrovo.Util;
 
 /// <summary>
 /// Recharge prompt handler. Shows VIP award items, requesting the award status first if it has not

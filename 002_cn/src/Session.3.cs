@@ -1192,7 +1192,7 @@ public partial class Session : MonoBehaviour
 		// The guide update fires only when the level went up and the new level is below 15.
 		if(o != null && System.Int32.Parse(o["lv"].ToString()) > oldLv && System.Int32.Parse(o["lv"].ToString()) < 15)
 		{
-			BeginnersGuideMessenger.Broadcast(BeginnersGuideTempManager.UPDATE_USER_INFO);
+			BeginnersGuideMessenger.Broadcast((int)BeginnerGuideWnd.GuideBroadcastType.Upgrade);
 		}
 	}
 	#endregion

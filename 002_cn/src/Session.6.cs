@@ -250,18 +250,18 @@ public partial class Session : MonoBehaviour
                 // decides how many hole keys are read: green 1, blue 2, purple or orange 3. Any
                 // other quality assigns no hole array here and reads no hole keys.
                 int quality = int.Parse(BaseData.GetInst().GetPropData(item.resId)["quality"].ToString());
-                if (quality == (int)(EQuality.GREEN))
+                if (quality == (int)(ItemQualityType.GREEN))
                 {
                     item.hole = new int[1];
                     item.hole[0] = int.Parse(itemInfo["hole1"].ToString());
                 }
-                else if (quality == (int)(EQuality.BLUE))
+                else if (quality == (int)(ItemQualityType.BLUE))
                 {
                     item.hole = new int[2];
                     item.hole[0] = int.Parse(itemInfo["hole1"].ToString());
                     item.hole[1] = int.Parse(itemInfo["hole2"].ToString());
                 }
-                else if (quality == (int)(EQuality.PURPLE) || quality == (int)(EQuality.ORANGE))
+                else if (quality == (int)(ItemQualityType.PURPLE) || quality == (int)(ItemQualityType.ORANGE))
                 {
                     item.hole = new int[3];
                     item.hole[0] = int.Parse(itemInfo["hole1"].ToString());

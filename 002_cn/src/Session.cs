@@ -544,16 +544,16 @@ public partial class Session : MonoBehaviour
                 switch (cType) 
 				{
 					case 4:
-                       Manager<EquipMgr>.GetIns().AddEquipDic(vo, Entities.Entity.GoodsType.Arms);
+                       Manager<EquipMgr>.GetIns().AddEquipDic(vo, (int)EquipMgr.EquipType.Weapon);
                             break;
 					case 11:
-                        Manager<EquipMgr>.GetIns().AddEquipDic(vo, Entities.Entity.GoodsType.Cloth);
+                        Manager<EquipMgr>.GetIns().AddEquipDic(vo, (int)EquipMgr.EquipType.Armor);
 					        break;
 					case 12:
-					    Manager<EquipMgr>.GetIns().AddEquipDic(vo, Entities.Entity.GoodsType.Jewelry);
+					    Manager<EquipMgr>.GetIns().AddEquipDic(vo, (int)EquipMgr.EquipType.Girdle);
 					        break;
 					case 13:
-					    Manager<EquipMgr>.GetIns().AddEquipDic(vo, Entities.Entity.GoodsType.Belt);
+					    Manager<EquipMgr>.GetIns().AddEquipDic(vo, (int)EquipMgr.EquipType.Accessory);
 					        break;
                 }
             }
