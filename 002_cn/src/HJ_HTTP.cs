@@ -25,7 +25,7 @@ public class HJ_HTTP : MonoBehaviour
 		ms_http = this;
 	}
 
-    private string[] m_HTTPIPs = {"http://203.0.113.10:8082/gate_address?channel=", 
+    public string[] m_HTTPIPs = {"http://203.0.113.10:8082/gate_address?channel=", 
                                     "http://203.0.113.11:8082/gate_address?channel="};
 
     private int m_Plat;

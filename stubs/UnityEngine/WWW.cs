@@ -54,6 +54,7 @@ namespace UnityEngine
             else
                 errorValue = "Couldn't open file " + path;
             done = true;
+            Debug.Log("WWW " + url + (errorValue == null ? " loaded" : " failed: " + errorValue));
         }
 
         async Task Download()
@@ -70,13 +71,14 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                failure = e.InnerException?.Message ?? e.Message;
+                failure = string.IsNullOrEmpty(e.GetBaseException().Message) ? e.Message : e.GetBaseException().Message;
             }
             Engine.Post(() =>
             {
                 data = body ?? new byte[0];
                 errorValue = failure;
                 done = true;
+                Debug.Log("WWW " + url + (failure == null ? " loaded" : " failed: " + failure));
             });
         }
 

@@ -17,7 +17,8 @@ public class UIWidget : MonoBehaviour
     public float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; mColor = c; } }
     public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
     public int depth { get { return mDepth; } set { mDepth = value; } }
-    public virtual Material material { get { return mMaterial; } set { mMaterial = value; } }
+    /// <summary>The art isn't here: a widget whose material was never set has a blank one.</summary>
+    public virtual Material material { get { return mMaterial ?? (mMaterial = new Material()); } set { mMaterial = value; } }
     public virtual Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
 
     /// <summary>Size in local units; widgets with no art here have size 1x1.</summary>
