@@ -111,7 +111,7 @@ public static class Device
     static void Describe(Transform t, string path, StringBuilder sb)
     {
         sb.Append(path);
-        foreach (UILabel label in t.GetComponents<UILabel>()) sb.Append("  label: \"").Append(label.text).Append('"');
+        foreach (UILabel label in t.GetComponents<UILabel>()) sb.Append("  label: \"").Append(label.text.Replace("\n", "\\n")).Append('"');
         foreach (UISprite sprite in t.GetComponents<UISprite>()) sb.Append("  sprite: ").Append(sprite.spriteName);
         foreach (UIInput input in t.GetComponents<UIInput>()) sb.Append("  input: \"").Append(input.text).Append('"');
         sb.AppendLine();

@@ -9,14 +9,13 @@ public static class LeanTween
         LeanTweenDelayedCall call = gameObject.AddComponent<LeanTweenDelayedCall>();
         call.left = delayTime;
         call.callback = callback;
-        return new LTDescr { call = call };
+        return new LTDescr();
     }
 }
 
-/// <summary>What delayedCall gives back (kept for callers; nothing reads it here).</summary>
+/// <summary>What delayedCall gives back (the callers don't read it).</summary>
 public class LTDescr
 {
-    internal LeanTweenDelayedCall call;
 }
 
 /// <summary>The pending call of LeanTween.delayedCall, on the object it calls.</summary>

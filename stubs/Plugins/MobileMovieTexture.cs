@@ -21,7 +21,6 @@ public class MobileMovieTexture : MonoBehaviour
     public string Path { get { return m_path; } set { m_path = value; } }
     public bool isPlaying { get { return mPlaying; } }
     public bool pause { get { return mPaused; } set { mPaused = value; } }
-    public bool loop { get { return m_loop; } set { m_loop = value; } }
 
     public void Play()
     {

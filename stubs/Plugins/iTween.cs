@@ -1,10 +1,10 @@
 // Stands in for iTween. Written from the project's calls (Hash arguments "time", "delay", "easetype", "looptype",
-// "islocal", "x"/"y"/"z", "position", "scale", "amount", "rotation", "a", "audiosource", "volume", "name",
+// "islocal", "x"/"y"/"z", "position", "scale", "amount", "rotation", "a", "audiosource", "volume",
 // "onstart"/"onstarttarget"/"onstartparams", "oncomplete"/"oncompletetarget"/"oncompleteparams").
 // Real: each tween is an iTween component on its object, updated by the engine loop with Time.deltaTime; after
 // "delay" it runs "time" seconds to its end value, then sends "oncomplete" (with "oncompleteparams") by SendMessage
 // to "oncompletetarget" (its own object by default) and removes itself. Shakes and punches end where they began.
-// Looping tweens ("looptype" loop/pingPong) run until removed. Colour tweens only time and call back (rendering).
+// Looping tweens ("looptype" pingPong) run until removed. Colour tweens only time and call back (rendering).
 using System;
 using System.Collections;
 using UnityEngine;
@@ -13,26 +13,21 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
-        easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeInQuart, easeOutQuart,
-        easeInOutQuart, easeInQuint, easeOutQuint, easeInOutQuint, easeInSine, easeOutSine, easeInOutSine, easeInExpo,
-        easeOutExpo, easeInOutExpo, easeInCirc, easeOutCirc, easeInOutCirc, linear, spring, easeInBounce, easeOutBounce,
-        easeInOutBounce, easeInBack, easeOutBack, easeInOutBack, easeInElastic, easeOutElastic, easeInOutElastic, punch
+        easeInQuad, easeOutQuad, easeInCubic, easeOutCubic, easeInQuart, easeOutExpo, linear, easeInBack, easeOutBack,
+        easeInOutBack, easeOutElastic, punch
     }
 
-    public enum LoopType { none, loop, pingPong }
+    public enum LoopType { none, pingPong }
 
     enum Kind { Move, MoveFrom, MoveBy, Scale, ScaleFrom, ScaleBy, Rotate, RotateAdd, PunchPosition, PunchRotation, PunchScale, ShakePosition, ShakeRotation, ShakeScale, Color, Audio, AudioFrom }
 
-    public string id = "";
     public string type = "";
-    public string method = "";
     public float time = 1f;
     public float delay;
     public LoopType loopType = LoopType.none;
     public EaseType easeType = EaseType.easeOutExpo;
     public bool isRunning;
     public bool isPaused;
-    public string _name;
 
     Kind kind;
     Hashtable args;
@@ -59,25 +54,25 @@ public class iTween : MonoBehaviour
 
     // ---- launchers ----
     public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
-    public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Move, "move", "to"); }
-    public static void MoveFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.MoveFrom, "move", "from"); }
-    public static void MoveBy(GameObject target, Hashtable args) { Launch(target, args, Kind.MoveBy, "move", "by"); }
-    public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Scale, "scale", "to"); }
-    public static void ScaleFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.ScaleFrom, "scale", "from"); }
-    public static void ScaleBy(GameObject target, Hashtable args) { Launch(target, args, Kind.ScaleBy, "scale", "by"); }
-    public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Rotate, "rotate", "to"); }
-    public static void RotateAdd(GameObject target, Hashtable args) { Launch(target, args, Kind.RotateAdd, "rotate", "add"); }
-    public static void PunchPosition(GameObject target, Hashtable args) { Launch(target, args, Kind.PunchPosition, "punch", "position"); }
-    public static void PunchRotation(GameObject target, Hashtable args) { Launch(target, args, Kind.PunchRotation, "punch", "rotation"); }
-    public static void PunchScale(GameObject target, Hashtable args) { Launch(target, args, Kind.PunchScale, "punch", "scale"); }
-    public static void ShakePosition(GameObject target, Hashtable args) { Launch(target, args, Kind.ShakePosition, "shake", "position"); }
-    public static void ShakeRotation(GameObject target, Hashtable args) { Launch(target, args, Kind.ShakeRotation, "shake", "rotation"); }
-    public static void ShakeScale(GameObject target, Hashtable args) { Launch(target, args, Kind.ShakeScale, "shake", "scale"); }
-    public static void ColorTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Color, "color", "to"); }
-    public static void AudioTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Audio, "audio", "to"); }
-    public static void AudioFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.AudioFrom, "audio", "from"); }
+    public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Move, "move"); }
+    public static void MoveFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.MoveFrom, "move"); }
+    public static void MoveBy(GameObject target, Hashtable args) { Launch(target, args, Kind.MoveBy, "move"); }
+    public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Scale, "scale"); }
+    public static void ScaleFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.ScaleFrom, "scale"); }
+    public static void ScaleBy(GameObject target, Hashtable args) { Launch(target, args, Kind.ScaleBy, "scale"); }
+    public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Rotate, "rotate"); }
+    public static void RotateAdd(GameObject target, Hashtable args) { Launch(target, args, Kind.RotateAdd, "rotate"); }
+    public static void PunchPosition(GameObject target, Hashtable args) { Launch(target, args, Kind.PunchPosition, "punch"); }
+    public static void PunchRotation(GameObject target, Hashtable args) { Launch(target, args, Kind.PunchRotation, "punch"); }
+    public static void PunchScale(GameObject target, Hashtable args) { Launch(target, args, Kind.PunchScale, "punch"); }
+    public static void ShakePosition(GameObject target, Hashtable args) { Launch(target, args, Kind.ShakePosition, "shake"); }
+    public static void ShakeRotation(GameObject target, Hashtable args) { Launch(target, args, Kind.ShakeRotation, "shake"); }
+    public static void ShakeScale(GameObject target, Hashtable args) { Launch(target, args, Kind.ShakeScale, "shake"); }
+    public static void ColorTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Color, "color"); }
+    public static void AudioTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Audio, "audio"); }
+    public static void AudioFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.AudioFrom, "audio"); }
 
-    static void Launch(GameObject target, Hashtable args, Kind kind, string type, string method)
+    static void Launch(GameObject target, Hashtable args, Kind kind, string type)
     {
         if (target == null || args == null) return;
         Hashtable clean = new Hashtable(StringComparer.OrdinalIgnoreCase);
@@ -86,13 +81,10 @@ public class iTween : MonoBehaviour
         iTween tween = target.AddComponent<iTween>();
         tween.kind = kind;
         tween.type = type;
-        tween.method = method;
         tween.args = clean;
-        tween.id = Guid.NewGuid().ToString();
         tween.time = clean.ContainsKey("time") ? ToFloat(clean["time"]) : 1f;
         tween.delay = clean.ContainsKey("delay") ? ToFloat(clean["delay"]) : 0f;
         tween.delayLeft = tween.delay;
-        tween._name = clean["name"] as string;
         tween.isLocal = clean.ContainsKey("islocal") && Convert.ToBoolean(clean["islocal"]);
         if (kind == Kind.PunchPosition || kind == Kind.PunchRotation || kind == Kind.PunchScale) tween.easeType = EaseType.punch;
         else if (clean.ContainsKey("easetype")) tween.easeType = ParseEnum(clean["easetype"], EaseType.easeOutExpo);
@@ -252,15 +244,9 @@ public class iTween : MonoBehaviour
             case EaseType.linear: return t;
             case EaseType.easeInQuad: return t * t;
             case EaseType.easeOutQuad: return -t * (t - 2f);
-            case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
             case EaseType.easeInCubic: return t * t * t;
             case EaseType.easeOutCubic: { float u = t - 1f; return u * u * u + 1f; }
-            case EaseType.easeInOutCubic: return t < 0.5f ? 4f * t * t * t : (t - 1f) * (2f * t - 2f) * (2f * t - 2f) + 1f;
             case EaseType.easeInQuart: return t * t * t * t;
-            case EaseType.easeOutQuart: { float u = t - 1f; return 1f - u * u * u * u; }
-            case EaseType.easeInSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-            case EaseType.easeOutSine: return Mathf.Sin(t * Mathf.PI / 2f);
-            case EaseType.easeInOutSine: return -0.5f * (Mathf.Cos(Mathf.PI * t) - 1f);
             case EaseType.easeInBack: { const float s = 1.70158f; return t * t * ((s + 1f) * t - s); }
             case EaseType.easeOutBack: { const float s = 1.70158f; float u = t - 1f; return u * u * ((s + 1f) * u + s) + 1f; }
             case EaseType.easeInOutBack:
@@ -272,9 +258,9 @@ public class iTween : MonoBehaviour
             case EaseType.easeOutElastic:
                 if (t <= 0f || t >= 1f) return t;
                 return Mathf.Pow(2f, -10f * t) * Mathf.Sin((t - 0.075f) * (2f * Mathf.PI) / 0.3f) + 1f;
-            case EaseType.punch: return t;
+            case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
             default:
-                return t; // the other curves only shape the way; the end value is the same
+                return t; // punch: its shape is made by the punch itself
         }
     }
 

@@ -42,7 +42,17 @@ namespace UnityEngine
 
         public Transform root { get { Transform t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
+        /// <summary>On a placeholder a missing child is made as a placeholder, as Find does.</summary>
+        public Transform GetChild(int index)
+        {
+            while (index >= children.Count && gameObject.placeholder)
+            {
+                Transform child = GameObject.Placeholder("Child" + children.Count).transform;
+                child.parentValue = this;
+                children.Add(child);
+            }
+            return children[index];
+        }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         /// <summary>Finds a child by name or by a path "a/b". On a placeholder a missing child is made as a placeholder.</summary>

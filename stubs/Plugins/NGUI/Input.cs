@@ -1,9 +1,8 @@
-// Stands in for NGUI's input side (UICamera, UIEventListener, UIButtonMessage, UIButton, UIImageButton, UICheckbox,
-// UISlider, UIInput, UIButtonTween, UIButtonScale). Written from the project's calls.
-// Real: clicks arrive as the OnPress/OnClick/... messages the engine delivers by reflection (UICamera.Click sends
-// them as a touch would and sets UICamera.currentTouch.current); UIEventListener calls its delegates;
-// UIButtonMessage sends its functionName to its target (or its own object); buttons keep isEnabled; checkboxes,
-// sliders and inputs keep their values.
+// Stands in for NGUI's input side (UICamera, UIButtonMessage, UIButton, UIImageButton, UICheckbox, UISlider,
+// UIInput, UIButtonTween, UIButtonScale). Written from the project's calls.
+// Real: clicks arrive as the OnPress/OnClick messages the engine delivers by reflection (the host's tap sets
+// UICamera.currentTouch.current and sends them as a touch would); UIButtonMessage sends its functionName to its
+// target (or its own object); image buttons keep isEnabled; checkboxes, sliders and inputs keep their values.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,94 +10,18 @@ public class UICamera : MonoBehaviour
 {
     public class MouseOrTouch
     {
-        public Vector2 pos;
-        public Vector2 delta;
-        public Vector2 totalDelta;
         public GameObject current;
-        public GameObject pressed;
-        public float clickTime;
     }
 
     /// <summary>The touch being handled; its <c>current</c> is the object that is clicked.</summary>
     public static MouseOrTouch currentTouch = new MouseOrTouch();
     public static GameObject hoveredObject;
-    public static GameObject selectedObject;
-
-    public Camera cachedCamera { get { return GetComponent<Camera>(); } }
-
-    /// <summary>Sends a message to the object, as NGUI does for every input event.</summary>
-    public static void Notify(GameObject go, string funcName, object obj)
-    {
-        if (go == null || !go.activeInHierarchy) return;
-        if (obj == null) go.SendMessage(funcName, SendMessageOptions.DontRequireReceiver);
-        else go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-    }
-
-    /// <summary>A tap on the object, as a touch delivers it: hover, press, release, click. For the Player and tests.</summary>
-    public static void Click(GameObject go)
-    {
-        if (go == null) return;
-        currentTouch.current = go;
-        currentTouch.pressed = go;
-        currentTouch.clickTime = Time.time;
-        hoveredObject = go;
-        Notify(go, "OnPress", true);
-        Notify(go, "OnPress", false);
-        Notify(go, "OnClick", null);
-        selectedObject = go;
-    }
-
-    internal static void Touching(GameObject go)
-    {
-        if (currentTouch.current != go) currentTouch.current = go;
-    }
-}
-
-/// <summary>Keeps delegates and calls them when its object receives the matching NGUI message.</summary>
-public class UIEventListener : MonoBehaviour
-{
-    public delegate void VoidDelegate(GameObject go);
-    public delegate void BoolDelegate(GameObject go, bool state);
-    public delegate void FloatDelegate(GameObject go, float delta);
-    public delegate void VectorDelegate(GameObject go, Vector2 delta);
-    public delegate void StringDelegate(GameObject go, string text);
-    public delegate void ObjectDelegate(GameObject go, GameObject draggedObject);
-
-    public object parameter;
-    public VoidDelegate onSubmit;
-    public VoidDelegate onClick;
-    public VoidDelegate onDoubleClick;
-    public BoolDelegate onHover;
-    public BoolDelegate onPress;
-    public BoolDelegate onSelect;
-    public FloatDelegate onScroll;
-    public VectorDelegate onDrag;
-    public ObjectDelegate onDrop;
-    public StringDelegate onInput;
-
-    void OnSubmit() { if (onSubmit != null) onSubmit(gameObject); }
-    void OnClick() { UICamera.Touching(gameObject); if (onClick != null) onClick(gameObject); }
-    void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
-    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
-    void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
-    void OnScroll(float delta) { if (onScroll != null) onScroll(gameObject, delta); }
-    void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
-    void OnDrop(GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
-    void OnInput(string text) { if (onInput != null) onInput(gameObject, text); }
-
-    public static UIEventListener Get(GameObject go)
-    {
-        UIEventListener listener = go.GetComponent<UIEventListener>();
-        if (listener == null) listener = go.AddComponent<UIEventListener>();
-        return listener;
-    }
 }
 
 /// <summary>On click (or its trigger) sends functionName, with its own object as argument, to target or its own object.</summary>
 public class UIButtonMessage : MonoBehaviour
 {
-    public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+    public enum Trigger { OnClick, OnPress, OnRelease }
 
     public GameObject target;
     public string functionName;
@@ -106,17 +29,9 @@ public class UIButtonMessage : MonoBehaviour
     public bool includeChildren;
     /// <summary>Project addition (not stock NGUI): kept; clicks are not throttled here.</summary>
     public bool limitPressTime = true;
-    /// <summary>Times <see cref="OpenAction"/> was called (project addition; no further effect here).</summary>
-    public int openActionCount;
 
-    /// <summary>Project addition (not stock NGUI): recorded only.</summary>
-    public void OpenAction() { openActionCount++; }
-
-    void OnHover(bool isOver)
-    {
-        if (!enabled) return;
-        if ((isOver && trigger == Trigger.OnMouseOver) || (!isOver && trigger == Trigger.OnMouseOut)) Send();
-    }
+    /// <summary>Project addition (not stock NGUI): no effect here.</summary>
+    public void OpenAction() { }
 
     void OnPress(bool isPressed)
     {
@@ -127,13 +42,7 @@ public class UIButtonMessage : MonoBehaviour
     void OnClick()
     {
         if (!enabled) return;
-        UICamera.Touching(gameObject);
         if (trigger == Trigger.OnClick) Send();
-    }
-
-    void OnDoubleClick()
-    {
-        if (enabled && trigger == Trigger.OnDoubleClick) Send();
     }
 
     void Send()
@@ -159,22 +68,9 @@ public class UIButtonMessage : MonoBehaviour
     }
 }
 
+/// <summary>The project only looks it up as a component.</summary>
 public class UIButton : MonoBehaviour
 {
-    public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
-    bool mEnabled = true;
-
-    /// <summary>Whether the button takes clicks: kept, and mirrored on its collider when it has one.</summary>
-    public bool isEnabled
-    {
-        get { Collider col = GetComponent<Collider>(); return mEnabled && (col == null || col.enabled); }
-        set
-        {
-            mEnabled = value;
-            Collider col = GetComponent<Collider>();
-            if (col != null) col.enabled = value;
-        }
-    }
 }
 
 /// <summary>A button that swaps its target sprite's name by state.</summary>
@@ -210,15 +106,6 @@ public class UIImageButton : MonoBehaviour
         if (!string.IsNullOrEmpty(name)) target.spriteName = name;
     }
 
-    void OnHover(bool isOver)
-    {
-        if (isEnabled && target != null)
-        {
-            string name = isOver ? hoverSprite : normalSprite;
-            if (!string.IsNullOrEmpty(name)) target.spriteName = name;
-        }
-    }
-
     void OnPress(bool pressed)
     {
         if (isEnabled && target != null)
@@ -233,8 +120,6 @@ public class UIImageButton : MonoBehaviour
 public class UICheckbox : MonoBehaviour
 {
     public delegate void OnStateChange(bool state);
-
-    public static UICheckbox current;
 
     public UISprite checkSprite;
     public bool startsChecked = true;
@@ -265,7 +150,6 @@ public class UICheckbox : MonoBehaviour
 
     void OnClick()
     {
-        UICamera.Touching(gameObject);
         if (enabled) isChecked = !isChecked;
     }
 
@@ -283,11 +167,9 @@ public class UICheckbox : MonoBehaviour
         mChecked = state;
         if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
 
-        current = this;
         if (onStateChange != null) onStateChange(mChecked);
         if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
             eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
-        current = null;
     }
 }
 
@@ -295,8 +177,6 @@ public class UISlider : MonoBehaviour
 {
     public delegate void OnValueChange(float val);
 
-    public Transform foreground;
-    public Transform thumb;
     public int numberOfSteps;
     public GameObject eventReceiver;
     public string functionName = "OnSliderChange";
@@ -328,8 +208,6 @@ public class UIInput : MonoBehaviour
     public int maxChars;
     public string defaultText = "";
     public bool isPassword;
-    public GameObject eventReceiver;
-    public string functionName = "OnSubmit";
 
     string mText = "";
     bool mSelected;
@@ -352,8 +230,6 @@ public class UIInput : MonoBehaviour
         get { return mSelected; }
         set { mSelected = value; if (label != null) label.text = mText.Length == 0 && !mSelected ? defaultText : mText; }
     }
-
-    void OnClick() { UICamera.Touching(gameObject); }
 }
 
 /// <summary>Plays the tweens on tweenTarget (itself by default) forward or back.</summary>

@@ -7,26 +7,16 @@ using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
-    public enum Clipping { None, HardClip, AlphaClip, SoftClip }
-
     public bool cullWhileDragging = true;
     public bool widgetsAreStatic;
-    public Clipping clipping = Clipping.None;
     Vector4 mClipRange = new Vector4(0f, 0f, 0f, 0f);
-    Vector2 mClipSoftness = new Vector2(40f, 40f);
 
     public Transform cachedTransform { get { return transform; } }
     public Vector4 clipRange { get { return mClipRange; } set { mClipRange = value; } }
-    public Vector2 clipSoftness { get { return mClipSoftness; } set { mClipSoftness = value; } }
-
-    public void Refresh() { }
 }
 
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
     public int maxPerLine;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
@@ -34,16 +24,15 @@ public class UIGrid : MonoBehaviour
     public bool sorted;
     public bool hideInactive = true;
 
-    bool mStarted;
-
-    void Start() { mStarted = true; Reposition(); }
+    void Start() { Reposition(); }
 
     void Update()
     {
         if (repositionNow) { repositionNow = false; Reposition(); }
     }
 
-    /// <summary>Places the active children (by name if <see cref="sorted"/>, else in order) on a grid of cells.</summary>
+    /// <summary>Places the active children (by name if <see cref="sorted"/>, else in order) on a grid of cells, in rows
+    /// of <see cref="maxPerLine"/> (0: one row).</summary>
     public void Reposition()
     {
         List<Transform> list = new List<Transform>();
@@ -55,9 +44,7 @@ public class UIGrid : MonoBehaviour
         foreach (Transform t in list)
         {
             float depth = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, depth)
-                : new Vector3(cellWidth * y, -cellHeight * x, depth);
+            t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
             if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
         }
     }
@@ -65,10 +52,7 @@ public class UIGrid : MonoBehaviour
 
 public class UITable : MonoBehaviour
 {
-    public enum Direction { Down, Up }
-
     public int columns;
-    public Direction direction = Direction.Down;
     public Vector2 padding = Vector2.zero;
     public bool sorted;
     public bool hideInactive = true;
@@ -96,8 +80,8 @@ public class UITable : MonoBehaviour
         if (repositionNow) { repositionNow = false; Reposition(); }
     }
 
-    /// <summary>Lays out the active children in rows of <see cref="columns"/> (0 = one row per child). Widgets have
-    /// no measured size here, so each cell is one unit plus the padding on each side.</summary>
+    /// <summary>Lays out the active children downward in rows of <see cref="columns"/> (0 = one row per child). Widgets
+    /// have no measured size here, so each cell is one unit plus the padding on each side.</summary>
     public void Reposition()
     {
         List<Transform> list = children;
@@ -105,8 +89,7 @@ public class UITable : MonoBehaviour
         int x = 0, y = 0;
         foreach (Transform t in list)
         {
-            float fy = direction == Direction.Down ? -stepY * y : stepY * y;
-            t.localPosition = new Vector3(padding.x + stepX * x, fy - padding.y, t.localPosition.z);
+            t.localPosition = new Vector3(padding.x + stepX * x, -stepY * y - padding.y, t.localPosition.z);
             if (columns > 0 && ++x >= columns) { x = 0; ++y; }
             else if (columns <= 0) ++y;
         }
@@ -117,8 +100,6 @@ public class UIScrollBar : MonoBehaviour
 {
     public delegate void OnDragFinished();
     public OnDragFinished onDragFinished;
-    public float scrollValue;
-    public float barSize = 1f;
 }
 
 public class UIDraggablePanel : MonoBehaviour
@@ -130,8 +111,6 @@ public class UIDraggablePanel : MonoBehaviour
     public UIScrollBar horizontalScrollBar;
     public UIScrollBar verticalScrollBar;
     public OnDragFinished onDragFinished;
-    public bool restrictWithinPanel = true;
-    public bool disableDragIfFits;
 
     UIPanel mPanel;
 
@@ -151,10 +130,7 @@ public class UIDraggablePanel : MonoBehaviour
         }
     }
 
-    public void MoveAbsolute(Vector3 absolute) { MoveRelative(absolute); }
-
-    public void ResetPosition() { }
-    public void RestrictWithinBounds(bool instant) { }
+    /// <summary>There are no scroll bar positions here to update.</summary>
     public void UpdateScrollbars(bool recalculateBounds) { }
 }
 
@@ -217,20 +193,10 @@ public class SpringPanel : MonoBehaviour
 public class UICenterOnChild : MonoBehaviour
 {
     public SpringPanel.OnFinished onFinished;
-    public float springStrength = 8f;
-    GameObject mCenteredObject;
-
-    public GameObject centeredObject { get { return mCenteredObject; } }
-
-    public void Recenter() { }
 }
 
 public class UIDraggableCamera : MonoBehaviour
 {
-    public Transform rootForBounds;
-    public Vector2 scale = new Vector2(1f, 1f);
-    public float scrollWheelFactor;
-    public float momentumAmount = 35f;
 }
 
 public class UIDragCamera : MonoBehaviour
@@ -241,20 +207,13 @@ public class UIDragCamera : MonoBehaviour
 public class UIViewport : MonoBehaviour
 {
     public Camera sourceCamera;
-    public Transform topLeft;
-    public Transform bottomRight;
-    public float fullSize = 1f;
 }
 
 public class UIStretch : MonoBehaviour
 {
-    public enum Style { None, Horizontal, Vertical, Both, BasedOnHeight }
     public Camera uiCamera;
-    public Style style = Style.None;
-    public Vector2 relativeSize = new Vector2(1f, 1f);
 }
 
 public class UIDragPanelContents : MonoBehaviour
 {
-    public UIDraggablePanel draggablePanel;
 }

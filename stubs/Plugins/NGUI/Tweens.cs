@@ -6,14 +6,12 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
-    public enum Style { Once, Loop, PingPong }
+    public enum Method { Linear, EaseInOut }
 
     public delegate void OnFinished(UITweener tween);
 
     public OnFinished onFinished;
     public Method method = Method.Linear;
-    public Style style = Style.Once;
     public float delay;
     public float duration = 1f;
     public int tweenGroup;
@@ -29,8 +27,6 @@ public abstract class UITweener : MonoBehaviour
         get { float d = duration > 0f ? 1f / duration : 1000f; mAmountPerDelta = Mathf.Abs(d) * (mAmountPerDelta < 0f ? -1f : 1f); return mAmountPerDelta; }
     }
 
-    public float tweenFactor { get { return mFactor; } }
-
     void Update()
     {
         float time = Time.time;
@@ -39,17 +35,7 @@ public abstract class UITweener : MonoBehaviour
 
         mFactor += amountPerDelta * Time.deltaTime;
 
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (mFactor > 1f) { mFactor = 1f - (mFactor - Mathf.Floor(mFactor)); mAmountPerDelta = -mAmountPerDelta; }
-            else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= Mathf.Floor(mFactor); mAmountPerDelta = -mAmountPerDelta; }
-        }
-
-        if (style == Style.Once && (mFactor > 1f || mFactor < 0f))
+        if (mFactor > 1f || mFactor < 0f)
         {
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
@@ -72,23 +58,8 @@ public abstract class UITweener : MonoBehaviour
     public void Sample(float factor, bool isFinished)
     {
         float val = Mathf.Clamp01(factor);
-        switch (method)
-        {
-            case Method.EaseIn: val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val)); break;
-            case Method.EaseOut: val = Mathf.Sin(0.5f * Mathf.PI * val); break;
-            case Method.EaseInOut: val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI); break;
-            case Method.BounceIn: val = 1f - Bounce(1f - val); break;
-            case Method.BounceOut: val = Bounce(val); break;
-        }
+        if (method == Method.EaseInOut) val = val - Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI);
         OnUpdate(val, isFinished);
-    }
-
-    static float Bounce(float val)
-    {
-        if (val < 0.363636f) return 7.5685f * val * val;
-        if (val < 0.727272f) { val -= 0.545454f; return 7.5625f * val * val + 0.75f; }
-        if (val < 0.90909f) { val -= 0.818181f; return 7.5625f * val * val + 0.9375f; }
-        val -= 0.9545454f; return 7.5625f * val * val + 0.984375f;
     }
 
     /// <summary>Plays forward (toward `to`) or back (toward `from`) from where it is.</summary>
@@ -99,19 +70,6 @@ public abstract class UITweener : MonoBehaviour
         mStartTime = -1f;
         if (!forward && mFactor <= 0f) mFactor = 1f;
         if (forward && mFactor >= 1f) mFactor = 0f;
-        enabled = true;
-    }
-
-    public void Reset()
-    {
-        mFactor = mAmountPerDelta < 0f ? 1f : 0f;
-        mStartTime = -1f;
-        Sample(mFactor, false);
-    }
-
-    public void Toggle()
-    {
-        if (mFactor > 0f) mAmountPerDelta = -amountPerDelta; else mAmountPerDelta = Mathf.Abs(amountPerDelta);
         enabled = true;
     }
 
@@ -126,7 +84,6 @@ public abstract class UITweener : MonoBehaviour
         comp.duration = duration;
         comp.mFactor = 0f;
         comp.mAmountPerDelta = Mathf.Abs(comp.mAmountPerDelta);
-        comp.style = Style.Once;
         comp.method = Method.Linear;
         comp.delay = 0f;
         comp.onFinished = null;

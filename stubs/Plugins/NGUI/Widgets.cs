@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    public enum Pivot { Left, Center }
 
     Color mColor = Color.white;
     Pivot mPivot = Pivot.Center;
@@ -21,15 +21,12 @@ public class UIWidget : MonoBehaviour
     public virtual Material material { get { return mMaterial ?? (mMaterial = new Material()); } set { mMaterial = value; } }
     public virtual Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
 
-    /// <summary>Size in local units; widgets with no art here have size 1x1.</summary>
-    public virtual Vector2 relativeSize { get { return new Vector2(1f, 1f); } }
-
     public virtual void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline }
+    public enum Effect { None, Outline }
 
     string mText = "";
     UIFont mFont;
@@ -48,7 +45,7 @@ public class UILabel : UIWidget
     public Vector2 effectDistance { get { return mEffectDistance; } set { mEffectDistance = value; } }
 
     /// <summary>Width 1 per line; height is the number of lines of the text (there are no glyph metrics here).</summary>
-    public override Vector2 relativeSize
+    public Vector2 relativeSize
     {
         get
         {
@@ -61,7 +58,7 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
-    public enum Type { Simple, Sliced, Tiled, Filled }
+    public enum Type { Simple, Sliced }
 
     UIAtlas mAtlas;
     string mSpriteName = "";
@@ -89,7 +86,6 @@ public class UIAtlas : MonoBehaviour
     {
         public string name = "Unity Bug";
         public Rect outer = new Rect(0f, 0f, 1f, 1f);
-        public Rect inner = new Rect(0f, 0f, 1f, 1f);
     }
 
     public List<Sprite> spriteList = new List<Sprite>();
