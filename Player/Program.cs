@@ -4,7 +4,9 @@
 // frames it reads typed lines (screen, click <path>, type <path> <text>, quit).
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -90,7 +92,7 @@ public static class Device
             case "click" when parts.Length >= 2:
                 return Click(line.Trim().Substring(6).Trim()) ? "clicked" : "no active object at that path";
             case "type" when parts.Length == 3:
-                return Type(parts[1], parts[2]) ? "typed" : "no active input at that path";
+                return Type(parts[1], parts[2]) ? "typed" : "no active input or label at that path";
             case "quit":
                 Application.Quit();
                 return "quitting";
@@ -99,13 +101,35 @@ public static class Device
         }
     }
 
-    /// <summary>The active objects, one a line with its path, with each label's text, sprite's name and input's text.</summary>
+    /// <summary>The active objects, one a line with its path, with each label's text, sprite's name and
+    /// input's text. The second and later of siblings of one name are "name[1]", "name[2]"...</summary>
     public static string Screen()
     {
         StringBuilder sb = new StringBuilder();
-        foreach (GameObject go in GameObject.all.ToArray())
-            if (go.transform.parent == null && go.activeInHierarchy) Describe(go.transform, go.name, sb);
+        foreach (KeyValuePair<string, GameObject> entry in Named(Roots()))
+            Describe(entry.Value.transform, entry.Key, sb);
         return sb.ToString();
+    }
+
+    static IEnumerable<GameObject> Roots()
+    {
+        return GameObject.all.Where(go => go.transform.parent == null && go.activeInHierarchy).ToArray();
+    }
+
+    static IEnumerable<KeyValuePair<string, GameObject>> Named(IEnumerable<GameObject> objects)
+    {
+        Dictionary<string, int> seen = new Dictionary<string, int>();
+        foreach (GameObject go in objects)
+        {
+            seen.TryGetValue(go.name, out int n);
+            seen[go.name] = n + 1;
+            yield return new KeyValuePair<string, GameObject>(n == 0 ? go.name : go.name + "[" + n + "]", go);
+        }
+    }
+
+    static IEnumerable<GameObject> ActiveChildren(Transform t)
+    {
+        return t.Cast<Transform>().Where(c => c.gameObject.activeSelf).Select(c => c.gameObject).ToArray();
     }
 
     static void Describe(Transform t, string path, StringBuilder sb)
@@ -115,14 +139,28 @@ public static class Device
         foreach (UISprite sprite in t.GetComponents<UISprite>()) sb.Append("  sprite: ").Append(sprite.spriteName);
         foreach (UIInput input in t.GetComponents<UIInput>()) sb.Append("  input: \"").Append(input.text).Append('"');
         sb.AppendLine();
-        foreach (Transform child in t)
-            if (child.gameObject.activeSelf) Describe(child, path + "/" + child.name, sb);
+        foreach (KeyValuePair<string, GameObject> entry in Named(ActiveChildren(t)))
+            Describe(entry.Value.transform, path + "/" + entry.Key, sb);
+    }
+
+    /// <summary>The active object at a path as the screen prints it, or null.</summary>
+    public static GameObject Find(string path)
+    {
+        IEnumerable<GameObject> candidates = Roots();
+        GameObject found = null;
+        foreach (string part in path.Split('/'))
+        {
+            found = Named(candidates).Where(e => e.Key == part).Select(e => e.Value).FirstOrDefault();
+            if (found == null) return null;
+            candidates = ActiveChildren(found.transform);
+        }
+        return found;
     }
 
     /// <summary>A tap: the touch is on the object, which gets OnPress down and up, then OnClick.</summary>
     public static bool Click(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Find(path);
         if (go == null) return false;
         UICamera.currentTouch.current = go;
         UICamera.hoveredObject = go;
@@ -132,13 +170,17 @@ public static class Device
         return true;
     }
 
-    /// <summary>Puts the text into the input at that path, as typing on the device would.</summary>
+    /// <summary>Puts the text into the input at that path, as typing on the device would; where the
+    /// prefab that joins an input to its label isn't here, into the label at that path that shows it.</summary>
     public static bool Type(string path, string text)
     {
-        GameObject go = GameObject.Find(path);
-        UIInput input = go == null ? null : go.GetComponent<UIInput>();
-        if (input == null) return false;
-        input.text = text;
-        return true;
+        GameObject go = Find(path);
+        if (go == null) return false;
+        // GetComponents: a placeholder's GetComponent would make the component it is asked for.
+        UIInput input = go.GetComponents<UIInput>().FirstOrDefault();
+        UILabel label = go.GetComponents<UILabel>().FirstOrDefault();
+        if (input != null) input.text = text;
+        else if (label != null) label.text = text;
+        return input != null || label != null;
     }
 }

@@ -18,8 +18,8 @@ public static class EventID
     public const int remindSendMessage = 100;                   // was ProtocoMsg/remindSendMessage
     public const int CheckingReSourceUpdate = 10000;            // was Events/DOWNLOAD_UPDATE, ProtocoMsg/CheckingReSourceUpdate
     public const int SelectRegion = 10010;                      // was Envent/GetAreaListInfoSucceed, ProtocoMsg/SelectRegion
-    public const int ChooseAreaEvent = 10020;                   // was ProtocoMsg/ChooseAreaEvent
-    public const int EnterSelectPlayerWnd = 10021;              // was Envent/Login, ProtocoMsg/EnterSelectPlayerWnd
+    public const int ChooseAreaEvent = 10020;                   // was ProtocoMsg/ChooseAreaEvent, EventType/NET_RECEIVE_GameServer
+    public const int EnterSelectPlayerWnd = 10021;              // was Envent/Login, ProtocoMsg/EnterSelectPlayerWnd, EventType/NET_RECEIVE_LoginConfirm
     public const int ModifyPW = 10023;                          // was ProtocoMsg/ModifyPW
     public const int LoadUserInfo = 10027;                      // was Envent/AddFollowerSucc, ProtocoMsg/LoadUserInfo
     public const int SignIn = 10028;                            // was MessengerID/SIGN_IN, ProtocoMsg/SignIn
@@ -189,8 +189,6 @@ public static class EventID
     public const int FollowerUpdateFinished = 20026;            // was EventName/FollowerUpdateFinished
     public const int BEGINNERS_GUIDE_DROP_CLOSE = 20027;        // was EventType/BEGINNERS_GUIDE_DROP_CLOSE
     public const int NET_RECEIVE_EquipUpgrade = 20028;          // was EventType/NET_RECEIVE_EquipUpgrade
-    public const int NET_RECEIVE_GameServer = 20029;            // was EventType/NET_RECEIVE_GameServer
-    public const int NET_RECEIVE_LoginConfirm = 20030;          // was EventType/NET_RECEIVE_LoginConfirm
     public const int VIP_GetAwardDelegate = 20031;              // was EventType/VIP_GetAwardDelegate
     public const int VIP_UpgradeAwardItemDelegate = 20032;      // was EventType/VIP_UpgradeAwardItemDelegate
     public const int ENTER_GAME_RET = 20033;                    // was Events/ENTER_GAME_RET

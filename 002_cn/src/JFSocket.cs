@@ -159,15 +159,13 @@ public class JFSocket {
                         UpdateReciveData(recv[i]);
                     }
                 }
-                // A zero-byte read means the peer closed the stream. This check only runs when
-                // SpliteNet returned non-null; otherwise the loop re-arms a read on the closed
-                // stream.
-                if (bytesRead < 1)
-                {
-                    GDebug.Log2("net stop received!");
-                    Closed(ServerType.GateWayServer);
-                    return;
-                }
+            }
+            // A zero-byte read means the peer closed the stream.
+            if (bytesRead < 1)
+            {
+                GDebug.Log2("net stop received!");
+                Closed(ServerType.GateWayServer);
+                return;
             }
             // Re-arms the next read into the same data buffer; this is what keeps the loop going
             // after every callback.
@@ -219,6 +217,7 @@ public class JFSocket {
                 tclientEx.GetStream().BeginRead(dataEx, 0, System.Convert.ToInt32(tclientEx.ReceiveBufferSize), ReceiveMessageEx, null);
             }
             else {
+                if (bytesRead < 1) { Closed(ServerType.GameServer); return; } // the peer closed the stream
                 dataEx = new byte[tclientEx.ReceiveBufferSize];
                 tclientEx.GetStream().BeginRead(dataEx, 0, System.Convert.ToInt32(tclientEx.ReceiveBufferSize), ReceiveMessageEx, null);
                 num += 1;
@@ -266,6 +265,7 @@ public class JFSocket {
             }
             else
             {
+                if (bytesRead < 1) { Closed(ServerType.BossServer); return; } // the peer closed the stream
                 dataBoss = new byte[tclientboss.ReceiveBufferSize];
                 tclientboss.GetStream().BeginRead(dataBoss, 0, System.Convert.ToInt32(tclientboss.ReceiveBufferSize), ReceiveMessageboss, null);
                 bossnum += 1;
@@ -310,6 +310,7 @@ public class JFSocket {
             }
             else
             {
+                if (bytesRead < 1) { Closed(ServerType.ChatServer); return; } // the peer closed the stream
                 dataChat = new byte[tclientChat.ReceiveBufferSize];
                 tclientChat.GetStream().BeginRead(dataChat, 0, System.Convert.ToInt32(tclientChat.ReceiveBufferSize), ReceiveMessageChat, null);
                 Chatnum += 1;

@@ -53,16 +53,16 @@ public class UserLoginEvent : BaseEvent
 		inputAccount.text = strAccount;
 		inputPassword.text = password;
 		inputPassword.isPassword = true;
-		Messenger.AddListener<bool>(EventID.NET_RECEIVE_LoginConfirm, OnLogInDelegate);
-		Messenger.AddListener(EventID.NET_RECEIVE_GameServer, GAME_SERVER);
+		Messenger.AddListener<bool>(EventID.EnterSelectPlayerWnd, OnLogInDelegate);
+		Messenger.AddListener(EventID.ChooseAreaEvent, GAME_SERVER);
 		InvokeRepeating("GetDataCircle", 0, 0.1f);
 	}
 
 	public override void Close()
 	{
 		base.Close();
-		Messenger.RemoveListener<bool>(EventID.NET_RECEIVE_LoginConfirm, OnLogInDelegate);
-		Messenger.RemoveListener(EventID.NET_RECEIVE_GameServer, GAME_SERVER);
+		Messenger.RemoveListener<bool>(EventID.EnterSelectPlayerWnd, OnLogInDelegate);
+		Messenger.RemoveListener(EventID.ChooseAreaEvent, GAME_SERVER);
 	}
 
 	void Update()

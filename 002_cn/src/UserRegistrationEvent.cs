@@ -26,14 +26,14 @@ public class UserRegistrationEvent : BaseEvent
 		inputAccount.defaultText = Account.text;
 		inputPW.defaultText = Password.text;
 		inputCP.defaultText = CP.text;
-		Messenger.AddListener(EventID.NET_RECEIVE_GameServer, OnRegisterDelegate);
+		Messenger.AddListener(EventID.ChooseAreaEvent, OnRegisterDelegate);
 		InvokeRepeating("GetDataCircle", 0, 0.1f);
 	}
 
 	public override void Close()
 	{
 		base.Close();
-		Messenger.RemoveListener(EventID.NET_RECEIVE_GameServer, OnRegisterDelegate);
+		Messenger.RemoveListener(EventID.ChooseAreaEvent, OnRegisterDelegate);
 	}
 
 	void Update()

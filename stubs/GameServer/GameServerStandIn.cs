@@ -13,7 +13,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace GameServerStandIn
+namespace GameServer
 {
     /// <summary>One request as received (for logs and tests).</summary>
     public sealed class ReceivedRequest

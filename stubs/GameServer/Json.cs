@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 
-namespace GameServerStandIn
+namespace GameServer
 {
     /// <summary>A JSON object that keeps its keys in the order they were read or added.</summary>
     public sealed class JObj

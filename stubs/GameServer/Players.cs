@@ -5,7 +5,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace GameServerStandIn
+namespace GameServer
 {
     public sealed class Account
     {

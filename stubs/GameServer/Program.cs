@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
 
-namespace GameServerStandIn
+namespace GameServer
 {
     public static class Program
     {

@@ -7,7 +7,7 @@
 using System.Collections.Generic;
 using System.Text;
 
-namespace GameServerStandIn
+namespace GameServer
 {
     public static class Wire
     {

@@ -1,9 +1,5 @@
-using System;
-using System.Diagnostics;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using Xunit;
 
 /// <summary>The start as a user runs it: the Player, its console and its log.</summary>
@@ -21,40 +17,14 @@ public class StartTests
     [Fact]
     public void WithNoGateThePlayerLoadsTheConfigRetriesAndOpensTheReconnectionWindow()
     {
-        string persistent = Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
-        ProcessStartInfo start = new ProcessStartInfo("dotnet")
+        using (PlayerProcess player = new PlayerProcess("http://127.0.0.1:" + ClosedPort() + "/gate_address?channel="))
         {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"),
-            "http://127.0.0.1:" + ClosedPort() + "/gate_address?channel=", "--persistent", persistent })
-            start.ArgumentList.Add(a);
-        StringBuilder log = new StringBuilder();
-        using (Process player = Process.Start(start))
-        {
-            player.OutputDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
-            player.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
-            player.BeginOutputReadLine();
-            player.BeginErrorReadLine();
-            Stopwatch watch = Stopwatch.StartNew();
             // The code's own retries: failed requests 1.5 s apart, then its no-connection path opens the window.
-            while (!Contains(log, "\nReconnection(Clone)") && watch.Elapsed < TimeSpan.FromSeconds(60))
-            {
-                player.StandardInput.WriteLine("screen");
-                System.Threading.Thread.Sleep(500);
-            }
-            player.StandardInput.WriteLine("quit");
-            Assert.True(player.WaitForExit(30000));
-            Assert.Equal(0, player.ExitCode);
+            Assert.True(player.WaitFor("\nReconnection(Clone)"));
+            Assert.Equal(0, player.Quit());
+            Assert.Contains("BaseData/LoadConfig.assetbundle loaded", player.Log);
+            Assert.Contains("/gate_address?channel=1104 failed", player.Log);
+            Assert.DoesNotContain("Exception", player.Log);
         }
-        string text = log.ToString();
-        Assert.Contains("BaseData/LoadConfig.assetbundle loaded", text);
-        Assert.Contains("/gate_address?channel=1104 failed", text);
-        Assert.Contains("\nReconnection(Clone)", text);
-        Assert.DoesNotContain("Exception", text);
     }
-
-    static bool Contains(StringBuilder log, string s) { lock (log) return log.ToString().Contains(s); }
 }

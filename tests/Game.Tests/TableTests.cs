@@ -27,6 +27,7 @@ public class TableTests
     {
         string assets = Path.Combine(Path.GetTempPath(), "tables-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(assets, "StreamingAssets", "ExcelData"));
+        string dataPath = Application.dataPath;
         Application.dataPath = assets;
         string[] row = { "7", "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "on", "off", "13" };
         string[] skipped = (string[])row.Clone();
@@ -37,6 +38,7 @@ public class TableTests
         Assert.True(data.InitContainer());
         // Boss, the next table, has no file: reading stops there, as LoadAllLocalData's comment says.
         Assert.Throws<FileNotFoundException>(() => data.LoadAllLocalData());
+        Application.dataPath = dataPath;
 
         ActivityData activity = data.GetActivityData(7);
         Assert.Single(data.GetActivityDic());

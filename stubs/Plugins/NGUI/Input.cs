@@ -212,7 +212,8 @@ public class UIInput : MonoBehaviour
     string mText = "";
     bool mSelected;
 
-    void Awake() { if (label == null) label = GetComponentInChildren<UILabel>(); }
+    /// <summary>The label that shows the text: found among the children when first needed, as NGUI's input does.</summary>
+    UILabel Label { get { if (label == null) label = GetComponentInChildren<UILabel>(); return label; } }
 
     public string text
     {
@@ -221,14 +222,14 @@ public class UIInput : MonoBehaviour
         {
             mText = value ?? "";
             if (maxChars > 0 && mText.Length > maxChars) mText = mText.Substring(0, maxChars);
-            if (label != null) label.text = mText.Length == 0 && !mSelected ? defaultText : mText;
+            if (Label != null) label.text = mText.Length == 0 && !mSelected ? defaultText : mText;
         }
     }
 
     public bool selected
     {
         get { return mSelected; }
-        set { mSelected = value; if (label != null) label.text = mText.Length == 0 && !mSelected ? defaultText : mText; }
+        set { mSelected = value; if (Label != null) label.text = mText.Length == 0 && !mSelected ? defaultText : mText; }
     }
 }
 

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+/// <summary>
+/// One started game for a collection, as the Player starts it: the server stand-in on free ports, the
+/// scene, and the engine loop stepped by the tests. The game keeps its state in static singletons, so
+/// the jobs of a collection run in order on it.
+/// </summary>
+public sealed class GameFixture : IDisposable
+{
+    public readonly GameServerStandIn Server = new GameServerStandIn();
+
+    public GameFixture()
+    {
+        Server.Log = s => Console.WriteLine("server: " + s);
+        Server.Start();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Application.persistentDataPath);
+        Engine.Reset();
+        Scene.Load(Server.GateUrl);
+    }
+
+    /// <summary>Steps frames of 0.05 s (with a moment for the sockets) until the condition holds, for at most the given game seconds.</summary>
+    public bool StepUntil(Func<bool> condition, float seconds = 60f)
+    {
+        for (float t = 0; t < seconds; t += 0.05f)
+        {
+            if (condition()) return true;
+            Engine.Step(0.05f);
+            Thread.Sleep(2);
+        }
+        return condition();
+    }
+
+    public void Step(float seconds) { StepUntil(() => false, seconds); }
+
+    public static bool Shown(string path) { return Device.Find(path) != null; }
+
+    /// <summary>Waits until the window is shown once (an earlier copy may still be closing) and has started.</summary>
+    public bool Opened(string window)
+    {
+        bool once = StepUntil(() => GameObject.all.Count(g => g.name == window && g.activeInHierarchy && g.transform.parent == null) == 1);
+        Step(0.1f);
+        return once;
+    }
+
+    public static string Label(string path)
+    {
+        GameObject go = Device.Find(path);
+        return go == null ? null : go.GetComponent<UILabel>().text;
+    }
+
+    /// <summary>The text of the tip on show, or null.</summary>
+    public static string Tip() { return Label("Tips(Clone)/Tips_Lbl_Txt"); }
+
+    /// <summary>Taps the object at the path, as the Player's click does; false if nothing active is there.</summary>
+    public static bool Click(string path) { return Device.Click(path); }
+
+    public static void Type(string path, string text) { Assert.True(Device.Type(path, text), path); }
+
+    public List<ReceivedRequest> Sent(int cmd) { return Server.ReceivedOf(cmd); }
+
+    public void Dispose() { Application.Quit(); Server.Dispose(); }
+}
+
+/// <summary>Runs a class's tests in the order of their names (Job1..., Job2..., ...).</summary>
+public sealed class ByName : ITestCaseOrderer
+{
+    public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+    {
+        return testCases.OrderBy(t => t.TestMethod.Method.Name, StringComparer.Ordinal);
+    }
+}

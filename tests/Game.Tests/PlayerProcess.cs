@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+/// <summary>The Player run as a user runs it: its own process, its console and its log.</summary>
+public sealed class PlayerProcess : IDisposable
+{
+    readonly Process process;
+    readonly StringBuilder log = new StringBuilder();
+
+    public PlayerProcess(string gateUrl)
+    {
+        ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+        foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), gateUrl,
+            "--persistent", Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N")) })
+            start.ArgumentList.Add(a);
+        process = Process.Start(start);
+        process.OutputDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
+        process.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
+        process.BeginOutputReadLine();
+        process.BeginErrorReadLine();
+    }
+
+    public string Log { get { lock (log) return log.ToString(); } }
+
+    public void Type(string line) { process.StandardInput.WriteLine(line); }
+
+    /// <summary>Asks for the screen every half second until the log holds the text, for at most a minute.</summary>
+    public bool WaitFor(string text)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (!Log.Contains(text) && watch.Elapsed < TimeSpan.FromSeconds(60))
+        {
+            Type("screen");
+            Thread.Sleep(500);
+        }
+        return Log.Contains(text);
+    }
+
+    /// <summary>Quits as the user does and gives the exit code.</summary>
+    public int Quit()
+    {
+        Type("quit");
+        if (!process.WaitForExit(30000)) process.Kill();
+        process.WaitForExit();
+        return process.ExitCode;
+    }
+
+    public void Dispose() { if (!process.HasExited) process.Kill(); process.Dispose(); }
+}
