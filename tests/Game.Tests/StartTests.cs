@@ -1,5 +1,7 @@
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using GameServer;
 using Xunit;
 
 /// <summary>The start as a user runs it: the Player, its console and its log.</summary>
@@ -25,6 +27,40 @@ public class StartTests
             Assert.Contains("BaseData/LoadConfig.assetbundle loaded", player.Log);
             Assert.Contains("/gate_address?channel=1104 failed", player.Log);
             Assert.DoesNotContain("Exception", player.Log);
+        }
+    }
+
+    static bool GuideStep(GameServerStandIn server, int id)
+    {
+        return server.ReceivedOf(11101).Any(r => r.Text.Contains("\"id\":" + id + ","));
+    }
+
+    /// <summary>A new game needs its own Player: the SDK's user is a new account (isFirstLogin 0).</summary>
+    [Fact]
+    public void ANewCharacterWatchesTheOpeningThenGetsANameAndAFirstDisciple()
+    {
+        using (GameServerStandIn server = new GameServerStandIn { PlatformAccount = null, Log = s => { } })
+        {
+            server.Start();
+            using (PlayerProcess player = new PlayerProcess(server.GateUrl))
+            {
+                Assert.True(player.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
+                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+                // The opening: the movie, the scripted battle of 14019 to its end (guide 310003), then the name window.
+                Assert.True(player.WaitFor("\nCreateUserName(Clone)"));
+                Assert.Single(server.ReceivedOf(14019));
+                Assert.True(GuideStep(server, 310003));
+                player.Type("type CreateUserName(Clone)/BG_input_lb Hero1");
+                player.Type("click CreateUserName(Clone)/CreateUserName_Btn_Enter");
+                Assert.True(player.WaitFor("\nChooseFollwer(Clone)"));
+                Assert.Contains("Hero1", server.ReceivedOf(11140).Single().Text);
+                player.Type("click ChooseFollwer(Clone)/ChooseFollwer_Btn_SoulHight1");
+                player.Type("click ChooseFollwer(Clone)/ChooseFollwer_Btn_Enter");
+                Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Hero1\""));
+                Assert.Contains("\"index\":0", server.ReceivedOf(11150).Single().Text);
+                Assert.True(GuideStep(server, 310004) && GuideStep(server, 310005));
+                Assert.Equal(0, player.Quit());
+            }
         }
     }
 }

@@ -96,7 +96,8 @@ public class UIImageButton : MonoBehaviour
         }
     }
 
-    void Awake() { if (target == null) target = GetComponentInChildren<UISprite>(); }
+    // A button of missing art (a placeholder) has no sprite child: GetComponent gives it a blank sprite of its own.
+    void Awake() { if (target == null) target = GetComponentInChildren<UISprite>() ?? GetComponent<UISprite>(); }
     void OnEnable() { UpdateImage(); }
 
     void UpdateImage()
