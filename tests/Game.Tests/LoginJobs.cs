@@ -5,16 +5,19 @@ using Xunit;
 [CollectionDefinition("Game")]
 public class GameCollection : ICollectionFixture<GameFixture> { }
 
-/// <summary>The first jobs from the start: start-up, the account path and a new character.</summary>
+/// <summary>
+/// The jobs on one started game, in the order of their names (one class in several files, one file an
+/// issue): first the start, sign-in, the account windows and entering the game.
+/// </summary>
 [Collection("Game")]
 [TestCaseOrderer("ByName", "Game.Tests")]
-public class LoginTests
+public partial class Jobs
 {
     readonly GameFixture game;
-    public LoginTests(GameFixture game) { this.game = game; }
+    public Jobs(GameFixture game) { this.game = game; }
 
     [Fact]
-    public void Job1_StartLoadsConfigAndTablesChecksForUpdatesAndReachesFirstLogin()
+    public void Job01_StartLoadsConfigAndTablesChecksForUpdatesAndReachesFirstLogin()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("FirstLogin(Clone)")));
 
@@ -29,7 +32,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void Job2_SignInGivesTheSdkSessionAndTheAccountWindowsRegisterChangeAndLogIn()
+    public void Job02_SignInGivesTheSdkSessionAndTheAccountWindowsRegisterChangeAndLogIn()
     {
         Assert.True(game.StepUntil(() => PlatSDKInfo.UID != ""));
         Assert.Equal(UCGameSdk.getSid(), PlatSDKInfo.UID);
@@ -82,7 +85,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void Job3_TheServerChoiceIsKeptAndEnteringTheGameShowsTheHomePage()
+    public void Job03_TheServerChoiceIsKeptAndEnteringTheGameShowsTheHomePage()
     {
         Assert.True(game.Opened("FirstLogin(Clone)"));
         GameFixture.Click("FirstLogin(Clone)/FirstLogin_Label_Go_SelectedArea");
