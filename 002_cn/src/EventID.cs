@@ -51,6 +51,8 @@ public static class EventID
     public const int BattleBossTen = 10220;                     // was GameActionFlag/BattleBossTen
     public const int SESSION_BATTLE_FIELD = 10221;              // was GameActionFlag/BossBattleGameServer, MESSENGERENUM/SESSION_BATTLE_FIELD
     public const int SESSION_ENTERBOSSGAME = 10222;             // was Events/ENTER_BOSS_GAME_RET, GameActionFlag/EnterBossGameInfo, MESSENGERENUM/SESSION_ENTERBOSSGAME
+    public const int ACTIVITY_USERACTIVITYINF_TOS_READY = 10225;// was ResponseC2SEvents/ACTIVITY_USERACTIVITYINF_TOS_READY
+    public const int CLIENT_GET_GOLDAWARD = 10226;              // was NotificationNames/CLIENT_GET_GOLDAWARD
     public const int BOSS_ITEM_UPDATE = 10230;                  // was GameActionFlag/BossRush, SendMessageKeys/BOSS_ITEM_UPDATE
     public const int ID_BOSSBRODCAST = 10231;                   // was GameActionFlag/BeatBossBrodcast, MessageID/ID_BOSSBRODCAST
     public const int SESSION_STRONGREBIRTH = 10240;             // was GameActionFlag/StrongRebirth, MESSENGERENUM/SESSION_STRONGREBIRTH
@@ -91,7 +93,7 @@ public static class EventID
     public const int SESSION_CDKEY_EXCHANGE = 10480;            // was MESSENGERENUM/SESSION_CDKEY_EXCHANGE
     public const int SESSION_VIPGET = 10490;                    // was MESSENGERENUM/SESSION_VIPGET
     public const int SESSION_USEPROP = 10491;                   // was MESSENGERENUM/SESSION_USEPROP
-    public const int SESSION_UPDATE_USER_INFO = 10500;          // was MESSENGERENUM/SESSION_UPDATE_USER_INFO, MSG_ID/MSG_ID_UPDATEPLAYERINFO_SC, MsgIDDefine/UPDATE_INFO_SUCC
+    public const int SESSION_UPDATE_USER_INFO = 10500;          // was MESSENGERENUM/SESSION_UPDATE_USER_INFO, MSG_ID/MSG_ID_UPDATEPLAYERINFO_SC, MsgIDDefine/UPDATE_INFO_SUCC, NotificationNames/CLIENT_Rechange
     public const int ADDSOUL = 10510;                           // was NoticeType/AddSoul
     public const int DELSOUL = 10520;                           // was ProtoDefine/PD_WI_DELETESOULINFO
     public const int UPDATESOUL = 10530;                        // was ProtoDefine/PD_WI_UPDATESOULINFO
@@ -210,11 +212,8 @@ public static class EventID
     public const int REFRESH_BAG = 20051;                       // was MsgIDDefine/REFRESH_BAG
     public const int SKILL_UNDERSTAND_BTN_CLICK = 20052;        // was MsgIDDefine/SKILL_UNDERSTAND_BTN_CLICK
     public const int CLIENT_BUY_PROPINFO = 20053;               // was NotificationNames/CLIENT_BUY_PROPINFO
-    public const int CLIENT_GET_GOLDAWARD = 20054;              // was NotificationNames/CLIENT_GET_GOLDAWARD
-    public const int CLIENT_Rechange = 20055;                   // was NotificationNames/CLIENT_Rechange
     public const int CLIENT_TIPSWNDSHOW = 20056;                // was NotificationNames/CLIENT_TIPSWNDSHOW
     public const int ShowTip = 20057;                           // was PlayerActionFlag/ShowTip
     public const int RC_PRO = 20058;                            // was ProtoDefine/RC_PRO
     public const int ERROR = 20059;                             // was Protocol/ERROR
-    public const int ACTIVITY_USERACTIVITYINF_TOS_READY = 20060;// was ResponseC2SEvents/ACTIVITY_USERACTIVITYINF_TOS_READY
 }

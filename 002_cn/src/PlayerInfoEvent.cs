@@ -29,7 +29,7 @@ public class PlayerInfoEvent : BaseEvent
     {
         wnd = (PlayerInfoWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_PLAYERINFO);
         //Actor_Info
-        Messenger.AddListener(EventID.CLIENT_Rechange, UpdateInfor);
+        Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfor);
         Messenger.AddListener(EventID.CLIENT_Power, UpdatePower);
         Messenger.AddListener(14004, GetNoticeInfo);
         Messenger.AddListener(14002, ShowVipAnimation);
@@ -58,7 +58,7 @@ public class PlayerInfoEvent : BaseEvent
         ClearVipParticle();
 
         //Actor_Info
-        Messenger.RemoveListener(EventID.CLIENT_Rechange, UpdateInfor);
+        Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfor);
         Messenger.RemoveListener(EventID.CLIENT_Power, UpdatePower);
         Messenger.RemoveListener(14004, GetNoticeInfo);
         Messenger.RemoveListener(14002, ShowVipAnimation);

@@ -127,9 +127,9 @@ public class WndMgr{
 			// MAIN_WND and BEGINNER_WND are left as they are, COMMON_WND is only hidden and stays
 			// cached, and every other window is closed and dropped. While showing is set, nothing
 			// is closed or hidden.
-			if((int)arrMyArrayList[i] != (int)WndID.WND_ID_HOMEPAGE && (int)arrMyArrayList[i] != (int)WndID.WND_ID_HOMECOMMON && (int)arrMyArrayList[i] != (int)WndID.WND_ID_BeginnerGuide)
+			if((int)arrMyArrayList[i] != (int)WndID.WND_ID_HOMECOMMON && (int)arrMyArrayList[i] != (int)WndID.WND_ID_LINEUP && (int)arrMyArrayList[i] != (int)WndID.WND_ID_BeginnerGuide)
 				CloseWnd((int)arrMyArrayList[i]);
-			else if((int)arrMyArrayList[i] ==  (int)WndID.WND_ID_HOMECOMMON){
+			else if((int)arrMyArrayList[i] ==  (int)WndID.WND_ID_LINEUP){
 				HideWnd((int)arrMyArrayList[i]);
 			}
 		}

@@ -24,7 +24,7 @@ namespace GameServer
         public JObj Request;    // the leniently parsed request (null if it could not be read)
     }
 
-    public sealed class GameServerStandIn : IDisposable
+    public sealed partial class GameServerStandIn : IDisposable
     {
         public const string Host = "127.0.0.1";
 
@@ -479,10 +479,66 @@ namespace GameServer
                     step["type"] = type;
                     return null;
                 }
+                case "exchange":   // 10090: srcid goes to position in the main lineup, whoever stood there takes its place
+                case "replace":    // 10100: targetid 0 puts srcid on the free position, else targetid takes srcid's place and gear
+                case "drop":       // 14035: instId leaves the lineup with its gear
+                {
+                    Account a = Need(ctx);
+                    JObj src = Follower(a, req[action == "drop" ? "instId" : "srcid"]);
+                    JObj target = Follower(a, req["targetid"]);
+                    long pos, type;
+                    Json.TryLong(req["position"], out pos);
+                    if (Json.TryLong(req["type"], out type) && type != 0) return "badFollower"; // only the main lineup is kept
+                    if (src == null || pos < 0 || pos > 7) return "badFollower";
+                    var changed = new List<JObj> { src };
+                    if (action == "drop")
+                    {
+                        if (Pos(src) < 0) return "badFollower";
+                        if (a.Followers.FindAll(f => Pos(f) >= 0).Count <= 1) return "lastInLineup";
+                        src["position"] = -1;
+                        foreach (var l in new[] { a.Equips, a.Skills }) foreach (var o in l) if (Json.Text(o["follower"]) == Json.Text(src["instid"])) o["follower"] = 0;
+                    }
+                    else if (action == "exchange")
+                    {
+                        if (Pos(src) < 0) return "badFollower";
+                        JObj there = a.Followers.Find(f => Pos(f) == pos);
+                        if (there != null) { there["position"] = Pos(src); changed.Add(there); }
+                        src["position"] = pos;
+                    }
+                    else if (target == null)
+                    {
+                        if (Pos(src) >= 0 || a.Followers.Exists(f => Pos(f) == pos)) return "badFollower";
+                        src["position"] = pos;
+                    }
+                    else
+                    {
+                        if (Pos(src) < 0 || Pos(target) >= 0) return "badFollower";
+                        target["position"] = Pos(src);
+                        src["position"] = -1;
+                        foreach (var l in new[] { a.Equips, a.Skills }) foreach (var o in l) if (Json.Text(o["follower"]) == Json.Text(src["instid"])) o["follower"] = target["instid"];
+                        changed.Add(target);
+                    }
+                    ctx.Out["followers"] = RenderList("follower", changed, ctx);
+                    return null;
+                }
+                case "landing": case "daySign": case "openGift": case "rebate": case "luckCard":
+                    return DoLanding(action, ctx);
                 default:
                     Write("replies.json names an unknown action: " + action);
                     return null;
             }
+        }
+
+        static JObj Follower(Account a, object instId)
+        {
+            string id = Json.Text(instId);
+            return id == null ? null : a.Followers.Find(f => Json.Text(f["instid"]) == id);
+        }
+
+        static long Pos(JObj follower)
+        {
+            long pos;
+            return Json.TryLong(follower["position"], out pos) ? pos : -1;
         }
 
         static string Trimmed(object v)
@@ -622,19 +678,21 @@ namespace GameServer
                         case "name": return a.Name ?? string.Empty;
                         case "area": return a.Area;
                         case "sid": return a.Sid;
+                        case "luckcount": return a.LuckCount;
                     }
                     break;
                 }
                 case "player":
                 {
                     Account a = Need(ctx);
+                    if (rest == null) return Fill(config["playerUpdate"], ctx);
                     if (rest == "name") return a.Name ?? string.Empty;
                     if (rest == "followernum") return a.Followers.Count;
                     return a.Player[rest] ?? (object)0;
                 }
                 case "areas": return config["areas"] ?? new List<object>();
                 case "followerlist": return RenderList("follower", Need(ctx).Followers, ctx);
-                case "equiplist": return RenderList("equip", Need(ctx).Equips, ctx);
+                case "equiplist": return RenderList("equip", rest == null ? Need(ctx).Equips : Need(ctx).Equips.FindAll(e => Json.Text(e["kind"]) == rest), ctx);
                 case "skilllist": return RenderList("skill", Need(ctx).Skills, ctx);
                 case "guidelist": return RenderList("guide", Need(ctx).Guides, ctx);
                 case "atlist":

@@ -21,6 +21,11 @@ namespace GameServer
         public List<JObj> Skills = new List<JObj>();    // instid, resid, follower, pos
         public List<JObj> Guides = new List<JObj>();    // id, type: the guide steps 11101 reported
         public int NextInstId = 1;
+        public HashSet<int> SignedDays = new HashSet<int>();     // days of the month signed, 0 = the full-month bonus (14108)
+        public int OpenGiftDays;                                 // open-server gift days claimed (14104)
+        public DateTime OpenGiftDate;                            // the day of the last gift claimed
+        public HashSet<int> RebatesDrawn = new HashSet<int>();   // rebate milestones drawn (10227)
+        public int LuckCount;                                    // daily card flips left (10028)
 
         /// <summary>0 until the player has a name and a follower (the client then runs the new-character path).</summary>
         public int IsFirstLogin { get { return Name != null && Followers.Count > 0 ? 1 : 0; } }
@@ -74,6 +79,8 @@ namespace GameServer
             a.Equips = ObjList(o["equips"]);
             a.Skills = ObjList(o["skills"]);
             a.Guides = ObjList(o["guides"]);
+            long luck;
+            if (Json.TryLong(o["luckcount"], out luck)) a.LuckCount = (int)luck;
             return a;
         }
 
