@@ -30,7 +30,7 @@ public class DiscipleEvent : BaseEvent
         Messenger.AddListener<int>(EventID.ADDFOLLOWER, OnAddFollDelegate);
         Messenger.AddListener<int>(EventID.UPDATEFOLLOWER, OnUpdateFollDelegate);
         Messenger.AddListener<int>(EventID.DELFOLLOWER, OnDeleteFollDelegate);
-        Messenger.AddListener(EventID.RC_PRO, OnGetBagInfoDelegate);
+        Messenger.AddListener(EventID.NetBagData, OnGetBagInfoDelegate);
 
         disciplePanel = GameTools.GetGameObject("disciple_panel", gameObject);
 
@@ -72,7 +72,7 @@ public class DiscipleEvent : BaseEvent
         Messenger.RemoveListener<int>(EventID.ADDFOLLOWER, OnAddFollDelegate);
         Messenger.RemoveListener<int>(EventID.UPDATEFOLLOWER, OnUpdateFollDelegate);
         Messenger.RemoveListener<int>(EventID.DELFOLLOWER, OnDeleteFollDelegate);
-        Messenger.RemoveListener(EventID.RC_PRO, OnGetBagInfoDelegate);
+        Messenger.RemoveListener(EventID.NetBagData, OnGetBagInfoDelegate);
 
         base.Close();
     }

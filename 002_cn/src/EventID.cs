@@ -14,6 +14,7 @@ public static class EventID
     public const int BrokenArrayPrepareRefresh = 52;            // was SendMessageKeys/BrokenArrayPrepareRefresh
     public const int BrokenArrayQuit = 53;                      // was SendMessageKeys/BrokenArrayQuit
     public const int AddListDisap = 54;                         // was Envent/AddListDisap
+    public const int SKILL_UNDERSTAND_BTN_CLICK = 57;           // was MsgIDDefine/SKILL_UNDERSTAND_BTN_CLICK (UnderstandEvent broadcasts 57)
     public const int GameDisconnection = 70;                    // was NoticeType/GameDisconnection
     public const int remindSendMessage = 100;                   // was ProtocoMsg/remindSendMessage
     public const int CheckingReSourceUpdate = 10000;            // was Events/DOWNLOAD_UPDATE, ProtocoMsg/CheckingReSourceUpdate
@@ -28,7 +29,7 @@ public static class EventID
     public const int NetEquipData = 10032;                      // was ProtocoMsg/NetEquipData
     public const int NetSkillData = 10033;                      // was ProtocoMsg/NetSkillData
     public const int NetToggleData = 10034;                     // was MsgIDDefine/INIT_TOGGLE, ProtocoMsg/NetToggleData
-    public const int NetBagData = 10035;                        // was EventName/GetBagInfo, NoticeType/BagInfoRS, ProtocoMsg/NetBagData, Protocol/GET_BAGINFO
+    public const int NetBagData = 10035;                        // was EventName/GetBagInfo, NoticeType/BagInfoRS, ProtocoMsg/NetBagData, Protocol/GET_BAGINFO, ProtoDefine/RC_PRO
     public const int NetMapData = 10036;                        // was MessengerID/GETMAPINFO, ProtocoMsg/NetMapData
     public const int GATE_INFO_UPDATE = 10037;                  // was SendMessageKeys/GATE_INFO_UPDATE
     public const int TOWER_PACKAGE_PRE_OPEN = 10038;            // was SendMessageKeys/TOWER_PACKAGE_PRE_OPEN
@@ -102,7 +103,7 @@ public static class EventID
     public const int UPDATEFOLLOWER = 10560;                    // was ProtoDefine/FOLLOWERUPDATE
     public const int ADDEQUIP = 10570;                          // was NoticeType/EquipGetRS
     public const int DELEQUIP = 10580;
-    public const int MODEQUIP = 10590;
+    public const int MODEQUIP = 10590;                          // was EventType/NET_RECEIVE_EquipUpgrade
     public const int ADDMATERIAL = 10591;                       // was NoticeType/MaterialAdd
     public const int DELMATERIAL = 10592;
     public const int MODCOUNT = 10593;                          // was NoticeType/MaterialCostRS
@@ -190,7 +191,6 @@ public static class EventID
     public const int CrossErrMsg = 20025;                       // was EventName/CrossErrMsg
     public const int FollowerUpdateFinished = 20026;            // was EventName/FollowerUpdateFinished
     public const int BEGINNERS_GUIDE_DROP_CLOSE = 20027;        // was EventType/BEGINNERS_GUIDE_DROP_CLOSE
-    public const int NET_RECEIVE_EquipUpgrade = 20028;          // was EventType/NET_RECEIVE_EquipUpgrade
     public const int VIP_GetAwardDelegate = 20031;              // was EventType/VIP_GetAwardDelegate
     public const int VIP_UpgradeAwardItemDelegate = 20032;      // was EventType/VIP_UpgradeAwardItemDelegate
     public const int ENTER_GAME_RET = 20033;                    // was Events/ENTER_GAME_RET
@@ -210,10 +210,8 @@ public static class EventID
     public const int ENEMYBUY_SUCC = 20049;                     // was MsgIDDefine/ENEMYBUY_SUCC
     public const int OPEN_BAG = 20050;                          // was MsgIDDefine/OPEN_BAG
     public const int REFRESH_BAG = 20051;                       // was MsgIDDefine/REFRESH_BAG
-    public const int SKILL_UNDERSTAND_BTN_CLICK = 20052;        // was MsgIDDefine/SKILL_UNDERSTAND_BTN_CLICK
     public const int CLIENT_BUY_PROPINFO = 20053;               // was NotificationNames/CLIENT_BUY_PROPINFO
     public const int CLIENT_TIPSWNDSHOW = 20056;                // was NotificationNames/CLIENT_TIPSWNDSHOW
     public const int ShowTip = 20057;                           // was PlayerActionFlag/ShowTip
-    public const int RC_PRO = 20058;                            // was ProtoDefine/RC_PRO
     public const int ERROR = 20059;                             // was Protocol/ERROR
 }

@@ -25,12 +25,12 @@ public class UpgradeEvent : BaseEvent
 		wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_UPGRADE) as UpgradeWnd;
 		effectFlyPar = GameTools.GetTransform("upgrade_panel", gameObject).FindChild("Bottom").gameObject;
 		upgrade_particle_prefab = PrefabMgr.Instance().GetPrefab("4");
-		Messenger.AddListener<int>(EventID.NET_RECEIVE_EquipUpgrade, UpGrade);
+		Messenger.AddListener<int>(EventID.MODEQUIP, UpGrade);
 	}
 	public override void Close()
 	{
 		wnd.btnUpGrade.gameObject.collider.enabled = true;
-		Messenger.RemoveListener<int>(EventID.NET_RECEIVE_EquipUpgrade, UpGrade);
+		Messenger.RemoveListener<int>(EventID.MODEQUIP, UpGrade);
 		ClearParticle();
 		ClearZhuangBeiQiangHuaParticle();
 		base.Close();

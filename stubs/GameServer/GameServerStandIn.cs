@@ -521,8 +521,12 @@ namespace GameServer
                     ctx.Out["followers"] = RenderList("follower", changed, ctx);
                     return null;
                 }
+                case "recruit":
+                    return DoDisciple(action, ctx);
                 case "landing": case "daySign": case "openGift": case "rebate": case "luckCard":
                     return DoLanding(action, ctx);
+                case "sellEquips": case "upgradeEquip": case "awakenSkill":
+                    return DoEquip(action, ctx);
                 default:
                     Write("replies.json names an unknown action: " + action);
                     return null;
@@ -694,6 +698,8 @@ namespace GameServer
                 case "followerlist": return RenderList("follower", Need(ctx).Followers, ctx);
                 case "equiplist": return RenderList("equip", rest == null ? Need(ctx).Equips : Need(ctx).Equips.FindAll(e => Json.Text(e["kind"]) == rest), ctx);
                 case "skilllist": return RenderList("skill", Need(ctx).Skills, ctx);
+                case "soullist": return RenderList("soul", Need(ctx).Souls, ctx);
+                case "proplist": return RenderList("soul", Need(ctx).Props, ctx);
                 case "guidelist": return RenderList("guide", Need(ctx).Guides, ctx);
                 case "atlist":
                 {

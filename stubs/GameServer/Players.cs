@@ -20,6 +20,8 @@ namespace GameServer
         public List<JObj> Equips = new List<JObj>();    // instid, resid, lv, follower
         public List<JObj> Skills = new List<JObj>();    // instid, resid, follower, pos
         public List<JObj> Guides = new List<JObj>();    // id, type: the guide steps 11101 reported
+        public List<JObj> Souls = new List<JObj>();     // resid, count: a follower's souls (14018, 10060)
+        public List<JObj> Props = new List<JObj>();     // resid, count: the bag (10035)
         public int NextInstId = 1;
         public HashSet<int> SignedDays = new HashSet<int>();     // days of the month signed, 0 = the full-month bonus (14108)
         public int OpenGiftDays;                                 // open-server gift days claimed (14104)
@@ -79,6 +81,8 @@ namespace GameServer
             a.Equips = ObjList(o["equips"]);
             a.Skills = ObjList(o["skills"]);
             a.Guides = ObjList(o["guides"]);
+            a.Souls = ObjList(o["souls"]);
+            a.Props = ObjList(o["props"]);
             long luck;
             if (Json.TryLong(o["luckcount"], out luck)) a.LuckCount = (int)luck;
             return a;

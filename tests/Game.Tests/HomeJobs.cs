@@ -26,6 +26,8 @@ public partial class Jobs
         int gold = PlayerInfo.GetIns().gold;
         WndMgr.Instance().ShowWnd(WndID.WND_ID_LoginReward);
         Assert.True(game.Opened("LoginReward(Clone)"));
+        // The cards take their first clicks once the window has come in (InitEnd, 0.5 s).
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("LoginReward(Clone)/LoginReward_Btn_DeActive2"));
         // The turned card is the reply's gold; then the other cards show what they held.
         Assert.True(game.StepUntil(() => GameFixture.Label("LoginReward(Clone)/LoginReward_Lbl_OtherNum2") == "10"));
@@ -37,6 +39,134 @@ public partial class Jobs
         Assert.Equal((gold + 10).ToString(), GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold"));
 
         GameFixture.Click("LoginReward(Clone)/LoginReward_DialogCloseBtn");
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("LoginReward(Clone)") && GameFixture.Shown("HomePage(Clone)")));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("LoginReward(Clone)") && GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
+    }
+}
+
+/// <summary>Issue 10: the landing awards (sign-in, open-server gift, rebate) and the bottom bar.</summary>
+public partial class Jobs
+{
+    const string Land = "LandingAward(Clone)/";
+
+    static string Row(string item, int i) { return Land + "LandingAward_Tbl/" + item + "(Clone)" + (i == 0 ? "" : "[" + i + "]") + "/"; }
+
+    static bool ShownUp(string text)
+    {
+        return GameFixture.Label("GetUpShow(Clone)/GetUpShow_tbl/GetUpShow_Item(Clone)/GetUPShow_text_lab") == text;
+    }
+
+    void CloseLanding()
+    {
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));   // a tip shown holds closing back
+        Assert.True(GameFixture.Click(Land + "LandingAward_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("LandingAward(Clone)") && !GameFixture.Shown("GetUpShow(Clone)") && !WndMgr.Instance().GetShowing()));
+        game.Step(1.2f);   // the closed window keeps its listeners until its Close runs (0.8 s + 1 s after the click)
+    }
+
+    [Fact]
+    public void Job11_TheDaysSignInIsClaimedAndShown()
+    {
+        int gold = PlayerInfo.GetIns().gold, today = System.DateTime.Now.Day;
+        Assert.True(GameFixture.Click(Bar + "playerinfo_btn_landingAward"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingSignItem", today - 1) + "LandingSign_Obj_BtnPanel/LandingSign_Btn_get")));
+        Assert.Single(game.Sent(14107));
+        Assert.Empty(game.Sent(14103));
+
+        Assert.True(GameFixture.Click(Row("LandingSignItem", today - 1) + "LandingSign_Obj_BtnPanel/LandingSign_Btn_get"));
+        Assert.True(game.StepUntil(() => ShownUp("Gold×20")));
+        Assert.Contains("\"day\":" + today, game.Sent(14108).Single().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingSignItem", today - 1) + "LandingSign_Btn_Have")));
+        Assert.Equal((gold + 20).ToString(), GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold"));
+        CloseLanding();
+    }
+
+    [Fact]
+    public void Job12_TheOpenServerGiftIsClaimedAndShown()
+    {
+        int gold = PlayerInfo.GetIns().gold;
+        Assert.True(GameFixture.Click(Bar + "playerInfo_btn_OpenAward"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingAwardItem", 0) + "LandingAward_Obj_BtnPanel/LandingAward_Btn_get")));
+        Assert.True(GameFixture.Click(Row("LandingAwardItem", 0) + "LandingAward_Obj_BtnPanel/LandingAward_Btn_get"));
+        Assert.True(game.StepUntil(() => ShownUp("Gold×50")));
+        Assert.Single(game.Sent(14104));
+        Assert.True(GameFixture.Shown(Row("LandingAwardItem", 0) + "LandingAward_Btn_Have"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold") == (gold + 50).ToString()));
+        CloseLanding();
+    }
+
+    [Fact]
+    public void Job13_TheRebateReachedIsClaimedAndShown()
+    {
+        // The player spent 150 gold (totalconsume): the 100 milestone is reached, the 1000 one is not.
+        int gold = PlayerInfo.GetIns().gold;
+        Assert.True(GameFixture.Click(Bar + "playerinfo_btn_xiaofei"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_Obj_BtnPanel/LandingAwardGold_Btn_get")));
+        Assert.Contains("150/100", GameFixture.Label(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_day_lab"));
+        Assert.True(GameFixture.Click(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_Obj_BtnPanel/LandingAwardGold_Btn_get"));
+        Assert.True(game.StepUntil(() => ShownUp("Gold×30")));
+        Assert.Contains("\"instid\":1", game.Sent(10227).Single().Text);
+        Assert.True(GameFixture.Shown(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_Btn_Have"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold") == (gold + 30).ToString()));
+        CloseLanding();
+    }
+
+    [Fact]
+    public void Job15_ClaimsNotDueAreRefusedWithTheirTips()
+    {
+        // Not sent: an open-server gift of another day, a rebate not reached, a sign-in of a day to come.
+        Assert.True(GameFixture.Click(Bar + "playerInfo_btn_OpenAward"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingAwardItem", 2) + "LandingAward_Obj_BtnPanel/LandingAward_Btn_get")));
+        Assert.True(GameFixture.Click(Row("LandingAwardItem", 2) + "LandingAward_Obj_BtnPanel/LandingAward_Btn_get"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That gift is not for today."));
+        CloseLanding();
+        Assert.True(GameFixture.Click(Bar + "playerinfo_btn_xiaofei"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingAwardGoldItem", 1) + "LandingAwardGold_Obj_BtnPanel/LandingAwardGold_Btn_get")));
+        Assert.True(GameFixture.Click(Row("LandingAwardGoldItem", 1) + "LandingAwardGold_Obj_BtnPanel/LandingAwardGold_Btn_get"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Spend more to claim this."));
+        CloseLanding();
+        Assert.Single(game.Sent(14104));
+        Assert.Single(game.Sent(10227));
+
+        int today = System.DateTime.Now.Day, days = System.DateTime.DaysInMonth(System.DateTime.Now.Year, System.DateTime.Now.Month);
+        Assert.True(GameFixture.Click(Bar + "playerinfo_btn_landingAward"));
+        string btn = "LandingSign_Obj_BtnPanel/LandingSign_Btn_get";
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingSignItem", days) + btn)));
+        if (today < days)
+        {
+            Assert.True(GameFixture.Click(Row("LandingSignItem", today) + btn));
+            Assert.True(game.StepUntil(() => GameFixture.Tip() == "That day has not come yet."));
+        }
+        Assert.Single(game.Sent(14108));
+        // Sent, refused by the server: a past day signed again (a second tap before the first reply).
+        if (today > 1)
+        {
+            Assert.True(GameFixture.Click(Row("LandingSignItem", 0) + btn));
+            Assert.True(GameFixture.Click(Row("LandingSignItem", 0) + btn));
+            Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
+            Assert.Equal(3, game.Sent(14108).Count);
+            Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingSignItem", 0) + "LandingSign_Btn_Have")));
+        }
+        CloseLanding();
+    }
+
+    [Fact]
+    public void Job16_TheBottomBarOpensTheOtherWindowsAndTheHomeButtonComesBack()
+    {
+        const string Common = "HomeCommon(Clone)/HomeCommon_Btn_";
+        var windows = new[] { ("Society", "Society(Clone)"), ("Encounter", "Adventure(Clone)"), ("Training", "Training(Clone)"),
+                              ("Market", "Market(Clone)"), ("LineUp", null) };
+        foreach (var (button, window) in windows)
+        {
+            Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+            Assert.True(GameFixture.Click(Common + button));
+            // LineUp stays in the scene (hidden, not closed): its window is the home page gone.
+            Assert.True(game.StepUntil(() => window != null ? GameFixture.Shown(window) : !GameFixture.Shown("HomePage(Clone)")), button);
+            Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+            Assert.True(GameFixture.Click(Common + "HomePage"));
+            Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()), button);
+            Assert.True(window == null || !GameFixture.Shown(window));
+            Assert.True(GameFixture.Shown(Bar + "PlayerInfo_Lbl_Gold"));
+        }
+        Assert.False(GameFixture.Shown("Reconnection(Clone)"));
     }
 }

@@ -1,0 +1,145 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 12: equipment, forge, inlay, upgrade, skills.</summary>
+public partial class Jobs
+{
+    const string Equip = "Equipment(Clone)/";
+
+    /// <summary>Opens the equipment window from the home page; it takes clicks once its opening move is over.</summary>
+    void OpenEquipment()
+    {
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn2_Equip"));
+        Assert.True(game.Opened("Equipment(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+    }
+
+    [Fact]
+    public void Job30_TheEquipmentListShowsAndSellingASparePieceGivesSilver()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        OpenEquipment();
+        string row = Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/";
+        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]5级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
+
+        // The sell tab lists only what no follower wears, at the Prop table's price.
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_sellBtn"));
+        row = Equip + "sellPanel_obj_sellTabel/0SellItem(Clone)/";
+        Assert.True(game.StepUntil(() => GameFixture.Shown(row + "EquipItem_text_equipNameLb")));
+        Assert.Equal("[[FFFFFF]]Bronze Sword:[[FFFFFF]]1级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
+        Assert.Equal("100", GameFixture.Label(row + "EquipItem_text_equipgoldNumLb"));
+        Assert.False(GameFixture.Shown(Equip + "sellPanel_obj_sellTabel/1SellItem(Clone)"));
+        Assert.True(GameFixture.Click(row + "SellItem_equip_Select"));
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_SellOkBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Sold for 100 silver."));
+        Assert.Contains("\"instid\":[102]", game.Sent(10160).Single().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == "123556"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown(row + "EquipItem_text_equipNameLb")));
+        Assert.Null(Manager<EquipMgr>.GetIns().GetEquip(102));
+
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
+
+    [Fact]
+    public void Job31_SellingNothingIsRefusedByTheWindowAndWornEquipmentByTheServer()
+    {
+        OpenEquipment();
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_sellBtn"));
+        game.Step(0.5f);
+        // Nothing chosen: the window's own check shows its tip and sends nothing.
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_SellOkBtn"));
+        Assert.Equal("Choose the equipment to sell.", GameFixture.Tip());
+        Assert.Single(game.Sent(10160));
+        // The worn sword never shows in the sell list; a request for it is refused with the server's tip.
+        SessionMgr.Instance().SendEquipSale(new[] { 101 });
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Equipment in use cannot be sold."));
+        Assert.NotNull(Manager<EquipMgr>.GetIns().GetEquip(101));
+        Assert.Equal("123556", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
+
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
+
+    [Fact]
+    public void Job32_UpgradingTheWornSwordRaisesItsLevelForTheSilverItPreviews()
+    {
+        OpenEquipment();
+        string row = Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/";
+        Assert.True(GameFixture.Click(row + "upgradePanel_btn_upGradeBtn"));
+        Assert.True(game.Opened("Upgrade(Clone)"));
+        const string Up = "Upgrade(Clone)/";
+        Assert.Equal("5", GameFixture.Label(Up + "UpGrade_PreView_Lbl_StartLv"));
+        Assert.Equal("120", GameFixture.Label(Up + "UpGrade_PreView_Lbl_Silver"));
+        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_UpGrade"));
+        // The 10590 push of the changed sword shows the result; the 10500 push takes the silver the preview named.
+        Assert.True(game.StepUntil(() => GameFixture.Label(Up + "UpGrade_Result_Lbl_EndLv") == "6"));
+        Assert.Contains("\"instid\":101", game.Sent(10110).Single().Text);
+        Assert.Equal("132", GameFixture.Label(Up + "UpGrade_Lbl_Property1"));
+        Assert.Equal("144", GameFixture.Label(Up + "UpGrade_RePreView_Lbl_Silver"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == "123436"));
+        Assert.Equal(1, Manager<EquipMgr>.GetIns().flyUp);
+        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]6级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
+
+        // The server refuses a piece the player no longer has (the sword sold above), with its tip.
+        SessionMgr.Instance().SendEquipEnhance(102);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such equipment."));
+
+        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_Exit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Upgrade(Clone)")));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
+
+    [Fact]
+    public void Job33_AwakeningASkillWithASpareOneRaisesItsLevel()
+    {
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn3_Skill"));
+        Assert.True(game.Opened("Skills(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        // The list (10033): the worn skill and a spare one.
+        string list = "Skills(Clone)/Skill_Tbl_Skill/";
+        Assert.Equal("[[00F050]]Sword Art:[[FFFFFF]]1级", GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Name"));
+        Assert.Equal("装备于Swordsman", GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Foll"));
+        Assert.Equal("", GameFixture.Label(list + "1SkillItem(Clone)/SkillItem_Lbl_Foll"));
+
+        Assert.True(GameFixture.Click(list + "0SkillItem(Clone)/SkillItem_Btn_Understand"));
+        Assert.True(game.Opened("Understand(Clone)"));
+        const string U = "Understand(Clone)/";
+        // Nothing fed in yet: the window's own check refuses.
+        Assert.True(GameFixture.Click(U + "Understand_btn_understandBtn"));
+        Assert.Equal("Choose the skills to feed in first.", GameFixture.Tip());
+        Assert.True(GameFixture.Click(U + "Understand__Btn_SkillHight1"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        string row = "Filter(Clone)/Filter_Tbl_List/0SkillItemChoose(Clone)/";
+        Assert.Equal("", GameFixture.Label(row + "SkillItemChoose_Lbl_Foll"));   // only the spare skill is offered
+        Assert.False(GameFixture.Shown("Filter(Clone)/Filter_Tbl_List/1SkillItemChoose(Clone)"));
+        Assert.True(GameFixture.Click(row + "SkillItemChoose_Ckb_Select"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(U + "Understand_Lbl_Silver") == "12"));
+        Assert.True(GameFixture.Click(U + "Understand_btn_understandBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(U + "Understand_text_lvNumLb") == "2级"));
+        Assert.Contains("\"srcid\":[202],\"targetid\":201", game.Sent(10170).Single().Text);
+        Assert.Equal("1级", GameFixture.Label(U + "Understand_text_Lv1"));
+        Assert.Equal("+ 15", GameFixture.Label(U + "Understand_text_Pro2"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == "123424"));
+        Assert.Null(Manager<SkillMgr>.GetIns().GetSkill(202));
+        // Level 2 is the last: the window refuses another awakening before sending.
+        Assert.True(GameFixture.Click(U + "Understand_btn_understandBtn"));
+        Assert.Equal("This skill is at its highest level.", GameFixture.Tip());
+        Assert.Single(game.Sent(10170));
+
+        Assert.True(GameFixture.Click(U + "Understand_btn_exitBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Understand(Clone)")));
+        Assert.True(game.StepUntil(() => GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Name") == "[[00F050]]Sword Art:[[FFFFFF]]2级"));
+        Assert.False(GameFixture.Shown(list + "1SkillItem(Clone)"));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Skills(Clone)")));
+        game.Step(1);
+    }
+}
