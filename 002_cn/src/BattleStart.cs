@@ -23,12 +23,12 @@ public class BattleStart : MonoBehaviour
 
     public void AddBattleStartListener()
     {
-        Messenger.AddListener(68, OnGoToBattle);
+        Messenger.AddListener(EventID.ShowIconList, OnGoToBattle);
     }
 
     public void BattleCloseListener()
     {
-        Messenger.RemoveListener(68, OnGoToBattle);
+        Messenger.RemoveListener(EventID.ShowIconList, OnGoToBattle);
     }
 
     /// <summary>

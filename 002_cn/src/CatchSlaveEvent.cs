@@ -13,7 +13,7 @@ public class CatchSlaveEvent : BaseEvent
 		Messenger.AddListener(10500, OnUserUpdate);
 		Messenger.AddListener<int, string>(10311, OnHuntSlaveJudge);
 
-		Messenger.AddListener(68, OnGoToBattle);
+		Messenger.AddListener(EventID.ShowIconList, OnGoToBattle);
 	}
 
 	public override void Close()
@@ -22,7 +22,7 @@ public class CatchSlaveEvent : BaseEvent
 		Messenger.RemoveListener(10500, OnUserUpdate);
 		Messenger.RemoveListener<int, string>(10311, OnHuntSlaveJudge);
 
-		Messenger.RemoveListener(68, OnGoToBattle);
+		Messenger.RemoveListener(EventID.ShowIconList, OnGoToBattle);
 		base.Close();
 	}
 

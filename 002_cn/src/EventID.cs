@@ -34,11 +34,10 @@ public static class EventID
     public const int GATE_INFO_UPDATE = 10037;                  // was SendMessageKeys/GATE_INFO_UPDATE
     public const int TOWER_PACKAGE_PRE_OPEN = 10038;            // was SendMessageKeys/TOWER_PACKAGE_PRE_OPEN
     public const int SHOP_UPDATE = 10042;                       // was NoticeType/PackageInfoRS, SendMessageKeys/SHOP_UPDATE
-    public const int SESSION_RECRUIT = 10043;                   // was MESSENGERENUM/SESSION_RECRUIT
+    public const int SESSION_RECRUIT = 10043;                   // was MESSENGERENUM/SESSION_RECRUIT, NoticeType/FollowerRecruit (MarketEvent's listener for the recruit info)
     public const int GET_ACUTIONINFO = 10047;                   // was MessengerEvent/GET_ACUTIONINFO
     public const int AutionTime_ID = 10049;                     // was MessageID/AutionTime_ID
     public const int FollowerLeap = 10050;                      // was GameActionFlag/FollowerLeap
-    public const int FollowerRecruit = 10060;                   // was NoticeType/FollowerRecruit
     public const int SHOP_UPDATE_FOLLOW = 10061;                // was NoticeType/FollowerShopRecruit, SendMessageKeys/SHOP_UPDATE_FOLLOW
     public const int GetCultivateInfo = 10075;                  // was EventName/GetCultivateInfo
     public const int FollowerCultivate = 10080;                 // was EventName/FollowerCultivate
@@ -128,7 +127,7 @@ public static class EventID
     public const int ID_GETINCREMENTINFO = 10810;               // was MessageID/ID_GETINCREMENTINFO
     public const int ID_CHAPTERBROADCAST = 10820;               // was MessageID/ID_CHAPTERBROADCAST
     public const int SESSION_SOCIALS_DELETE = 10910;            // was MESSENGERENUM/SESSION_SOCIALS_DELETE
-    public const int ShowIconList = 11000;                      // was SendMessageKeys/ShowIconList
+    public const int ShowIconList = 11000;                      // was SendMessageKeys/ShowIconList, 68 (BattleStart, CatchSlaveEvent)
     public const int SESSION_GUIDE = 11100;                     // was Envent/GetGuideList, EventName/BeginnerGuideList, MESSENGERENUM/SESSION_GUIDE
     public const int SESSION_GUIDE_UDPATE = 11101;              // was MESSENGERENUM/SESSION_GUIDE_UDPATE
     public const int SESSION_GODOFWEALTH_INFO = 11110;          // was MESSENGERENUM/SESSION_GODOFWEALTH_INFO

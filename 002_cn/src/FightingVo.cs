@@ -7,7 +7,7 @@ using UnityEngine;
 public class FightingVo : Manager<FightingVo>
 {
     public int resid;
-    public List<FollowerVo> foll;
+    public List<FollowerVo> foll = new List<FollowerVo>();
     public int selfAgile;
     public int enemyAgile;
     public int totalHp;

@@ -71,7 +71,7 @@ public class MarketEvent : BaseEvent
         Messenger.AddListener((int)EventID.SHOP_UPDATE_FOLLOW, getShopRecruitInfo);
 
         Messenger.AddListener((int)EventID.FollowerSeriesRecruit, getShopSeriesRecruitInfo);
-        Messenger.AddListener((int)EventID.FollowerRecruit, getRecruitInfo);
+        Messenger.AddListener((int)EventID.SESSION_RECRUIT, getRecruitInfo);
         Messenger.AddListener<int>((int)EventID.ADDFOLLOWER, OnAddFollList);
         Messenger.AddListener<int>((int)EventID.ADDSOUL, onAddSoulList);
         Messenger.AddListener((int)EventID.NetBagData, getBagInfo);
@@ -108,7 +108,7 @@ public class MarketEvent : BaseEvent
 
         Messenger.RemoveListener((int)EventID.FollowerSeriesRecruit, getShopSeriesRecruitInfo);
         Messenger.RemoveListener<int>((int)EventID.ADDFOLLOWER, OnAddFollList);
-        Messenger.RemoveListener((int)EventID.FollowerRecruit, getRecruitInfo);
+        Messenger.RemoveListener((int)EventID.SESSION_RECRUIT, getRecruitInfo);
 
         Messenger.RemoveListener<int>((int)EventID.ADDSOUL, onAddSoulList);
         Messenger.RemoveListener((int)EventID.NetBagData, getBagInfo);

@@ -5,6 +5,9 @@
 // the piece goes out as 10590, the fly-up as 10595 and the silver as 10500. Awakening a skill (10170) eats the
 // player's spare skills named (10610) and raises the target to the next level of replies.json "skillAwaken" for
 // its silver (10620, 10500); the stand-in doesn't roll the client's success rate: a valid awakening succeeds.
+// Inlaying (10120) puts each gem named into its empty hole (up to the piece's "holes") out of the player's materials
+// (10593/10592) and sends the piece (10590); removing (10130) takes the gem out of a hole back into the materials
+// for replies.json "equipGems" removeCost silver (10593, 10590, 10500).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -81,8 +84,69 @@ namespace GameServer
                     ctx.Out["skill"] = up;
                     return null;
                 }
+                case "inlayGems":   // 10120 {instid, gemid[]}: gemid[i] (0 = none) goes into the empty hole i
+                {
+                    JObj e = a.Equips.Find(x => Json.Text(x["instid"]) == Json.Text(ctx.Req["instid"]));
+                    var gems = ctx.Req["gemid"] as List<object>;
+                    if (e == null || gems == null) return "badEquip";
+                    var put = new Dictionary<int, JObj>();
+                    for (int i = 0; i < gems.Count; i++)
+                    {
+                        if (Num(gems[i]) == 0) continue;
+                        if (i >= Num(e["holes"])) return "badEquip";
+                        if (Num(e["hole" + (i + 1)]) != 0) return "holeTaken";
+                        JObj m = a.Materials.Find(x => Json.Text(x["resid"]) == Json.Text(gems[i]));
+                        int want = 1;
+                        foreach (JObj o in put.Values) if (o == m) want++;
+                        if (m == null || Num(m["count"]) < want) return "noGem";
+                        put[i] = m;
+                    }
+                    if (put.Count == 0) return "noGem";
+                    var changed = new List<JObj>();
+                    foreach (var kv in put)
+                    {
+                        e["hole" + (kv.Key + 1)] = kv.Value["resid"];
+                        kv.Value["count"] = Num(kv.Value["count"]) - 1;
+                        if (!changed.Contains(kv.Value)) changed.Add(kv.Value);
+                    }
+                    MaterialsChanged(a, changed, ctx);
+                    ctx.Out["equip"] = RenderItem("equip", e, ctx);
+                    return null;
+                }
+                case "removeGem":   // 10130 {instid, hole}: the gem in hole (0-based) goes back to the materials for silver
+                {
+                    JObj e = a.Equips.Find(x => Json.Text(x["instid"]) == Json.Text(ctx.Req["instid"]));
+                    if (e == null) return "badEquip";
+                    string hole = "hole" + (Num(ctx.Req["hole"]) + 1);
+                    long gem = Num(e[hole]);
+                    if (gem == 0) return "badEquip";
+                    long cost = Num((config["equipGems"] as JObj)?["removeCost"]);
+                    if (Num(a.Player["silver"]) < cost) return "notEnoughSilver";
+                    a.Player["silver"] = Num(a.Player["silver"]) - cost;
+                    e[hole] = 0;
+                    JObj m = a.Materials.Find(x => Num(x["resid"]) == gem);
+                    if (m == null) { m = new JObj(); m["resid"] = gem; m["count"] = 0; a.Materials.Add(m); }
+                    m["count"] = Num(m["count"]) + 1;
+                    MaterialsChanged(a, new List<JObj> { m }, ctx);
+                    ctx.Out["equip"] = RenderItem("equip", e, ctx);
+                    return null;
+                }
             }
             return null;
+        }
+
+        /// <summary>Out.updatedMaterials (10593: added or new counts) and out.deletedMaterials (10592: resids used up).</summary>
+        void MaterialsChanged(Account a, List<JObj> changed, Ctx ctx)
+        {
+            var updated = new List<object>();
+            var deleted = new List<object>();
+            foreach (JObj m in changed)
+            {
+                if (Num(m["count"]) > 0) updated.Add(RenderItem("soul", m, ctx));
+                else { a.Materials.Remove(m); deleted.Add(m["resid"]); }
+            }
+            ctx.Out["updatedMaterials"] = updated;
+            ctx.Out["deletedMaterials"] = deleted;
         }
     }
 }

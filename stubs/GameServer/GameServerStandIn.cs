@@ -337,7 +337,9 @@ namespace GameServer
                     {
                         if (entry.Has("reply")) messages.Add(Fill(entry["reply"], ctx));
                         if (entry["pushes"] is List<object> pushes)
-                            foreach (object p in pushes) messages.Add(Fill(p, ctx));
+                            foreach (object p in pushes)
+                                if (!(p is JObj c && c.Has("if"))) messages.Add(Fill(p, ctx));
+                                else if (ctx.Out.Has(Json.Text(c["if"]))) messages.Add(Fill(c["push"], ctx));   // {"if": out key, "push": ...}: only when the action set it
                     }
                 }
                 catch (NeedLogin)
@@ -521,11 +523,21 @@ namespace GameServer
                     ctx.Out["followers"] = RenderList("follower", changed, ctx);
                     return null;
                 }
-                case "recruit":
+                case "recruit": case "breakOut": case "trainInfo": case "train": case "trainKeep": case "inherit":
                     return DoDisciple(action, ctx);
+                case "buyEnergy": case "useProp": case "gloryExchange": case "rename":
+                    return DoLeader(action, ctx);
                 case "landing": case "daySign": case "openGift": case "rebate": case "luckCard":
                     return DoLanding(action, ctx);
-                case "sellEquips": case "upgradeEquip": case "awakenSkill":
+                case "shopInfo": case "shopBuy":
+                    return DoMarket(action, ctx);
+                case "recruitInfo": case "recruitOne": case "recruitSeries":
+                    return DoRecruit(action, ctx);
+                case "seriesOpen": case "boxPreview":
+                    return DoBag(action, ctx);
+                case "toggleInfo": case "toggleRush": case "toggleSweep":
+                    return DoToggle(action, ctx);
+                case "sellEquips": case "upgradeEquip": case "awakenSkill": case "inlayGems": case "removeGem":
                     return DoEquip(action, ctx);
                 default:
                     Write("replies.json names an unknown action: " + action);
@@ -700,6 +712,8 @@ namespace GameServer
                 case "skilllist": return RenderList("skill", Need(ctx).Skills, ctx);
                 case "soullist": return RenderList("soul", Need(ctx).Souls, ctx);
                 case "proplist": return RenderList("soul", Need(ctx).Props, ctx);
+                case "materialist": return RenderList("soul", Need(ctx).Materials, ctx);
+                case "equipCount": return Need(ctx).Equips.Count;
                 case "guidelist": return RenderList("guide", Need(ctx).Guides, ctx);
                 case "atlist":
                 {

@@ -22,12 +22,17 @@ namespace GameServer
         public List<JObj> Guides = new List<JObj>();    // id, type: the guide steps 11101 reported
         public List<JObj> Souls = new List<JObj>();     // resid, count: a follower's souls (14018, 10060)
         public List<JObj> Props = new List<JObj>();     // resid, count: the bag (10035)
+        public List<JObj> Toggles = new List<JObj>();   // resid, count, star, times: the story stages fought (10034, 10190, 10191)
+        public List<JObj> Materials = new List<JObj>(); // resid, count: gems, materials and papers (14027)
         public int NextInstId = 1;
         public HashSet<int> SignedDays = new HashSet<int>();     // days of the month signed, 0 = the full-month bonus (14108)
         public int OpenGiftDays;                                 // open-server gift days claimed (14104)
         public DateTime OpenGiftDate;                            // the day of the last gift claimed
         public HashSet<int> RebatesDrawn = new HashSet<int>();   // rebate milestones drawn (10227)
         public int LuckCount;                                    // daily card flips left (10028)
+        public HashSet<int> GiftsBought = new HashSet<int>();    // market gift packs bought, each once (10042, 10365)
+        public long[] RecruitFreeAt = new long[3];               // market recruit tiers: unix ms of the next free draw (10043, 10061)
+        public int RecruitFreeUsed, RecruitDraws;                // free draws of the first tier used, draws made (10061, 14013)
 
         /// <summary>0 until the player has a name and a follower (the client then runs the new-character path).</summary>
         public int IsFirstLogin { get { return Name != null && Followers.Count > 0 ? 1 : 0; } }
@@ -83,6 +88,7 @@ namespace GameServer
             a.Guides = ObjList(o["guides"]);
             a.Souls = ObjList(o["souls"]);
             a.Props = ObjList(o["props"]);
+            a.Materials = ObjList(o["materials"]);
             long luck;
             if (Json.TryLong(o["luckcount"], out luck)) a.LuckCount = (int)luck;
             return a;

@@ -142,4 +142,57 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Skills(Clone)")));
         game.Step(1);
     }
+
+    [Fact]
+    public void Job34_InlayingAGemFillsTheSwordsSocketAndRemovingItGivesItBack()
+    {
+        OpenEquipment();
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_inlayBtn"));
+        game.Step(0.5f);
+        Assert.EndsWith("容量:2/300", GameFixture.Label(Equip + "Equipment_obj_IPCount"));   // 14031 at login: the two pieces then
+        Assert.True(GameFixture.Click(Equip + "inlayPanel_obj_inlayTabel/0InlayItem(Clone)/inlayPanel_Btn_Inlay"));
+        Assert.True(game.Opened("Inlay(Clone)"));
+        const string In = "Inlay(Clone)/";
+        // Nothing chosen: the window's own check refuses before sending.
+        Assert.True(GameFixture.Click(In + "Inlay_button_ok"));
+        Assert.Equal("Choose a gem first.", GameFixture.Tip());
+        Assert.Empty(game.Sent(10120));
+        // The socket opens the picker with the player's gems (14027).
+        Assert.True(GameFixture.Click(In + "Inlay_Obj_StoreSM1/Inlay_Sprt_StoreFrame1"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        string row = "Filter(Clone)/Filter_Tbl_List/0StornItemChoose(Clone)/";
+        Assert.True(game.StepUntil(() => GameFixture.Label(row + "StornFilterItem_Lbl_Num") == "2" && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(row + "StornFilterItem_Ckb_Select"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
+        Assert.Equal("Attack Gem", GameFixture.Label(In + "Inlay_LablegemName1"));
+        Assert.True(GameFixture.Click(In + "Inlay_button_ok"));
+        Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(101).hole[0] == 71501));
+        Assert.Contains("\"instid\":101,\"gemid\":[71501,0,0]", game.Sent(10120).Single().Text);
+        Assert.Equal(1, Manager<MaterialMgr>.GetIns().GetMaterial(71501).count);
+        // The server refuses a gem for a socket that holds one, with its tip.
+        SessionMgr.Instance().SendEquipInlay(101, new uint[] { 71501, 0, 0 });
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That socket holds a gem already."));
+        Assert.Equal(1, Manager<MaterialMgr>.GetIns().GetMaterial(71501).count);
+
+        // The filled socket offers the removal for its silver; the gem goes back to the materials.
+        int silver = int.Parse(GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
+        Assert.True(GameFixture.Click(In + "Inlay_Obj_StoreSM1/Inlay_Sprt_StoreFrame1"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.Equal("10", GameFixture.Label("Dialog(Clone)/lbl_ConsumeGoldNum"));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(In + "Inlay_Lable_AddGem1") && !GameFixture.Shown(In + "Inlay_Obj_funllPanel1")));
+        Assert.Contains("\"instid\":101,\"hole\":0", game.Sent(10130).Single().Text);
+        Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(101).hole[0]);
+        Assert.Equal(2, Manager<MaterialMgr>.GetIns().GetMaterial(71501).count);
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 10).ToString()));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
+
+        Assert.True(GameFixture.Click(In + "Inlay_button_Quit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Inlay(Clone)")));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
 }

@@ -91,11 +91,11 @@ public partial class Jobs
         Assert.True(game.Opened("Recruit(Clone)"));
         Assert.Equal("[[FFFFFF]]Spearman", GameFixture.Label("Recruit(Clone)/Recruit_Lbl_Name"));
         Assert.Contains("\"resid\":73190", game.Sent(10060).Single().Text);
-        // The souls were used up (10520): the soul list keeps only the Halberdier, short of souls (the code's own limit).
+        // The souls were used (10530): the Spearman keeps 5; the Halberdier is short of souls (the code's own limit).
         Assert.Equal("[[FFFFFF]]Halberdier 碎片", GameFixture.Label(souls + "0SoulItem(Clone)/DiscipleItem_Soul_Lbl_Name"));
         Assert.False(GameFixture.Shown(souls + "0SoulItem(Clone)/DiscipleItem_Soul_Btn_Recruit"));
         Assert.Equal("加6碎片可召唤", GameFixture.Label(souls + "0SoulItem(Clone)/DiscipleItem_Soul_Lbl_Tips"));
-        Assert.False(GameFixture.Shown(souls + "1SoulItem(Clone)"));
+        Assert.Equal("5", GameFixture.Label(souls + "1SoulItem(Clone)/DiscipleItem_Soul_Lbl_Num"));
         game.Step(3);   // the card drops in
         Assert.True(GameFixture.Click("Recruit(Clone)/3_Recruit_Btn_Continue"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Recruit(Clone)")));
@@ -103,5 +103,242 @@ public partial class Jobs
         Assert.True(GameFixture.Click("Disciple(Clone)/Disciple_Btn_FollNormal"));
         Assert.True(game.StepUntil(() => Enumerable.Range(0, 4).Any(i => GameFixture.Label($"Disciple(Clone)/Disciple_Tbl_FollTable/{i}DiscipleItem(Clone)/DiscipleItem_Foll_Lbl_Name") == "[[FFFFFF]]Spearman：[[FFFFFF]]1级")));
         BackHome();
+    }
+
+    const string Heroes = "Disciple(Clone)/Disciple_Tbl_FollTable/";
+
+    /// <summary>Opens the disciples' hero list; the item path of the hero of this name.</summary>
+    string OpenHeroes(string name)
+    {
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn1_Foll"));
+        Assert.True(game.Opened("Disciple(Clone)"));
+        game.Step(2);
+        GameFixture.Click("Disciple(Clone)/Disciple_Btn_FollNormal");   // unless the hero tab is on already
+        string item = null;
+        Assert.True(game.StepUntil(() => (item = HeroItem(name)) != null));
+        return item;
+    }
+
+    static string HeroItem(string name)
+    {
+        for (int i = 0; i < 8; i++)
+            if ((GameFixture.Label(Heroes + i + "DiscipleItem(Clone)/DiscipleItem_Foll_Lbl_Name") ?? "").StartsWith("[[FFFFFF]]" + name + "："))
+                return Heroes + i + "DiscipleItem(Clone)/";
+        return null;
+    }
+
+    [Fact]
+    public void Job24_AHeroBreaksThroughWithItsSouls()
+    {
+        string item = OpenHeroes("Spearman");
+        Assert.True(GameFixture.Click(item + "DiscipleItem_Foll_Obj_BtnPanel/DiscipleItem_Foll_Btn_BreakOut"));
+        Assert.True(game.Opened("BreakOut(Clone)"));
+        game.Step(0.5f);   // the window slides in (input held meanwhile)
+        Assert.Equal("0/10", GameFixture.Label("BreakOut(Clone)/BreakOut_Lbl_Lever"));
+        Assert.Equal("[[00FF00]]5/5", GameFixture.Label("BreakOut(Clone)/BreakOuntSoul_Label_NeedNum"));
+        Assert.True(GameFixture.Click("BreakOut(Clone)/BreakOut_Btn_BreakOut"));
+        // The server takes the 5 souls (10520) and raises the hero a step (10560); the window reads him again.
+        Assert.True(game.StepUntil(() => GameFixture.Label("BreakOut(Clone)/BreakOut_Lbl_Lever") == "1/10"));
+        Assert.Equal("[[FF0000]]0/5", GameFixture.Label("BreakOut(Clone)/BreakOuntSoul_Label_NeedNum"));
+        Assert.Contains("\"instid\":203", game.Sent(10050).Single().Text);
+        Assert.Equal(0, SoulMgr.GetIns().GetSoulCount(73190));
+        CloseBreakOutAndGoHome();
+    }
+
+    void CloseBreakOutAndGoHome()
+    {
+        Assert.True(GameFixture.Click("BreakOut(Clone)/BreakOut_Btn_Exit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakOut(Clone)")));
+        BackHome();
+    }
+
+    [Fact]
+    public void Job25_ABreakthroughWithoutSoulsIsRefusedBeforeSending()
+    {
+        // The Swordsman has none of his 5 souls: the code's own check (CanBreak) shows tip 201091 and sends nothing.
+        string item = OpenHeroes("Swordsman");
+        Assert.True(GameFixture.Click(item + "DiscipleItem_Foll_Obj_BtnPanel/DiscipleItem_Foll_Btn_BreakOut"));
+        Assert.True(game.Opened("BreakOut(Clone)"));
+        game.Step(0.5f);   // the window slides in (input held meanwhile)
+        Assert.Equal("[[FF0000]]0/5", GameFixture.Label("BreakOut(Clone)/BreakOuntSoul_Label_NeedNum"));
+        Assert.True(GameFixture.Click("BreakOut(Clone)/BreakOut_Btn_BreakOut"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough souls to break through."));
+        game.Step(0.5f);
+        Assert.Single(game.Sent(10050));
+        Assert.Equal("0/10", GameFixture.Label("BreakOut(Clone)/BreakOut_Lbl_Lever"));
+        CloseBreakOutAndGoHome();
+    }
+
+    [Fact]
+    public void Job26_TrainingRollsStatsThatAreDroppedOrKept()
+    {
+        string item = OpenHeroes("Spearman");
+        Assert.True(GameFixture.Click(item + "DiscipleItem_Foll_Obj_BtnPanel/DiscipleItem_Foll_Btn_Groop"));
+        Assert.True(game.Opened("Groop(Clone)"));
+        game.Step(0.5f);
+        const string G = "Groop(Clone)/";
+        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_Blood1") == "600"));   // 10075: his stats, no training yet
+        Assert.Equal("", GameFixture.Label(G + "Groop_Lbl_BloodAdd1"));
+        Assert.Equal("14", GameFixture.Label(G + "Groop_Lbl_Medicine"));
+        // A roll (10080, 6 pills for a level-1 hero) shows the new training stats to keep or drop.
+        Assert.True(GameFixture.Click(G + "Groop_Btn_Cultivate"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_BloodAdd2") == "[[00FF00]]+40"));
+        Assert.Equal("[[FF0000]]-3", GameFixture.Label(G + "Groop_Lbl_DefenseAdd2"));
+        Assert.Equal("[[00FF00]]20", GameFixture.Label(G + "Groop_Lbl_Potential"));
+        // Dropped: back to the training panel, the shown stats unchanged, the pills spent (10650).
+        Assert.True(GameFixture.Click(G + "Groop_Btn_ExitAccept"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(G + "Groop_Obj_GroopPanel")));
+        Assert.Equal("", GameFixture.Label(G + "Groop_Lbl_BloodAdd1"));
+        Assert.Equal("8", GameFixture.Label(G + "Groop_Lbl_Medicine"));
+        // Rolled again and kept (10081): the hero's training stats change (10560).
+        Assert.True(GameFixture.Click(G + "Groop_Btn_Cultivate"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_BloodAdd2") == "[[00FF00]]+25"));
+        Assert.True(GameFixture.Click(G + "Groop_Btn_Accept"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_BloodAdd1") == "[[00FF00]]+25"));
+        Assert.Equal("[[00FF00]]+18", GameFixture.Label(G + "Groop_Lbl_AttackAdd1"));
+        Assert.Equal("[[FF0000]]-2", GameFixture.Label(G + "Groop_Lbl_AgilityAdd1"));
+        Assert.Equal("2", GameFixture.Label(G + "Groop_Lbl_Medicine"));
+        Assert.Equal(2, game.Sent(10080).Count);
+        Assert.Equal("{\"cmd\":10081,\"instid\":203}", game.Sent(10081).Single().Text);
+        Assert.Equal(18, Manager<FollowerMgr>.GetIns().GetFoll(73190).trainAttack);
+        CloseGroopAndGoHome();
+    }
+
+    void CloseGroopAndGoHome()
+    {
+        Assert.True(GameFixture.Click("Groop(Clone)/Groop_Btn_ExitGroop"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Groop(Clone)")));
+        BackHome();
+    }
+
+    [Fact]
+    public void Job27_ARollWithoutEnoughPillsIsRefusedBeforeSending()
+    {
+        // 2 pills are left, 6 are needed: the code's own check (CanGrooop) shows tip 201092 and sends nothing.
+        string item = OpenHeroes("Spearman");
+        Assert.True(GameFixture.Click(item + "DiscipleItem_Foll_Obj_BtnPanel/DiscipleItem_Foll_Btn_Groop"));
+        Assert.True(game.Opened("Groop(Clone)"));
+        game.Step(0.5f);
+        Assert.Equal("[[FF0000]]6", GameFixture.Label("Groop(Clone)/Groop_Lbl_LowDan"));
+        Assert.True(GameFixture.Click("Groop(Clone)/Groop_Btn_Cultivate"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough training pills."));
+        game.Step(0.5f);
+        Assert.Equal(2, game.Sent(10080).Count);
+        Assert.Equal("[[00FF00]]+25", GameFixture.Label("Groop(Clone)/Groop_Lbl_BloodAdd1"));
+        CloseGroopAndGoHome();
+    }
+
+    [Fact]
+    public void Job28_AHeroInheritsTheExpOfAnotherWithABoughtMedicine()
+    {
+        const string T = "Transfer(Clone)/";
+        int gold = PlayerInfo.GetIns().gold;
+        string item = OpenHeroes("Spearman");
+        Assert.True(GameFixture.Click(item + "DiscipleItem_Foll_Obj_BtnPanel/DiscipleItem_Foll_Btn_Transfer"));
+        Assert.True(game.Opened("Transfer(Clone)"));
+        game.Step(0.5f);
+        // The one who passes on his exp: the first of the heroes out of the lineup above level 1.
+        Assert.True(GameFixture.Click(T + "Transfer_Obj_AddBtn"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
+        Assert.Equal("Archer", GameFixture.Label(T + "Transfer_Lbl_LooseFollName"));
+        // No medicine in the bag: the transfer button offers to buy one (10365); the server adds it (10630) and takes the gold (10500).
+        Assert.True(GameFixture.Click(T + "Transfer_Btn_Transfer"));
+        Assert.True(game.Opened("DialogInput(Clone)"));
+        game.Step(0.5f);
+        Assert.Equal("30", GameFixture.Label("DialogInput(Clone)/DialogInput_Lbl_Price"));
+        Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(T + "Transfer_Lbl_DanName") == "Great Inheritance Pill"));
+        Assert.Equal("{\"cmd\":10365,\"resid\":71903,\"type\":1,\"count\":1}", game.Sent(10365).Last().Text);
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 30));
+        Assert.Equal("28", GameFixture.Label(T + "Transfer_Lbl_EndLv"));
+        // The transfer (10070): the Archer leaves (10550), the Spearman reaches level 28 (10560), the medicine is used (10640).
+        Assert.True(GameFixture.Click(T + "Transfer_Btn_Transfer"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(T + "Transfer_Lbl_Lv2") == "28"));
+        Assert.Equal("1", GameFixture.Label(T + "Transfer_Lbl_Lv1"));
+        Assert.Equal("{\"cmd\":10070,\"srcid\":2,\"targetid\":203,\"prop\":71903}", game.Sent(10070).Single().Text);
+        Assert.Null(Manager<FollowerMgr>.GetIns().GetFoll(73021));
+        Assert.Null(Manager<PackageMgr>.GetIns().GetSingleProps(71903));
+        Assert.True(GameFixture.Click(T + "Transfer_Btn_Exit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Transfer(Clone)")));
+        BackHome();
+    }
+
+    [Fact]
+    public void Job29_TheLeaderBuysEnergyUsesAPropBuysGloryAndIsRenamed()
+    {
+        Assert.True(GameFixture.Click("PlayerInfo(Clone)/PlayerInfo_Btn_GoToInfor"));
+        Assert.True(game.Opened("LeaderInfo(Clone)"));
+        game.Step(0.5f);
+        const string L = "LeaderInfo(Clone)/";
+        GameServer.JObj account = game.Server.Players.ByUserId("player1").Player;
+        object silverKept = account["silver"], energyKept = account["curforce"];
+        int gold = PlayerInfo.GetIns().gold, silver = PlayerInfo.GetIns().silver, glory = PlayerInfo.GetIns().glory, energy = PlayerInfo.GetIns().curforce;
+        // Energy bought (10370): the first purchase of the day costs 10 gold (the Level table's SpendIngot) and gives 60.
+        Assert.True(GameFixture.Click(L + "LeaderInfo_Btn_BuyPhysic"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.Equal("Buy energy for the 1th time today for     10 gold?", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Exit"));   // "购买"
+        Assert.True(game.StepUntil(() => GameFixture.Label(L + "LeaderInfo_Lbl_Energy") == (energy + 60) + "/60"));
+        Assert.Equal((gold - 10).ToString(), GameFixture.Label(L + "LeaderInfo_Lbl_Gold"));
+        Assert.Equal(1, PlayerInfo.GetIns().timesBuyEnergy);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
+        // An energy pill used (10491): 20 more, the pill leaves the bag (10640).
+        Assert.True(GameFixture.Click(L + "LeaderInfo_Btn_BuyPhysic"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.Equal("1个", GameFixture.Label("Dialog(Clone)/Energy_lbl_2"));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));    // "使用"
+        Assert.True(game.StepUntil(() => GameFixture.Label(L + "LeaderInfo_Lbl_Energy") == (energy + 80) + "/60"));
+        Assert.Equal("{\"cmd\":10491,\"resid\":71920}", game.Sent(10491).Single().Text);
+        Assert.Equal(0, Manager<PackageMgr>.GetIns().GetPropCount(71920));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
+        // Glory bought with silver (10162): 10 points for 2000 silver each.
+        Assert.True(GameFixture.Click(L + "LeaderInfo_Btn_ExchangeHonour"));
+        Assert.True(game.Opened("DialogInput(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(L + "LeaderInfo_Lbl_Honour") == (glory + 10).ToString()));
+        Assert.Equal((silver - 20000).ToString(), GameFixture.Label(L + "LeaderInfo_Lbl_Silver"));
+        Assert.Equal("{\"cmd\":10162,\"glory\":10}", game.Sent(10162).Single().Text);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("DialogInput(Clone)")));
+        // Renamed (14060) with a rename card; a name with a space is refused by the code's own check (tip 201270) and not sent.
+        OpenRename();
+        GameFixture.Type("ReNameDialog(Clone)/ReNameDialog_input_lb", "Bad Name");
+        Assert.True(GameFixture.Click("ReNameDialog(Clone)/ReNameDialog_Btn_ReName"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That name is not allowed."));
+        Assert.Empty(game.Sent(14060));
+        GameFixture.Type("ReNameDialog(Clone)/ReNameDialog_input_lb", "Hero");
+        Assert.True(GameFixture.Click("ReNameDialog(Clone)/ReNameDialog_Btn_ReName"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Name changed."));
+        Assert.Equal("Hero", PlayerInfo.GetIns().name);
+        Assert.True(game.StepUntil(() => game.Sent(12006).Any(r => r.Text.Contains("\"name\":Hero"))));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("LeaderInfo(Clone)") && !GameFixture.Shown("ReNameDialog(Clone)")));
+        // Back to the preset name with the second card, for the later jobs.
+        OpenRename();
+        GameFixture.Type("ReNameDialog(Clone)/ReNameDialog_input_lb", "Tester");
+        Assert.True(GameFixture.Click("ReNameDialog(Clone)/ReNameDialog_Btn_ReName"));
+        Assert.True(game.StepUntil(() => game.Sent(14060).Count == 2 && !GameFixture.Shown("LeaderInfo(Clone)")));
+        Assert.Equal(0, Manager<PackageMgr>.GetIns().GetPropCount(71905));
+        Assert.True(GameFixture.Shown("HomePage(Clone)"));
+        // The later jobs (equipment, story) count on the preset silver and energy: the account gets them back.
+        lock (game.Server.Players.Sync) { account["silver"] = silverKept; account["curforce"] = energyKept; }
+        game.Step(1);
+    }
+
+    void OpenRename()
+    {
+        if (!GameFixture.Shown("LeaderInfo(Clone)"))
+        {
+            Assert.True(GameFixture.Click("PlayerInfo(Clone)/PlayerInfo_Btn_GoToInfor"));
+            Assert.True(game.Opened("LeaderInfo(Clone)"));
+            game.Step(0.5f);
+        }
+        Assert.True(GameFixture.Click("LeaderInfo(Clone)/LeaderInfo_Btn_ReName"));
+        Assert.True(game.Opened("ReNameDialog(Clone)"));
+        game.Step(0.5f);
     }
 }

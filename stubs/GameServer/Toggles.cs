@@ -1,0 +1,84 @@
+// Part of the stand-in for the game's servers (plain, local): the story stages. The player's progress (each stage
+// fought: resid, count, star, times) is kept in the per-run account. 10034 answers a chapter's stages and the
+// chapters' stars. A fight (10190) at a tier up to the next star takes the stage's energy, pays its silver and
+// experience (30% more a tier, as the client shows), records the star and pushes the battle script (11000), its
+// end (10810), the changed stage (10800) and the player (10500). A sweep (10191) repeats a cleared tier count
+// times for count x the energy. Too little energy, too many fights today or a stage not reached is refused.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public sealed partial class GameServerStandIn
+    {
+        JObj Stage(object id) { return ((config["toggles"] as JObj)?["stages"] as JObj)?[Json.Text(id) ?? ""] as JObj; }
+
+        static JObj Fought(Account a, object id) { return a.Toggles.Find(t => Json.Text(t["resid"]) == Json.Text(id)); }
+
+        /// <summary>A chapter's stars: the fewest any of its stages has, once all are cleared.</summary>
+        long ChapterStars(Account a, string chapter)
+        {
+            var stages = ((config["toggles"] as JObj)?["chapters"] as JObj)?[chapter] as List<object>;
+            long stars = 3;
+            foreach (object s in stages ?? new List<object>()) { JObj t = Fought(a, s); stars = Math.Min(stars, t == null ? 0 : Num(t["star"])); }
+            return stars;
+        }
+
+        void ToggleOut(Account a, Ctx ctx, string chapter)
+        {
+            var chapters = (config["toggles"] as JObj)?["chapters"] as JObj;
+            var ids = new List<object>(); var stars = new List<object>();
+            foreach (string c in (IReadOnlyList<string>)chapters?.Keys ?? new List<string>()) { ids.Add(long.Parse(c)); stars.Add(ChapterStars(a, c)); }
+            ctx.Out["perfectId"] = ids; ctx.Out["chapterStars"] = stars;
+            ctx.Out["togglelist"] = RenderList("toggle", a.Toggles.FindAll(t => Json.Text(Stage(t["resid"])?["chapter"]) == chapter), ctx);
+        }
+
+        string DoToggle(string action, Ctx ctx)
+        {
+            Account a = Need(ctx);
+            JObj req = ctx.Req;
+            if (action == "toggleInfo")   // 10034 {chapterId}: 0 = the chapter of the latest stage
+            {
+                string chapter = Json.Text(req["chapterId"]);
+                if (chapter == null || chapter == "0")
+                {
+                    chapter = null;
+                    foreach (string c in ((IReadOnlyList<string>)((config["toggles"] as JObj)?["chapters"] as JObj)?.Keys ?? new List<string>()))
+                        if (chapter == null || a.Toggles.Exists(t => Json.Text(Stage(t["resid"])?["chapter"]) == c)) chapter = c;
+                }
+                if (chapter == null) return "badToggle";
+                ToggleOut(a, ctx, chapter);
+                ctx.Out["chapterId"] = long.Parse(chapter);
+                return null;
+            }
+            // 10190 {toggleid, hardState}; 10191 {toggleid, hardState, count}
+            JObj stage = Stage(req["toggleid"]);
+            if (stage == null) return "badToggle";
+            JObj t0 = Fought(a, req["toggleid"]);
+            long tier = Num(req["hardState"]), count = action == "toggleSweep" ? Num(req["count"]) : 1, star = t0 == null ? 0 : Num(t0["star"]);
+            JObj before = Stage(Num(req["toggleid"]) - 1);
+            bool reached = before == null || Json.Text(before["chapter"]) != Json.Text(stage["chapter"]) || Fought(a, Num(req["toggleid"]) - 1) != null;
+            if (!reached || tier < 0 || tier > 2 || tier > star || count < 1 || (action == "toggleSweep" && tier >= star)) return "badToggle";
+            if ((t0 == null ? 0 : Num(t0["count"])) + count > Num(stage["frequency"])) return "noFightsLeft";
+            long energy = Num(stage["energy"]) * count;
+            if (Num(a.Player["curforce"]) < energy) return "notEnoughEnergy";
+            if (t0 == null) { t0 = new JObj(); t0["resid"] = Num(req["toggleid"]); t0["count"] = 0; t0["star"] = 0; t0["times"] = 0; a.Toggles.Add(t0); }
+            long silver = (long)Math.Round(Num(stage["silver"]) * (1 + 0.3 * tier)) * count, exp = Num(stage["exp"]) * count;
+            a.Player["curforce"] = Num(a.Player["curforce"]) - energy;
+            a.Player["silver"] = Num(a.Player["silver"]) + silver;
+            a.Player["curexp"] = Num(a.Player["curexp"]) + exp;
+            t0["count"] = Num(t0["count"]) + count;
+            t0["star"] = Math.Max(star, tier + 1);
+            ctx.Out["silver"] = silver; ctx.Out["exp"] = exp; ctx.Out["star"] = t0["star"]; ctx.Out["totalCount"] = t0["count"];
+            var lineup = new List<object>();
+            foreach (var f in a.Followers) if (Pos(f) >= 0) { var fe = new JObj(); fe["resid"] = f["resid"]; fe["lv"] = f["lv"]; fe["exp"] = exp; lineup.Add(fe); }
+            ctx.Out["followers"] = lineup;
+            ToggleOut(a, ctx, Json.Text(stage["chapter"]));
+            var up = new JObj();
+            foreach (string k in t0.Keys) up[k] = t0[k];
+            up["perfectId"] = ctx.Out["perfectId"]; up["chapterStars"] = ctx.Out["chapterStars"];
+            ctx.Out["toggle"] = up;
+            return null;
+        }
+    }
+}
