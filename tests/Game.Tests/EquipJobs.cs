@@ -20,6 +20,7 @@ public partial class Jobs
     public void Job30_TheEquipmentListShowsAndSellingASparePieceGivesSilver()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        int silver = PlayerInfo.GetIns().silver;
         OpenEquipment();
         string row = Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/";
         Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]5级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
@@ -35,7 +36,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Equip + "Equipment_obj_SellOkBtn"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Sold for 100 silver."));
         Assert.Contains("\"instid\":[102]", game.Sent(10160).Single().Text);
-        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == "123556"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver + 100).ToString()));
         Assert.True(game.StepUntil(() => !GameFixture.Shown(row + "EquipItem_text_equipNameLb")));
         Assert.Null(Manager<EquipMgr>.GetIns().GetEquip(102));
 
@@ -47,6 +48,7 @@ public partial class Jobs
     [Fact]
     public void Job31_SellingNothingIsRefusedByTheWindowAndWornEquipmentByTheServer()
     {
+        int silver = PlayerInfo.GetIns().silver;
         OpenEquipment();
         Assert.True(GameFixture.Click(Equip + "Equipment_obj_sellBtn"));
         game.Step(0.5f);
@@ -58,7 +60,7 @@ public partial class Jobs
         SessionMgr.Instance().SendEquipSale(new[] { 101 });
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Equipment in use cannot be sold."));
         Assert.NotNull(Manager<EquipMgr>.GetIns().GetEquip(101));
-        Assert.Equal("123556", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
+        Assert.Equal(silver, PlayerInfo.GetIns().silver);
 
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
@@ -68,6 +70,7 @@ public partial class Jobs
     [Fact]
     public void Job32_UpgradingTheWornSwordRaisesItsLevelForTheSilverItPreviews()
     {
+        int silver = PlayerInfo.GetIns().silver;
         OpenEquipment();
         string row = Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/";
         Assert.True(GameFixture.Click(row + "upgradePanel_btn_upGradeBtn"));
@@ -81,7 +84,7 @@ public partial class Jobs
         Assert.Contains("\"instid\":101", game.Sent(10110).Single().Text);
         Assert.Equal("132", GameFixture.Label(Up + "UpGrade_Lbl_Property1"));
         Assert.Equal("144", GameFixture.Label(Up + "UpGrade_RePreView_Lbl_Silver"));
-        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == "123436"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 120).ToString()));
         Assert.Equal(1, Manager<EquipMgr>.GetIns().flyUp);
         Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]6级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
 
@@ -99,6 +102,7 @@ public partial class Jobs
     [Fact]
     public void Job33_AwakeningASkillWithASpareOneRaisesItsLevel()
     {
+        int silver = PlayerInfo.GetIns().silver;
         Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn3_Skill"));
         Assert.True(game.Opened("Skills(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
@@ -127,7 +131,7 @@ public partial class Jobs
         Assert.Contains("\"srcid\":[202],\"targetid\":201", game.Sent(10170).Single().Text);
         Assert.Equal("1级", GameFixture.Label(U + "Understand_text_Lv1"));
         Assert.Equal("+ 15", GameFixture.Label(U + "Understand_text_Pro2"));
-        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == "123424"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 12).ToString()));
         Assert.Null(Manager<SkillMgr>.GetIns().GetSkill(202));
         // Level 2 is the last: the window refuses another awakening before sending.
         Assert.True(GameFixture.Click(U + "Understand_btn_understandBtn"));

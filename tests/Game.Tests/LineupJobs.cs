@@ -273,8 +273,6 @@ public partial class Jobs
         Assert.True(game.Opened("LeaderInfo(Clone)"));
         game.Step(0.5f);
         const string L = "LeaderInfo(Clone)/";
-        GameServer.JObj account = game.Server.Players.ByUserId("player1").Player;
-        object silverKept = account["silver"], energyKept = account["curforce"];
         int gold = PlayerInfo.GetIns().gold, silver = PlayerInfo.GetIns().silver, glory = PlayerInfo.GetIns().glory, energy = PlayerInfo.GetIns().curforce;
         // Energy bought (10370): the first purchase of the day costs 10 gold (the Level table's SpendIngot) and gives 60.
         Assert.True(GameFixture.Click(L + "LeaderInfo_Btn_BuyPhysic"));
@@ -324,8 +322,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => game.Sent(14060).Count == 2 && !GameFixture.Shown("LeaderInfo(Clone)")));
         Assert.Equal(0, Manager<PackageMgr>.GetIns().GetPropCount(71905));
         Assert.True(GameFixture.Shown("HomePage(Clone)"));
-        // The later jobs (equipment, story) count on the preset silver and energy: the account gets them back.
-        lock (game.Server.Players.Sync) { account["silver"] = silverKept; account["curforce"] = energyKept; }
         game.Step(1);
     }
 

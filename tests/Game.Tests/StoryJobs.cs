@@ -51,6 +51,7 @@ public partial class Jobs
     public void Job41_TheServerRefusesAStageNotReachedAndASweepOfAnUnclearedStage()
     {
         // The second stage before the first is cleared, and a sweep with no star: refused with the server's tip.
+        object energy = game.Server.Players.ByUserId("player1").Player["curforce"];
         SessionMgr.Instance().SendToggleRush(140002, 0);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such stage."));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
@@ -58,7 +59,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such stage."));
         Assert.Single(game.Sent(10191));
         // Nothing was taken: the energy stays.
-        Assert.Equal("40", GameServer.Json.Text(game.Server.Players.ByUserId("player1").Player["curforce"]));
+        Assert.Equal(energy, game.Server.Players.ByUserId("player1").Player["curforce"]);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
     }
 }
