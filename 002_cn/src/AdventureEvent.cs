@@ -519,9 +519,9 @@ public class AdventureEvent : BaseEvent
             return;
         }
         int index = (int)data.Data;
-        // The requirement row key is 420000 plus the reward index. For example, index 3 reads row
-        // 420003.
-        int res = 420000 + index;
+        // The requirement row key is 420000 plus the reward index, which is 1-based (ShowLeverRewardItem
+        // stores i + 1 for row 420000 + i). For example, index 3 reads row 420002.
+        int res = 420000 + index - 1;
         IDictionary dic = BaseData.GetInst().GetMixData(res);
         // Both fields are parsed with int.Parse, so a missing or non-numeric value throws.
         int lvNum = int.Parse(dic["lv"].ToString());

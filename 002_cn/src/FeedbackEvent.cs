@@ -22,6 +22,7 @@ public class FeedbackEvent : BaseEvent
     {
         if (input.text != null && input.text != string.Empty && input.text != input.defaultText)
         {
+            SessionMgr.Instance().SendBugSubmit("\"" + input.text + "\"");
             GameTools.ShowTips(201116);
 
             WndMgr.Instance().CloseWnd(WndID.WND_ID_FEEDBACK);

@@ -1278,11 +1278,11 @@ public class SessionMgr
 		jfsocket.SendMessage(sb.ToString(), JFConst.EX);
 	}
 
-    public void SendBugSubmit(uint bug)//10470
+    public void SendBugSubmit(string bug)//10470
     {
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
         sb.Append("{\"cmd\":" + 10470 + ",\"bug\":");
-        // bug is a uint and goes out as a bare number.
+        // bug is appended as-is, so it must already be a quoted JSON string.
         sb.Append(bug);
         sb.Append("}");
 

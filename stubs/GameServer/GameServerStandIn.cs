@@ -253,6 +253,7 @@ namespace GameServer
         {
             var conn = new Conn { Kind = kind, Id = id };
             Write(conn.Tag + " connected");
+            if (kind == "chat") lock (chatConns) chatConns.Add(conn);
             try
             {
                 c.NoDelay = true;
@@ -275,6 +276,7 @@ namespace GameServer
             finally
             {
                 Forget(c);
+                lock (chatConns) chatConns.Remove(conn);
                 Write(conn.Tag + " closed");
             }
         }
@@ -531,14 +533,20 @@ namespace GameServer
                     return DoLanding(action, ctx);
                 case "shopInfo": case "shopBuy":
                     return DoMarket(action, ctx);
+                case "fortuneInfo": case "fortune": case "levelAwardInfo": case "levelAward": case "mealInfo": case "eat":
+                    return DoAdventure(action, ctx);
                 case "recruitInfo": case "recruitOne": case "recruitSeries":
                     return DoRecruit(action, ctx);
+                case "arrayPrepare": case "arrayChallenge": case "arrayBrick": case "arrayQuit":
+                    return DoBrokenArray(action, ctx);
                 case "seriesOpen": case "boxPreview":
                     return DoBag(action, ctx);
                 case "toggleInfo": case "toggleRush": case "toggleSweep":
                     return DoToggle(action, ctx);
                 case "sellEquips": case "upgradeEquip": case "awakenSkill": case "inlayGems": case "removeGem":
                     return DoEquip(action, ctx);
+                case "hornCount": case "checkHorn": case "chat": case "cdKey": case "feedback":
+                    return DoChat(action, ctx);
                 default:
                     Write("replies.json names an unknown action: " + action);
                     return null;

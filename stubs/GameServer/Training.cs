@@ -1,0 +1,68 @@
+// Part of the stand-in for the game's servers (plain, local): the training hub's Broken Array tower. Its per-run
+// state is kept in the account (BrokenArray: remainTimes, brokenStage, level). 12110 tells the challenges left
+// today, the round and the three levels' rewards (replies.json "brokenArray"); a challenge (10038 {index} 1-3)
+// takes one of the day's challenges and answers the level's line-up (index 0 answers the level being fought);
+// breaking a brick (12112 {index}) costs the round + 4 gold (as the client checks) and gives the level's reward
+// (gold/silver to the player, pushed as 10500); quitting (12111) ends the level. No challenge left, a brick with no
+// level being fought and too little gold are refused.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public sealed partial class GameServerStandIn
+    {
+        JObj Broken(Account a)
+        {
+            JObj cfg = config["brokenArray"] as JObj ?? new JObj();
+            if (a.BrokenArray == null)
+            {
+                a.BrokenArray = new JObj();
+                a.BrokenArray["remainTimes"] = Num(cfg["times"]);
+                a.BrokenArray["brokenStage"] = 1;
+                a.BrokenArray["level"] = 0;
+            }
+            return a.BrokenArray;
+        }
+
+        string DoBrokenArray(string action, Ctx ctx)
+        {
+            Account a = Need(ctx);
+            JObj b = Broken(a), cfg = config["brokenArray"] as JObj ?? new JObj();
+            var rewards = cfg["rewards"] as List<object> ?? new List<object>();
+            long level = Num(b["level"]), index = Num(ctx.Req["index"]);
+            switch (action)
+            {
+                case "arrayChallenge":   // 10038 {index}
+                    if (index == 0 && level == 0) return "noFightsLeft";
+                    if (index != 0)
+                    {
+                        if (index < 1 || index > rewards.Count) return "badToggle";
+                        if (Num(b["remainTimes"]) <= 0) return "noFightsLeft";
+                        b["remainTimes"] = Num(b["remainTimes"]) - 1;
+                        b["level"] = level = index;
+                    }
+                    ctx.Out["boxList"] = cfg["lineup"] ?? new List<object>();
+                    break;
+                case "arrayBrick":       // 12112 {index}
+                {
+                    if (level == 0) return "noFightsLeft";
+                    long cost = Num(b["brokenStage"]) + 4;
+                    if (Num(a.Player["gold"]) < cost) return "notEnoughGold";
+                    a.Player["gold"] = Num(a.Player["gold"]) - cost;
+                    var r = rewards[(int)level - 1] as JObj ?? new JObj();
+                    Give(a, r["resid"], r["count"]);
+                    ctx.Out["obtainProp"] = new List<object> { r };
+                    break;
+                }
+                case "arrayQuit":        // 12111
+                    b["level"] = 0;
+                    break;
+            }
+            ctx.Out["remainTimes"] = b["remainTimes"];
+            ctx.Out["brokenStage"] = b["brokenStage"];
+            ctx.Out["rewards"] = rewards;
+            return null;
+        }
+    }
+}

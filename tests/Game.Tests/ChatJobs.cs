@@ -1,0 +1,185 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 17: world chat, CD keys, feedback, settings, recharge.</summary>
+public partial class Jobs
+{
+    const string Chat = "Chatting(Clone)/";
+
+    void ChatIdle() { Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing())); }
+
+    void ChatHome()
+    {
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
+        game.Step(1);
+    }
+
+    [Fact]
+    public void Job80_AWorldChatMessageComesBackFromTheChatServer()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        Assert.True(game.StepUntil(() => game.Server.ReceivedOf(12006).Any(r => r.Server == "chat")));
+        int free = PlayerInfo.GetIns().chatFreeTimes;
+        ChatIdle();
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn7_Talk"));
+        Assert.True(game.Opened("Chatting(Clone)"));
+        ChatIdle();
+        Assert.Equal(free + " free messages left today.", GameFixture.Label(Chat + "CTNameDialog_input_lb"));
+
+        // Speaking uses a free message of the day (12003); the text goes to the chat server (12005), which
+        // relays it to every chat connection, this one too: the row shows and the dialog closes.
+        Assert.True(GameFixture.Click(Chat + "chatting_NameDialog_input_lb"));
+        Assert.True(game.Opened("ChattingDialog(Clone)"));
+        GameFixture.Type("ChattingDialog(Clone)/ChattingDialog_Input", "Hello all");
+        Assert.True(GameFixture.Click("ChattingDialog(Clone)/ChattingDialog_Btn_Exchange"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ChattingDialog(Clone)")));
+        Assert.Contains(" \" Hello all \" ", game.Sent(12005).Last().Text);
+        Assert.Equal("chat", game.Sent(12005).Last().Server);
+        ChatVo said = Manager<ChatMgr>.GetIns().GetList().Last();
+        Assert.Equal(("Tester", " Hello all "), (said.name, said.content));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().chatFreeTimes == free - 1));
+        Assert.EndsWith("Tester[[FFFFFF]]]:Hello all", GameFixture.Label(Chat + "Chatting_Tbl_Table/Chatting_Item(Clone)/Chatting_Item_Contents"));
+        Assert.Equal((free - 1) + " free messages left today.", GameFixture.Label(Chat + "CTNameDialog_input_lb"));
+        ChatHome();
+    }
+
+    void OpenSetting()
+    {
+        ChatIdle();
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn91_Setting"));
+        Assert.True(game.Opened("Setting(Clone)"));
+        ChatIdle();
+    }
+
+    /// <summary>Types a code into the CD key dialog (opened from the settings) and taps Exchange.</summary>
+    void Redeem(string code)
+    {
+        Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_CDK"));
+        Assert.True(game.Opened("CDKeyDialog(Clone)"));
+        GameFixture.Type("CDKeyDialog(Clone)/CDKeyDialog_Input_CDK", code);
+        Assert.True(GameFixture.Click("CDKeyDialog(Clone)/CDKeyDialog_Btn_Exchange"));
+    }
+
+    static int Horns() { return Manager<PackageMgr>.GetIns().GetList().Where(p => p.resId == 71901).Sum(p => p.count); }
+
+    [Fact]
+    public void Job81_ACdKeyGivesItsItemsOnce()
+    {
+        int horns = Horns();
+        OpenSetting();
+        Redeem("WELCOME2026");
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Redeemed."));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("CDKeyDialog(Clone)")));
+        Assert.True(game.StepUntil(() => Horns() == horns + 2));
+        ChatHome();
+    }
+
+    [Fact]
+    public void Job82_AUsedOrUnknownCdKeyIsRefusedAndAnEmptyOneIsNotSent()
+    {
+        int horns = Horns();
+        OpenSetting();
+        Redeem("WELCOME2026");
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That code was used already."));
+        GameFixture.Type("CDKeyDialog(Clone)/CDKeyDialog_Input_CDK", "NOSUCHCODE");
+        Assert.True(GameFixture.Click("CDKeyDialog(Clone)/CDKeyDialog_Btn_Exchange"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such code."));
+        int sent = game.Sent(10480).Count;
+        GameFixture.Type("CDKeyDialog(Clone)/CDKeyDialog_Input_CDK", "");
+        Assert.True(GameFixture.Click("CDKeyDialog(Clone)/CDKeyDialog_Btn_Exchange"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Please enter the text."));
+        game.Step(0.5f);
+        Assert.Equal(sent, game.Sent(10480).Count);
+        Assert.Equal(horns, Horns());
+        Assert.True(GameFixture.Click("CDKeyDialog(Clone)/CDKeyDialog_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("CDKeyDialog(Clone)")));
+        ChatHome();
+    }
+
+    [Fact]
+    public void Job83_FeedbackTypedInTheSettingsIsSent()
+    {
+        OpenSetting();
+        Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_Opinion"));
+        Assert.True(game.Opened("Feedback(Clone)"));
+        int sent = game.Sent(10470).Count;
+        // Nothing typed: the window refuses it and sends nothing.
+        Assert.True(GameFixture.Click("Feedback(Clone)/Feedback_Btn_Exchange"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Please enter the text."));
+        Assert.Equal(sent, game.Sent(10470).Count);
+        GameFixture.Type("Feedback(Clone)/Feedback_Input_Content", "The boss hits too hard");
+        Assert.True(GameFixture.Click("Feedback(Clone)/Feedback_Btn_Exchange"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Thanks for your feedback."));
+        Assert.True(game.StepUntil(() => game.Server.Feedback.LastOrDefault() == "The boss hits too hard"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Feedback(Clone)")));
+        ChatHome();
+    }
+
+    [Fact]
+    public void Job84_MusicIsSwitchedOffAndOnInTheSettingsAndKept()
+    {
+        string key = LocalData.Instance().Status;
+        int before = PlayerPrefs.GetInt(key);
+        OpenSetting();
+        Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_MusicSwitch"));
+        Assert.Equal(1 - before, PlayerPrefs.GetInt(key));
+        AudioSource[] sources = ((AudioListener)UnityEngine.Object.FindObjectOfType(typeof(AudioListener))).gameObject.GetComponents<AudioSource>();
+        Assert.All(sources, a => Assert.Equal(before == 0, a.mute));
+        Assert.Equal(before == 0, GameFixture.Shown("Setting(Clone)/Setting_text_MusicClose"));
+        Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_MusicSwitch"));
+        Assert.Equal(before, PlayerPrefs.GetInt(key));
+        Assert.All(sources, a => Assert.Equal(before != 0, a.mute));
+        ChatHome();
+    }
+
+    void Say(string text)
+    {
+        game.Step(2);   // the dialog closed last goes (and stops listening) 1.8 s after it hides
+        Assert.True(GameFixture.Click(Chat + "chatting_NameDialog_input_lb"));
+        Assert.True(game.Opened("ChattingDialog(Clone)"));
+        GameFixture.Type("ChattingDialog(Clone)/ChattingDialog_Input", text);
+        Assert.True(GameFixture.Click("ChattingDialog(Clone)/ChattingDialog_Btn_Exchange"));
+    }
+
+    [Fact]
+    public void Job85_AnEmptyMessageIsNotSentAndHornsAreUsedWhenTheFreeMessagesAreGone()
+    {
+        ChatIdle();
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn7_Talk"));
+        Assert.True(game.Opened("Chatting(Clone)"));
+        ChatIdle();
+        int sent = game.Sent(12003).Count;
+        Say("   ");
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "输入错误，请重新输入。"));
+        Assert.Equal(sent, game.Sent(12003).Count);
+
+        // The free messages of the day go first, then each message takes a horn from the bag.
+        int free = PlayerInfo.GetIns().chatFreeTimes, horns = Horns();
+        Assert.True(free + horns > 0);
+        for (int i = 0; i < free + horns; i++)
+        {
+            if (i > 0) Say("Message " + i);
+            else
+            {
+                GameFixture.Type("ChattingDialog(Clone)/ChattingDialog_Input", "Message 0");
+                Assert.True(GameFixture.Click("ChattingDialog(Clone)/ChattingDialog_Btn_Exchange"));
+            }
+            Assert.True(game.StepUntil(() => !GameFixture.Shown("ChattingDialog(Clone)")));
+            Assert.True(game.StepUntil(() => Manager<ChatMgr>.GetIns().GetList().Last().content == " Message " + i + " "));
+        }
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().chatFreeTimes == 0 && Horns() == 0));
+        Assert.Equal("Use a horn to speak.", GameFixture.Label(Chat + "CTNameDialog_input_lb"));
+        // With neither, speaking offers horns for sale instead of the dialog.
+        Assert.True(GameFixture.Click(Chat + "chatting_NameDialog_input_lb"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.False(GameFixture.Shown("ChattingDialog(Clone)"));
+        Assert.Equal("You have no horns. Buy some?", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        game.Step(1);
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
+        ChatHome();
+    }
+}
