@@ -70,6 +70,9 @@ namespace UnityEngine
         /// <summary>Runs one frame of the given length in seconds (scaled by Time.timeScale).</summary>
         public static void Step(float seconds)
         {
+            // What the host did between frames (a tap, a typed line) belongs to the frame before:
+            // the objects it destroyed are gone before this frame starts anything.
+            DestroyDue();
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.frameCount++;
@@ -98,6 +101,11 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in now)
                 if (mb.started && Live(mb)) Guard(() => mb.CallMessage("LateUpdate"));
 
+            DestroyDue();
+        }
+
+        static void DestroyDue()
+        {
             foreach (KeyValuePair<Object, float> d in destroys.ToArray())
                 if (d.Value <= Time.time) { destroys.Remove(d); Guard(() => d.Key.DestroyNow()); }
         }
