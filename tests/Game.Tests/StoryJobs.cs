@@ -63,17 +63,23 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
     }
 
+    /// <summary>From the home page: the story, then the first stage's window.</summary>
+    void OpenFirstStage()
+    {
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
+        Assert.True(game.Opened("Society(Clone)"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "b_140001/SubLeversItem_Btn_Type") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Story + "b_140001/SubLeversItem_Btn_Type"));
+        Assert.True(game.Opened("SocietyChild(Clone)"));
+    }
+
     [Fact]
     public void Job42_AStageFightPlaysItsBattleToTheEndAndShowsTheRewardsAndTheStar()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         long silver = long.Parse(GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
         long energy = long.Parse(GameServer.Json.Text(game.Server.Players.ByUserId("player1").Player["curforce"]));
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
-        Assert.True(game.Opened("Society(Clone)"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "b_140001/SubLeversItem_Btn_Type") && !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click(Story + "b_140001/SubLeversItem_Btn_Type"));
-        Assert.True(game.Opened("SocietyChild(Clone)"));
+        OpenFirstStage();
         int sent = game.Sent(10190).Count;
         Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
         // The battle script (11000) plays against the stage's monster on the engine loop to its end.
@@ -106,11 +112,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         long silver = long.Parse(GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
         long energy = long.Parse(GameServer.Json.Text(game.Server.Players.ByUserId("player1").Player["curforce"]));
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
-        Assert.True(game.Opened("Society(Clone)"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "b_140001/SubLeversItem_Btn_Type") && !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click(Story + "b_140001/SubLeversItem_Btn_Type"));
-        Assert.True(game.Opened("SocietyChild(Clone)"));
+        OpenFirstStage();
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         // The sweep button of the starred tier: as many fights as the energy pays for (5 each), fewer than the fights left today.
         long count = System.Math.Min(energy / 5, 9);
