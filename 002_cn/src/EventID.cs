@@ -91,7 +91,7 @@ public static class EventID
     public const int SESSION_TALK = 10460;                      // was MESSENGERENUM/SESSION_TALK
     public const int SESSION_BUGSUBMIT = 10470;                 // was MESSENGERENUM/SESSION_BUGSUBMIT
     public const int SESSION_CDKEY_EXCHANGE = 10480;            // was MESSENGERENUM/SESSION_CDKEY_EXCHANGE
-    public const int SESSION_VIPGET = 10490;                    // was MESSENGERENUM/SESSION_VIPGET
+    public const int SESSION_VIPGET = 10490;                    // was MESSENGERENUM/SESSION_VIPGET, EventType/VIP_GetAwardDelegate
     public const int SESSION_USEPROP = 10491;                   // was MESSENGERENUM/SESSION_USEPROP
     public const int SESSION_UPDATE_USER_INFO = 10500;          // was MESSENGERENUM/SESSION_UPDATE_USER_INFO, MSG_ID/MSG_ID_UPDATEPLAYERINFO_SC, MsgIDDefine/UPDATE_INFO_SUCC, NotificationNames/CLIENT_Rechange
     public const int ADDSOUL = 10510;                           // was NoticeType/AddSoul
@@ -151,7 +151,7 @@ public static class EventID
     public const int SESSION_ADVENTURE = 12100;                 // was MESSENGERENUM/SESSION_ADVENTURE
     public const int TOWER_PREVIEW_UPDATE = 12110;              // was SendMessageKeys/TOWER_PREVIEW_UPDATE
     public const int TOWER_COMLETE_UPDATE = 12111;              // was SendMessageKeys/TOWER_COMLETE_UPDATE
-    public const int ONeventRequestvipMessage = 14002;          // was ProtocoMsg/ONeventRequestvipMessage
+    public const int ONeventRequestvipMessage = 14002;          // was ProtocoMsg/ONeventRequestvipMessage, EventType/VIP_UpgradeAwardItemDelegate
     public const int ID_HANDAYDAYUPDATE = 14003;                // was MessageID/ID_HANDAYDAYUPDATE
     public const int ID_NOTICEINFO = 14004;                     // was MessageID/ID_NOTICEINFO
     public const int CLIENT_Power = 14007;                      // was MSG_ID/MSG_ID_POWERINFO_SC, NotificationNames/CLIENT_Power
@@ -190,8 +190,6 @@ public static class EventID
     public const int CrossErrMsg = 20025;                       // was EventName/CrossErrMsg
     public const int FollowerUpdateFinished = 20026;            // was EventName/FollowerUpdateFinished
     public const int BEGINNERS_GUIDE_DROP_CLOSE = 20027;        // was EventType/BEGINNERS_GUIDE_DROP_CLOSE
-    public const int VIP_GetAwardDelegate = 20031;              // was EventType/VIP_GetAwardDelegate
-    public const int VIP_UpgradeAwardItemDelegate = 20032;      // was EventType/VIP_UpgradeAwardItemDelegate
     public const int ENTER_GAME_RET = 20033;                    // was Events/ENTER_GAME_RET
     public const int LOGIN_RET = 20034;                         // was Events/LOGIN_RET
     public const int ENCOUNTER_ERROR = 20035;                   // was FlagDefine/ENCOUNTER_ERROR

@@ -675,7 +675,7 @@ public partial class Session : MonoBehaviour
 
 	private static void HandleEquipMake(string cmd)
 	{
-		Messenger.Broadcast(10150);
+		Messenger.Broadcast(10150, int.Parse(jsonData["instid"].ToString()));
 	}
 
 	private static void HandleEquipSale(string cmd)

@@ -13,8 +13,8 @@ public class VipPrivilegeEvent : BaseEvent
     void Start()
     {
         wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_VIP_PRIVILEGE) as VipPrivilegeWnd;
-        Messenger.AddListener(EventID.VIP_UpgradeAwardItemDelegate, HandIsGotVipPrivilegeAward);
-        Messenger.AddListener(EventID.VIP_GetAwardDelegate, UpdateShow);
+        Messenger.AddListener(EventID.ONeventRequestvipMessage, HandIsGotVipPrivilegeAward);
+        Messenger.AddListener(EventID.SESSION_VIPGET, UpdateShow);
         StartCoroutine(ResetPanelClip());
         awardItemName = "AwardItem(Clone)".ToCharArray();
         if (!Manager<VipPriviligeMgr>.GetIns().Loaded)
@@ -105,8 +105,8 @@ public class VipPrivilegeEvent : BaseEvent
 
     void OnCloseClick()
     {
-        Messenger.RemoveListener(EventID.VIP_GetAwardDelegate, UpdateShow);
-        Messenger.RemoveListener(EventID.VIP_UpgradeAwardItemDelegate, HandIsGotVipPrivilegeAward);
+        Messenger.RemoveListener(EventID.SESSION_VIPGET, UpdateShow);
+        Messenger.RemoveListener(EventID.ONeventRequestvipMessage, HandIsGotVipPrivilegeAward);
         WndMgr.Instance().CloseWnd(WndID.WND_ID_VIP_PRIVILEGE);
     }
 

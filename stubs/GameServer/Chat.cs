@@ -5,6 +5,10 @@
 // relays it; an empty one is refused.
 // CD keys (replies.json "cdkeys"): 10480 {cdkey} gives the code's prop once per player; an unknown or used code
 // is refused. Feedback: 10470 {bug} keeps the text (Feedback); an empty one is refused.
+// Recharge (replies.json "recharge"): 14059 lists the tiers; 14000 {resid,index} makes an unpaid order (Orders) of
+// the tier's money and gold for the pay SDK; a wrong resid or index is refused.
+// VIP gifts (replies.json "vip"): 14002 tells the levels claimed; 10490 {index} gives a level's gold once, for a
+// level the player has reached (pushed as 10500).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -16,6 +20,10 @@ namespace GameServer
         readonly HashSet<string> usedCdKeys = new HashSet<string>();
         /// <summary>The feedback texts received, in order.</summary>
         public readonly List<string> Feedback = new List<string>();
+        /// <summary>The recharge orders made (14000), unpaid until the pay platform says otherwise.</summary>
+        public readonly List<JObj> Orders = new List<JObj>();
+        JObj Recharge() { return (JObj)config["recharge"]; }
+        readonly HashSet<string> vipGot = new HashSet<string>();
 
         static long Horns(Account a) { JObj p = a.Props.Find(x => Num(x["resid"]) == Horn); return p == null ? 0 : Num(p["count"]); }
 
@@ -43,6 +51,42 @@ namespace GameServer
                     if (!usedCdKeys.Add(a.PlayerId + "/" + code)) return "cdKeyUsed";
                     StartProps(ctx);
                     GiveProp(a, Num(gift["resid"]), Num(gift["count"]), ctx);
+                    return null;
+                }
+                case "rechargeList":    // 14059: the tiers of replies.json "recharge"
+                    ctx.Out["rewardGolds"] = Recharge()["rewardGolds"];
+                    ctx.Out["resId"] = Recharge()["resId"];
+                    return null;
+                case "rechargeOrder":   // 14000 {resid, index, ...}: an order for the tier, paid later through the SDK
+                {
+                    var tiers = Recharge()["rewardGolds"] as List<object>;
+                    long index;
+                    if (!Json.TryLong(ctx.Req["index"], out index) || index < 0 || index >= tiers.Count
+                        || Json.Text(ctx.Req["resid"]) != Json.Text(Recharge()["resId"])) return "badRecharge";
+                    var tier = (JObj)tiers[(int)index];
+                    var order = new JObj();
+                    order["orderId"] = a.PlayerId + "-" + (Orders.Count + 1);
+                    order["money"] = tier["recharge"];
+                    order["gold"] = Num(tier["receive"]) + Num(tier["reward"]);
+                    order["paid"] = false;
+                    Orders.Add(order);
+                    foreach (string k in new[] { "orderId", "money", "gold" }) ctx.Out[k] = order[k];
+                    return null;
+                }
+                case "vipInfo":     // 14002: per VIP level from 1, 1 when its gift was claimed
+                {
+                    var got = new List<object>();
+                    for (int lv = 1; lv <= Num(a.Player["maxVipLevel"]); lv++) got.Add(vipGot.Contains(a.PlayerId + "/" + lv) ? 1 : 0);
+                    ctx.Out["vipInfo"] = got;
+                    return null;
+                }
+                case "vipGet":      // 10490 {index}: the level's gift of gold, once, up to the player's VIP level
+                {
+                    var gifts = (List<object>)((JObj)config["vip"])["gold"];
+                    long lv;
+                    if (!Json.TryLong(ctx.Req["index"], out lv) || lv < 1 || lv >= gifts.Count || lv > Num(a.Player["viplv"])) return "vipTooLow";
+                    if (!vipGot.Add(a.PlayerId + "/" + lv)) return "alreadyClaimed";
+                    a.Player["gold"] = Num(a.Player["gold"]) + Num(gifts[(int)lv]);
                     return null;
                 }
                 case "feedback":    // 10470 {bug}

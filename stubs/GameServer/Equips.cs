@@ -7,7 +7,8 @@
 // its silver (10620, 10500); the stand-in doesn't roll the client's success rate: a valid awakening succeeds.
 // Inlaying (10120) puts each gem named into its empty hole (up to the piece's "holes") out of the player's materials
 // (10593/10592) and sends the piece (10590); removing (10130) takes the gem out of a hole back into the materials
-// for replies.json "equipGems" removeCost silver (10593, 10590, 10500).
+// for replies.json "equipGems" removeCost silver (10593, 10590, 10500). Forging (10150) takes a pattern's materials
+// and silver (replies.json "equipForge") and adds its piece (10570, 10593/10592, 10500); short materials are refused.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -129,6 +130,32 @@ namespace GameServer
                     m["count"] = Num(m["count"]) + 1;
                     MaterialsChanged(a, new List<JObj> { m }, ctx);
                     ctx.Out["equip"] = RenderItem("equip", e, ctx);
+                    return null;
+                }
+                case "forgeEquip":   // 10150 {resid (the pattern), equipId}
+                {
+                    var rule = (config["equipForge"] as JObj)?[Json.Text(ctx.Req["resid"])] as JObj;
+                    if (rule == null) return "noMaterials";
+                    var used = new List<JObj>();
+                    var need = (JObj)rule["materials"];
+                    foreach (string k in need.Keys)
+                    {
+                        JObj m = a.Materials.Find(x => Json.Text(x["resid"]) == k);
+                        if (m == null || Num(m["count"]) < Num(need[k])) return "noMaterials";
+                        used.Add(m);
+                    }
+                    long cost = Num(rule["silver"]);
+                    if (Num(a.Player["silver"]) < cost) return "notEnoughSilver";
+                    a.Player["silver"] = Num(a.Player["silver"]) - cost;
+                    foreach (JObj m in used) m["count"] = Num(m["count"]) - Num(need[Json.Text(m["resid"])]);
+                    MaterialsChanged(a, used, ctx);
+                    var e = new JObj();
+                    var made = (JObj)rule["equip"];
+                    foreach (string k in made.Keys) e[k] = made[k];
+                    e["instid"] = a.NewInstId(); e["follower"] = 0;
+                    a.Equips.Add(e);
+                    ctx.Out["equip"] = RenderItem("equip", e, ctx);
+                    ctx.Out["instid"] = e["instid"];
                     return null;
                 }
             }

@@ -543,9 +543,9 @@ namespace GameServer
                     return DoBag(action, ctx);
                 case "toggleInfo": case "toggleRush": case "toggleSweep":
                     return DoToggle(action, ctx);
-                case "sellEquips": case "upgradeEquip": case "awakenSkill": case "inlayGems": case "removeGem":
+                case "sellEquips": case "upgradeEquip": case "awakenSkill": case "inlayGems": case "removeGem": case "forgeEquip":
                     return DoEquip(action, ctx);
-                case "hornCount": case "checkHorn": case "chat": case "cdKey": case "feedback":
+                case "hornCount": case "checkHorn": case "chat": case "cdKey": case "feedback": case "rechargeList": case "rechargeOrder": case "vipInfo": case "vipGet":
                     return DoChat(action, ctx);
                 default:
                     Write("replies.json names an unknown action: " + action);

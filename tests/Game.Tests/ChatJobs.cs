@@ -182,4 +182,79 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
         ChatHome();
     }
+
+    [Fact]
+    public void Job86_TheRechargeListShowsAndAPurchaseGoesToUcPayUnpaid()
+    {
+        int gold = PlayerInfo.GetIns().gold;
+        ChatIdle();
+        Assert.True(GameFixture.Click("PlayerInfo(Clone)/playerInfo_btn_money"));
+        Assert.True(game.Opened("Recharge(Clone)"));
+        // The tiers come from the server (14059), the next VIP level's gift from the Recharge table.
+        Assert.True(game.StepUntil(() => GameFixture.Shown("Recharge(Clone)/AwardUITable/AwardItem1")));
+        const string Tier = "Recharge(Clone)/RechargeUITable/RechargeItem(Clone)1/";
+        Assert.True(game.StepUntil(() => GameFixture.Label(Tier + "price1_Recharge") == "30"));
+        Assert.Equal(("300", "30"), (GameFixture.Label(Tier + "price2_Recharge"), GameFixture.Label(Tier + "price3_Recharge")));
+        Assert.Equal("[[00F050]]Horn", GameFixture.Label("Recharge(Clone)/AwardUITable/AwardItem1/AwardItem_Label_Name"));
+
+        // Buying asks the server for an order (14000), then the UC SDK's pay takes it and answers unpaid.
+        int orders = game.Server.Orders.Count;
+        Assert.True(GameFixture.Click(Tier + "Recharge_RechargeButton1"));
+        Assert.True(game.StepUntil(() => game.Server.Orders.Count == orders + 1));
+        Assert.Contains("\"index\":1,", game.Sent(14000).Last().Text);
+        Assert.True(game.StepUntil(() => Manager<RechargeVo>.GetIns().orderId == game.Server.Orders.Last()["orderId"].ToString()));
+        Assert.Equal("30", Manager<RechargeVo>.GetIns().money);
+        game.Step(1);
+        Assert.Equal(gold, PlayerInfo.GetIns().gold);
+        Assert.Equal(gold.ToString(), GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold"));
+        Assert.True(GameFixture.Click("Recharge(Clone)/Recharge_CloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Recharge(Clone)")));
+        ChatHome();
+    }
+
+    [Fact]
+    public void Job87_TheVipPrivilegesShowFromTheTopBar()
+    {
+        ChatIdle();
+        Assert.True(GameFixture.Click("PlayerInfo(Clone)/PlayerInfo_Btn_Vip"));
+        Assert.True(game.Opened("VipPrivilege(Clone)"));
+        const string Vip1 = "VipPrivilege(Clone)/VIPDropPanelUIGrid/VIPItem(Clone)01/";
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip1 + "VipItemGetAwardBtn1")));
+        Assert.Equal("[[FFA000]]Gold", GameFixture.Label(Vip1 + "VipItemAwardUITable/1AwardItem(Clone)/AwardItem_Label_Name"));
+        Assert.Equal("50", GameFixture.Label(Vip1 + "VipItemAwardUITable/1AwardItem(Clone)/AwardItem_Label_Num"));
+        Assert.Equal("VIP1 perks\n", GameFixture.Label(Vip1 + "VipItemAwardLabel"));
+        Assert.Equal("Spend more to keep it: [d5090a]" + Math.Max(0, 100 - PlayerInfo.GetIns().totalconsume), GameFixture.Label(Vip1 + "ViplvPromoteOrRetainTip"));
+        // The first-recharge gift (the Recharge table's row 400200) shows above the levels.
+        Assert.Equal("[[00F050]]Horn", GameFixture.Label("VipPrivilege(Clone)/VipRechargeAwardUITable/0AwardItem(Clone)/AwardItem_Label_Name"));
+        Assert.True(GameFixture.Click("VipPrivilege(Clone)/VipPrivilege_CloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("VipPrivilege(Clone)")));
+        ChatHome();
+    }
+
+    [Fact]
+    public void Job88_TenDrawsWithoutTheGoldOfferRechargeInsteadOfDrawing()
+    {
+        int gold = PlayerInfo.GetIns().gold;
+        Assert.True(gold < 1800);   // the top tier's ten draws cost 1800 gold, checked by the client
+        ChatIdle();
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Market"));
+        Assert.True(game.Opened("Market(Clone)"));
+        ChatIdle();
+        int sent = game.Sent(14013).Count;
+        Assert.True(GameFixture.Click("Market(Clone)/Market_Item_RecruitItme1/Market_Btn_TenRecruitItme1"));
+        Assert.True(game.Opened("RechargeDialog(Clone)"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("RechargeDialog(Clone)/RechargeDialogAwardUITable/AwardItem1/AwardItem_Label_Name") == "[[00F050]]Horn"));
+        Assert.Equal("VIP2至尊奖励", GameFixture.Label("RechargeDialog(Clone)/RechargeDialogAwardTitleLabel"));
+        Assert.Equal(sent, game.Sent(14013).Count);
+        // Its recharge button leads to the recharge window, in place of the dialog.
+        game.Step(1);
+        Assert.True(GameFixture.Click("RechargeDialog(Clone)/RechargeDialog_Btn_Recruit"));
+        Assert.True(game.Opened("Recharge(Clone)"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("RechargeDialog(Clone)")));
+        Assert.True(game.StepUntil(() => GameFixture.Label("Recharge(Clone)/RechargeUITable/RechargeItem(Clone)0/price1_Recharge") == "6"));
+        Assert.True(GameFixture.Click("Recharge(Clone)/Recharge_CloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Recharge(Clone)")));
+        Assert.Equal(gold, PlayerInfo.GetIns().gold);
+        ChatHome();
+    }
 }

@@ -199,4 +199,43 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
         game.Step(1);
     }
+
+    [Fact]
+    public void Job35_ForgingAPatternWithItsOreMakesTheSteelSword()
+    {
+        int silver = PlayerInfo.GetIns().silver;
+        OpenEquipment();
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_forgeBtn"));
+        game.Step(0.5f);
+        // The forge tab lists the player's patterns (14027); the pattern's forge button opens the forge window.
+        string row = Equip + "Equipment_obj_forgeTabel/0ForgeItem(Clone)/";
+        Assert.True(GameFixture.Click(row + "Equipment_btn_forgeBtn"));
+        Assert.True(game.Opened("Forge(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        const string F = "Forge(Clone)/";
+        Assert.Equal("[[00A6FF]]Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
+        Assert.Equal("[[00FF00]]5/3", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
+        Assert.Equal("[[00FF00]]150", GameFixture.Label(F + "Forge_Lable_MaterialNum3"));
+        Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
+        // The reply's instid (10150) shows the new piece once the 10570 push has added it; the forge window closes.
+        Assert.True(game.Opened("EquipmentInfo(Clone)"));
+        Assert.Equal("[[00A6FF]]Steel Sword", GameFixture.Label("EquipmentInfo(Clone)/EquipInfo_text_Name"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Forge(Clone)")));
+        Assert.Contains("\"resid\":71701", game.Sent(10150).Single().Text);
+        Assert.Equal(2, Manager<MaterialMgr>.GetIns().GetMaterial(71601).count);   // 10593: 3 of the 5 ore used
+        Assert.Null(Manager<PatternMgr>.GetIns().GetPattern(71701));                // 10592: the pattern used up
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 150).ToString()));
+        Assert.True(GameFixture.Click("EquipmentInfo(Clone)/1_EquipInfo_btn_closeBt"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("EquipmentInfo(Clone)")));
+
+        // The pattern is gone: the server refuses another forge of it with its tip, and nothing changes.
+        SessionMgr.Instance().SendEquipMake(71701, 0);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough materials to forge."));
+        Assert.Equal(2, Manager<MaterialMgr>.GetIns().GetMaterial(71601).count);
+        Assert.Equal(silver - 150, PlayerInfo.GetIns().silver);
+
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
 }
