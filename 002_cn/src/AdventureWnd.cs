@@ -196,6 +196,7 @@ public class AdventureWnd : BaseWnd
 		GameTools.EventClick("Adventure_JackPotSMItem_btn", wndObject, "OnJackPotSMClick");
 		GameTools.EventClick("Adventure_Soul_btn", wndObject, "OnSoulSMClick");
 		GameTools.EventClick("Adventure_MysteriousShop_btn", wndObject, "OnMysteriousShopClick");
+		GameTools.EventClick("Adventure_LotterySMItem_btn", wndObject, "OnLotterySMClick");
 		
 		
 		// Same grid object as trainingSMGrid. UITrainingSelect is added to it so SetItemBtnActive
@@ -2098,6 +2099,8 @@ public class AdventureWnd : BaseWnd
 			return objMysteriousShopItemLg;
 		case ItemType.TurnSoul:
 			return objTurnSoulItemLg;
+		case ItemType.Lottery:
+			return objLotteryItemLg;
 		default:
 			return null;
 		}

@@ -40,8 +40,8 @@ public class InforEvent : BaseEvent
         WndMgr.Instance().SetShowing(true);
         Messenger.AddListener<List<RewardVO>>(EventID.REWARD_BOX, OnGetBoxInfo);
         Messenger.AddListener(EventID.SESSION_LETTER_GET, OnLetterGetDelegate);
-        Messenger.AddListener<int, int>(EventID.LETTER_UPDATE, OnLetterUpdate);
-        Messenger.AddListener<int>(EventID.SEND_MESSAGE_ADD, OnAddLetterDelegate);
+        Messenger.AddListener<int, int>(EventID.MODREDPOINT, OnLetterUpdate);
+        Messenger.AddListener<int>(EventID.ADDREDPOINT, OnAddLetterDelegate);
 
         info_panel = GameTools.GetGameObject("infor_panel", gameObject);
         rewardParent = info_panel.transform.Find("Stretch_Top").gameObject;
@@ -138,8 +138,8 @@ public class InforEvent : BaseEvent
         base.Close();
         Messenger.RemoveListener<List<RewardVO>>(EventID.REWARD_BOX, OnGetBoxInfo);
         Messenger.RemoveListener(EventID.SESSION_LETTER_GET, OnLetterGetDelegate);
-        Messenger.RemoveListener<int, int>(EventID.LETTER_UPDATE, OnLetterUpdate);
-        Messenger.RemoveListener<int>(EventID.SEND_MESSAGE_ADD, OnAddLetterDelegate);
+        Messenger.RemoveListener<int, int>(EventID.MODREDPOINT, OnLetterUpdate);
+        Messenger.RemoveListener<int>(EventID.ADDREDPOINT, OnAddLetterDelegate);
     }
 
     /// <summary>

@@ -50,23 +50,25 @@ public class SocietyChildEvent : BaseEvent
 		fightCount2 = GameTools.GetComponent<UILabel> ("soc_fight2_count", wnd.GetWndGameObject ());
 		fightCount3 = GameTools.GetComponent<UILabel> ("soc_fight3_count", wnd.GetWndGameObject ());
 
-		// This registers wnd.InitToggle directly. Close removes that same delegate, so wnd must
-		// still be set when Close runs.
-		Messenger.AddListener(EventID.NetToggleData ,wnd.InitToggle);
+		// 10034 carries the chapter id; InitToggle drops it and redraws wnd, so wnd must still be set
+		// when a reply arrives.
+		Messenger.AddListener<int>(EventID.NetToggleData, InitToggle);
 
 		Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfoSucc);
-		Messenger.AddListener(EventID.ENEMYBUY_SUCC, EnemyBuySucc);
+		Messenger.AddListener(EventID.SESSION_ENERGY_BUY, EnemyBuySucc);
         Messenger.AddListener(EventID.REFRESH_TOGGLE_TIME_SUCC, RefreshToggleTimeSucc);
 
         Messenger.AddListener<int>(EventID.EventToggleUpdate, UpdateToggleInfo);
 
-		Messenger.AddListener (EventID.OPEN_BAG, Open);
+		Messenger.AddListener (EventID.SESSION_USEPROP, Open);
 
 		WndMgr.Instance().SetShowing(true);
 		// The cooldown is polled every 0.1s for as long as this object lives.
 		InvokeRepeating ("GetDataCircle", 0, 0.1f);
 		
 	}
+
+	void InitToggle(int chapterID) { wnd.InitToggle(); }
 
 	void LoadSucc()
 	{
@@ -81,15 +83,15 @@ public class SocietyChildEvent : BaseEvent
 	{
 		base.Close ();
 		
-		Messenger.RemoveListener(EventID.NetToggleData ,wnd.InitToggle);
+		Messenger.RemoveListener<int>(EventID.NetToggleData, InitToggle);
 
 		Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfoSucc);
-		Messenger.RemoveListener(EventID.ENEMYBUY_SUCC, EnemyBuySucc);
+		Messenger.RemoveListener(EventID.SESSION_ENERGY_BUY, EnemyBuySucc);
 		Messenger.RemoveListener(EventID.REFRESH_TOGGLE_TIME_SUCC, RefreshToggleTimeSucc);
 
         Messenger.RemoveListener<int>(EventID.EventToggleUpdate, UpdateToggleInfo);
 
-		Messenger.RemoveListener (EventID.OPEN_BAG, Open);
+		Messenger.RemoveListener (EventID.SESSION_USEPROP, Open);
 		
 	}
 
@@ -349,7 +351,7 @@ public class SocietyChildEvent : BaseEvent
     void onLoadBag()
     {
         // This listener removes itself, so each bag load triggers BuyPhysic only once.
-        Messenger.RemoveListener(EventID.REFRESH_BAG, onLoadBag);
+        Messenger.RemoveListener(EventID.NetBagData, onLoadBag);
         BuyPhysic();
     }
 
@@ -359,7 +361,7 @@ public class SocietyChildEvent : BaseEvent
         // requested first and this method runs again on REFRESH_BAG.
         if (!Manager<PackageMgr>.GetIns().Loaded)
         {
-            Messenger.AddListener(EventID.REFRESH_BAG, onLoadBag);
+            Messenger.AddListener(EventID.NetBagData, onLoadBag);
             SessionMgr.Instance().SendGetBagInfoRQ();
             return;
         }

@@ -240,7 +240,7 @@ public class VipPrivilegeWnd : PopWndBase {
         changeObjDic.Add(goHaveGotAward.name, goHaveGotAward);
 
         GameObject goAwardBtn = GameTools.GetGameObject("VipItemGetAwardBtn", obj);
-        goAwardBtn.GetComponent<UIButtonMessage>().target = wndObject;
+        GameTools.EventClick(goAwardBtn, wndObject, "OnGetAwardClick");
         goAwardBtn.name = goAwardBtn.name + index;
         changeObjDic.Add(goAwardBtn.name, goAwardBtn);
 

@@ -5,6 +5,17 @@
 // A blessing beyond the gold or the count and an award taken already or above the level are refused.
 // Meals (10302 info, 10301 eat) give "meal".energy once at lunch (12-14 h) and once at dinner (18-20 h) of a
 // day, by this machine's clock as the client's; eating outside those hours or twice is refused.
+// The lottery wheel (12008 info, 12009 {index}, 0-based) gives the prize of the card drawn ("lottery".prizes: gold
+// 71907 and silver 71910 as money, 10500, anything else into the bag, 10630/10650), "lottery".draws a day; a card
+// taken already or a draw beyond the count is refused. The jackpot ("jackpot") runs on the pool's clock ("clock":
+// the time it reads when the stand-in starts; none = this machine's): 14037 tells the pool, 14039 {index, type}
+// takes a bet on a stat (type 1 between times[0] and times[1]) or changes it (type 2-4, each once, in its own
+// window after a bet) and pushes the pool (14040); 14038 the last round's top three. A bet outside its window or
+// twice in one is refused. The soul sale (14053 {resid,count}) turns souls into soul ("soulPrices", as the client's
+// Follower table prices them) and pushes the souls left (10520/10530); the mysterious shop ("shop": 14054 info,
+// 14056 refresh for "refreshCost" gold, "refreshes" a day, to the next of "sets"; 14057 {resid}) sells each item of
+// the set once for its soul price (10630/10650 the item, 10500 the soul left, 14058 the item taken); too little
+// soul or gold, an item taken, or a refresh beyond the count is refused.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -13,7 +24,25 @@ namespace GameServer
 {
     public sealed partial class GameServerStandIn
     {
-        sealed class AdventureState { public int Blessings; public HashSet<int> AwardsTaken = new HashSet<int>(); public DateTime Lunch, Dinner; }
+        sealed class AdventureState
+        {
+            public int Blessings; public HashSet<int> AwardsTaken = new HashSet<int>(); public DateTime Lunch, Dinner;
+            public HashSet<int> Cards = new HashSet<int>(); public DateTime DrawDay;            // lottery cards taken on DrawDay
+            public int Choice; public int[] Signed = new int[4];                                // jackpot bet and the windows used
+            public int ShopSet, Refreshes; public HashSet<int> Exchanged = new HashSet<int>(); // mysterious shop
+        }
+        readonly DateTime poolStarted = DateTime.Now;
+
+        /// <summary>The jackpot's clock: "jackpot".clock (HH:mm) when the stand-in started, running since; else this machine's.</summary>
+        DateTime PoolNow(JObj jp)
+        {
+            TimeSpan t;
+            string clock = Json.Text(jp["clock"]);
+            if (clock == null || !TimeSpan.TryParse(clock, out t)) return DateTime.Now;
+            return poolStarted.Date + t + (DateTime.Now - poolStarted);
+        }
+
+        static long UnixMs(DateTime local) { return new DateTimeOffset(local).ToUnixTimeMilliseconds(); }
         readonly ConditionalWeakTable<Account, AdventureState> adventure = new ConditionalWeakTable<Account, AdventureState>();
 
         string DoAdventure(string action, Ctx ctx)
@@ -24,8 +53,83 @@ namespace GameServer
             var costs = fortune["costs"] as List<object> ?? new List<object>();
             var awards = cfg["levelAwards"] as List<object> ?? new List<object>();
             DateTime now = DateTime.Now;
+            JObj lot = cfg["lottery"] as JObj ?? new JObj(), jp = cfg["jackpot"] as JObj ?? new JObj(), shop = cfg["shop"] as JObj ?? new JObj();
+            var prizes = lot["prizes"] as List<object> ?? new List<object>();
+            if (s.DrawDay != now.Date) { s.DrawDay = now.Date; s.Cards.Clear(); }
+            DateTime pool = PoolNow(jp);
+            var times = new List<long>();
+            foreach (object o in jp["times"] as List<object> ?? new List<object>()) times.Add(UnixMs(pool.Date + TimeSpan.Parse(Json.Text(o))));
+            var sets = shop["sets"] as List<object> ?? new List<object>();
+            var items = sets.Count == 0 ? new List<object>() : sets[s.ShopSet % sets.Count] as List<object>;
             switch (action)
             {
+                case "luckDraw":     // 12009 {index}: the prize of that card
+                {
+                    long i = Num(ctx.Req["index"]);
+                    if (i < 0 || i >= prizes.Count || s.Cards.Contains((int)i)) return "alreadyClaimed";
+                    if (s.Cards.Count >= Num(lot["draws"])) return "noDrawsLeft";
+                    s.Cards.Add((int)i);
+                    JObj prize = prizes[(int)i] as JObj;
+                    StartProps(ctx);
+                    string resid = Json.Text(prize["resid"]);
+                    if (resid == "71907") a.Player["gold"] = Num(a.Player["gold"]) + Num(prize["count"]);
+                    else if (resid == "71910") a.Player["silver"] = Num(a.Player["silver"]) + Num(prize["count"]);
+                    else GiveProp(a, prize["resid"], Num(prize["count"]), ctx);
+                    break;
+                }
+                case "poolBet":      // 14039 {index, type}
+                {
+                    long stat = Num(ctx.Req["index"]), type = Num(ctx.Req["type"]), t = UnixMs(pool);
+                    if (stat < 1 || stat > 4 || type < 1 || type > 4 || times.Count < 5) return "notBetTime";
+                    if (t < times[(int)type - 1] || t > times[(int)type] || (type > 1 && s.Signed[0] == 0)) return "notBetTime";
+                    if (s.Signed[type - 1] == 1) return "alreadyClaimed";
+                    s.Signed[type - 1] = 1;
+                    s.Choice = (int)stat;
+                    break;
+                }
+                case "soulSale":     // 14053 {resid, count}
+                {
+                    string resid = Json.Text(ctx.Req["resid"]);
+                    long n = Num(ctx.Req["count"]), price = Num((cfg["soulPrices"] as JObj)?[resid ?? ""]);
+                    JObj soul = a.Souls.Find(x => Json.Text(x["resid"]) == resid);
+                    if (soul == null || price <= 0) return "badFollower";
+                    if (n < 1 || Num(soul["count"]) < n) return "notEnoughSouls";
+                    soul["count"] = Num(soul["count"]) - n;
+                    var deleted = new List<object>();
+                    var updated = new List<JObj>();
+                    if (Num(soul["count"]) == 0) { a.Souls.Remove(soul); deleted.Add(soul["resid"]); } else updated.Add(soul);
+                    a.Player["goldSoul"] = Num(a.Player["goldSoul"]) + price * n;
+                    ctx.Out["soulValue"] = price * n;
+                    ctx.Out["deletedSouls"] = deleted;
+                    ctx.Out["updatedSouls"] = RenderList("soul", updated, ctx);
+                    break;
+                }
+                case "mysteryRefresh": // 14056: the next set, for gold
+                {
+                    if (s.Refreshes >= Num(shop["refreshes"])) return "noRefreshes";
+                    if (Num(a.Player["gold"]) < Num(shop["refreshCost"])) return "notEnoughGold";
+                    a.Player["gold"] = Num(a.Player["gold"]) - Num(shop["refreshCost"]);
+                    s.Refreshes++;
+                    s.ShopSet++;
+                    s.Exchanged.Clear();
+                    items = sets.Count == 0 ? new List<object>() : sets[s.ShopSet % sets.Count] as List<object>;
+                    break;
+                }
+                case "mysteryExchange": // 14057 {resid}
+                {
+                    int i = items.FindIndex(o => Json.Text((o as JObj)["resid"]) == Json.Text(ctx.Req["resid"]));
+                    if (i < 0 || s.Exchanged.Contains(i)) return "alreadyClaimed";
+                    JObj it = items[i] as JObj;
+                    if (Num(a.Player["goldSoul"]) < Num(it["soul"])) return "notEnoughSoul";
+                    a.Player["goldSoul"] = Num(a.Player["goldSoul"]) - Num(it["soul"]);
+                    s.Exchanged.Add(i);
+                    StartProps(ctx);
+                    GiveProp(a, it["resid"], Num(it["count"]), ctx);
+                    var got = new JObj();
+                    got["resid"] = it["resid"]; got["num"] = it["count"]; got["isDrawed"] = 1;
+                    ctx.Out["exchanged"] = new List<object> { got };
+                    break;
+                }
                 case "eat":          // 10301: the meal of the hour
                 {
                     bool lunch = now.Hour >= 12 && now.Hour < 14;
@@ -67,6 +171,44 @@ namespace GameServer
             ctx.Out["award"] = taken;
             ctx.Out["lunch"] = s.Lunch == now.Date ? 1 : 0;   // mealInfo (10302)
             ctx.Out["dinner"] = s.Dinner == now.Date ? 1 : 0;
+            var cards = new List<object>();                   // luckInfo (12008), luckDraw (12009)
+            for (int i = 0; i < prizes.Count; i++)
+            {
+                var c = new JObj();
+                c["resid"] = (prizes[i] as JObj)["resid"]; c["count"] = (prizes[i] as JObj)["count"]; c["get"] = s.Cards.Contains(i) ? 1 : 0;
+                cards.Add(c);
+            }
+            ctx.Out["cards"] = cards;
+            ctx.Out["isDraw"] = s.Cards.Count >= Num(lot["draws"]) ? 1 : 0;
+            var bets = new List<long>();                      // poolInfo (14037), poolBet (14039, 14040), poolTop (14038)
+            foreach (object o in jp["bets"] as List<object> ?? new List<object>()) bets.Add(Num(o));
+            while (bets.Count < 4) bets.Add(0);
+            if (s.Choice > 0) bets[s.Choice - 1]++;
+            long all = Math.Max(1, bets[0] + bets[1] + bets[2] + bets[3]);
+            var shares = new List<object>();
+            foreach (long b in bets) shares.Add(b * 100 / all);
+            bool drawn = times.Count == 5 && UnixMs(pool) > times[4];
+            long luck = drawn ? Num(jp["luckType"]) : 0;
+            ctx.Out["currentGold"] = jp["gold"];
+            ctx.Out["top3"] = jp["top3"];
+            ctx.Out["percent"] = all;
+            ctx.Out["currentTime"] = UnixMs(pool);
+            ctx.Out["choice"] = s.Choice;
+            ctx.Out["luckType"] = luck;
+            ctx.Out["rank"] = shares;
+            ctx.Out["signType"] = new List<object> { s.Signed[0], s.Signed[1], s.Signed[2], s.Signed[3] };
+            ctx.Out["timeStamp"] = times.ConvertAll(x => (object)x);
+            ctx.Out["reward"] = luck > 0 && luck == s.Choice ? Num(jp["gold"]) / bets[(int)luck - 1] : 0;
+            var shown = new List<object>();                   // mysteryShop (14054), mysteryRefresh (14056)
+            for (int i = 0; i < items.Count; i++)
+            {
+                var it = new JObj();
+                it["resId"] = (items[i] as JObj)["resid"]; it["count"] = (items[i] as JObj)["count"]; it["isDrawed"] = s.Exchanged.Contains(i) ? 1 : 0;
+                shown.Add(it);
+            }
+            ctx.Out["items"] = shown;
+            ctx.Out["refreshCount"] = s.Refreshes;
+            ctx.Out["leftTime"] = Num(shop["refreshMs"]);
             return null;
         }
     }

@@ -1,12 +1,14 @@
 // Part of the stand-in for the game's servers (plain, local): world chat. 12001 tells the horns (prop 71901) in
 // the bag; 12003 checks a message may go out: a free chat time of the day is used first (player.chatFreeTimes,
 // pushed with 10500), else a horn is taken from the bag; with neither, send is 0. A message on the chat server
-// (12005 {content}) is relayed as a 12005 push to every chat connection signed in with 12006, as a chat server
-// relays it; an empty one is refused.
+// (12005 {content}) is relayed to every chat connection signed in with 12006, as a chat server relays it: as the
+// 12005 answer to its sender, as a 12002 broadcast (the home page's ticker) to the others; an empty one is refused.
 // CD keys (replies.json "cdkeys"): 10480 {cdkey} gives the code's prop once per player; an unknown or used code
 // is refused. Feedback: 10470 {bug} keeps the text (Feedback); an empty one is refused.
 // Recharge (replies.json "recharge"): 14059 lists the tiers; 14000 {resid,index} makes an unpaid order (Orders) of
-// the tier's money and gold for the pay SDK; a wrong resid or index is refused.
+// the tier's money and gold for the pay SDK; a wrong resid or index is refused. Paid(orderId) is the pay platform's
+// notice that an order was paid: its gold is credited once and "recharge".paidPushes go to the player's game
+// connections (10500 with the new gold, 14033 with the message shown).
 // VIP gifts (replies.json "vip"): 14002 tells the levels claimed; 10490 {index} gives a level's gold once, for a
 // level the player has reached (pushed as 10500).
 using System.Collections.Generic;
@@ -17,6 +19,7 @@ namespace GameServer
     {
         const int Horn = 71901;
         readonly List<Conn> chatConns = new List<Conn>();
+        readonly List<Conn> gameConns = new List<Conn>();
         readonly HashSet<string> usedCdKeys = new HashSet<string>();
         /// <summary>The feedback texts received, in order.</summary>
         public readonly List<string> Feedback = new List<string>();
@@ -26,6 +29,30 @@ namespace GameServer
         readonly HashSet<string> vipGot = new HashSet<string>();
 
         static long Horns(Account a) { JObj p = a.Props.Find(x => Num(x["resid"]) == Horn); return p == null ? 0 : Num(p["count"]); }
+
+        /// <summary>The pay platform's notice that the order was paid: credits its gold once and pushes it to the player.
+        /// False for an unknown or already paid order.</summary>
+        public bool Paid(string orderId)
+        {
+            var messages = new List<object>();
+            Account a;
+            lock (Players.Sync)
+            {
+                JObj order = Orders.Find(o => Json.Text(o["orderId"]) == orderId);
+                if (order == null || (bool)order["paid"]) return false;
+                order["paid"] = true;
+                a = Players.ByPlayerId(Num(order["playerId"]));
+                a.Player["gold"] = Num(a.Player["gold"]) + Num(order["gold"]);
+                var ctx = new Ctx { Account = a };
+                ctx.Out["gold"] = order["gold"];
+                foreach (object p in (List<object>)Recharge()["paidPushes"]) messages.Add(Fill(p, ctx));
+            }
+            List<Conn> to;
+            lock (gameConns) to = gameConns.FindAll(c => c.Account == a);
+            foreach (Conn c in to) foreach (object m in messages) { try { Send(c, m); } catch (System.Exception) { } }
+            Write("order " + orderId + " paid");
+            return true;
+        }
 
         string DoChat(string action, Ctx ctx)
         {
@@ -69,6 +96,7 @@ namespace GameServer
                     order["money"] = tier["recharge"];
                     order["gold"] = Num(tier["receive"]) + Num(tier["reward"]);
                     order["paid"] = false;
+                    order["playerId"] = a.PlayerId;
                     Orders.Add(order);
                     foreach (string k in new[] { "orderId", "money", "gold" }) ctx.Out[k] = order[k];
                     return null;
@@ -110,7 +138,7 @@ namespace GameServer
                     push["content"] = content;
                     List<Conn> to;
                     lock (chatConns) to = chatConns.FindAll(c => c.Account != null);
-                    foreach (Conn c in to) { try { Send(c, push); } catch (System.Exception) { } }
+                    foreach (Conn c in to) { try { push["cmd"] = c == ctx.Conn ? 12005 : 12002; Send(c, push); } catch (System.Exception) { } }
                     return null;
                 }
             }

@@ -9,6 +9,10 @@
 // (10593/10592) and sends the piece (10590); removing (10130) takes the gem out of a hole back into the materials
 // for replies.json "equipGems" removeCost silver (10593, 10590, 10500). Forging (10150) takes a pattern's materials
 // and silver (replies.json "equipForge") and adds its piece (10570, 10593/10592, 10500); short materials are refused.
+// A pattern that reforges a piece (usesEquip) also takes the piece named by equipId (10580); one worn or holding a
+// gem is refused. An upgrade's levels follow "levelsPerUpgrade" in turn (more than one is a fly-up, 10595).
+// Composing (10140) turns "equipCompose" need x count of a material into count of its goal (10593/10592, 10591 for
+// a new one); selling patterns (10163) pays "paperSale" silver each (10593/10592, 10500); short counts are refused.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -50,9 +54,14 @@ namespace GameServer
                     long lv = Num(e["lv"]), cost = Num(up?["costPerLevel"]) * lv;
                     if (lv >= Num(a.Player["lv"])) return "badEquip";
                     if (Num(a.Player["silver"]) < cost) return "notEnoughSilver";
+                    var steps = up?["levelsPerUpgrade"] as List<object>;
+                    long n = Num(e["upgrades"]), levels = steps == null || steps.Count == 0 ? 1 : Num(steps[(int)(n % steps.Count)]);
+                    levels = System.Math.Min(levels, Num(a.Player["lv"]) - lv);
                     a.Player["silver"] = Num(a.Player["silver"]) - cost;
-                    e["lv"] = lv + 1;
-                    e["property1"] = Num(e["property1"]) + Num(up?["property1Step"]);
+                    e["upgrades"] = n + 1;
+                    e["lv"] = lv + levels;
+                    e["property1"] = Num(e["property1"]) + Num(up?["property1Step"]) * levels;
+                    ctx.Out["flyUp"] = levels;
                     ctx.Out["equip"] = RenderItem("equip", e, ctx);
                     return null;
                 }
@@ -144,11 +153,20 @@ namespace GameServer
                         if (m == null || Num(m["count"]) < Num(need[k])) return "noMaterials";
                         used.Add(m);
                     }
+                    JObj spent = null;   // the piece the pattern reforges (equipId), if it names one
+                    if (rule["usesEquip"] != null)
+                    {
+                        spent = a.Equips.Find(x => Json.Text(x["instid"]) == Json.Text(ctx.Req["equipId"]));
+                        if (spent == null || Num(spent["resid"]) != Num(rule["usesEquip"])) return "noMaterials";
+                        if (Num(spent["follower"]) != 0) return "equipInUse";
+                        for (int h = 1; h <= 3; h++) if (Num(spent["hole" + h]) != 0) return "equipInUse";
+                    }
                     long cost = Num(rule["silver"]);
                     if (Num(a.Player["silver"]) < cost) return "notEnoughSilver";
                     a.Player["silver"] = Num(a.Player["silver"]) - cost;
                     foreach (JObj m in used) m["count"] = Num(m["count"]) - Num(need[Json.Text(m["resid"])]);
                     MaterialsChanged(a, used, ctx);
+                    if (spent != null) { a.Equips.Remove(spent); ctx.Out["usedEquips"] = new List<object> { spent["instid"] }; }
                     var e = new JObj();
                     var made = (JObj)rule["equip"];
                     foreach (string k in made.Keys) e[k] = made[k];
@@ -156,6 +174,36 @@ namespace GameServer
                     a.Equips.Add(e);
                     ctx.Out["equip"] = RenderItem("equip", e, ctx);
                     ctx.Out["instid"] = e["instid"];
+                    return null;
+                }
+                case "composeMaterial":   // 10140 {resid, count}: count x need of resid make count of its goal
+                {
+                    var rule = (config["equipCompose"] as JObj)?[Json.Text(ctx.Req["resid"])] as JObj;
+                    long count = Num(ctx.Req["count"]);
+                    if (rule == null || count <= 0) return "notEnoughItems";
+                    JObj m = a.Materials.Find(x => Json.Text(x["resid"]) == Json.Text(ctx.Req["resid"]));
+                    if (m == null || Num(m["count"]) < Num(rule["need"]) * count) return "notEnoughItems";
+                    m["count"] = Num(m["count"]) - Num(rule["need"]) * count;
+                    var changed = new List<JObj> { m };
+                    JObj goal = a.Materials.Find(x => Num(x["resid"]) == Num(rule["goal"]));
+                    if (goal == null)
+                    {
+                        goal = new JObj(); goal["resid"] = rule["goal"]; goal["count"] = count; a.Materials.Add(goal);
+                        ctx.Out["addedMaterials"] = new List<object> { RenderItem("soul", goal, ctx) };
+                    }
+                    else { goal["count"] = Num(goal["count"]) + count; changed.Add(goal); }
+                    MaterialsChanged(a, changed, ctx);
+                    return null;
+                }
+                case "sellPaper":   // 10163 {resid, count}: patterns sold at replies.json "paperSale" silver each
+                {
+                    object price = (config["paperSale"] as JObj)?[Json.Text(ctx.Req["resid"])];
+                    long count = Num(ctx.Req["count"]);
+                    JObj m = a.Materials.Find(x => Json.Text(x["resid"]) == Json.Text(ctx.Req["resid"]));
+                    if (price == null || m == null || count <= 0 || Num(m["count"]) < count) return "notEnoughItems";
+                    m["count"] = Num(m["count"]) - count;
+                    a.Player["silver"] = Num(a.Player["silver"]) + Num(price) * count;
+                    MaterialsChanged(a, new List<JObj> { m }, ctx);
                     return null;
                 }
             }

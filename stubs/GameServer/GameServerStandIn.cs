@@ -254,6 +254,7 @@ namespace GameServer
             var conn = new Conn { Kind = kind, Id = id };
             Write(conn.Tag + " connected");
             if (kind == "chat") lock (chatConns) chatConns.Add(conn);
+            if (kind == "game") lock (gameConns) gameConns.Add(conn);
             try
             {
                 c.NoDelay = true;
@@ -277,6 +278,7 @@ namespace GameServer
             {
                 Forget(c);
                 lock (chatConns) chatConns.Remove(conn);
+                lock (gameConns) gameConns.Remove(conn);
                 Write(conn.Tag + " closed");
             }
         }
@@ -527,23 +529,43 @@ namespace GameServer
                 }
                 case "recruit": case "breakOut": case "trainInfo": case "train": case "trainKeep": case "inherit":
                     return DoDisciple(action, ctx);
+                case "changeEquip": case "bestEquip": case "changeSkill": case "extraLineup":
+                    return DoLineup(action, ctx);
                 case "buyEnergy": case "useProp": case "gloryExchange": case "rename":
                     return DoLeader(action, ctx);
                 case "landing": case "daySign": case "openGift": case "rebate": case "luckCard":
                     return DoLanding(action, ctx);
                 case "shopInfo": case "shopBuy":
                     return DoMarket(action, ctx);
-                case "fortuneInfo": case "fortune": case "levelAwardInfo": case "levelAward": case "mealInfo": case "eat":
+                case "fortuneInfo": case "fortune": case "levelAwardInfo": case "levelAward": case "mealInfo": case "eat": case "luckInfo": case "luckDraw": case "poolInfo": case "poolBet": case "poolTop": case "soulSale": case "mysteryShop": case "mysteryRefresh": case "mysteryExchange":
                     return DoAdventure(action, ctx);
                 case "recruitInfo": case "recruitOne": case "recruitSeries":
                     return DoRecruit(action, ctx);
+                case "bossInfo": case "bossCase": case "bossRush": case "bossRevive": case "bossStrongRevive":
+                    return DoBoss(action, ctx);
+                case "suppressInfo": case "suppressFight":
+                    return DoSuppress(action, ctx);
+                case "huntInfo": case "huntWish": case "huntRewards": case "huntClaim": case "huntList": case "huntJudge": case "huntCatch": case "huntRelease":
+                    return DoHunt(action, ctx);
                 case "arrayPrepare": case "arrayChallenge": case "arrayBrick": case "arrayQuit":
                     return DoBrokenArray(action, ctx);
+                case "swordInfo": case "swordLook": case "swordCollect":
+                    return DoSwordTomb(action, ctx);
+                case "residueInfo": case "residueHolders": case "residueRefresh": case "residueCompose":
+                    return DoResidue(action, ctx);
                 case "seriesOpen": case "boxPreview":
                     return DoBag(action, ctx);
-                case "toggleInfo": case "toggleRush": case "toggleSweep":
+                case "letters": case "letterGet": case "inviteRefuse": case "inviteAgree":
+                    return DoMail(action, ctx);
+                case "societyList":
+                    return DoFriends(action, ctx);
+                case "auctionInfo": case "myBids": case "auctionRecord": case "bid":
+                    return DoAuction(action, ctx);
+                case "collection":
+                    return DoMap(action, ctx);
+                case "toggleInfo": case "toggleRush": case "toggleSweep": case "chapterForce": case "toggleRefresh":
                     return DoToggle(action, ctx);
-                case "sellEquips": case "upgradeEquip": case "awakenSkill": case "inlayGems": case "removeGem": case "forgeEquip":
+                case "sellEquips": case "upgradeEquip": case "awakenSkill": case "inlayGems": case "removeGem": case "forgeEquip": case "composeMaterial": case "sellPaper":
                     return DoEquip(action, ctx);
                 case "hornCount": case "checkHorn": case "chat": case "cdKey": case "feedback": case "rechargeList": case "rechargeOrder": case "vipInfo": case "vipGet":
                     return DoChat(action, ctx);
@@ -686,8 +708,8 @@ namespace GameServer
                 case "it":
                 {
                     if (ctx.Item == null) return 0;
-                    if (rest == "skillIds") return OwnedIds(Need(ctx).Skills, ctx.Item["instid"]);
-                    if (rest == "equipIds") return OwnedIds(Need(ctx).Equips, ctx.Item["instid"]);
+                    if (rest == "skillIds") return SlotIds(Need(ctx).Skills, ctx.Item["instid"], false);
+                    if (rest == "equipIds") return SlotIds(Need(ctx).Equips, ctx.Item["instid"], true);
                     if (rest == "inLineup") { long pos; return Json.TryLong(ctx.Item["position"], out pos) && pos >= 0; }
                     return ctx.Item[rest] ?? (object)0;
                 }
@@ -737,14 +759,6 @@ namespace GameServer
             }
             Write("replies.json: unknown placeholder ${" + name + "}");
             return null;
-        }
-
-        static List<object> OwnedIds(List<JObj> items, object ownerInstId)
-        {
-            var r = new List<object>();
-            string owner = Json.Text(ownerInstId);
-            foreach (var o in items) if (Json.Text(o["follower"]) == owner) r.Add(o["instid"]);
-            return r;
         }
 
         List<object> RenderList(string itemKind, List<JObj> items, Ctx ctx)

@@ -29,7 +29,10 @@ namespace GameServer
         public int OpenGiftDays;                                 // open-server gift days claimed (14104)
         public DateTime OpenGiftDate;                            // the day of the last gift claimed
         public HashSet<int> RebatesDrawn = new HashSet<int>();   // rebate milestones drawn (10227)
-        public JObj BrokenArray;                                  // the Broken Array tower: remainTimes, brokenStage, level fought (12110, 10038, 12111, 12112)
+        public List<object> Residues;                             // the residue chapters' manuals: skillresid, haveCompound, ownCount, worth, skill, residues (10037, 10270)
+        public int ResidueRefreshes;                              // the residue chapters' refreshes of the holders (10255)
+        public List<object> SwordRanks;                           // the Sword Tomb ranking, the player's own row with its stored silver (10039, 10292, 10290)
+        public JObj BrokenArray;                                  // the Broken Array tower: remainTimes, brokenStage, level fought, its board (12110, 10038, 12111, 12112)
         public int LuckCount;                                    // daily card flips left (10028)
         public HashSet<int> GiftsBought = new HashSet<int>();    // market gift packs bought, each once (10042, 10365)
         public long[] RecruitFreeAt = new long[3];               // market recruit tiers: unix ms of the next free draw (10043, 10061)

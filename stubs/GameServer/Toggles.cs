@@ -2,8 +2,12 @@
 // fought: resid, count, star, times) is kept in the per-run account. 10034 answers a chapter's stages and the
 // chapters' stars. A fight (10190) at a tier up to the next star takes the stage's energy, pays its silver and
 // experience (30% more a tier, as the client shows), records the star and pushes the battle script (11000), its
-// end (10810), the changed stage (10800) and the player (10500). A sweep (10191) repeats a cleared tier count
-// times for count x the energy. Too little energy, too many fights today or a stage not reached is refused.
+// end (10810), the changed stage (10800) and the player (10500); a lineup whose levels add up to less than the
+// stage's power loses instead (battle result 3, a battle script the lineup dies in): nothing is taken, paid or
+// recorded. A sweep (10191) repeats a cleared tier count times for count x the energy. Too little energy, too many
+// fights today or a stage not reached is refused. 10300 {chapter} gives a chapter's rewards once, when every stage
+// of it has three stars; 14051 {toggleId} buys a stage's fights of the day back for gold (the n-th time's price).
+// Actions: toggleInfo, toggleRush, toggleSweep, chapterForce, toggleRefresh.
 using System;
 using System.Collections.Generic;
 
@@ -37,18 +41,50 @@ namespace GameServer
         {
             Account a = Need(ctx);
             JObj req = ctx.Req;
-            if (action == "toggleInfo")   // 10034 {chapterId}: 0 = the chapter of the latest stage
+            if (action == "toggleInfo")   // 10034 {chapterId}: 0 = the latest chapter reached (the first, or the one after a chapter whose stages were all won)
             {
                 string chapter = Json.Text(req["chapterId"]);
                 if (chapter == null || chapter == "0")
                 {
                     chapter = null;
-                    foreach (string c in ((IReadOnlyList<string>)((config["toggles"] as JObj)?["chapters"] as JObj)?.Keys ?? new List<string>()))
-                        if (chapter == null || a.Toggles.Exists(t => Json.Text(Stage(t["resid"])?["chapter"]) == c)) chapter = c;
+                    var all = (config["toggles"] as JObj)?["chapters"] as JObj;
+                    foreach (string c in ((IReadOnlyList<string>)all?.Keys ?? new List<string>()))
+                        if (chapter == null || (all[chapter] as List<object>).TrueForAll(st => Fought(a, st) != null)) chapter = c;
                 }
                 if (chapter == null) return "badToggle";
                 ToggleOut(a, ctx, chapter);
                 ctx.Out["chapterId"] = long.Parse(chapter);
+                ctx.Out["isEat"] = a.Player.Has("eaten" + chapter) ? 1 : 0;
+                return null;
+            }
+            if (action == "chapterForce")   // 10300 {chapter}
+            {
+                string chapter = Json.Text(req["chapter"]) ?? "";
+                var rewards = (((config["toggles"] as JObj)?["rewards"] as JObj)?[chapter]) as List<object>;
+                if (rewards == null) return "badToggle";
+                if (ChapterStars(a, chapter) < 3) return "notAllStars";
+                if (a.Player.Has("eaten" + chapter)) return "alreadyClaimed";
+                a.Player["eaten" + chapter] = 1;
+                StartProps(ctx);
+                foreach (JObj r in rewards)
+                    if (Num(r["resid"]) == 71907 || Num(r["resid"]) == 71910) Give(a, r["resid"], r["count"]); else GiveProp(a, r["resid"], Num(r["count"]), ctx);
+                return null;
+            }
+            if (action == "toggleRefresh")   // 14051 {toggleId}: today's fights back, for gold
+            {
+                JObj st = Stage(req["toggleId"]), t = Fought(a, req["toggleId"]);
+                var costs = (config["toggles"] as JObj)?["refreshCosts"] as List<object> ?? new List<object>();
+                if (st == null || t == null || Num(t["count"]) < Num(st["frequency"])) return "badToggle";
+                if (Num(t["times"]) >= costs.Count) return "noMoreRefreshes";
+                long cost = Num(costs[(int)Num(t["times"])]);
+                if (Num(a.Player["gold"]) < cost) return "notEnoughGold";
+                a.Player["gold"] = Num(a.Player["gold"]) - cost;
+                t["count"] = 0; t["times"] = Num(t["times"]) + 1;
+                ToggleOut(a, ctx, Json.Text(st["chapter"]));
+                var changed = new JObj();
+                foreach (string k in t.Keys) changed[k] = t[k];
+                changed["perfectId"] = ctx.Out["perfectId"]; changed["chapterStars"] = ctx.Out["chapterStars"];
+                ctx.Out["toggle"] = changed;
                 return null;
             }
             // 10190 {toggleid, hardState}; 10191 {toggleid, hardState, count}
@@ -62,6 +98,18 @@ namespace GameServer
             if ((t0 == null ? 0 : Num(t0["count"])) + count > Num(stage["frequency"])) return "noFightsLeft";
             long energy = Num(stage["energy"]) * count;
             if (Num(a.Player["curforce"]) < energy) return "notEnoughEnergy";
+            long power = 0;
+            foreach (var f in a.Followers) if (Pos(f) >= 0) power += Num(f["lv"]);
+            if (action == "toggleRush" && power < Num(stage["power"]))   // lost: nothing changes
+            {
+                ctx.Out["lost"] = 1; ctx.Out["battleResult"] = 3; ctx.Out["silver"] = 0; ctx.Out["exp"] = 0; ctx.Out["star"] = star;
+                ctx.Out["totalCount"] = t0 == null ? 0 : t0["count"];
+                var none = new List<object>();
+                foreach (var f in a.Followers) if (Pos(f) >= 0) { var fe = new JObj(); fe["resid"] = f["resid"]; fe["lv"] = f["lv"]; fe["exp"] = 0; none.Add(fe); }
+                ctx.Out["followers"] = none;
+                return null;
+            }
+            ctx.Out["won"] = 1; ctx.Out["battleResult"] = 1;
             if (t0 == null) { t0 = new JObj(); t0["resid"] = Num(req["toggleid"]); t0["count"] = 0; t0["star"] = 0; t0["times"] = 0; a.Toggles.Add(t0); }
             long silver = (long)Math.Round(Num(stage["silver"]) * (1 + 0.3 * tier)) * count, exp = Num(stage["exp"]) * count;
             a.Player["curforce"] = Num(a.Player["curforce"]) - energy;

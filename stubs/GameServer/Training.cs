@@ -1,10 +1,11 @@
 // Part of the stand-in for the game's servers (plain, local): the training hub's Broken Array tower. Its per-run
 // state is kept in the account (BrokenArray: remainTimes, brokenStage, level). 12110 tells the challenges left
 // today, the round and the three levels' rewards (replies.json "brokenArray"); a challenge (10038 {index} 1-3)
-// takes one of the day's challenges and answers the level's line-up (index 0 answers the level being fought);
-// breaking a brick (12112 {index}) costs the round + 4 gold (as the client checks) and gives the level's reward
-// (gold/silver to the player, pushed as 10500); quitting (12111) ends the level. No challenge left, a brick with no
-// level being fought and too little gold are refused.
+// takes one of the day's challenges and answers the level's line-up, kept as the level's board (index 0 answers the
+// level being fought); breaking a stone brick (12112 {index}, type 2 on the board) costs the round + 4 gold (as the
+// client checks) and empties its cell; the last brick broken ends the level and gives its reward (gold/silver to
+// the player, pushed as 10500); quitting (12111) ends the level. No challenge left, a brick with no level being
+// fought, a cell that holds no stone and too little gold are refused.
 using System;
 using System.Collections.Generic;
 
@@ -41,18 +42,34 @@ namespace GameServer
                         if (Num(b["remainTimes"]) <= 0) return "noFightsLeft";
                         b["remainTimes"] = Num(b["remainTimes"]) - 1;
                         b["level"] = level = index;
+                        var board = new List<object>();
+                        foreach (object c in cfg["lineup"] as List<object> ?? new List<object>())
+                        {
+                            var cell = new JObj();
+                            foreach (string k in ((JObj)c).Keys) cell[k] = ((JObj)c)[k];
+                            board.Add(cell);
+                        }
+                        b["board"] = board;
                     }
-                    ctx.Out["boxList"] = cfg["lineup"] ?? new List<object>();
+                    ctx.Out["boxList"] = b["board"];
                     break;
                 case "arrayBrick":       // 12112 {index}
                 {
                     if (level == 0) return "noFightsLeft";
+                    var board = b["board"] as List<object>;
+                    if (index < 0 || index >= board.Count || Num(((JObj)board[(int)index])["type"]) != 2) return "badToggle";
                     long cost = Num(b["brokenStage"]) + 4;
                     if (Num(a.Player["gold"]) < cost) return "notEnoughGold";
                     a.Player["gold"] = Num(a.Player["gold"]) - cost;
-                    var r = rewards[(int)level - 1] as JObj ?? new JObj();
-                    Give(a, r["resid"], r["count"]);
-                    ctx.Out["obtainProp"] = new List<object> { r };
+                    ((JObj)board[(int)index])["type"] = 0;
+                    ctx.Out["obtainProp"] = new List<object>();
+                    if (board.TrueForAll(c => Num(((JObj)c)["type"]) == 0))
+                    {
+                        var r = rewards[(int)level - 1] as JObj ?? new JObj();
+                        Give(a, r["resid"], r["count"]);
+                        ctx.Out["obtainProp"] = new List<object> { r };
+                        b["level"] = 0;
+                    }
                     break;
                 }
                 case "arrayQuit":        // 12111

@@ -2,7 +2,8 @@
 // the engine stand-in's Java bridge where the host registers it. It is a sign-in service, not rebuilt:
 // login answers at the next frame with the success callback to the AndroidUCListener on Main, carrying a
 // session id made up for this run, which getSid returns; logout and exit answer with their callbacks.
-// Payment is billing: pay answers unpaid (no callback, nothing is credited).
+// Payment is billing: pay answers unpaid (no callback, nothing is credited). Only a test's own call (PayNextPaid)
+// makes the next pay answer paid: UC's server then tells the game server, here the call the test gave, the order id.
 using System;
 using UnityEngine;
 
@@ -37,8 +38,16 @@ public static class UCGameSdk
 
     public static void exitSDK() { Callback("androidUC_exitCallBack", ""); }
 
+    static Action<string> paidNotice;
+
+    /// <summary>Test only: the next pay answers paid, and UC's server's notice of the order id goes to the given call.</summary>
+    public static void PayNextPaid(Action<string> notifyGameServer) { paidNotice = notifyGameServer; }
+
     public static void pay(bool allowContinuousPay, float amount, int serverId, string roleId, string roleName, string grade, string customInfo, string notifyUrl)
     {
-        Debug.Log("UC pay " + amount + " for order " + customInfo + ": unpaid");
+        Action<string> notice = paidNotice;
+        paidNotice = null;
+        Debug.Log("UC pay " + amount + " for order " + customInfo + (notice == null ? ": unpaid" : ": paid"));
+        if (notice != null) notice(customInfo);
     }
 }

@@ -3,7 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 15: the adventure window (the bottom bar's Encounter): the God of Wealth, the level awards, the meals.</summary>
+/// <summary>Issue 15: the adventure window (the bottom bar's Encounter): the God of Wealth, the level awards, the meals,
+/// the lottery wheel, the jackpot, the soul sale and the mysterious shop.</summary>
 public partial class Jobs
 {
     const string Adv = "Adventure(Clone)/";
@@ -134,6 +135,168 @@ public partial class Jobs
             Assert.True(game.StepUntil(() => GameFixture.Tip() == "It is not meal time."));
             Assert.Equal(energy, PlayerInfo.GetIns().curforce);
         }
+        CloseAdventure();
+    }
+
+    const string Lot = Adv + "AdventureLGGrid/Adventure_Lottery(Clone)/";
+    const string Pot = Adv + "AdventureLGGrid/Adventure_JackPot(Clone)/";
+    const string Soul = Adv + "AdventureLGGrid/AdventureSoul(Clone)/";
+    const string Shop = Adv + "AdventureLGGrid/Adventure_MysteriousShop(Clone)/MysteriousShop_ExchangeTabel/";
+
+    [Fact]
+    public void Job63_TheLotteryWheelGivesTheCardDrawn()
+    {
+        OpenAdventure();
+        int gold = PlayerInfo.GetIns().gold;
+        // 12008: the eight prizes face up.
+        Tab("Adventure_LotterySMItem_btn");
+        Assert.True(game.StepUntil(() => GameFixture.Label(Lot + "AdventureLottery_Lbl_NameOrNum8") == "Gold"));
+        Assert.Equal("100", GameFixture.Label(Lot + "AdventureLottery_Lbl_Num8"));
+        Assert.Equal("Stamina Pill", GameFixture.Label(Lot + "AdventureLottery_Lbl_NameOrNum3"));
+        // The draw button turns the cards face down; the eighth card drawn (12009 {index:7}) gives 100 gold.
+        Assert.True(GameFixture.Click(Lot + "Adventure_Btn_LotteryBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Lot + "AdventureLottery_Btn_DeActive8")));
+        game.Step(3);
+        Assert.True(GameFixture.Click(Lot + "AdventureLottery_Btn_DeActive8"));
+        Assert.True(game.StepUntil(() => game.Sent(12009).Count > 0 && GameFixture.Shown(Lot + "AdventureLottery_Sprt_HaveReceive8")));
+        Assert.Equal("{\"cmd\":12009,\"index\":7}", game.Sent(12009).Last().Text);
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 100));
+        Assert.False(GameFixture.Shown(Lot + "AdventureLottery_Sprt_HaveReceive1"));
+        CloseAdventure();
+    }
+
+    [Fact]
+    public void Job64_ALotteryDrawBeyondTheDayIsRefused()
+    {
+        OpenAdventure();
+        int draws = game.Sent(12009).Count;
+        Tab("Adventure_LotterySMItem_btn");
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Lot + "AdventureLottery_Sprt_HaveReceive8")));
+        // The day's draw is taken: the draw button says so and nothing goes out.
+        Assert.True(GameFixture.Click(Lot + "Adventure_Btn_LotteryBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No draws left today."));
+        Assert.Equal(draws, game.Sent(12009).Count);
+        // The server refuses another card, and the card taken again.
+        SessionMgr.Instance().SendLuckDrow(0);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No draws left today." && game.Sent(12009).Count == draws + 1));
+        SessionMgr.Instance().SendLuckDrow(7);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
+        CloseAdventure();
+    }
+
+    [Fact]
+    public void Job65_AJackpotBetOnAStatShowsInThePoolAndTheTopThree()
+    {
+        OpenAdventure();
+        // 14037: the pool's 100000 gold over 99 bets; the pool's clock (09:30) is in the betting hours.
+        Tab("Adventure_JackPotSMItem_btn");
+        Assert.True(game.StepUntil(() => GameFixture.Label(Pot + "AdventureJackPot_Label_GoldPercent") == "1010" && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Pot + "AdventureJackPot_Btn_Bet"));
+        Assert.True(game.Opened("ChoosePackPotDialog(Clone)"));
+        game.Step(0.6f);
+        Assert.True(GameFixture.Click("ChoosePackPotDialog(Clone)/ChoosePackPotDialog_Btn_Attack"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You bet on 攻击."));
+        Assert.Equal("{\"cmd\":14039,\"index\":2,\"type\":1}", game.Sent(14039).Last().Text);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ChoosePackPotDialog(Clone)") && Manager<JackPotVo>.GetIns().choice == 2));
+        // The tab asked again shows the bet.
+        Tab("Adventure_JackPotSMItem_btn");
+        Assert.True(game.StepUntil(() => GameFixture.Label(Pot + "AdventureJackPot_Sprite_Selected") == "[00f050]攻击[-]" && !WndMgr.Instance().GetShowing()));
+        // The top three (14038): the last round's winners, the bets' shares with this one.
+        Assert.True(GameFixture.Click(Pot + "AdventureJackPot_Label_Top3"));
+        Assert.True(game.Opened("JackPotTopThree(Clone)"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("JackPotTopThree(Clone)/JackPotTopThree_Label_Name1") == "Lan"));
+        Assert.Equal("31%", GameFixture.Label("JackPotTopThree(Clone)/JackPotTopThree_Lbl_Attack"));
+        Assert.True(GameFixture.Click("JackPotTopThree(Clone)/JackPotTopThree_Collider"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("JackPotTopThree(Clone)")));
+        CloseAdventure();
+    }
+
+    [Fact]
+    public void Job66_AJackpotBetOutsideItsWindowIsRefused()
+    {
+        OpenAdventure();
+        int bets = game.Sent(14039).Count;
+        Tab("Adventure_JackPotSMItem_btn");
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Pot + "AdventureJackPot_Btn_Change") && !WndMgr.Instance().GetShowing()));
+        // A change before the first change window: the dialog says so and sends nothing.
+        Assert.True(GameFixture.Click(Pot + "AdventureJackPot_Btn_Change"));
+        Assert.True(game.Opened("ChoosePackPotDialog(Clone)"));
+        game.Step(0.6f);
+        Assert.True(GameFixture.Click("ChoosePackPotDialog(Clone)/ChoosePackPotDialog_Btn_Hp"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "未到改签时间"));
+        Assert.Equal(bets, game.Sent(14039).Count);
+        Assert.True(GameFixture.Click("ChoosePackPotDialog(Clone)/ChoosePackPotDialog_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ChoosePackPotDialog(Clone)") && !WndMgr.Instance().GetShowing()));
+        // The server refuses a second bet in the window and a change before its window.
+        SessionMgr.Instance().SendPoolSingInfo(1, 1);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
+        SessionMgr.Instance().SendPoolSingInfo(1, 2);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Bets are taken from 8:00 to 13:00."));
+        Assert.Equal(2, Manager<JackPotVo>.GetIns().choice);
+        CloseAdventure();
+    }
+
+    [Fact]
+    public void Job67_SoulsSoldBuyInTheMysteriousShop()
+    {
+        OpenAdventure();
+        if (Manager<SoulMgr>.GetIns().GetSoul(73400) == null) SessionMgr.Instance().SendObtainSoulInfo();   // as the lineup asks
+        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoul(73400) != null));
+        int souls = Manager<SoulMgr>.GetIns().GetSoul(73400).soulCount, soul = PlayerInfo.GetIns().soulValue;
+        // The soul sale: a Halberdier's soul sold (14053) gives 28 soul.
+        Tab("Adventure_Soul_btn");
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Soul + "AdventureSoul_tbl/b10000/condense_soul_btn")));
+        string row = Enumerable.Range(10000, 8).Select(n => Soul + "AdventureSoul_tbl/b" + n + "/").First(r => (GameFixture.Label(r + "condense_soul_name") ?? "").EndsWith("Halberdier"));
+        Assert.Equal("28", GameFixture.Label(row + "condense_num"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(row + "condense_soul_btn"));
+        Assert.True(game.Opened("DialogInput(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You gain 28 soul."));
+        Assert.Equal("{\"cmd\":14053,\"resid\":73400,\"count\":1}", game.Sent(14053).Last().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Label(row + "condense_soul_num") == (souls - 1).ToString()));
+        Assert.Equal((soul + 28).ToString(), GameFixture.Label(Soul + "AdventureSoul_count"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("DialogInput(Clone)") && !WndMgr.Instance().GetShowing()));
+        // The shop (14054) from the soul tab: an Energy Pill for 20 soul (14057) comes into the bag (10650), the soul left shows (10500, 14058).
+        int pills = Manager<PackageMgr>.GetIns().GetPropCount(71920);
+        Assert.True(GameFixture.Click(Soul + "AdventureSoul_btn"));
+        Assert.True(game.StepUntil(() => (GameFixture.Label(Shop + "1/MysteriousShop_Lable_ExchangeName") ?? "").EndsWith("Energy Pill") && !WndMgr.Instance().GetShowing()));
+        Assert.Equal("20", GameFixture.Label(Shop + "1/MysteriousShop_Lable_ExchangeNeedSoul"));
+        Assert.True(GameFixture.Click(Shop + "1/MysteriousShop_Btn_Exchange"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Exchanged."));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Shop + "1/MysteriousShop_Sprite_HaveExchangedIcon") && !GameFixture.Shown(Shop + "1/MysteriousShop_Btn_Exchange")));
+        Assert.Equal((soul + 8).ToString(), GameFixture.Label(Adv + "AdventureLGGrid/Adventure_MysteriousShop(Clone)/MysteriousShop_Label_HaveSoulCount"));
+        Assert.True(game.StepUntil(() => Manager<PackageMgr>.GetIns().GetPropCount(71920) == pills + 1));
+        CloseAdventure();
+    }
+
+    [Fact]
+    public void Job68_TheMysteriousShopRefusesTooLittleSoulAndRefreshesForGold()
+    {
+        OpenAdventure();
+        int asked = game.Sent(14057).Count, gold = PlayerInfo.GetIns().gold;
+        // The window opens on the jackpot tab (14037); the shop's tab once that has slid in.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Adv + "AdventureLGGrid/Adventure_JackPot(Clone)") && !WndMgr.Instance().GetShowing()));
+        Tab("Adventure_MysteriousShop_btn");
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Shop + "3/MysteriousShop_Btn_Exchange") && !WndMgr.Instance().GetShowing()));
+        // 500 soul for the Training Pill, more than the player has: a dialog offers the soul sale, nothing goes out.
+        Assert.True(GameFixture.Click(Shop + "3/MysteriousShop_Btn_Exchange"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.Equal("Not enough soul.", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.Equal(asked, game.Sent(14057).Count);
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
+        // The server refuses it too, and the item taken already.
+        SessionMgr.Instance().SendMysteriousShopExchange(71904);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough soul."));
+        SessionMgr.Instance().SendMysteriousShopExchange(71920);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
+        // A refresh (14056) takes 20 gold and brings the next set.
+        Assert.True(GameFixture.Click(Adv + "AdventureLGGrid/Adventure_MysteriousShop(Clone)/MysteriousShop_Btn_RefreshBtn"));
+        Assert.True(game.StepUntil(() => (GameFixture.Label(Shop + "1/MysteriousShop_Lable_ExchangeName") ?? "").EndsWith("Stamina Pill") && PlayerInfo.GetIns().gold == gold - 20));
+        Assert.False(GameFixture.Shown(Shop + "3"));
         CloseAdventure();
     }
 }

@@ -1,9 +1,11 @@
 using System;
 using System.Linq;
+using System.Net.Sockets;
+using GameServer;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 17: world chat, CD keys, feedback, settings, recharge.</summary>
+/// <summary>Issue 17: world chat and its ticker, CD keys, feedback, settings, recharge and VIP gifts, music.</summary>
 public partial class Jobs
 {
     const string Chat = "Chatting(Clone)/";
@@ -256,5 +258,119 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Recharge(Clone)")));
         Assert.Equal(gold, PlayerInfo.GetIns().gold);
         ChatHome();
+    }
+
+    [Fact]
+    public void Job89_AVipGiftIsClaimedOnceForALevelReached()
+    {
+        int gold = PlayerInfo.GetIns().gold;
+        ChatIdle();
+        Assert.True(GameFixture.Click("PlayerInfo(Clone)/PlayerInfo_Btn_Vip"));
+        Assert.True(game.Opened("VipPrivilege(Clone)"));
+        const string Vip = "VipPrivilege(Clone)/VIPDropPanelUIGrid/VIPItem(Clone)0";
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemGetAwardBtn1")));
+        // The rows offer the claim up to the highest level ever reached (12); the server gives only up to the
+        // present level (1) and refuses level 2.
+        Assert.True(GameFixture.Click(Vip + "2/VipItemGetAwardBtn2"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Your VIP level is too low."));
+        Assert.True(GameFixture.Shown(Vip + "2/VipItemGetAwardBtn2"));
+        Assert.Equal(gold, PlayerInfo.GetIns().gold);
+        Assert.True(GameFixture.Click(Vip + "1/VipItemGetAwardBtn1"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemHaveGotAwardSprite1")));
+        Assert.Contains("\"index\":1}", game.Sent(10490).Last().Text);
+        Assert.False(GameFixture.Shown(Vip + "1/VipItemGetAwardBtn1"));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 50));
+        Assert.Equal((gold + 50).ToString(), GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold"));
+        Assert.True(GameFixture.Click("VipPrivilege(Clone)/VipPrivilege_CloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("VipPrivilege(Clone)")));
+        // Opened again, the level shows claimed (14002) and offers no second claim.
+        ChatIdle();
+        Assert.True(GameFixture.Click("PlayerInfo(Clone)/PlayerInfo_Btn_Vip"));
+        Assert.True(game.Opened("VipPrivilege(Clone)"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemHaveGotAwardSprite1")));
+        Assert.False(GameFixture.Shown(Vip + "1/VipItemGetAwardBtn1"));
+        Assert.True(GameFixture.Click("VipPrivilege(Clone)/VipPrivilege_CloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("VipPrivilege(Clone)")));
+        ChatHome();
+    }
+
+    [Fact]
+    public void Job89a_ARechargePaidThroughUcIsCreditedByTheServerOnce()
+    {
+        int gold = PlayerInfo.GetIns().gold;
+        ChatIdle();
+        Assert.True(GameFixture.Click("PlayerInfo(Clone)/playerInfo_btn_money"));
+        Assert.True(game.Opened("Recharge(Clone)"));
+        const string Tier = "Recharge(Clone)/RechargeUITable/RechargeItem(Clone)1/";
+        Assert.True(game.StepUntil(() => GameFixture.Label(Tier + "price1_Recharge") == "30"));
+        // This pay answers paid: UC's server tells the game server, which credits 300 + 30 gold and pushes it.
+        UCGameSdk.PayNextPaid(orderId => game.Server.Paid(orderId));
+        Assert.True(GameFixture.Click(Tier + "Recharge_RechargeButton1"));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 330));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Paid: 330 gold."));
+        Assert.Equal((gold + 330).ToString(), GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold"));
+        Assert.True((bool)game.Server.Orders.Last()["paid"]);
+        // The next purchase answers unpaid again: an order, no gold.
+        int orders = game.Server.Orders.Count;
+        game.Step(1);
+        Assert.True(GameFixture.Click(Tier + "Recharge_RechargeButton1"));
+        Assert.True(game.StepUntil(() => game.Server.Orders.Count == orders + 1));
+        game.Step(1);
+        Assert.False((bool)game.Server.Orders.Last()["paid"]);
+        Assert.Equal(gold + 330, PlayerInfo.GetIns().gold);
+        Assert.True(GameFixture.Click("Recharge(Clone)/Recharge_CloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Recharge(Clone)")));
+        ChatHome();
+    }
+
+    [Fact]
+    public void Job89b_AnotherPlayersWorldMessageRunsInTheHomeTickerAndTheChat()
+    {
+        // Another player ("Friend", VIP 2) signs in to the chat server and speaks.
+        using (var other = new TcpClient(GameServerStandIn.Host, game.Server.ChatPort))
+        {
+            NetworkStream s = other.GetStream();
+            foreach (string json in new[] { "{\"cmd\":12006,\"playerId\":10002,\"areaId\":1,\"name\":\"Friend\",\"vipLevel\":2}",
+                                            "{\"cmd\":12005,\"content\":\" Hi from Friend \"}" })
+            {
+                byte[] b = Wire.EncodeClientFrame(json, game.Server.Key);
+                s.Write(b, 0, b.Length);
+                game.Step(0.2f);
+            }
+            Assert.True(game.StepUntil(() => GameFixture.Label("HomeCommon(Clone)/homecommon_chatContent").EndsWith("Hi from Friend")));
+            Assert.True(GameFixture.Shown("HomeCommon(Clone)/homecommon_chatobj"));
+            string ticker = GameFixture.Label("HomeCommon(Clone)/homecommon_chatContent");
+            Assert.Contains("Friend", ticker);
+            Assert.Contains("VIP2", ticker);
+            Assert.EndsWith("Hi from Friend", ticker);
+            // It runs up and hides after about 3 s.
+            Assert.True(game.StepUntil(() => !GameFixture.Shown("HomeCommon(Clone)/homecommon_chatobj"), 5));
+        }
+        ChatIdle();
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn7_Talk"));
+        Assert.True(game.Opened("Chatting(Clone)"));
+        ChatIdle();
+        Assert.Equal(("Friend", " Hi from Friend "), (Manager<ChatMgr>.GetIns().GetList().Last().name, Manager<ChatMgr>.GetIns().GetList().Last().content));
+        ChatHome();
+    }
+
+    static AudioSource Source(bool music)
+    {
+        AudioSource[] sources = ((AudioListener)UnityEngine.Object.FindObjectOfType(typeof(AudioListener))).gameObject.GetComponents<AudioSource>();
+        return sources.Single(a => a.loop == music);
+    }
+
+    [Fact]
+    public void Job89c_EachWindowChoosesItsMusicAndSounds()
+    {
+        ChatIdle();
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
+        Assert.True(game.Opened("Society(Clone)"));
+        // The home music fades out, then the society's fades in; the window's entry plays its sound.
+        Assert.True(game.StepUntil(() => Source(true).clip != null && Source(true).clip.name == "SocietyMusic" && Source(true).isPlaying, 10));
+        Assert.Equal("FaerieShow", Source(false).clip.name);
+        ChatIdle();
+        ChatHome();
+        Assert.True(game.StepUntil(() => Source(true).clip.name == "Default" && Source(true).isPlaying, 10));
     }
 }

@@ -238,4 +238,146 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
         game.Step(1);
     }
+
+    [Fact]
+    public void Job36_ComposingFiveSilkMakesAFineSilk()
+    {
+        OpenEquipment();
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_composeBtn"));
+        game.Step(0.6f);
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_CPsilkBtn"));
+        string silk = Equip + "Equipment_obj_composeTabel/1ComposeItem(Clone)/";
+        Assert.True(game.StepUntil(() => GameFixture.Label(silk + "Equipment_text_CPNum") == "11"));
+        // Iron ore (2 of the 5 a compose takes): the window shows the shortfall instead of the compose button.
+        string ore = Equip + "Equipment_obj_composeTabel/2ComposeItem(Clone)/";
+        Assert.Equal("缺少3个", GameFixture.Label(ore + "Equipment_text_CPNumLb"));
+        Assert.False(GameFixture.Shown(ore + "Equipment_Btn_CPCompose"));
+
+        // 11 silk make 2 fine silk at most; the dialog takes the count and 10140 sends it.
+        Assert.True(GameFixture.Click(silk + "Equipment_Btn_CPCompose"));
+        Assert.True(game.Opened("DialogInput(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.Equal("共可合成2个Fine Silk", GameFixture.Label("DialogInput(Clone)/DialogInput_Des"));
+        GameFixture.Type("DialogInput(Clone)/DialogInput_Input_Num", "2");
+        Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Ok"));
+        Assert.True(game.StepUntil(() => Manager<MaterialMgr>.GetIns().GetMaterial(71603)?.count == 2));
+        Assert.Contains("\"resid\":71602,\"count\":2", game.Sent(10140).Single().Text);
+        Assert.Equal(1, Manager<MaterialMgr>.GetIns().GetMaterial(71602).count);   // 10593: 10 of the 11 used
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("DialogInput(Clone)")));
+        // The list is rebuilt (10591 added the fine silk): the silk left is short of another compose.
+        Assert.True(game.StepUntil(() => Enumerable.Range(1, 3).Any(i =>
+            GameFixture.Label(Equip + $"Equipment_obj_composeTabel/{i}ComposeItem(Clone)/Equipment_text_CPNameLb") == "[[00F050]]Silk"
+            && GameFixture.Label(Equip + $"Equipment_obj_composeTabel/{i}ComposeItem(Clone)/Equipment_text_CPNumLb") == "缺少4个")));
+
+        // The server refuses a compose the player hasn't the silk for, with its tip; nothing changes.
+        SessionMgr.Instance().SendEquipTransform(71602, 1);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You do not have that many."));
+        Assert.Equal(1, Manager<MaterialMgr>.GetIns().GetMaterial(71602).count);
+
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
+
+    [Fact]
+    public void Job37_TheSwordsSecondUpgradeFliesUpTwoLevelsForOneLevelsSilver()
+    {
+        int silver = PlayerInfo.GetIns().silver;
+        OpenEquipment();
+        string row = Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/";
+        Assert.True(GameFixture.Click(row + "upgradePanel_btn_upGradeBtn"));
+        Assert.True(game.Opened("Upgrade(Clone)"));
+        const string Up = "Upgrade(Clone)/";
+        Assert.Equal("6", GameFixture.Label(Up + "UpGrade_PreView_Lbl_StartLv"));
+        Assert.Equal("144", GameFixture.Label(Up + "UpGrade_PreView_Lbl_Silver"));
+        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_UpGrade"));
+        // The server's 10595 names the fly-up (2 levels); the 10590 piece shows them and the window's effect follows it.
+        Assert.True(game.StepUntil(() => GameFixture.Label(Up + "UpGrade_Result_Lbl_EndLv") == "8"));
+        Assert.Equal(2, Manager<EquipMgr>.GetIns().flyUp);
+        Assert.Equal("156", GameFixture.Label(Up + "UpGrade_Lbl_Property1"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 144).ToString()));
+        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]8级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
+
+        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_Exit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Upgrade(Clone)")));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
+
+    [Fact]
+    public void Job38_ForgingTheFinePatternUsesUpTheSteelSword()
+    {
+        int silver = PlayerInfo.GetIns().silver;
+        int steel = Manager<EquipMgr>.GetIns().GetForgingequip(71003).instId;   // the sword Job35 forged
+        int sent = game.Sent(10150).Count();
+        OpenEquipment();
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_forgeBtn"));
+        game.Step(0.5f);
+        string row = Equip + "Equipment_obj_forgeTabel/0ForgeItem(Clone)/";
+        Assert.True(GameFixture.Click(row + "Equipment_btn_forgeBtn"));
+        Assert.True(game.Opened("Forge(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        const string F = "Forge(Clone)/";
+        Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
+        Assert.Equal("[[00FF00]]2/1", GameFixture.Label(F + "Forge_Lable_MaterialNum1"));
+        Assert.Equal("[[00FF00]]1/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));   // the steel sword it reforges
+        Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
+        // 10150 names the sword; the server takes it (10580), one pattern (10593) and the silver, and adds the new piece.
+        Assert.True(game.Opened("EquipmentInfo(Clone)"));
+        Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label("EquipmentInfo(Clone)/EquipInfo_text_Name"));
+        Assert.Contains($"\"resid\":71702,\"equipId\":{steel}", game.Sent(10150).Last().Text);
+        Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(steel) == null));
+        Assert.Equal(1, Manager<PatternMgr>.GetIns().GetPattern(71702).count);
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 150).ToString()));
+        Assert.True(GameFixture.Click("EquipmentInfo(Clone)/1_EquipInfo_btn_closeBt"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("EquipmentInfo(Clone)") && !GameFixture.Shown("Forge(Clone)")));
+
+        // No steel sword left: the forge window refuses the pattern's second forge before sending ...
+        Assert.True(GameFixture.Click(row + "Equipment_btn_forgeBtn"));
+        Assert.True(game.Opened("Forge(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.Equal("[[FF0000]]0/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
+        Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
+        Assert.Equal("Not enough materials to forge.", GameFixture.Tip());
+        Assert.Equal(sent + 1, game.Sent(10150).Count());
+        // ... and the server refuses a request for the sword that is gone, with its tip.
+        SessionMgr.Instance().SendEquipMake(71702, (uint)steel);
+        Assert.True(game.StepUntil(() => game.Sent(10150).Count() == sent + 2 && GameFixture.Tip() == "Not enough materials to forge."));
+        Assert.Equal(1, Manager<PatternMgr>.GetIns().GetPattern(71702).count);
+        Assert.True(GameFixture.Click(F + "Forge_btn_quitBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Forge(Clone)")));
+
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
+
+    /// <summary>
+    /// Selling patterns (10163): EquipEvent.OnInputSellDialogOkBtnClick sends it, but no button in the code opens the
+    /// count dialog that calls it, so the test sends what that handler sends while the forge tab is shown.
+    /// </summary>
+    [Fact]
+    public void Job39_SellingTheLastPatternGivesItsSilverAndTakesItsRow()
+    {
+        int silver = PlayerInfo.GetIns().silver;
+        OpenEquipment();
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_forgeBtn"));
+        game.Step(0.5f);
+        string row = Equip + "Equipment_obj_forgeTabel/0ForgeItem(Clone)";
+        Assert.True(GameFixture.Shown(row));
+        SessionMgr.Instance().SendPaperSale(71702, 1);
+        // 10592 takes the pattern (the row goes), 10500 brings the Prop price in silver.
+        Assert.True(game.StepUntil(() => !GameFixture.Shown(row)));
+        Assert.Null(Manager<PatternMgr>.GetIns().GetPattern(71702));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver + 40).ToString()));
+        // None left: the server refuses another sale with its tip.
+        SessionMgr.Instance().SendPaperSale(71702, 1);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You do not have that many."));
+        Assert.Equal(silver + 40, PlayerInfo.GetIns().silver);
+
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
 }

@@ -41,6 +41,26 @@ public partial class Jobs
         GameFixture.Click("LoginReward(Clone)/LoginReward_DialogCloseBtn");
         Assert.True(game.StepUntil(() => !GameFixture.Shown("LoginReward(Clone)") && GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
     }
+
+    [Fact]
+    public void Job17_TheBriefBarShowsThePlayerAndLeadsToTheLeaderInfo()
+    {
+        // Like the card flip, the brief bar (146) has no opener here: the lineup only toggles it back.
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
+        Assert.True(game.Opened("PlayerInfoBrief(Clone)"));
+        const string B = "PlayerInfoBrief(Clone)/";
+        Assert.Equal(PlayerInfo.GetIns().gold.ToString(), GameFixture.Label(B + "PlayerInfoBrief_Lbl_Gold"));
+        Assert.Equal("30", GameFixture.Label(B + "PlayerInfoBrief_Lbl_Lv"));
+        Assert.Equal("Tester", GameFixture.Label(B + "PlayerInfoBrief_Lbl_UserName"));
+        Assert.Equal("24%", GameFixture.Label(B + "PlayerInfoBrief_Lbl_Exp"));
+        Assert.True(GameFixture.Click(B + "PlayerInfoBrief_Btn_GoToInfor"));
+        Assert.True(game.Opened("LeaderInfo(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("LeaderInfo(Clone)/LeaderInfo_Btn_Close"));
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("LeaderInfo(Clone)") && !GameFixture.Shown("PlayerInfoBrief(Clone)") && GameFixture.Shown("HomePage(Clone)")));
+        game.Step(1);
+    }
 }
 
 /// <summary>Issue 10: the landing awards (sign-in, open-server gift, rebate) and the bottom bar.</summary>
@@ -161,6 +181,8 @@ public partial class Jobs
             Assert.True(GameFixture.Click(Common + button));
             // LineUp stays in the scene (hidden, not closed): its window is the home page gone.
             Assert.True(game.StepUntil(() => window != null ? GameFixture.Shown(window) : !GameFixture.Shown("HomePage(Clone)")), button);
+            // the adventure's first tab (the jackpot, 14037) comes and slides in
+            Assert.True(game.StepUntil(() => window != "Adventure(Clone)" || GameFixture.Shown(window + "/AdventureLGGrid/Adventure_JackPot(Clone)")));
             Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
             Assert.True(GameFixture.Click(Common + "HomePage"));
             Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()), button);

@@ -325,6 +325,92 @@ public partial class Jobs
         game.Step(1);
     }
 
+    /// <summary>The Swordsman's card (second slot since Job21); its gear and buttons sit in the card's bottom panel.</summary>
+    const string Card = "LineUp(Clone)/LineUp_Grid_Infor/2LineUpFollLGItem(Clone)/";
+    const string CardBtns = Card + "Stretch_Bottom_LineUpFollLGItem/LineUpFollLGItem_Obj_Panel/LineUpFollLGItem_Obj_Infor/";
+
+    [Fact]
+    public void Job29a_TheBestGearButtonPutsTheBetterSwordBackOn()
+    {
+        OpenLineup();
+        // The Bronze Sword was put on him (14063 as the button sends it): the Iron Sword is spare (10590) and the lineup knows (10500).
+        SessionMgr.Instance().SendChangeEquip(1, new[] { 102, 0, 0, 0 });
+        Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(101).followerId == 0));
+        Assert.Equal(102, Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0));
+        // The best-gear button picks the better spare sword of his level (quality 2 over 1) and sends it.
+        Assert.True(GameFixture.Click(CardBtns + "LineUpHighEquipBtn"));
+        Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(101).followerId == 1));
+        Assert.Equal("{\"cmd\":14063,\"followerId\":1,\"equipIds\":[101,0,0,0]}", game.Sent(14063).Last().Text);
+        Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(102).followerId);
+        Assert.Equal(101, Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0));
+        Assert.Equal("[[00F050]]Iron Sword", GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1"));
+        // Nothing better is left: the code's own check shows tip 201424 and sends nothing.
+        Assert.True(GameFixture.Click(CardBtns + "LineUpHighEquipBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No better equipment to wear."));
+        game.Step(0.5f);
+        Assert.Equal(2, game.Sent(14063).Count);
+        BackHome();
+    }
+
+    [Fact]
+    public void Job29b_TheLastHeroCannotMoveOrTransformAndTheServerRefusesGearOffTheLineup()
+    {
+        OpenLineup();
+        // Move (its button three levels under the slot): the one hero of the lineup can't leave it (tip 201088).
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll2"));
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll2/LineUpViewItem_Obj_FollBtnPanel2/LineUpViewItem_Obj_FollMovePanel2/LineUpViewItem_Btn_FollMove2"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This disciple cannot leave the lineup."));
+        game.Step(2);
+        // Transform: the Follower table gives him no transformation (transid 0): tip 201123, 14062 not sent.
+        Assert.True(GameFixture.Click(CardBtns + "LineUpBecomeBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This disciple cannot transform."));
+        game.Step(2);
+        Assert.Empty(game.Sent(14062));
+        // The server refuses gear for a hero out of the lineup (the Monk), with its tip.
+        SessionMgr.Instance().SendChangeEquip(3, new[] { 102, 0, 0, 0 });
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
+        Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(102).followerId);
+        BackHome();
+    }
+
+    [Fact]
+    public void Job29c_TheHerosCardOpensItsDetailsValueAndAchievements()
+    {
+        OpenLineup();
+        Assert.True(GameFixture.Click(CardBtns + "LineUpFollLGItem_Btn_Details"));
+        Assert.True(game.Opened("LineFollDetailsDialog(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.Equal("150", GameFixture.Label("LineFollDetailsDialog(Clone)/LineFollDetailsDialog_GongJi"));
+        Assert.Equal("600", GameFixture.Label("LineFollDetailsDialog(Clone)/LineFollDetailsDialog_XueLiang"));
+        Assert.True(GameFixture.Click("LineFollDetailsDialog(Clone)/LineFollDetailsDialog_mask"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("LineFollDetailsDialog(Clone)")));
+        Assert.True(GameFixture.Click(CardBtns + "LineUpFollLGItem_Btn_FollValue"));
+        Assert.True(game.Opened("FollowerValue(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.Equal("[[FFFFFF]]Swordsman", GameFixture.Label("FollowerValue(Clone)/FollowerValue_Lbl_Name"));
+        Assert.Equal("1000", GameFixture.Label("FollowerValue(Clone)/FollowerValue_Lbl_Value"));
+        Assert.True(GameFixture.Click("FollowerValue(Clone)/FollowerValue_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("FollowerValue(Clone)")));
+        Assert.True(GameFixture.Click(CardBtns + "LineUpFollLGItem_Collision_Achieve"));
+        Assert.True(game.Opened("FollowerAchieve(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.Equal("Swordsman", GameFixture.Label("FollowerAchieve(Clone)/FollowerAchieve_Lbl_Name"));
+        Assert.True(GameFixture.Click("FollowerAchieve(Clone)/FollowerAchieve_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("FollowerAchieve(Clone)")));
+        BackHome();
+    }
+
+    [Fact]
+    public void Job29d_TheWhiteLineupIsAskedForOnItsTab()
+    {
+        OpenLineup();
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Btn_1White"));
+        Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().IsLoad(1)));
+        Assert.Equal("{\"cmd\":14028,\"type\":1}", game.Sent(14028).Single().Text);
+        Assert.Equal(0, Manager<LineUpMgr>.GetIns().GetLineUpListVo(1).Count());
+        BackHome();
+    }
+
     void OpenRename()
     {
         if (!GameFixture.Shown("LeaderInfo(Clone)"))

@@ -254,3 +254,225 @@ public partial class Jobs
         Assert.Null(WndMgr.Instance().GetWnd(WndID.WND_ID_Drop6));
     }
 }
+
+/// <summary>Issue 16: mail (letters of each kind, attachments claimed, friend invites answered).</summary>
+public partial class Jobs
+{
+    const string Mail = "Infor(Clone)/";
+
+    static int Pills() { var p = Manager<PackageMgr>.GetIns().GetList().FirstOrDefault(x => x.resId == 72001); return p == null ? 0 : p.count; }
+
+    static string Letter(string tab, int i, string child) { return Mail + "Infor_Tbl_" + tab + "Panel/" + i + "/" + child; }
+
+    void OpenMail()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn9_Letter"));
+        Assert.True(game.Opened("Infor(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+    }
+
+    /// <summary>Goes back to the home page from the bottom bar, once the window (and a reward shown) is done.</summary>
+    void BackHome(string window)
+    {
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("GetUpShow(Clone)") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown(window) && !WndMgr.Instance().GetShowing()));
+        game.Step(1);
+    }
+
+    [Fact]
+    public void Job76_TheMailShowsLettersOfEachKindAndTheirAttachmentsAreClaimed()
+    {
+        int gold = PlayerInfo.GetIns().gold, silver = PlayerInfo.GetIns().silver, pills = Pills();
+        OpenMail();
+        // The letters of 10046 in their tabs: a battle report (shown first), an auction, two invites, two system letters.
+        Assert.Equal("You fell to rank 3 and lost 300 silver.", GameFixture.Label(Letter("Battle", 0, "Infor_BattleItem_Lbl_Des")));
+        Assert.Equal("Bandit King", GameFixture.Label(Letter("Battle", 0, "Infor_BattleItem_Lbl_Name")));
+
+        // A system letter's gold is claimed with its own button, the other's pills with "get all".
+        Assert.True(GameFixture.Click(Mail + "Infor_Btn_SystemNormal"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Letter("System", 0, "Infor_GetItem_Lbl_Des")) == "A gift from the sect."));
+        Assert.Equal("Gold", GameFixture.Label(Letter("System", 0, "Infor_GetItem_Lbl_Name1")));
+        Assert.Equal("Pills for the new season.", GameFixture.Label(Letter("System", 1, "Infor_GetItem_Lbl_Des")));
+        Assert.True(GameFixture.Click(Letter("System", 0, "Infor_GetItem_Bnt_Get")));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 50 && GameFixture.Shown(Letter("System", 0, "Infor_GetItem_Sprt_GetAready"))));
+        Assert.True(game.StepUntil(() => ShownUp("Gold×50")));
+        Assert.Contains("\"idx\":0,\"type\":3", game.Sent(10390).Last().Text);
+        Assert.True(GameFixture.Click(Mail + "Infor_Bnt_Get"));
+        Assert.True(game.StepUntil(() => Pills() == pills + 2));
+        Assert.Contains("\"idx\":1,\"type\":3", game.Sent(10390).Last().Text);
+        Assert.False(GameFixture.Shown(Letter("System", 1, "Infor_GetItem_Bnt_Get")));
+
+        // The auction letter pays the sale in silver.
+        Assert.True(GameFixture.Click(Mail + "Infor_Btn_AuctionNormal"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Letter("Auction", 0, "Infor_GetItem_Lbl_Des")) == "Your Iron Sword sold for 500 silver."));
+        Assert.True(GameFixture.Click(Letter("Auction", 0, "Infor_GetItem_Bnt_Get")));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().silver == silver + 500 && GameFixture.Shown(Letter("Auction", 0, "Infor_GetItem_Sprt_GetAready"))));
+
+        // Friend invites: the first is agreed to (the inviter becomes a friend), the second refused.
+        Assert.True(GameFixture.Click(Mail + "Infor_Btn_FriendNormal"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Letter("Friend", 0, "Infor_FriendItem_Lbl_Des")) == "Li Yun wants to be your friend."));
+        Assert.True(GameFixture.Click(Letter("Friend", 0, "Infor_FriendItem_Bnt_Agree")));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown(Letter("Friend", 0, "Infor_FriendItem_Bnt_Agree"))));
+        Assert.True(GameFixture.Click(Letter("Friend", 1, "Infor_FriendItem_Bnt_Refuse")));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown(Letter("Friend", 1, "Infor_FriendItem_Bnt_Refuse"))));
+        Assert.Equal("Letters7", Device.Find(Letter("Friend", 0, "Infor_FriendItem_Sprt_State")).GetComponent<UISprite>().spriteName);
+        Assert.Equal("Letters6", Device.Find(Letter("Friend", 1, "Infor_FriendItem_Sprt_State")).GetComponent<UISprite>().spriteName);
+        Assert.Contains("\"idx\":0", game.Sent(10410).Single().Text);
+        Assert.Contains("\"idx\":1", game.Sent(10400).Single().Text);
+        BackHome("Infor(Clone)");
+    }
+
+    [Fact]
+    public void Job77_ClaimsAndAnswersTheMailRefusesAreTipped()
+    {
+        int gold = PlayerInfo.GetIns().gold, sent = game.Sent(10390).Count;
+        OpenMail();
+        // The friend list came with the mail (10044); "get all" with nothing left sends nothing.
+        Assert.Contains(Manager<FriendsMgr>.GetIns().GetFriendsList(), f => f.name == "Zhao Tian");
+        Assert.True(GameFixture.Click(Mail + "Infor_Btn_SystemNormal"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Letter("System", 1, "Infor_GetItem_Sprt_GetAready"))));
+        Assert.True(GameFixture.Click(Mail + "Infor_Bnt_Get"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Nothing to claim."));
+        Assert.Equal(sent, game.Sent(10390).Count);
+        // The server refuses a letter claimed already, one that isn't there and an invite answered already.
+        SessionMgr.Instance().SendLetterGet(0, 3);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
+        SessionMgr.Instance().SendLetterGet(7, 3);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such letter."));
+        SessionMgr.Instance().SendLetterRefuseInvite(0);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That invite was answered already."));
+        Assert.Equal(gold, PlayerInfo.GetIns().gold);
+        BackHome("Infor(Clone)");
+    }
+}
+
+/// <summary>Issue 16: the glory auction and the silver-for-glory exchange.</summary>
+public partial class Jobs
+{
+    const string Auc = "Auction(Clone)/";
+    const string Lots = Auc + "Auction_obj_Table/";
+
+    void OpenAuction()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn4_Auction"));
+        Assert.True(game.Opened("Auction(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+    }
+
+    /// <summary>Puts the number into the quantity dialog the tap opened and confirms it.</summary>
+    void EnterNumber(string count)
+    {
+        Assert.True(game.Opened("DialogInput(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        GameFixture.Type("DialogInput(Clone)/DialogInput_Input_Num", count);
+        Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("DialogInput(Clone)") && !WndMgr.Instance().GetShowing()));
+    }
+
+    [Fact]
+    public void Job78_GloryBoughtWithSilverBidsForALotThatThenShowsTheBidder()
+    {
+        int glory = PlayerInfo.GetIns().glory, silver = PlayerInfo.GetIns().silver;
+        OpenAuction();
+        Assert.Equal("[[00F050]]Stamina Pill", GameFixture.Label(Lots + "1/Auction_text_equipNameLb"));
+        Assert.Equal("Zhao Tian", GameFixture.Label(Lots + "1/Auction_obj_equipNameLb"));
+        Assert.Equal("30", GameFixture.Label(Lots + "1/Auction_text_equipgoldNumLb"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Auc + "Auction_text_Time") == "很长"));   // 8 hours left (10049)
+
+        // 20 glory for 2000 silver each (10162).
+        Assert.True(GameFixture.Click(Auc + "Auction_btn_ExchangeBtn"));
+        EnterNumber("20");
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().glory == glory + 20));
+        Assert.Equal(silver - 40000, PlayerInfo.GetIns().silver);
+
+        // Outbidding Zhao Tian takes at least 30 + ceil(20 x 0.3 x 5) = 60 glory (10161); the lot shows the new bidder (10680).
+        Assert.True(GameFixture.Click(Lots + "1/AuctionItem_Obj_BtnPanel/Auction_btn_upGradeBtn"));
+        EnterNumber("60");
+        Assert.True(game.StepUntil(() => GameFixture.Label(Lots + "1/Auction_obj_equipNameLb") == "Tester"));
+        Assert.Contains("\"instid\":2,\"worth\":60", game.Sent(10161).Single().Text);
+        Assert.Equal("60", GameFixture.Label(Lots + "1/Auction_text_equipgoldNumLb"));
+        Assert.True(GameFixture.Shown(Lots + "1/Auction_text_AlreadyAuction"));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().glory == glory + 20 - 60));
+
+        // The player's own bids (10048) and the past sales (10681).
+        Assert.True(GameFixture.Click(Auc + "Auction_obj_inlayBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Auc + "Auctions_obj_Tabel/auctionItem(Clone)/Auction_text_equipNameLb") == "[[00F050]]Stamina Pill"));
+        Assert.True(GameFixture.Click(Auc + "Auction_obj_recordBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Auc + "Record_obj_Tabel/0/Auction_text_equipNameLb") == "[[00F050]]Attack Gem"));
+        BackHome("Auction(Clone)");
+    }
+
+    [Fact]
+    public void Job79_BidsBelowTheMinimumOrBeyondTheGloryAreRefused()
+    {
+        int glory = PlayerInfo.GetIns().glory, sent = game.Sent(10161).Count;
+        OpenAuction();
+        // The sword's first bid takes its worth, 100 glory, more than the player has: a tip, no dialog, nothing sent.
+        Assert.True(glory < 100);
+        Assert.Equal("100", GameFixture.Label(Lots + "0/Auction_text_equipgoldNumLb"));
+        Assert.True(GameFixture.Click(Lots + "0/AuctionItem_Obj_BtnPanel/Auction_btn_upGradeBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough glory."));
+        Assert.False(GameFixture.Shown("DialogInput(Clone)"));
+        Assert.Equal(sent, game.Sent(10161).Count);
+        // The server refuses a bid below the minimum, one on a lot the player leads and one on a lot that isn't there.
+        SessionMgr.Instance().SendAuction(1, 50);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Bid more than that."));
+        SessionMgr.Instance().SendAuction(2, 70);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You lead that lot already."));
+        SessionMgr.Instance().SendAuction(99, 5);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That lot is gone."));
+        Assert.Equal(glory, PlayerInfo.GetIns().glory);
+        BackHome("Auction(Clone)");
+    }
+}
+
+/// <summary>Issue 16: the collection map.</summary>
+public partial class Jobs
+{
+    const string Map = "Map(Clone)/";
+
+    [Fact]
+    public void Job79a_TheCollectionMapShowsTheFollowersAndEquipmentMet()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn6_Map"));
+        Assert.True(game.Opened("Map(Clone)"));
+        // After the window has come in it asks for the map (10036): every follower of the book (all numbered 1 here),
+        // in full colour when the player has it, grey when only its souls were met.
+        string row = Map + "discipleGrid/Map_Disciple_Item(Clone)001";
+        Assert.True(game.StepUntil(() => GameFixture.Label(row + "[4]/Map_Disciple_Item_Name") == "[[FFFFFF]]Halberdier"));
+        Assert.Single(game.Sent(10036));
+        Assert.Equal("No.001", GameFixture.Label(row + "/Map_Disciple_Item_LabelNum"));
+        Assert.Equal("[[FFFFFF]]Swordsman", GameFixture.Label(row + "/Map_Disciple_Item_Name"));
+        var had = Manager<FollowerMgr>.GetIns().GetList();
+        foreach (var (n, resid) in new[] { ("", 73203), ("[3]", 73190), ("[4]", 73400) })
+        {
+            Color c = Device.Find(row + n + "/Map_Disciple_Item_FollImg").GetComponent<UISprite>().color;
+            Assert.Equal(had.Exists(f => f.resId == resid) ? 255 : 168, (int)Math.Round(c.r * 255));
+        }
+
+        // The equipment tab: a piece shows its icon once the player holds one (the Steel Sword is forged in issue 12).
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Map + "Map_equipBtn_Normal"));
+        string sword = Map + "Map_equipGrid/Map_Equip_Item(Clone)001/";
+        Assert.True(game.StepUntil(() => GameFixture.Label(sword + "Map_Equip_Item_Name") == "[[00A6FF]]Steel Sword"));
+        bool forged = Manager<EquipMgr>.GetIns().GetListByResId(71003).Count > 0;
+        Assert.Equal(forged ? "71003" : "", Device.Find(sword + "Map_Equip_Item_FollImg").GetComponent<UISprite>().spriteName);
+        BackHome("Map(Clone)");
+    }
+
+    [Fact]
+    public void Job79b_TheEnemyListIsNotOpenYet()
+    {
+        // The home page's grudge button (friends, enemies, messages) only tips that it isn't open; its windows
+        // hold fixed texts and no request of 10420-10451.
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn8_Grudge"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not open yet."));
+        Assert.False(GameFixture.Shown("Grudge(Clone)"));
+        game.Step(1);
+    }
+}

@@ -129,4 +129,157 @@ public partial class Jobs
         Assert.False(GameFixture.Shown("SocietyChild(Clone)"));
         BackHomeFromStory();
     }
+
+    GameServer.Account Player1 { get { return game.Server.Players.ByUserId("player1"); } }
+
+    [Fact]
+    public void Job44_AFightWithTooLittleEnergyOffersEnergyAndBuysIt()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        // The player has spent his energy elsewhere and has no energy pill: 3 energy left, which the client asks for as its timer does.
+        Player1.Player["curforce"] = 3L;
+        Player1.Props.RemoveAll(p => GameServer.Json.Text(p["resid"]) == "71920");
+        SessionMgr.Instance().SendGetPowerInfoRQ();
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().curforce == 3));
+        int gold = PlayerInfo.GetIns().gold, bought = PlayerInfo.GetIns().timesBuyEnergy, fights = game.Sent(10190).Count, used = game.Sent(10491).Count;
+        OpenFirstStage();
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        // The stage costs 5: the window offers energy instead of the fight (after loading the bag for the pills).
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.Equal("0个", GameFixture.Label("Dialog(Clone)/Energy_lbl_2"));
+        Assert.Equal(fights, game.Sent(10190).Count);
+        // "使用" with no pill: refused before sending.
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.Equal(BaseData.GetInst().GetTips(201427), GameFixture.Tip());
+        Assert.Equal(used, game.Sent(10491).Count);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == null && !GameFixture.Shown("Dialog(Clone)")));
+        // "购买" (10370): the n-th purchase's gold for 60 energy; the stage window says so and redraws.
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Exit"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201250)));
+        Assert.Equal(63, PlayerInfo.GetIns().curforce);
+        Assert.Equal(gold - 10 * (bought + 1), PlayerInfo.GetIns().gold);
+        Assert.Equal("63", GameServer.Json.Text(Player1.Player["curforce"]));
+        Assert.Equal(fights, game.Sent(10190).Count);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_child_close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("SocietyChild(Clone)")));
+        BackHomeFromStory();
+    }
+
+    /// <summary>From the story: a stage's window, its first tier fought, the result window closed.</summary>
+    void FightFirstTier(string stage)
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + stage + "/SubLeversItem_Btn_Type") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Story + stage + "/SubLeversItem_Btn_Type"));
+        Assert.True(game.Opened("SocietyChild(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)"), 120));
+    }
+
+    [Fact]
+    public void Job45_TheLastStageOfAChapterPassesItAndItsStoryPlays()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
+        Assert.True(game.Opened("Society(Clone)"));
+        // The chapter's reward box wants every star first: refused before sending.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "x_Eat/SubLeverEatBtnItem_Btn_CanNotEat") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Story + "x_Eat/SubLeverEatBtnItem_Btn_CanNotEat"));
+        Assert.Equal(BaseData.GetInst().GetTips(201019), GameFixture.Tip());
+        Assert.Empty(game.Sent(10300));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
+        // Asked all the same (10300), the server refuses it with the same tip and gives nothing.
+        string gold = GameServer.Json.Text(Player1.Player["gold"]);
+        SessionMgr.Instance().SendGetForce(150001u);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201019)));
+        Assert.Single(game.Sent(10300));
+        Assert.Equal(gold, GameServer.Json.Text(Player1.Player["gold"]));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
+        // The chapter's second and last stage won: closing the result plays the chapter's story (ToggleStory 520).
+        FightFirstTier("b_140002");
+        Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
+        Assert.True(game.Opened("ToggleStory(Clone)"));
+        Assert.Equal("The bandits flee to their fort.", GameFixture.Label("ToggleStory(Clone)/ToggleStory_Lbl_Dialogue"));
+        Assert.True(GameFixture.Click("ToggleStory(Clone)/ToggleStory_Collosion"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ToggleStory(Clone)") && !GameFixture.Shown("BattleContent")));
+        // The chapter passed: its story can be replayed, the next chapter opens, two of six stars.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "y_Story")));
+        Assert.Equal("2/6", GameFixture.Label(Story + "x_Eat/star_allcount"));
+        Assert.True(GameFixture.Click(Story + "y_Story"));
+        Assert.True(game.Opened("ToggleStory(Clone)"));
+        Assert.True(GameFixture.Click("ToggleStory(Clone)/ToggleStory_Collosion"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ToggleStory(Clone)")));
+        BackHomeFromStory();
+    }
+
+    [Fact]
+    public void Job46_AFightTheLineupIsTooWeakForIsLostAndChangesNothing()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        string silver = GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver");
+        object energy = Player1.Player["curforce"];
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
+        Assert.True(game.Opened("Society(Clone)"));
+        // The story opens on chapter 2 (reached by passing chapter 1): its first stage's chief beats the lineup.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "b_140003") && GameFixture.Label(Story + "a_Infor/SubLeversInfor_Lbl_Infor") == "The bandits hold a fort."));
+        FightFirstTier("b_140003");
+        const string F = "FightingInformation(Clone)/";
+        Assert.True(GameFixture.Shown(F + "FI_Lb_FailureInformation"));
+        Assert.False(GameFixture.Shown(F + "FI_obj_follInformation"));
+        Assert.Equal("0", GameFixture.Label(F + "FI_Lb_Silvernum"));
+        Assert.True(GameFixture.Click(F + "FI_btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("FightingInformation(Clone)") && !GameFixture.Shown("BattleContent")));
+        // No star, no fight counted, no silver, no energy taken.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "b_140003")));
+        Assert.Equal("今日挑战次数:0/10", GameFixture.Label(Story + "b_140003/SubLeversItem_Lbl_Num"));
+        Assert.Equal("Toggle82", Device.Find(Story + "b_140003/SubLeversItem_Obj_Star1").GetComponent<UISprite>().spriteName);
+        Assert.Equal(silver, GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
+        Assert.Equal(GameServer.Json.Text(energy), GameServer.Json.Text(Player1.Player["curforce"]));
+        BackHomeFromStory();
+    }
+
+    [Fact]
+    public void Job47_AStageWithNoFightsLeftTodayBuysThemBackForGold()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
+        Assert.True(game.Opened("Society(Clone)"));
+        // Back to chapter 1: its second stage swept to its ten fights of the day.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "b_140003") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Society(Clone)/Society_Grd_Lever/LeversItem(Clone)/LeversItem_Obj_BtnNormal"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "b_140002/SubLeversItem_Btn_Type") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Story + "b_140002/SubLeversItem_Btn_Type"));
+        Assert.True(game.Opened("SocietyChild(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.Equal("战9次", GameFixture.Label("SocietyChild(Clone)/soc_fight1_count"));
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fights"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)")));
+        Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Story + "b_140002/SubLeversItem_Lbl_Num") == "今日挑战次数:10/10"));
+        // A fight now offers the day's fights back (the first time 10 gold); OK sends 14051 and the window says so.
+        int gold = PlayerInfo.GetIns().gold, fights = game.Sent(10190).Count;
+        Assert.True(GameFixture.Click(Story + "b_140002/SubLeversItem_Btn_Type"));
+        Assert.True(game.Opened("SocietyChild(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.Equal("重置次数", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Title"));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201251)));
+        Assert.Equal("{\"cmd\":14051,\"toggleId\":140002}", game.Sent(14051).Last().Text);
+        Assert.Equal(gold - 10, PlayerInfo.GetIns().gold);
+        Assert.Equal(fights, game.Sent(10190).Count);
+        Assert.True(game.StepUntil(() => GameFixture.Label(Story + "b_140002/SubLeversItem_Lbl_Num") == "今日挑战次数:0/10"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_child_close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("SocietyChild(Clone)")));
+        BackHomeFromStory();
+    }
 }

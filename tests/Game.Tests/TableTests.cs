@@ -34,7 +34,7 @@ public class TableTests
         skipped[0] = "-1";
         WritePack(Path.Combine(assets, "StreamingAssets", "ExcelData", "Activity"), new[] { skipped, row });
 
-        ExcelData data = ExcelData.GetInst();
+        ExcelData data = new ExcelData();   // not the game's own: the jobs share that
         Assert.True(data.InitContainer());
         // Boss, the next table, has no file: reading stops there, as LoadAllLocalData's comment says.
         Assert.Throws<FileNotFoundException>(() => data.LoadAllLocalData());
@@ -59,7 +59,7 @@ public class TableTests
     [Fact]
     public void BaseDataSortsTablesByNameAndReportsRepeatedIds()
     {
-        BaseData data = BaseData.GetInst();
+        BaseData data = new BaseData();   // not the game's own: the jobs share that
         data.SetExcelData(Store(
             "{'PropTable':[{'id':901001,'name':'Sword','quality':3,'cType':4},{'id':901002,'name':'Book','quality':2,'cType':2}]}",
             "{'PromptTable':[{'id':901101,'des':'Not enough gold'}]}",
@@ -67,8 +67,7 @@ public class TableTests
 
         Assert.Equal("Sword", data.GetPropData(901001)["name"]);
         Assert.Null(data.GetMixData(901001));
-        Assert.Equal("Not enough gold", data.GetTips(901101));
-        Assert.NotNull(data.GetPromptData(901101));
+        Assert.Equal("Not enough gold", data.GetPromptData(901101)["des"]);
         Assert.NotNull(data.GetMixData(901202));
 
         Exception e = Assert.Throws<Exception>(() => data.SetExcelData(Store(

@@ -1,0 +1,237 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 14 (second half): the training hub's slave hunt, world boss, suppress and dragon nest.</summary>
+public partial class Jobs
+{
+    const string Hub = "Training(Clone)/";
+    const string Hunt = Hub + "trainingLGGrid/2_Training_CatchSlaveLGItem(Clone)/";
+
+    void OpenHub()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
+        game.Step(1);
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Training"));
+        Assert.True(game.Opened("Training(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+    }
+
+    void CloseHub()
+    {
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Training(Clone)") && !WndMgr.Instance().GetShowing()));
+        game.Step(1);
+    }
+
+    void OpenHunt()
+    {
+        OpenHub();
+        Assert.True(GameFixture.Click(Hub + "trainingSMGrid/2_Training_SlaveSMItem(Clone)/Training_SlaveSMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_Name") == "Tester"));
+    }
+
+    [Fact]
+    public void Job55_AWishThenAHuntCatchesAPrisonerWhoIsReleasedAgain()
+    {
+        OpenHunt();
+        int gold = PlayerInfo.GetIns().gold, silver = PlayerInfo.GetIns().silver;
+        // 10040: no wish yet, the reward chests of the reply.
+        Assert.Equal("30", GameFixture.Label(Hunt + "CatchSlaveLG_Obj_RewardFrame1/item/CatchSlaveLG_Obj_Num/CatchSlaveLG_Lbl_Num"));
+        Assert.Equal("2000", GameFixture.Label(Hunt + "CatchSlaveLG_Obj_RewardFrame2/item/CatchSlaveLG_Obj_Num/CatchSlaveLG_Lbl_Num"));
+        Assert.True(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_NoWish"));
+        // Another reward list (14009) for 5 gold.
+        Assert.True(GameFixture.Click(Hunt + "CatchSlaveLG_Btn_Refresh"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Hunt + "CatchSlaveLG_Obj_RewardFrame1/item/CatchSlaveLG_Obj_Num/CatchSlaveLG_Lbl_Num") == "50"));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 5));
+        // No prisoner is hunted before a wish: the slot tells so and nothing is sent.
+        Assert.True(GameFixture.Click(Hunt + "CatchSlaveLG_Obj_Slave_Btn1"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Begin a wish before you hunt prisoners."));
+        Assert.Empty(game.Sent(10310));
+        Assert.False(GameFixture.Shown("CatchSlave(Clone)"));
+        // The wish begins (14010): its countdown runs.
+        Assert.True(GameFixture.Click(Hunt + "CatchSlaveLG_Btn_Start"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Wish") && !GameFixture.Shown(Hunt + "CatchSlaveLG_Btn_Start")));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_HopeValue").StartsWith("03:59:")));
+
+        // The first slot: the players to hunt (10310), one chosen (10311), the fight confirmed (10320).
+        Assert.True(GameFixture.Click(Hunt + "CatchSlaveLG_Obj_Slave_Btn1"));
+        Assert.True(game.Opened("CatchSlave(Clone)"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("CatchSlave(Clone)/CatchSlave_Lbl_PlayerName1")?.EndsWith("Bandit Chief:28级") == true));
+        Assert.EndsWith("Highwayman:25级", GameFixture.Label("CatchSlave(Clone)/CatchSlave_Lbl_PlayerName2"));
+        Assert.Equal("1500", GameFixture.Label("CatchSlave(Clone)/CatchSlave_Lbl_CostSilver"));
+        Assert.True(GameFixture.Click("CatchSlave(Clone)/CatchSlave_Btn_Catch1"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.Contains("\"slaveIdx\":0,\"idx\":0", game.Sent(10311).Last().Text);
+        Assert.Equal("Fight Bandit Chief for silver?", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        // The fight plays (11000) and is won: the prisoner holds the first slot (10830), the silver is paid (10500).
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You caught a prisoner.", 60));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent")));
+        Assert.Equal("Bandit Chief\n[[EEBA4A]]愿望：+60/分钟", GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_SlaveInfor1"));
+        Assert.Equal(silver - 1500, PlayerInfo.GetIns().silver);
+        Assert.False(GameFixture.Shown("CatchSlave(Clone)"));
+
+        // The prisoner's panel tells who he is; releasing him (14012) frees the slot.
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Hunt + "CatchSlaveLG_Obj_SlaveInfor1/CatchSlaveLG_Obj_Slave1_Panel"));
+        Assert.True(game.Opened("SlaveInfoDialog(Clone)"));
+        Assert.StartsWith("Bandit Chief(", GameFixture.Label("SlaveInfoDialog(Clone)/SlaveInfoDialog_Lbl_Name"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("SlaveInfoDialog(Clone)/SlaveInfoDialog_Btn_Release"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_SlaveInfor1") && GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Slave_Btn1")));
+        Assert.Contains("\"index\":0", game.Sent(14012).Single().Text);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("SlaveInfoDialog(Clone)")));
+        CloseHub();
+    }
+
+    [Fact]
+    public void Job56_TheHuntRefusesASecondWishAnEarlyClaimAndNoSuchPrisoner()
+    {
+        OpenHunt();
+        // The wish of Job55 runs: another is refused, and so are its rewards before it is done.
+        Assert.False(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Get"));
+        SessionMgr.Instance().SendBeginWish();
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Your wish is running already."));
+        SessionMgr.Instance().SendGetSlaveReward();
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Your wish is not fulfilled yet."));
+        // A player not on the list, or an empty slot to release, is no prisoner.
+        SessionMgr.Instance().SendHuntSlaveJudge(1, 5);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such prisoner."));
+        int before = game.Sent(14012).Count;
+        SessionMgr.Instance().SendReleaseSlave(2);
+        Assert.True(game.StepUntil(() => game.Sent(14012).Count > before && GameFixture.Tip() == "No such prisoner."));
+        Assert.True(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Slave_Btn3"));
+        CloseHub();
+        Assert.False(GameFixture.Shown("Reconnection(Clone)"));
+    }
+
+    const string BossLg = Hub + "trainingLGGrid/1_Training_BossLGItem(Clone)/";
+
+    [Fact]
+    public void Job57_TheWorldBossIsShownFoughtOnTheBossServerAndLeft()
+    {
+        OpenHub();
+        // 10220: today's bosses, the first one up.
+        Assert.True(GameFixture.Click(Hub + "trainingSMGrid/1_Training_BossSMItem(Clone)/Training_BossSMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(BossLg + "Training_Label_UserName") == "Demon King"));
+        Assert.Equal("Demon King walks the land.", GameFixture.Label(BossLg + "Training_Label_PlayerNameTips"));
+        // The last fight (10251): the boss, no finisher yet.
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(BossLg + "Training_Btn_LastFight"));
+        Assert.True(game.Opened("LastBossFighting(Clone)"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("LastBossFighting(Clone)/LastBossFight_Label_Success") == "30级[[FF00FF]]Demon King[[FFFFFF]]挑战失败,前十奖励需在[[FF00FF]]虫洞中领取。"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("LastBossFighting(Clone)/LastBossFightingCloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("LastBossFighting(Clone)") && !WndMgr.Instance().GetShowing()));
+
+        // Into the fight: the boss server's address (10221), the boss socket and its entry (10222).
+        Assert.True(GameFixture.Click(BossLg + "Training_Btn_Through"));
+        Assert.True(game.Opened("BossFighting(Clone)"));
+        Assert.True(game.StepUntil(() => game.Server.Received.Any(r => r.Server == "boss" && r.Cmd == 10222)));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        // An attack (10230 on the boss server): the fight plays, the boss's blood and the hit's reward show.
+        Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_Btn_Start"));
+        int silver = PlayerInfo.GetIns().silver;
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/monsterCard1/name_card") != null));
+        Assert.True(game.Opened("BossFightReward(Clone)"));
+        Assert.Equal("您已攻击对手1次，造成总伤害2500", GameFixture.Label("BossFighting(Clone)/BossFighting_lbl_HuntNum"));
+        Assert.Equal("1  Tester", GameFixture.Label("BossFighting(Clone)/BossFighting_Player1Name"));
+        Assert.Equal("总伤害  2500", GameFixture.Label("BossFighting(Clone)/BossFighting_Player1HuntBloodNum"));
+        Assert.Equal(silver + 1000, PlayerInfo.GetIns().silver);
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("BossFightReward(Clone)/BossFightReward_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFightReward(Clone)") && !WndMgr.Instance().GetShowing()));
+        // The rest minute counts down; leaving closes the boss socket.
+        Assert.True(GameFixture.Shown("BossFighting(Clone)/BossFighting_lbl_ReviveNum"));
+        Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_Btn_Quit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFighting(Clone)") && !WndMgr.Instance().GetShowing()));
+        CloseHub();
+        Assert.False(GameFixture.Shown("Reconnection(Clone)"));
+    }
+
+    [Fact]
+    public void Job58_TheBossRefusesAnAttackWhileRestingAndARevivePaysForTheNext()
+    {
+        OpenHub();
+        Assert.True(GameFixture.Click(Hub + "trainingSMGrid/1_Training_BossSMItem(Clone)/Training_BossSMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(BossLg + "Training_Label_UserName") == "Demon King" && !WndMgr.Instance().GetShowing()));
+        int entries = game.Server.Received.Count(r => r.Server == "boss" && r.Cmd == 10222);
+        Assert.True(GameFixture.Click(BossLg + "Training_Btn_Through"));
+        Assert.True(game.Opened("BossFighting(Clone)"));
+        Assert.True(game.StepUntil(() => game.Server.Received.Count(r => r.Server == "boss" && r.Cmd == 10222) > entries && !WndMgr.Instance().GetShowing()));
+        // Job57's attack began the rest minute: another attack is refused.
+        int gold = PlayerInfo.GetIns().gold;
+        SessionMgr.Instance().SendBossRush();
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You are resting; revive to fight on."));
+        // A revive (10250) costs 2 gold and the next attack follows at once.
+        Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_Btn_Revive"));
+        Assert.True(game.Opened("BossFightReward(Clone)"));
+        Assert.Single(game.Sent(10250));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BossFighting(Clone)/BossFighting_lbl_HuntNum") == "您已攻击对手2次，造成总伤害5000"));
+        Assert.Equal(gold - 2, PlayerInfo.GetIns().gold);
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("BossFightReward(Clone)/BossFightReward_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFightReward(Clone)") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_Btn_Quit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFighting(Clone)") && !WndMgr.Instance().GetShowing()));
+        CloseHub();
+    }
+
+    const string Suppress = Hub + "trainingLGGrid/Suppress(Clone)/";
+
+    [Fact]
+    public void Job59_TheSuppressEventShowsACountrysRankingAndRefusesAFightWithoutItsLineup()
+    {
+        OpenHub();
+        // The hub opens on the suppress event (14047: begun); the first country (14042 {type:4}) tells its
+        // ranking and the fights left.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Suppress + "1_BattleVSBtn_SL") && !WndMgr.Instance().GetShowing()));
+        Assert.Equal("结束倒计时", GameFixture.Label(Suppress + "countingDownLabel"));
+        Assert.True(GameFixture.Click(Suppress + "1_BattleVSBtn_SL"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Suppress + "DamageList/1.Iron Fist/content_RankItem") == "[FFFFFF]1.Iron Fist(1200)[-]"));
+        Assert.Contains("\"type\":4", game.Sent(14042).Single().Text);
+        Assert.Equal("3/3", GameFixture.Label(Suppress + "remainTimesLabel"));
+        Assert.Equal("0", GameFixture.Label(Suppress + "highestDamageValue"));
+        // The purple lineup (14028 {type:4}) is empty: the fight is refused before it is sent.
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Suppress + "FightBtn_DefendCountry"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.Equal("Set up your 紫 lineup first.", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.Empty(game.Sent(14044));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
+        // The server refuses a country that is not one of the four.
+        SessionMgr.Instance().SendSuppressBattle(7);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such country."));
+        Assert.True(GameFixture.Click(Suppress + "BackBtn_DefendCountry"));
+        CloseHub();
+    }
+
+    const string Vein = Hub + "trainingLGGrid/5_Training_DragVeinLGItem(Clone)/";
+
+    [Fact]
+    public void Job59a_TheDragonVeinsTellTheirLevelAndAVeinAsksForItsLineup()
+    {
+        OpenHub();
+        // The veins open at level 35 (the player is 30): the tab tells so.
+        Assert.True(GameFixture.Click(Hub + "trainingSMGrid/6_Training_DragVeinSMItem(Clone)/Training_DragVeinSMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Vein + "DragVeinLGItem_Lbl_Txt") == "The dragon veins open at level 35."));
+        Assert.True(GameFixture.Shown(Vein + "DragVeinLGItem_Obj_TipsPanel"));
+        // The white vein asks for the white lineup (14028 {type:1}); it is empty, so the vein is not sought (no 14020).
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Vein + "DragVeinLG_Btn_Drag1"));
+        Assert.True(game.Opened("DragVeinDialog(Clone)"));
+        Assert.Equal("Set up your 白 lineup to hold a vein.", GameFixture.Label("DragVeinDialog(Clone)/DragVeinDialog_Lbl_Content"));
+        Assert.Contains(game.Sent(14028), r => r.Text.Contains("\"type\":1"));
+        Assert.Empty(game.Sent(14020));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("DragVeinDialog(Clone)/DragVeinDialog_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("DragVeinDialog(Clone)") && !WndMgr.Instance().GetShowing()));
+        CloseHub();
+    }
+}

@@ -1,0 +1,234 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 14 (first half): the training hub's Broken Array tower, residue chapters and Sword Tomb ranking.</summary>
+public partial class Jobs
+{
+    const string Trn = "Training(Clone)/";
+    const string Arr = Trn + "trainingLGGrid/4_BreakArrayLGItem(Clone)/";
+
+    void OpenTraining()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
+        game.Step(1);
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Training"));
+        Assert.True(game.Opened("Training(Clone)"));
+        // The tabs slide in (0.5 s after 0.6 s) before the window takes clicks.
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing() && GameFixture.Shown(Trn + "trainingSMGrid/4_Training_BreakArraySMItem(Clone)")));
+        game.Step(0.5f);
+    }
+
+    void CloseTraining()
+    {
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Training(Clone)") && !WndMgr.Instance().GetShowing()));
+        game.Step(1);
+    }
+
+    /// <summary>The Broken Array tab, on its level chooser.</summary>
+    void OpenBrokenArray()
+    {
+        OpenTraining();
+        Assert.True(GameFixture.Click(Trn + "trainingSMGrid/4_Training_BreakArraySMItem(Clone)/Training_BreakArraySMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Btn_GoToBreakArray")));
+        game.Step(0.5f);
+    }
+
+    [Fact]
+    public void Job50_BrokenArrayLevelClearedByBreakingItsStoneGivesTheLevelsReward()
+    {
+        OpenBrokenArray();
+        int gold = PlayerInfo.GetIns().gold, silver = PlayerInfo.GetIns().silver;
+        // 12110: two challenges today, round 1, the three levels' rewards.
+        Assert.Equal("2", GameFixture.Label(Arr + "remainTimes_label"));
+        Assert.Equal("Silver", GameFixture.Label(Arr + "desLabel1"));
+        Assert.Equal("500", GameFixture.Label(Arr + "numLabel1"));
+        Assert.Equal("Iron Sword", GameFixture.Label(Arr + "desLabel3"));
+        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
+        Assert.True(GameFixture.Click(Arr + "ChooseArrayLevel/ArrayLevel1/Btn_Challenge1"));
+        // 10038 {index:1}: the level's board, one stone on the bottom row.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Blocks/3")));
+        Assert.Contains("\"index\":1", game.Sent(10038).Last().Text);
+        game.Step(1.5f);
+        Assert.True(GameFixture.Click(Arr + "Blocks/3"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("4_BreakArrayLineUpItem(Clone)/Btn_DestroyBlock")));
+        Assert.Equal("[fcef11]5[-]", GameFixture.Label("4_BreakArrayLineUpItem(Clone)/needGoldNum"));
+        // Breaking it (12112, the server's cell 22) takes 5 gold; the board is clear: the level's silver.
+        Assert.True(GameFixture.Click("4_BreakArrayLineUpItem(Clone)/Btn_DestroyBlock"));
+        Assert.True(game.Opened("BreakArrayReward(Clone)"));
+        Assert.Contains("\"index\":22", game.Sent(12112).Last().Text);
+        Assert.Equal("500", GameFixture.Label("BreakArrayReward(Clone)/rewardNum"));
+        Assert.EndsWith("Silver", GameFixture.Label("BreakArrayReward(Clone)/rewardName"));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 5 && PlayerInfo.GetIns().silver == silver + 500));
+        Assert.True(GameFixture.Click("BreakArrayReward(Clone)/ConfirmBtn_breakArrayReward"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakArrayReward(Clone)") && GameFixture.Shown(Arr + "ChooseArrayLevel")));
+        Assert.Equal("1", GameFixture.Label(Arr + "remainTimes_label"));
+        CloseTraining();
+    }
+
+    [Fact]
+    public void Job51_BrokenArrayGivenUpAndOutOfChallengesIsRefused()
+    {
+        OpenBrokenArray();
+        // The last challenge of the day: level 2, given up (12111 after the dialog's OK).
+        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
+        Assert.True(GameFixture.Click(Arr + "ChooseArrayLevel/ArrayLevel2/Btn_Challenge2"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Blocks/3")));
+        game.Step(1.5f);
+        Assert.True(GameFixture.Click(Arr + "Btn_GiveUp"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => game.Sent(12111).Count == 1 && GameFixture.Label(Arr + "remainTimes_label") == "0"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !GameFixture.Shown(Arr + "BackScene")));
+        // None left: the window says so and sends nothing; the server refuses a challenge and a brick.
+        int asked = game.Sent(10038).Count;
+        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
+        Assert.Equal(" 今日奇袭次数用尽 ", GameFixture.Tip());
+        Assert.Equal(asked, game.Sent(10038).Count);
+        SessionMgr.Instance().SendGetBrokenArrayInfoRQ(1);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No fights left on this stage today."));
+        CloseTraining();
+    }
+
+    const string Sword = Trn + "trainingLGGrid/3_Training_LunJianLGItem(Clone)/";
+    const string Ranks = Sword + "Training_LunJianLGItem_ListTbl/";
+
+    void OpenSwordTomb()
+    {
+        OpenTraining();
+        Assert.True(GameFixture.Click(Trn + "trainingSMGrid/3_Training_LunJianSMItem(Clone)/Training_LunJianSMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Ranks + "2Tester/Training_LunJianLGItem_lingquBtn")));
+        game.Step(0.5f);
+    }
+
+    [Fact]
+    public void Job52_SwordTombShowsTheRankingALookAtARivalAndCollectsTheStoredSilver()
+    {
+        OpenSwordTomb();
+        int silver = PlayerInfo.GetIns().silver;
+        // 10039: five fights left, 20 silver a rank; the player is third with 300 stored.
+        Assert.Equal("5", GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum"));
+        Assert.Equal("NO.1", GameFixture.Label(Ranks + "0Liu Bei/Training_LunJianLGItem_PlayerRank"));
+        Assert.EndsWith("Zhao Yun:35级", GameFixture.Label(Ranks + "1Zhao Yun/Training_LunJianLGItem_PlayerName"));
+        Assert.Equal("300", GameFixture.Label(Ranks + "2Tester/Training_LunJianLGItem_PlayerMoney"));
+        // A look at the second (10292 {idx:1}): his stored silver.
+        Assert.True(GameFixture.Click(Ranks + "1Zhao Yun/Training_LunJianLGItem_lookBtn"));
+        Assert.True(game.Opened("LunJiangLookDialog(Clone)"));
+        Assert.Contains("\"idx\":1", game.Sent(10292).Last().Text);
+        Assert.Equal("Zhao Yun", GameFixture.Label("LunJiangLookDialog(Clone)/LunJiangLookDialog_lbl_PlayerName"));
+        Assert.EndsWith("600", GameFixture.Label("LunJiangLookDialog(Clone)/LunJiangLookDialog_lbl_MaxMoney"));
+        Assert.True(GameFixture.Click("LunJiangLookDialog(Clone)/LunJiangLookDialog_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("LunJiangLookDialog(Clone)") && !WndMgr.Instance().GetShowing()));
+        // Collecting (10290): the 300 go to the player; the ranking comes again (11170) with none stored.
+        Assert.True(GameFixture.Click(Ranks + "2Tester/Training_LunJianLGItem_lingquBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You collect 300 silver."));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().silver == silver + 300 && GameFixture.Label(Ranks + "2Tester/Training_LunJianLGItem_PlayerMoney") == "0"));
+        CloseTraining();
+    }
+
+    [Fact]
+    public void Job53_SwordTombCollectingNothingAndLookingAtNoRankAreRefused()
+    {
+        OpenSwordTomb();
+        int asked = game.Sent(10290).Count;
+        // Nothing stored: the window says so and sends nothing; the server refuses it too.
+        Assert.True(GameFixture.Click(Ranks + "2Tester/Training_LunJianLGItem_lingquBtn"));
+        Assert.Equal("Nothing stored to collect.", GameFixture.Tip());
+        Assert.Equal(asked, game.Sent(10290).Count);
+        SessionMgr.Instance().SendSwordFightingGet();
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Nothing to claim."));
+        SessionMgr.Instance().SendSwordInfoView(9);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
+        Assert.False(GameFixture.Shown("LunJiangLookDialog(Clone)"));
+        CloseTraining();
+    }
+
+    const string Residue = Trn + "trainingLGGrid/6_Training_ResidueLGItem(Clone)/Training_ResidueLGItem_ListTbl/";
+    static string Manual(int row) { return Residue + row + "Training_ResidueLGItem_ListTblItem(Clone)/"; }
+
+    void OpenResidue()
+    {
+        OpenTraining();
+        Assert.True(GameFixture.Click(Trn + "trainingSMGrid/7_Training_ResidueSMItem(Clone)/Training_ResidueSMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Manual(1) + "ResidueTblItem_Btn_Compose")));
+        game.Step(0.5f);
+    }
+
+    [Fact]
+    public void Job54_ResidueManualWithAllItsPagesIsComposedIntoItsSkill()
+    {
+        OpenResidue();
+        // 10037: the Thunder Palm manual with both its pages, the Sword Art manual with only the first.
+        Assert.EndsWith("Thunder Palm", GameFixture.Label(Manual(0) + "ResidueTblItem_Label_SkillName"));
+        Assert.Equal("1", GameFixture.Label(Manual(0) + "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)/Training_ResidueLGItem_InforTbl_residueNum"));
+        Assert.EndsWith("Sword Art", GameFixture.Label(Manual(1) + "ResidueTblItem_Label_SkillName"));
+        Assert.False(GameFixture.Shown(Manual(1) + "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)[1]/Training_ResidueLGItem_InforTbl_residueNum"));
+        int skills = Manager<SkillMgr>.GetIns().GetList().Count;
+        // Composing (10270 {resid:61001}) takes the pages and adds the skill (10600), shown in the skill window.
+        Assert.True(GameFixture.Click(Manual(0) + "ResidueTblItem_Btn_Compose"));
+        Assert.True(game.Opened("SkillInfo(Clone)"));
+        Assert.Contains("\"resid\":61001", game.Sent(10270).Single().Text);
+        Assert.Equal(skills + 1, Manager<SkillMgr>.GetIns().GetList().Count);
+        Assert.EndsWith("Strikes like thunder.\n", GameFixture.Label("SkillInfo(Clone)/SkillInfo_Lbl_NextLvDes"));
+        Assert.True(GameFixture.Click("SkillInfo(Clone)/1_SkillInfo_Btn_Exit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("SkillInfo(Clone)") && !WndMgr.Instance().GetShowing()));
+        // The manual (10710) is composed now, one owned, its pages gone.
+        Assert.True(GameFixture.Shown(Manual(0) + "ResidueTblItem_Sprite_HaveCompose"));
+        Assert.False(GameFixture.Shown(Manual(0) + "ResidueTblItem_Btn_Compose"));
+        Assert.Equal("1", GameFixture.Label(Manual(0) + "ResidueTblItem_Label_skillNum"));
+        Assert.Equal("", GameFixture.Label(Manual(0) + "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)/Training_ResidueLGItem_InforTbl_residueNum"));
+        CloseTraining();
+    }
+
+    [Fact]
+    public void Job54a_ResidueManualMissingAPageIsNotComposed()
+    {
+        OpenResidue();
+        // The Sword Art manual lacks its second page: the window says so and sends nothing.
+        Assert.True(GameFixture.Click(Manual(1) + "ResidueTblItem_Btn_Compose"));
+        Assert.Equal("通告首领，所需碎片不足，无法合成成功", GameFixture.Tip());
+        Assert.Single(game.Sent(10270));
+        // The server refuses it too, and the Thunder Palm manual again (its pages were used), and a manual that isn't there.
+        SessionMgr.Instance().SendResidueChapterTransform(61002);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough pages to compose."));
+        game.Step(2.5f);
+        SessionMgr.Instance().SendResidueChapterTransform(61001);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough pages to compose."));
+        SessionMgr.Instance().SendResidueChapterTransform(61009);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such manual."));
+        Assert.False(GameFixture.Shown("SkillInfo(Clone)"));
+        Assert.Equal(3, game.Server.ReceivedOf(10270).Count - 1);
+        CloseTraining();
+    }
+
+    [Fact]
+    public void Job54b_ResiduePageMissingShowsWhoHoldsItAndARefreshCostsSilver()
+    {
+        OpenResidue();
+        int silver = PlayerInfo.GetIns().silver;
+        // The Sword Art manual's missing page: 10256 {resid:61104} tells who holds it.
+        Assert.True(GameFixture.Click(Manual(1) + "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)[1]/Training_ResidueLGItem_InforTbl_residueFrame"));
+        Assert.True(game.Opened("ResidueFight(Clone)"));
+        Assert.True(game.StepUntil(() => game.Sent(10256).Count == 1));
+        const string Fight = "ResidueFight(Clone)/";
+        const string First = Fight + "ResidueFight_GameObject_Tbl/ResidueFight_Item_TblItem(Clone)/ResidueFight_Item_PlayerName";
+        Assert.True(game.StepUntil(() => GameFixture.Label(First) == "Cao Cao"));
+        Assert.Contains("\"resid\":61104", game.Sent(10256).Single().Text);
+        Assert.Equal("Sun Quan", GameFixture.Label(Fight + "ResidueFight_GameObject_Tbl/ResidueFight_Item_TblItem(Clone)[1]/ResidueFight_Item_PlayerName"));
+        Assert.Equal("碎片名称:Sword Art Page 2", GameFixture.Label(Fight + "ResidueFight_Label_residueName"));
+        Assert.Equal("1500", GameFixture.Label(Fight + "ResidueFight_Label_RefreshCostGold"));
+        // A refresh (10255) takes level x 50 silver and tells the holders again.
+        Assert.True(GameFixture.Click(Fight + "ResidueFight_Btn_Refresh"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(First) == "Sun Quan" && PlayerInfo.GetIns().silver == silver - 1500));
+        Assert.Contains("\"resid\":61104", game.Sent(10255).Single().Text);
+        // A page no manual names is refused.
+        SessionMgr.Instance().SendResidueChapterRefresh(61999);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such manual."));
+        Assert.True(GameFixture.Click(Fight + "ResidueFight_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ResidueFight(Clone)") && !WndMgr.Instance().GetShowing()));
+        CloseTraining();
+    }
+}
