@@ -88,7 +88,7 @@ public class FightingInformationEvent : BaseEvent
         {
             if (Manager<DropMgr>.GetIns().rewards != null && Manager<DropMgr>.GetIns().rewards.Count > 0)
             {
-                WndMgr.Instance().ShowWnd(WndID.WND_ID_Drop6);
+                WndMgr.Instance().ShowWnd(WndID.WND_ID_RewardsShow);   // the list of rewards (DropMgr.rewards) checked above; its close finishes the battle (9999)
                 showNormalReward = true;
             }
             else {

@@ -19,6 +19,7 @@ public class ReconnectionWnd : BaseWnd
 
         btn = wndObject.transform.Find("Reconnection_panel/Center/Button/Reconnection_Button_Relink").gameObject;
         btnColse = wndObject.transform.Find("Reconnection_panel/Center/Button/Reconnection_Button_Close").gameObject;
+        GameTools.EventClick(btn, wndObject, "OnClickReconnectionButton");
 		tips = wndObject.transform.Find("Reconnection_panel/Reconnection_Tips").gameObject;
 		connecting = wndObject.transform.Find("Reconnection_panel/Reconnection_Tips/Reconnection_Connecting").gameObject;
 		connectfailed = wndObject.transform.Find("Reconnection_panel/Reconnection_Tips/Reconnection_ConnectFailed").gameObject;

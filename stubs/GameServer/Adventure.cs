@@ -7,15 +7,18 @@
 // day, by this machine's clock as the client's; eating outside those hours or twice is refused.
 // The lottery wheel (12008 info, 12009 {index}, 0-based) gives the prize of the card drawn ("lottery".prizes: gold
 // 71907 and silver 71910 as money, 10500, anything else into the bag, 10630/10650), "lottery".draws a day; a card
-// taken already or a draw beyond the count is refused. The jackpot ("jackpot") runs on the pool's clock ("clock":
-// the time it reads when the stand-in starts; none = this machine's): 14037 tells the pool, 14039 {index, type}
+// taken already or a draw beyond the count is refused. The jackpot ("jackpot") runs on the pool's clock (this machine's,
+// unless a test sets PoolClock): 14037 tells the pool, 14039 {index, type}
 // takes a bet on a stat (type 1 between times[0] and times[1]) or changes it (type 2-4, each once, in its own
 // window after a bet) and pushes the pool (14040); 14038 the last round's top three. A bet outside its window or
 // twice in one is refused. The soul sale (14053 {resid,count}) turns souls into soul ("soulPrices", as the client's
 // Follower table prices them) and pushes the souls left (10520/10530); the mysterious shop ("shop": 14054 info,
 // 14056 refresh for "refreshCost" gold, "refreshes" a day, to the next of "sets"; 14057 {resid}) sells each item of
 // the set once for its soul price (10630/10650 the item, 10500 the soul left, 14058 the item taken); too little
-// soul or gold, an item taken, or a refresh beyond the count is refused.
+// soul or gold, an item taken, or a refresh beyond the count is refused. The hero advance (14016 {instId}, "advance" by
+// the hero's resid, as the client's Follower row: the breakthrough level, the product, the materials) takes the
+// materials (souls 10520/10530, props 10650/10640, materials 10593/10592), lets the hero go (10550) and adds the
+// product (10540); a hero without a row, below the level, in the lineup, or short of a material is refused.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -31,15 +34,17 @@ namespace GameServer
             public int Choice; public int[] Signed = new int[4];                                // jackpot bet and the windows used
             public int ShopSet, Refreshes; public HashSet<int> Exchanged = new HashSet<int>(); // mysterious shop
         }
-        readonly DateTime poolStarted = DateTime.Now;
+        TimeSpan? poolClock;
+        DateTime poolClockSet;
 
-        /// <summary>The jackpot's clock: "jackpot".clock (HH:mm) when the stand-in started, running since; else this machine's.</summary>
-        DateTime PoolNow(JObj jp)
+        /// <summary>The jackpot's clock for a test: the time of day it reads from the moment it is set, running on
+        /// from there; null (the default) = this machine's clock.</summary>
+        public TimeSpan? PoolClock { get { return poolClock; } set { poolClock = value; poolClockSet = DateTime.Now; } }
+
+        DateTime PoolNow()
         {
-            TimeSpan t;
-            string clock = Json.Text(jp["clock"]);
-            if (clock == null || !TimeSpan.TryParse(clock, out t)) return DateTime.Now;
-            return poolStarted.Date + t + (DateTime.Now - poolStarted);
+            if (poolClock == null) return DateTime.Now;
+            return poolClockSet.Date + poolClock.Value + (DateTime.Now - poolClockSet);
         }
 
         static long UnixMs(DateTime local) { return new DateTimeOffset(local).ToUnixTimeMilliseconds(); }
@@ -56,7 +61,7 @@ namespace GameServer
             JObj lot = cfg["lottery"] as JObj ?? new JObj(), jp = cfg["jackpot"] as JObj ?? new JObj(), shop = cfg["shop"] as JObj ?? new JObj();
             var prizes = lot["prizes"] as List<object> ?? new List<object>();
             if (s.DrawDay != now.Date) { s.DrawDay = now.Date; s.Cards.Clear(); }
-            DateTime pool = PoolNow(jp);
+            DateTime pool = PoolNow();
             var times = new List<long>();
             foreach (object o in jp["times"] as List<object> ?? new List<object>()) times.Add(UnixMs(pool.Date + TimeSpan.Parse(Json.Text(o))));
             var sets = shop["sets"] as List<object> ?? new List<object>();
@@ -128,6 +133,45 @@ namespace GameServer
                     var got = new JObj();
                     got["resid"] = it["resid"]; got["num"] = it["count"]; got["isDrawed"] = 1;
                     ctx.Out["exchanged"] = new List<object> { got };
+                    break;
+                }
+                case "advance":      // 14016 {instId}: a hero at his "advance" row's breakthrough level, out of the lineup, turns with the materials into the row's product
+                {
+                    JObj f = Follower(a, ctx.Req["instId"]);
+                    if (f == null) return "badFollower";
+                    JObj rule = (cfg["advance"] as JObj)?[Json.Text(f["resid"]) ?? ""] as JObj, need = rule?["materials"] as JObj;
+                    if (need == null) return "noAdvance";
+                    if (Num(f["flyUp"]) < Num(rule["flyUp"])) return "advanceFlyUp";
+                    if (Pos(f) >= 0) return "advanceInLineup";
+                    if (a.Followers.Exists(x => Num(x["resid"]) == Num(rule["product"]))) return "followerOwned";
+                    // the client's ranges: above 73000 a hero's souls, above 71001 a prop of the bag, else a material
+                    Func<string, List<JObj>> kind = k => long.Parse(k) > 73000 ? a.Souls : long.Parse(k) > 71001 ? a.Props : a.Materials;
+                    foreach (string k in need.Keys)
+                        if (Num(kind(k).Find(x => Json.Text(x["resid"]) == k)?["count"]) < Num(need[k])) return "advanceMaterials";
+                    StartProps(ctx);
+                    var deletedSouls = new List<object>();
+                    var updatedSouls = new List<JObj>();
+                    var materials = new List<JObj>();
+                    foreach (string k in need.Keys)
+                    {
+                        if (kind(k) == a.Props) { TakeProp(a, k, Num(need[k]), ctx); continue; }
+                        JObj m = kind(k).Find(x => Json.Text(x["resid"]) == k);
+                        m["count"] = Num(m["count"]) - Num(need[k]);
+                        if (kind(k) == a.Materials) materials.Add(m);
+                        else if (Num(m["count"]) > 0) updatedSouls.Add(m);
+                        else { a.Souls.Remove(m); deletedSouls.Add(m["resid"]); }
+                    }
+                    MaterialsChanged(a, materials, ctx);
+                    a.Followers.Remove(f);
+                    foreach (var l in new[] { a.Equips, a.Skills }) foreach (var o in l) if (Json.Text(o["follower"]) == Json.Text(f["instid"])) o["follower"] = 0;
+                    var made = new JObj();
+                    made["instid"] = a.NewInstId(); made["resid"] = rule["product"]; made["lv"] = f["lv"]; made["position"] = -1;
+                    a.Followers.Add(made);
+                    ctx.Out["deletedFollowers"] = new List<object> { f["instid"] };
+                    ctx.Out["follower"] = RenderItem("follower", made, ctx);
+                    ctx.Out["deletedSouls"] = deletedSouls;
+                    ctx.Out["updatedSouls"] = RenderList("soul", updatedSouls, ctx);
+                    ctx.Out["resId"] = rule["product"];
                     break;
                 }
                 case "eat":          // 10301: the meal of the hour

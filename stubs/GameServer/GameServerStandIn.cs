@@ -283,6 +283,16 @@ namespace GameServer
             }
         }
 
+        /// <summary>Closes the game connections of the player's account from the server's side, as a lost connection
+        /// does; returns how many there were.</summary>
+        public int DropGame(long playerId)
+        {
+            List<Conn> drop;
+            lock (Players.Sync) { Account a = Players.ByPlayerId(playerId); lock (gameConns) drop = gameConns.FindAll(c => a != null && c.Account == a); }
+            foreach (Conn c in drop) { Write(c.Tag + " dropped by the server"); c.Stream.Socket.Shutdown(SocketShutdown.Both); c.Stream.Close(); }
+            return drop.Count;
+        }
+
         void Send(Conn conn, object message)
         {
             string json = Json.Write(message);
@@ -529,7 +539,7 @@ namespace GameServer
                 }
                 case "recruit": case "breakOut": case "trainInfo": case "train": case "trainKeep": case "inherit":
                     return DoDisciple(action, ctx);
-                case "changeEquip": case "bestEquip": case "changeSkill": case "extraLineup":
+                case "changeEquip": case "bestEquip": case "changeSkill": case "extraLineup": case "transform":
                     return DoLineup(action, ctx);
                 case "buyEnergy": case "useProp": case "gloryExchange": case "rename":
                     return DoLeader(action, ctx);
@@ -537,7 +547,7 @@ namespace GameServer
                     return DoLanding(action, ctx);
                 case "shopInfo": case "shopBuy":
                     return DoMarket(action, ctx);
-                case "fortuneInfo": case "fortune": case "levelAwardInfo": case "levelAward": case "mealInfo": case "eat": case "luckInfo": case "luckDraw": case "poolInfo": case "poolBet": case "poolTop": case "soulSale": case "mysteryShop": case "mysteryRefresh": case "mysteryExchange":
+                case "fortuneInfo": case "fortune": case "levelAwardInfo": case "levelAward": case "mealInfo": case "eat": case "luckInfo": case "luckDraw": case "poolInfo": case "poolBet": case "poolTop": case "soulSale": case "mysteryShop": case "mysteryRefresh": case "mysteryExchange": case "advance":
                     return DoAdventure(action, ctx);
                 case "recruitInfo": case "recruitOne": case "recruitSeries":
                     return DoRecruit(action, ctx);
@@ -549,7 +559,7 @@ namespace GameServer
                     return DoHunt(action, ctx);
                 case "arrayPrepare": case "arrayChallenge": case "arrayBrick": case "arrayQuit":
                     return DoBrokenArray(action, ctx);
-                case "swordInfo": case "swordLook": case "swordCollect":
+                case "swordInfo": case "swordLook": case "swordCollect": case "swordRush": case "swordExtra": case "swordLineup":
                     return DoSwordTomb(action, ctx);
                 case "residueInfo": case "residueHolders": case "residueRefresh": case "residueCompose":
                     return DoResidue(action, ctx);
@@ -567,6 +577,8 @@ namespace GameServer
                     return DoToggle(action, ctx);
                 case "sellEquips": case "upgradeEquip": case "awakenSkill": case "inlayGems": case "removeGem": case "forgeEquip": case "composeMaterial": case "sellPaper":
                     return DoEquip(action, ctx);
+                case "uniqueSkills": case "uniqueSkillUp":
+                    return DoSkills(action, ctx);
                 case "hornCount": case "checkHorn": case "chat": case "cdKey": case "feedback": case "rechargeList": case "rechargeOrder": case "vipInfo": case "vipGet":
                     return DoChat(action, ctx);
                 default:

@@ -4,8 +4,11 @@
 // lineup as 10500 (atlist, each hero's equipIds by slot: weapon, armour, girdle, accessory); 14063 also sends the
 // hero (10560), and has no reply handler in the client (answered result 0). A skill is put in one of a hero's three
 // gesture slots (10102, pos 1-3): the one there comes off; the skills changed go out as 10620, the lineup as 10500.
-// The other lineups (14028, type 1-4) hold no heroes: only the main lineup is kept. A hero out of the lineup, a
-// piece or skill the player doesn't have, or a slot that doesn't fit is refused with an errorcode.
+// The other lineups (14028, type 1-4) hold no heroes: only the main lineup is kept. A hero of the lineup transforms
+// (14062) into the hero replies.json "lineup".transforms names for his resid (the client's Follower table transid):
+// his resid changes, the lineup goes out as 10500 and the hero as 10560 (no reply handler in the client: answered
+// result 0). A hero out of the lineup, a piece or skill the player doesn't have, a slot that doesn't fit or a hero
+// without a transformation is refused with an errorcode.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -82,6 +85,16 @@ namespace GameServer
                     s["follower"] = f["instid"];
                     s["pos"] = pos - 1;
                     ctx.Out["skill"] = SkillPush(s);
+                    return null;
+                }
+                case "transform":     // 14062 {instid}
+                {
+                    JObj f = Follower(a, req["instid"]);
+                    if (f == null || Pos(f) < 0) return "badFollower";
+                    object into = ((config["lineup"] as JObj)?["transforms"] as JObj)?[Json.Text(f["resid"]) ?? ""];
+                    if (Num(into) == 0) return "noTransform";
+                    f["resid"] = into;
+                    ctx.Out["followers"] = RenderList("follower", new List<JObj> { f }, ctx);
                     return null;
                 }
                 case "extraLineup":   // 14028 {type}

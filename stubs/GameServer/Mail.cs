@@ -2,7 +2,8 @@
 // replies.json "mail" (four lists, newest first as the client keeps them: warinfo battle reports 0, auctioninfo
 // auction letters 1, societyinfo friend invites 2, sysinfo system letters 3). 10046 lists them (letters).
 // 10390 {idx, type} claims a letter's attachment (letterGet): a system letter gives its prop x value, an auction
-// letter of type 0 its value in silver (71910), else its prop x value, a reward report (type 2) its itemId; gold
+// letter of type 0 its value in silver (71910), else its prop x value, a reward report (type 2) its itemId (a box of
+// replies.json "boxes": what the box holds, as the client shows its preview, 10229); gold
 // and silver go to the player (10500), the rest to the bag (10630/10650); the letter is pushed as claimed (10760).
 // 10400/10410 {idx} refuse or agree to a friend invite (inviteRefuse, inviteAgree): its statu becomes 2 or 1
 // (10760); agreeing adds the inviter to the friends (Friends.cs). No such letter, a letter claimed or answered
@@ -63,8 +64,15 @@ namespace GameServer
             long count = type == 0 ? 1 : Num(l["value"]);
             if (resid == 0 || count < 1 || (type == 0 && Num(l["type"]) != 2)) return "noLetter";
             StartProps(ctx);
-            if (resid == 71907 || resid == 71910) Give(a, resid, count);
-            else GiveProp(a, resid, count, ctx);
+            var items = new List<object>();
+            if (type == 0 && Box(resid) is JObj b) items = b["items"] as List<object> ?? items;   // a report's box: what it holds
+            else { var one = new JObj(); one["resid"] = resid; one["count"] = count; items.Add(one); }
+            foreach (JObj it in items)
+            {
+                long id = Num(it["resid"]), n = Num(it["count"]);
+                if (id == 71907 || id == 71910) Give(a, id, n);
+                else GiveProp(a, id, n, ctx);
+            }
             l[got] = 1;
             ctx.Out["get"] = 1; ctx.Out["fightback"] = l["fightback"] ?? (object)0;
             return null;

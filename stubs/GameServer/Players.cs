@@ -24,6 +24,7 @@ namespace GameServer
         public List<JObj> Props = new List<JObj>();     // resid, count: the bag (10035)
         public List<JObj> Toggles = new List<JObj>();   // resid, count, star, times: the story stages fought (10034, 10190, 10191)
         public List<JObj> Materials = new List<JObj>(); // resid, count: gems, materials and papers (14027)
+        public List<JObj> UniqueSkills = new List<JObj>(); // resid, curexp: the unique skills (10033, 10180)
         public int NextInstId = 1;
         public HashSet<int> SignedDays = new HashSet<int>();     // days of the month signed, 0 = the full-month bonus (14108)
         public int OpenGiftDays;                                 // open-server gift days claimed (14104)
@@ -93,6 +94,7 @@ namespace GameServer
             a.Souls = ObjList(o["souls"]);
             a.Props = ObjList(o["props"]);
             a.Materials = ObjList(o["materials"]);
+            a.UniqueSkills = ObjList(o["uniqueSkills"]);
             long luck;
             if (Json.TryLong(o["luckcount"], out luck)) a.LuckCount = (int)luck;
             return a;

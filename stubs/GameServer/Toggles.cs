@@ -4,7 +4,8 @@
 // experience (30% more a tier, as the client shows), records the star and pushes the battle script (11000), its
 // end (10810), the changed stage (10800) and the player (10500); a lineup whose levels add up to less than the
 // stage's power loses instead (battle result 3, a battle script the lineup dies in): nothing is taken, paid or
-// recorded. A sweep (10191) repeats a cleared tier count times for count x the energy. Too little energy, too many
+// recorded. A tier's drop (stages.<id>.drops.<tier>: a hero's souls) comes with each fight won (10190 resid, count;
+// 10191 reward), with the souls' push (10510 new, 10530 more). A sweep (10191) repeats a cleared tier count times for count x the energy. Too little energy, too many
 // fights today or a stage not reached is refused. 10300 {chapter} gives a chapter's rewards once, when every stage
 // of it has three stars; 14051 {toggleId} buys a stage's fights of the day back for gold (the n-th time's price).
 // Actions: toggleInfo, toggleRush, toggleSweep, chapterForce, toggleRefresh.
@@ -102,7 +103,7 @@ namespace GameServer
             foreach (var f in a.Followers) if (Pos(f) >= 0) power += Num(f["lv"]);
             if (action == "toggleRush" && power < Num(stage["power"]))   // lost: nothing changes
             {
-                ctx.Out["lost"] = 1; ctx.Out["battleResult"] = 3; ctx.Out["silver"] = 0; ctx.Out["exp"] = 0; ctx.Out["star"] = star;
+                ctx.Out["lost"] = 1; ctx.Out["battleResult"] = 3; ctx.Out["silver"] = 0; ctx.Out["exp"] = 0; ctx.Out["star"] = star; ctx.Out["resid"] = 0; ctx.Out["count"] = 0;
                 ctx.Out["totalCount"] = t0 == null ? 0 : t0["count"];
                 var none = new List<object>();
                 foreach (var f in a.Followers) if (Pos(f) >= 0) { var fe = new JObj(); fe["resid"] = f["resid"]; fe["lv"] = f["lv"]; fe["exp"] = 0; none.Add(fe); }
@@ -118,6 +119,19 @@ namespace GameServer
             t0["count"] = Num(t0["count"]) + count;
             t0["star"] = Math.Max(star, tier + 1);
             ctx.Out["silver"] = silver; ctx.Out["exp"] = exp; ctx.Out["star"] = t0["star"]; ctx.Out["totalCount"] = t0["count"];
+            JObj drop = (stage["drops"] as JObj)?[tier.ToString()] as JObj;   // the tier's drop, each fight: a hero's souls
+            var reward = new List<object>(); var updatedSouls = new List<JObj>();
+            ctx.Out["resid"] = drop == null ? 0 : Num(drop["resid"]); ctx.Out["count"] = drop == null ? 0 : Num(drop["count"]) * count;
+            ctx.Out["reward"] = reward;
+            if (drop != null)
+            {
+                var got = new JObj(); got["resid"] = ctx.Out["resid"]; got["count"] = ctx.Out["count"]; reward.Add(got);
+                JObj soul = a.Souls.Find(x => Num(x["resid"]) == Num(drop["resid"]));
+                if (soul == null) { soul = new JObj(); soul["resid"] = Num(drop["resid"]); soul["count"] = 0L; a.Souls.Add(soul); ctx.Out["newSoul"] = soul; }
+                else updatedSouls.Add(soul);
+                soul["count"] = Num(soul["count"]) + Num(got["count"]);
+            }
+            ctx.Out["updatedSouls"] = RenderList("soul", updatedSouls, ctx);
             var lineup = new List<object>();
             foreach (var f in a.Followers) if (Pos(f) >= 0) { var fe = new JObj(); fe["resid"] = f["resid"]; fe["lv"] = f["lv"]; fe["exp"] = exp; lineup.Add(fe); }
             ctx.Out["followers"] = lineup;

@@ -1,6 +1,7 @@
 // Stands in for ShareSDK's native side: the PlatformType enum and the Android bridge AndroidUtils
 // (cn.sharesdk.unity3d). Written from the project's calls (ShareSDK.cs, Main.cs). Plain: AndroidUtils does nothing
-// (no share or sign-in happens here); isValid answers false, as nothing is ever authorized. The result handlers are the
+// (no share or sign-in happens here) but record the share menus asked for (Shared: their content) and never answers
+// them, as a menu nobody picks from; isValid answers false, as nothing is ever authorized. The result handlers are the
 // project's delegate types (ShareSDKClient.cs), taken here as System.Delegate since this assembly cannot name them.
 using System.Collections;
 
@@ -31,6 +32,9 @@ namespace cn.sharesdk.unity3d
         public bool isValid(int platform) { return false; }
         public void showUser(int platform, System.Delegate callback) { }
         public void share(int platform, Hashtable content, System.Delegate callback) { }
-        public void onekeyShare(Hashtable content, System.Delegate callback) { }
+        /// <summary>The content of each share menu shown, in order.</summary>
+        public static readonly System.Collections.Generic.List<Hashtable> Shared = new System.Collections.Generic.List<Hashtable>();
+
+        public void onekeyShare(Hashtable content, System.Delegate callback) { lock (Shared) Shared.Add(content); }
     }
 }

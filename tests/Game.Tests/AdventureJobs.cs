@@ -187,8 +187,9 @@ public partial class Jobs
     [Fact]
     public void Job65_AJackpotBetOnAStatShowsInThePoolAndTheTopThree()
     {
+        game.Server.PoolClock = new TimeSpan(9, 30, 0);   // the pool's clock in the betting hours (08:00-10:00)
         OpenAdventure();
-        // 14037: the pool's 100000 gold over 99 bets; the pool's clock (09:30) is in the betting hours.
+        // 14037: the pool's 100000 gold over 99 bets.
         Tab("Adventure_JackPotSMItem_btn");
         Assert.True(game.StepUntil(() => GameFixture.Label(Pot + "AdventureJackPot_Label_GoldPercent") == "1010" && !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click(Pot + "AdventureJackPot_Btn_Bet"));
@@ -214,6 +215,7 @@ public partial class Jobs
     [Fact]
     public void Job66_AJackpotBetOutsideItsWindowIsRefused()
     {
+        game.Server.PoolClock = new TimeSpan(9, 30, 0);   // after the bet, before the first change window (10:00)
         OpenAdventure();
         int bets = game.Sent(14039).Count;
         Tab("Adventure_JackPotSMItem_btn");
@@ -239,9 +241,19 @@ public partial class Jobs
     [Fact]
     public void Job67_SoulsSoldBuyInTheMysteriousShop()
     {
+        // The player has taken a Blade Master to his tenth breakthrough elsewhere and found a Dragon Bone (kept out of the
+        // preset so the other issues' pickers list the same heroes); the client asks again as the lineup and the bag do.
+        var master = new GameServer.JObj();
+        master["instid"] = (long)Player1.NewInstId(); master["resid"] = 73500L; master["lv"] = 30L; master["position"] = -1L; master["flyUp"] = 10L;
+        var bone = new GameServer.JObj();
+        bone["resid"] = 70601L; bone["count"] = 1L;
+        Player1.Followers.Add(master);
+        Player1.Materials.Add(bone);
+        SessionMgr.Instance().SendObtainFollowerInfo();
+        SessionMgr.Instance().SendGetMaterialInfoRQ();
+        SessionMgr.Instance().SendObtainSoulInfo();
+        Assert.True(game.StepUntil(() => Manager<FollowerMgr>.GetIns().GetList().Exists(f => f.resId == 73500) && Manager<MaterialMgr>.GetIns().GetMaterial(70601) != null && Manager<SoulMgr>.GetIns().GetSoul(73400) != null));
         OpenAdventure();
-        if (Manager<SoulMgr>.GetIns().GetSoul(73400) == null) SessionMgr.Instance().SendObtainSoulInfo();   // as the lineup asks
-        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoul(73400) != null));
         int souls = Manager<SoulMgr>.GetIns().GetSoul(73400).soulCount, soul = PlayerInfo.GetIns().soulValue;
         // The soul sale: a Halberdier's soul sold (14053) gives 28 soul.
         Tab("Adventure_Soul_btn");

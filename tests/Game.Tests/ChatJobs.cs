@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.Sockets;
+using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -372,5 +373,64 @@ public partial class Jobs
         ChatIdle();
         ChatHome();
         Assert.True(game.StepUntil(() => Source(true).clip.name == "Default" && Source(true).isPlaying, 10));
+    }
+    [Fact]
+    public void Job89d_ASharedRecruitTakesTheScreenshotAndOpensTheShareMenu()
+    {
+        ChatIdle();
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Market"));
+        Assert.True(game.Opened("Market(Clone)"));
+        ChatIdle();
+        // The top tier's free draw gives Blade Master souls (quality 4): the result offers a share.
+        Assert.True(GameFixture.Click("Market(Clone)/Market_Item_RecruitItme1/Market_Btn_RecruitItme1"));
+        Assert.True(game.Opened("Recruit(Clone)"));
+        ChatIdle();
+        Assert.True(GameFixture.Shown("Recruit(Clone)/2_Recruit_Btn_GameSharing"));
+        int shared = cn.sharesdk.unity3d.AndroidUtils.Shared.Count;
+        RuntimePlatform platform = Application.platform;
+        Application.platform = RuntimePlatform.Android;   // ShareSDK has a native side on phones only
+        try
+        {
+            Assert.True(GameFixture.Click("Recruit(Clone)/2_Recruit_Btn_GameSharing"));
+            game.Step(1);
+        }
+        finally { Application.platform = platform; }
+        Assert.Equal(shared + 1, cn.sharesdk.unity3d.AndroidUtils.Shared.Count);
+        System.Collections.Hashtable content = cn.sharesdk.unity3d.AndroidUtils.Shared.Last();
+        // The share text, the screenshot's path and the link of this channel (1104) reach the menu.
+        Assert.Equal("I got Blade Master! Come and play: http://127.0.0.1/share", content["content"]);
+        Assert.EndsWith("/ScreenShot.png", (string)content["image"]);
+        Assert.Equal("http://127.0.0.1/share", content["url"]);
+        Assert.True(GameFixture.Click("Recruit(Clone)/3_Recruit_Btn_Continue"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Recruit(Clone)") && !WndMgr.Instance().GetShowing()));
+        ChatHome();
+    }
+
+    [Fact]
+    public void Job89e_ADroppedGameConnectionOpensTheReconnectionWindowWhichReconnects()
+    {
+        ChatIdle();
+        // The server drops the game connection while the phone has no network: the next request finds the
+        // socket closed and, with no network to reconnect over, the reconnection window opens.
+        Assert.Equal(1, game.Server.DropGame(PlayerInfo.GetIns().playerId));
+        Assert.True(SpinWait.SpinUntil(() => !JFSocket.GetInstance().GetTcpclientExConnected(), 5000));
+        Thread.Sleep(300);   // the read loop's own closing runs off the frame loop; let it finish first
+        Application.internetReachability = NetworkReachability.NotReachable;
+        int sent = game.Sent(10228).Count;
+        try
+        {
+            Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn1_Foll"));
+            Assert.True(game.Opened("Reconnection(Clone)"));
+        }
+        finally { Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
+        Assert.Equal(sent, game.Sent(10228).Count);
+        // The network is back: Relink connects the game server again and binds the player (10228); the game goes on.
+        Assert.True(GameFixture.Click("Reconnection(Clone)/Reconnection_panel/Center/Button/Reconnection_Button_Relink"));
+        Assert.True(game.StepUntil(() => game.Sent(10228).Count == sent + 1 && !JFSocket.GetInstance().IFConnect));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Reconnection(Clone)")));
+        // The disciples asked for before the drop open once the game goes on.
+        Assert.True(game.Opened("Disciple(Clone)"));
+        ChatIdle();
+        ChatHome();
     }
 }

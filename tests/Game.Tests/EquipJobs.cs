@@ -380,4 +380,97 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
         game.Step(1);
     }
+
+    /// <summary>Opens the Skills window's unique-skill tab (Formulas) from the home page.</summary>
+    void OpenUniqueSkills()
+    {
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn3_Skill"));
+        Assert.True(game.Opened("Skills(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Skills(Clone)/Skill_Btn_FormulasNormal"));
+        game.Step(0.5f);
+    }
+
+    void CloseSkills()
+    {
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Skills(Clone)")));
+        game.Step(1);
+    }
+
+    [Fact]
+    public void Job39a_TrainingTheUniqueSkillWithTheMonkRaisesItsLevel()
+    {
+        OpenUniqueSkills();
+        // The unique-skill list (10033's uniqueskilllist) at the UniqueSkill table's level and exp.
+        string row = "Skills(Clone)/Skill_Tbl_Formulas/0FormulasItem(Clone)/";
+        Assert.Equal("[[00F050]]Blood Art:[[FFFFFF]]1级", GameFixture.Label(row + "FormulasItem_Lbl_Name"));
+        Assert.Equal("0/20", GameFixture.Label(row + "FormulasItem_Lbl_SoulNum"));
+        Assert.True(GameFixture.Click(row + "FormulasItem_Btn_UpGrade"));
+        Assert.True(game.Opened("Formulas(Clone)"));
+        const string F = "Formulas(Clone)/";
+        // The spare Monk's card (level 20: the window asks first) gives 30 points: level 2 with 10 of its 40.
+        string monk = Enumerable.Range(100, 5).Select(i => F + $"Formulas_Tbl_Foll/{i}FollSMItem(Clone)/")
+            .First(p => GameFixture.Label(p + "FollSMItem_Lbl_Name") == "Monk");
+        Assert.True(GameFixture.Click(monk + "FollSMItem_Btn_FollHight"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(F + "Formulas_Lbl_Lv") == "2级"));
+        Assert.Equal("10", GameFixture.Label(F + "Formulas_Lbl_PreViewLv"));
+        Assert.Equal("40", GameFixture.Label(F + "Formulas_Lbl_Exp"));
+        Assert.True(GameFixture.Click(F + "Formulas_Btn_Ok"));
+        // 10550 takes the Monk, 10780 the skill's new level and exp; the 10180 answer closes the window.
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Formulas(Clone)")));
+        Assert.Equal("{\"cmd\":10180,\"srcfollowerlist\":[3],\"srcsoullist\":[],\"targetid\":10001}", game.Sent(10180).Single().Text);
+        Assert.Null(Manager<FollowerMgr>.GetIns().GetFollower(3, false));
+        Assert.True(game.StepUntil(() => GameFixture.Label(row + "FormulasItem_Lbl_Name") == "[[00F050]]Blood Art:[[FFFFFF]]2级"));
+        Assert.Equal("10/40", GameFixture.Label(row + "FormulasItem_Lbl_SoulNum"));
+        CloseSkills();
+    }
+
+    [Fact]
+    public void Job39b_TheFormulasWindowSendsNothingUnchosenAndTheServerRefusesLineupHeroesAndMissingSouls()
+    {
+        OpenUniqueSkills();
+        string row = "Skills(Clone)/Skill_Tbl_Formulas/0FormulasItem(Clone)/";
+        Assert.True(GameFixture.Click(row + "FormulasItem_Btn_UpGrade"));
+        Assert.True(game.Opened("Formulas(Clone)"));
+        // Nothing chosen: the window's OK only closes it.
+        Assert.True(GameFixture.Click("Formulas(Clone)/Formulas_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Formulas(Clone)")));
+        int sent = game.Sent(10180).Count();
+        // The server refuses a hero of the lineup and more souls than the player has, with their tips; the skill stays.
+        SessionMgr.Instance().SendUniqueSkillUp(10002, new System.Collections.Generic.List<uint> { 1 }, null);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
+        SessionMgr.Instance().SendUniqueSkillUp(10002, null, new System.Collections.Generic.Dictionary<uint, int> { { 73400, 99 } });
+        Assert.True(game.StepUntil(() => game.Sent(10180).Count() == sent + 2 && GameFixture.Tip() == "You do not have that many."));
+        Assert.Equal(10, Manager<UniqueSkillMgr>.GetIns().GetUniqueSkill(10002).currExp);
+        Assert.NotNull(Manager<FollowerMgr>.GetIns().GetFollower(1, false));
+        CloseSkills();
+    }
+
+    [Fact]
+    public void Job39c_TheAutomaticUpgradeGoesOnUntilTheWindowCloses()
+    {
+        int sent = game.Sent(10110).Count();
+        OpenEquipment();
+        Assert.True(GameFixture.Click(Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/upgradePanel_btn_upGradeBtn"));
+        Assert.True(game.Opened("Upgrade(Clone)"));
+        const string Up = "Upgrade(Clone)/";
+        Assert.Equal("8", GameFixture.Label(Up + "UpGrade_PreView_Lbl_StartLv"));
+        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_AutomaticUpGrade"));
+        // One click: each 10590 result sends the next upgrade (8 -> 9, then a fly-up to 11).
+        Assert.True(game.StepUntil(() => GameFixture.Label(Up + "UpGrade_Result_Lbl_EndLv") == "11", 10));
+        Assert.True(game.Sent(10110).Count() >= sent + 2);
+        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_Exit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Upgrade(Clone)")));
+        game.Step(3);
+        int level = Manager<EquipMgr>.GetIns().GetEquip(101).lv, count = game.Sent(10110).Count();
+        game.Step(3);
+        Assert.Equal(count, game.Sent(10110).Count());
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
 }

@@ -411,6 +411,76 @@ public partial class Jobs
         BackHome();
     }
 
+    const string Picker = "Filter(Clone)/Filter_Tbl_List/";
+
+    /// <summary>Taps the Swordsman's weapon, its Change button, then the sword of this name in the picker and OK (10101).</summary>
+    void PickWeapon(string name)
+    {
+        Assert.True(GameFixture.Click(CardBtns + "LineUpFollItem_Obj_Equip1"));
+        Assert.True(game.Opened("EquipmentInfo(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("EquipmentInfo(Clone)/3_EquipInfo_btn_changeBt"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        string row = Enumerable.Range(0, 2).Select(i => Picker + i + "EquipItemChoose(Clone)/")
+            .Single(r => GameFixture.Label(r + "EquipItemChoose_text_equipNameLb").Contains(name));
+        Assert.True(GameFixture.Click(row + "EquipItemChoose_Ckb_Select"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
+    }
+
+    [Fact]
+    public void Job29e_ASwordIsPickedForTheHeroThroughTheLineupsPicker()
+    {
+        OpenLineup();
+        // The weapon's Change button lists the swords (the worn one and the spare); the spare is put on (10101).
+        PickWeapon("Bronze Sword");
+        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1") == "[[FFFFFF]]Bronze Sword"));
+        Assert.Equal("{\"cmd\":10101,\"followerid\":1,\"equipid\":102,\"pos\":0}", game.Sent(10101).Single().Text);
+        Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(101).followerId);
+        Assert.Equal(102, Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0));
+        // And the Iron Sword back on, for the equipment jobs.
+        PickWeapon("Iron Sword");
+        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1") == "[[00F050]]Iron Sword"));
+        Assert.Equal(1, Manager<EquipMgr>.GetIns().GetEquip(101).followerId);
+        Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(102).followerId);
+        BackHome();
+    }
+
+    [Fact]
+    public void Job29f_TheMonkTransformsInTheLineupAndBack()
+    {
+        OpenLineup();
+        // The Monk is put on the empty third slot (10100).
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        string row = Enumerable.Range(0, 6).Select(i => Picker + "DiscipleFilterItem(Clone)" + (i == 0 ? "" : "[" + i + "]") + "/")
+            .First(r => (GameFixture.Label(r + "DiscipleFilterItem_Lbl_Name") ?? "").StartsWith("[[FFFFFF]]Monk"));
+        Assert.True(GameFixture.Click(row + "DiscipleFilterItem_Ckb_Select"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => SlotName(3) == "[[FFFFFF]]Monk"));
+        game.Step(1);
+        // His card's transform button (the Follower table's transid): after the effect, 14062; the server's 10560 makes him the Iron Monk.
+        Transform(73389);
+        Assert.Equal("{\"cmd\":14062,\"instid\":3}", game.Sent(14062).Single().Text);
+        Assert.Equal("Iron Monk", BaseData.GetInst().GetMixData(Manager<FollowerMgr>.GetIns().GetFollower(3).resId)["name"]);
+        // The Iron Monk transforms back; he leaves the lineup again (14035) for the later jobs.
+        Transform(73388);
+        Assert.Equal(2, game.Sent(14062).Count);
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3"));
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3/LineUpViewItem_Obj_FollBtnPanel3/LineUpViewItem_Btn_FollUnLoad3"));
+        Assert.True(game.StepUntil(() => SlotName(3) == ""));
+        BackHome();
+    }
+
+    void Transform(int into)
+    {
+        Assert.True(GameFixture.Click("LineUp(Clone)/LineUp_Grid_Infor/3LineUpFollLGItem(Clone)/Stretch_Bottom_LineUpFollLGItem/LineUpFollLGItem_Obj_Panel/LineUpFollLGItem_Obj_Infor/LineUpBecomeBtn"));
+        Assert.True(game.StepUntil(() => Manager<FollowerMgr>.GetIns().GetFollower(3).resId == into));
+        game.Step(0.5f);
+    }
+
     void OpenRename()
     {
         if (!GameFixture.Shown("LeaderInfo(Clone)"))

@@ -476,3 +476,45 @@ public partial class Jobs
         game.Step(1);
     }
 }
+
+/// <summary>Issue 16: a battle report's reward box, claimed in the mail.</summary>
+public partial class Jobs
+{
+    [Fact]
+    public void Job79c_ABattleReportsRewardBoxIsClaimedAndItsContentsShow()
+    {
+        int gold = PlayerInfo.GetIns().gold, pills = Pills();
+        OpenMail();
+        // The second battle report holds a box (TreasureB 76001): its name shows with the letter.
+        Assert.True(game.StepUntil(() => GameFixture.Label(Letter("Battle", 1, "Infor_GetItem_Lbl_Des")) == "Your reward for the boss fight."));
+        Assert.Equal("Boss Reward Box", GameFixture.Label(Letter("Battle", 1, "Infor_GetItem_Lbl_Name1")));
+        // Claimed (10390), the box is opened: the window asks for its preview (10229) and shows what came out.
+        Assert.True(GameFixture.Click(Letter("Battle", 1, "Infor_GetItem_Bnt_Get")));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 200 && Pills() == pills + 1));
+        Assert.True(game.StepUntil(() => ShownUp("Gold×200")));
+        Assert.Contains("\"idx\":1,\"type\":0", game.Sent(10390).Last().Text);
+        Assert.Contains("\"resid\":76001", game.Sent(10229).Last().Text);
+        Assert.True(GameFixture.Shown(Letter("Battle", 1, "Infor_GetItem_Sprt_GetAready")));
+        Assert.False(GameFixture.Shown(Letter("Battle", 1, "Infor_GetItem_Bnt_Get")));
+        BackHome("Infor(Clone)");
+    }
+
+    [Fact]
+    public void Job79d_ABattleReportClaimedAlreadyOrWithoutRewardIsRefused()
+    {
+        int gold = PlayerInfo.GetIns().gold, sent = game.Sent(10390).Count;
+        OpenMail();
+        // "Get all" on the battle reports with the box taken sends nothing.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Letter("Battle", 1, "Infor_GetItem_Sprt_GetAready"))));
+        Assert.True(GameFixture.Click(Mail + "Infor_Bnt_Get"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Nothing to claim."));
+        Assert.Equal(sent, game.Sent(10390).Count);
+        // The server refuses the box claimed again and the report that holds no reward.
+        SessionMgr.Instance().SendLetterGet(1, 0);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
+        SessionMgr.Instance().SendLetterGet(0, 0);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such letter."));
+        Assert.Equal(gold, PlayerInfo.GetIns().gold);
+        BackHome("Infor(Clone)");
+    }
+}

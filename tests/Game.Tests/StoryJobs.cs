@@ -282,4 +282,161 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("SocietyChild(Clone)")));
         BackHomeFromStory();
     }
+
+    /// <summary>From the home page: the story back on chapter 1 (it opens on the chapter reached, chapter 2), then a stage's window.</summary>
+    void OpenChapter1Stage(string stage)
+    {
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
+        Assert.True(game.Opened("Society(Clone)"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "b_140003") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Society(Clone)/Society_Grd_Lever/LeversItem(Clone)/LeversItem_Obj_BtnNormal"));
+        OpenStage(stage);
+    }
+
+    void OpenStage(string stage)
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + stage + "/SubLeversItem_Btn_Type") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Story + stage + "/SubLeversItem_Btn_Type"));
+        Assert.True(game.Opened("SocietyChild(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+    }
+
+    /// <summary>In the stage's window: a tier (1-3) fought to its result window.</summary>
+    void FightTier(int tier)
+    {
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight" + tier + "_btn_fight"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)"), 120));
+    }
+
+    long Souls(long resid) { var s = Player1.Souls.Find(x => GameServer.Json.Text(x["resid"]) == resid.ToString()); return s == null ? 0 : long.Parse(GameServer.Json.Text(s["count"])); }
+
+    [Fact]
+    public void Job48_AHarderTierWonDropsAHerosSoulsWhichTheirWindowShows()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        long souls = Souls(73190);
+        OpenChapter1Stage("b_140002");
+        // The second tier of the second stage (one star) drops two Spearman souls (10190 resid, count): closing the result shows them (Drop2).
+        FightTier(2);
+        Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
+        Assert.True(game.Opened("Drop2(Clone)"));
+        Assert.Equal(GameTools.GetColorByQuality(3) + "Spearman碎片", GameFixture.Label("Drop2(Clone)/Drop2_Lbl_Name"));
+        Assert.Equal("2", GameFixture.Label("Drop2(Clone)/Drop2_Lbl_Num"));
+        Assert.Equal(souls + 2, Souls(73190));
+        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoulCount(73190) == (int)souls + 2));
+        Assert.True(GameFixture.Click("Drop2(Clone)/Drop2_DialogCloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Drop2(Clone)") && !GameFixture.Shown("BattleContent")));
+        // The third tier (two stars) drops nothing: back on the stages, three stars.
+        OpenStage("b_140002");
+        FightTier(3);
+        Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("FightingInformation(Clone)") && !GameFixture.Shown("BattleContent")));
+        Assert.False(GameFixture.Shown("Drop2(Clone)"));
+        Assert.True(game.StepUntil(() => Device.Find(Story + "b_140002/SubLeversItem_Obj_Star3")?.GetComponent<UISprite>().spriteName == "Toggle81"));
+        BackHomeFromStory();
+    }
+
+    [Fact]
+    public void Job49_EveryStageOnThreeStarsClaimsTheChaptersRewardOnce()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        OpenChapter1Stage("b_140001");
+        // The energy left after the second stage's fights pays for none: energy bought first (10370).
+        Assert.True(PlayerInfo.GetIns().curforce < 5);
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight2_btn_fight"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Exit"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201250)));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
+        if (GameFixture.Label(Story + "b_140001/SubLeversItem_Lbl_Num") == "今日挑战次数:10/10")
+        {
+            // The first stage's fights of today went to Job43's sweep (as many as the energy paid for): bought back (14051).
+            Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight2_btn_fight"));
+            Assert.True(game.Opened("Dialog(Clone)"));
+            game.Step(0.5f);
+            Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+            Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201251)));
+            Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
+        }
+        FightTier(2);
+        Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("FightingInformation(Clone)") && !GameFixture.Shown("BattleContent")));
+        OpenStage("b_140001");
+        FightTier(3);
+        Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("FightingInformation(Clone)") && !GameFixture.Shown("BattleContent")));
+        // Six of six stars: the chapter's box (10300) gives its ToggleChapter rewards, shown rising and in the award window.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "x_Eat/SubLeverEatBtnItem_Btn_CanEat") && !WndMgr.Instance().GetShowing()));
+        Assert.Equal("6/6", GameFixture.Label(Story + "x_Eat/star_allcount"));
+        long gold = long.Parse(GameServer.Json.Text(Player1.Player["gold"])), silver = long.Parse(GameServer.Json.Text(Player1.Player["silver"]));
+        int pills = Manager<PackageMgr>.GetIns().GetPropCount(71920);
+        Assert.True(GameFixture.Click(Story + "x_Eat/SubLeverEatBtnItem_Btn_CanEat"));
+        Assert.True(game.Opened("ReceiveAward(Clone)"));
+        Assert.Equal("{\"cmd\":10300,\"chapter\":150001}", game.Sent(10300).Last().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Label("Society(Clone)/4_RewardItem(Clone)/rewardDes_RewardItem") == "Gold × 20"));
+        Assert.Equal("Chapter 1", GameFixture.Label("ReceiveAward(Clone)/ReceiveAward_WinTitle"));
+        Assert.True(game.StepUntil(() => Manager<PackageMgr>.GetIns().GetPropCount(71920) == pills + 1 && PlayerInfo.GetIns().gold == gold + 20));
+        Assert.Equal(gold + 20, long.Parse(GameServer.Json.Text(Player1.Player["gold"])));
+        Assert.Equal(silver + 500, long.Parse(GameServer.Json.Text(Player1.Player["silver"])));
+        Assert.False(GameFixture.Shown(Story + "x_Eat/SubLeverEatBtnItem_Btn_CanEat"));
+        Assert.True(GameFixture.Click("ReceiveAward(Clone)/ReceiveAward_AwardCloseButton"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ReceiveAward(Clone)")));
+        // Asked again, the server refuses it: claimed already.
+        SessionMgr.Instance().SendGetForce(150001u);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201330)));
+        Assert.Equal(gold + 20, long.Parse(GameServer.Json.Text(Player1.Player["gold"])));
+        BackHomeFromStory();
+    }
+
+    [Fact]
+    public void Job49a_ASweepOfADroppingTierShowsItsRewardsAfterTheResult()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        long souls = Souls(73190), energy = PlayerInfo.GetIns().curforce;
+        OpenChapter1Stage("b_140002");
+        // The second tier swept (10191) as often as the energy and the fights left allow: its souls for each (reward), shown after the result (RewardsShow).
+        long count = System.Math.Min(energy / 5, 8);
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight2_btn_fights"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)")));
+        Assert.Contains("\"hardState\":1,\"count\":" + count, game.Sent(10191).Last().Text);
+        Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
+        Assert.True(game.Opened("RewardsShow(Clone)"));
+        const string Row = "RewardsShow(Clone)/rewardsShow_tbl/0_rewardDropItem(Clone)/";
+        Assert.Equal(GameTools.GetColorByQuality(3) + "Spearman 碎片", GameFixture.Label(Row + "rewardDrop_text_NameLb"));
+        Assert.Equal("数量:" + 2 * count, GameFixture.Label(Row + "rewardDrop_text_NumLb"));
+        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoulCount(73190) == (int)(souls + 2 * count)));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("RewardsShow(Clone)/RewardShow_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("RewardsShow(Clone)") && !WndMgr.Instance().GetShowing()));
+        BackHomeFromStory();
+    }
+
+    [Fact]
+    public void Job49b_AFightWithTooLittleEnergyUsesTheChaptersEnergyPill()
+    {
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        // The energy spent elsewhere again (as in Job44); the pill of chapter 1's reward (Job49) is in the bag.
+        Player1.Player["curforce"] = 3L;
+        SessionMgr.Instance().SendGetPowerInfoRQ();
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().curforce == 3));
+        int pills = Manager<PackageMgr>.GetIns().GetPropCount(71920), fights = game.Sent(10190).Count;
+        Assert.True(pills > 0);
+        OpenChapter1Stage("b_140002");
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.Equal(pills + "个", GameFixture.Label("Dialog(Clone)/Energy_lbl_2"));
+        // "使用" (10491): the pill's 20 energy; the stage window says so (type 3) and redraws; no fight went out.
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201250)));
+        Assert.Equal("{\"cmd\":10491,\"resid\":71920}", game.Sent(10491).Last().Text);
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().curforce == 23 && Manager<PackageMgr>.GetIns().GetPropCount(71920) == pills - 1));
+        Assert.Equal("23", GameServer.Json.Text(Player1.Player["curforce"]));
+        Assert.Equal(fights, game.Sent(10190).Count);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_child_close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("SocietyChild(Clone)")));
+        BackHomeFromStory();
+    }
 }

@@ -100,7 +100,8 @@ public partial class Jobs
     {
         OpenTraining();
         Assert.True(GameFixture.Click(Trn + "trainingSMGrid/3_Training_LunJianSMItem(Clone)/Training_LunJianSMItem_btn"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Ranks + "2Tester/Training_LunJianLGItem_lingquBtn")));
+        // The player's own row (third, second after Job54c's win).
+        Assert.True(game.StepUntil(() => Enumerable.Range(0, 3).Any(i => GameFixture.Shown(Ranks + i + "Tester/Training_LunJianLGItem_lingquBtn"))));
         game.Step(0.5f);
     }
 
@@ -229,6 +230,81 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such manual."));
         Assert.True(GameFixture.Click(Fight + "ResidueFight_Btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("ResidueFight(Clone)") && !WndMgr.Instance().GetShowing()));
+        CloseTraining();
+    }
+
+    [Fact]
+    public void Job54c_SwordTombFightWonTakesTheRivalsRankAndItsSilver()
+    {
+        OpenSwordTomb();
+        int silver = PlayerInfo.GetIns().silver;
+        // The second (Zhao Yun, level 35) is fought (10280 {idx:1}): the battle plays and is won.
+        Assert.True(GameFixture.Click(Ranks + "1Zhao Yun/Training_LunJianLGItem_qiangBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.Contains("\"idx\":1", game.Sent(10280).Single().Text);
+        // The award window tells the new rank and the win's silver (10500).
+        Assert.True(game.StepUntil(() => GameFixture.Shown("ReceiveAward(Clone)"), 60));
+        Assert.True(game.Opened("ReceiveAward(Clone)"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent")));
+        Assert.Equal(silver + 200, PlayerInfo.GetIns().silver);
+        Assert.Equal(2, Manager<SwordfightMgr>.GetIns().selfrank);
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("ReceiveAward(Clone)/ReceiveAward_AwardCloseButton"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ReceiveAward(Clone)") && !WndMgr.Instance().GetShowing()));
+        // The ranking again (11170): the player second, Zhao Yun third, four fights left.
+        Assert.True(GameFixture.Shown(Ranks + "1Tester/Training_LunJianLGItem_lingquBtn"));
+        Assert.Equal("NO.3", GameFixture.Label(Ranks + "2Zhao Yun/Training_LunJianLGItem_PlayerRank"));
+        Assert.Equal("4", GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum"));
+        CloseTraining();
+    }
+
+    [Fact]
+    public void Job54d_SwordTombFightLostKeepsTheRankAndARowBelowIsRefused()
+    {
+        OpenSwordTomb();
+        // The first (Liu Bei, level 40) is too strong: the fight is lost, the rank stays, a fight is used.
+        Assert.True(GameFixture.Click(Ranks + "0Liu Bei/Training_LunJianLGItem_qiangBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.Contains("\"idx\":0", game.Sent(10280).Last().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "英雄报仇十年不晚，磨练一番再来吧！", 60));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum") == "3"));
+        Assert.False(GameFixture.Shown("ReceiveAward(Clone)"));
+        Assert.True(GameFixture.Shown(Ranks + "1Tester/Training_LunJianLGItem_lingquBtn"));
+        // The server refuses a row below the player's and one that isn't there.
+        SessionMgr.Instance().SendSwordFightingRush(2);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
+        game.Step(2.5f);
+        SessionMgr.Instance().SendSwordFightingRush(9);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
+        Assert.Equal(3, Manager<SwordfightMgr>.GetIns().FightCount);
+        CloseTraining();
+    }
+
+    [Fact]
+    public void Job54e_SwordTombRivalsLineupAndTheExtraFightsPrice()
+    {
+        OpenSwordTomb();
+        // A rival's lineup (10291 {idx:0}; no button of the ranking calls OnClickZhenRongBtn, so it is sent as it would):
+        SessionMgr.Instance().SendSwordFightingView(0);
+        // Liu Bei's one card, its level and blood.
+        Assert.True(game.Opened("OtherSideLineUp(Clone)"));
+        const string Card = "OtherSideLineUp(Clone)/OtherSideLineUp_Grid_Infor/OtherSideLineUpFollLGItem(Clone)/";
+        Assert.Equal("[[FFFFFF]]Monk", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Name"));
+        Assert.Equal("40", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Lv"));
+        Assert.Equal("1200", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Blood"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("OtherSideLineUp(Clone)/OtherSideLineUp_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("OtherSideLineUp(Clone)") && !WndMgr.Instance().GetShowing()));
+        SessionMgr.Instance().SendSwordFightingView(9);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
+        // The price of a bought fight (10293, as the buttons ask once the day's fights are gone).
+        SessionMgr.Instance().SendSwordInfoView();
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.StartsWith("Buy a fight for", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.Contains("10", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
         CloseTraining();
     }
 }

@@ -52,7 +52,9 @@ public class UIGrid : MonoBehaviour
 
 public class UITable : MonoBehaviour
 {
-    public int columns;
+    /// <summary>1 by default: a table of a placeholder prefab (art absent) holds one column, the one-row-per-child
+    /// layout Reposition gives 0 too, so code that divides by it (GameTools' table padding) finds one.</summary>
+    public int columns = 1;
     public Vector2 padding = Vector2.zero;
     public bool sorted;
     public bool hideInactive = true;
