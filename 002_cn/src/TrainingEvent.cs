@@ -782,6 +782,7 @@ public class TrainingEvent : BaseEvent
         {//当为资源矿时不读
             return;
         }
+        trainingWnd.SetChallengeAndRefreshTimes();
         trainingWnd.InitLineUpList();
         trainingWnd.PlaceMatrix();
         iTween.PunchPosition(this.gameObject, iTween.Hash("z", 0, "time", 0, "delay", 0.2, "oncomplete", "DropBlocks", "oncompletetarget", this.gameObject));

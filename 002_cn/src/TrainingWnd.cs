@@ -1855,6 +1855,7 @@ public class TrainingWnd : BaseWnd
 			GameTools.EventClick("Btn_Challenge2", trainingBreakArrayLG, wndObject, "OnChallengeBtnClick");
 			GameTools.EventClick("Btn_Challenge3", trainingBreakArrayLG, wndObject, "OnChallengeBtnClick");
             GameTools.EventClick("Btn_GiveUp", trainingBreakArrayLG, wndObject, "OnGiveUpBtnClick");
+            GameTools.EventClick("Btn_RefreshOpponent", trainingBreakArrayLG, wndObject, "OnRefreshBtnClick");
 			GameTools.EventClick("RewardHighLight1", trainingBreakArrayLG, wndObject, "OnRewardItemClick");
 			GameTools.EventClick("RewardHighLight2", trainingBreakArrayLG, wndObject, "OnRewardItemClick");
 			GameTools.EventClick("RewardHighLight3", trainingBreakArrayLG, wndObject, "OnRewardItemClick");

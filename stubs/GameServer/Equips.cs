@@ -5,6 +5,8 @@
 // the piece goes out as 10590, the fly-up as 10595 and the silver as 10500. Awakening a skill (10170) eats the
 // player's spare skills named (10610) and raises the target to the next level of replies.json "skillAwaken" for
 // its silver (10620, 10500); the stand-in doesn't roll the client's success rate: a valid awakening succeeds.
+// Awakening a follower's own skill (10171) does the same to the follower's selfSkillResid/selfSkillWorth (10610,
+// 10560, 10500); a follower the player hasn't is refused.
 // Inlaying (10120) puts each gem named into its empty hole (up to the piece's "holes") out of the player's materials
 // (10593/10592) and sends the piece (10590); removing (10130) takes the gem out of a hole back into the materials
 // for replies.json "equipGems" removeCost silver (10593, 10590, 10500). Forging (10150) takes a pattern's materials
@@ -68,23 +70,12 @@ namespace GameServer
                 case "awakenSkill":   // 10170 {srcid[], targetid}
                 {
                     JObj target = a.Skills.Find(x => Json.Text(x["instid"]) == Json.Text(ctx.Req["targetid"]));
-                    var ids = ctx.Req["srcid"] as List<object>;
-                    if (target == null || ids == null || ids.Count == 0) return "badSkill";
+                    if (target == null) return "badSkill";
                     var step = (config["skillAwaken"] as JObj)?[Json.Text(target["resid"])] as JObj;
                     if (step == null) return "skillMaxLevel";
-                    var eaten = new List<JObj>();
-                    foreach (object id in ids)
-                    {
-                        JObj s = a.Skills.Find(x => Json.Text(x["instid"]) == Json.Text(id));
-                        if (s == null || s == target || eaten.Contains(s)) return "badSkill";
-                        if (Num(s["follower"]) != 0) return "skillInUse";
-                        eaten.Add(s);
-                    }
-                    long cost = Num(step["cost"]);
-                    if (Num(a.Player["silver"]) < cost) return "notEnoughSilver";
-                    a.Player["silver"] = Num(a.Player["silver"]) - cost;
                     var gone = new List<object>();
-                    foreach (JObj s in eaten) { a.Skills.Remove(s); gone.Add(s["instid"]); }
+                    string refused = EatSkills(a, ctx.Req["srcid"] as List<object>, target, step, gone);
+                    if (refused != null) return refused;
                     target["resid"] = step["next"];
                     target["worth"] = step["worth"];
                     ctx.Out["skills"] = gone;
@@ -92,6 +83,21 @@ namespace GameServer
                     up["exchangeid"] = target["resid"]; up["resid"] = target["resid"]; up["instid"] = target["instid"];
                     up["followerid"] = target["follower"]; up["pos"] = target["pos"]; up["worth"] = target["worth"];
                     ctx.Out["skill"] = up;
+                    return null;
+                }
+                case "awakenSelfSkill":   // 10171 {srcid[], followerId}: the follower's own skill, kept on the follower
+                {
+                    JObj f = Follower(a, ctx.Req["followerId"]);
+                    if (f == null) return "badFollower";
+                    var step = (config["skillAwaken"] as JObj)?[Json.Text(SelfSkill(f))] as JObj;
+                    if (step == null) return "skillMaxLevel";
+                    var gone = new List<object>();
+                    string refused = EatSkills(a, ctx.Req["srcid"] as List<object>, null, step, gone);
+                    if (refused != null) return refused;
+                    f["selfSkillResid"] = step["next"];
+                    f["selfSkillWorth"] = step["worth"];
+                    ctx.Out["skills"] = gone;
+                    ctx.Out["followers"] = RenderList("follower", new List<JObj> { f }, ctx);
                     return null;
                 }
                 case "inlayGems":   // 10120 {instid, gemid[]}: gemid[i] (0 = none) goes into the empty hole i
@@ -222,6 +228,31 @@ namespace GameServer
             }
             ctx.Out["updatedMaterials"] = updated;
             ctx.Out["deletedMaterials"] = deleted;
+        }
+
+        /// <summary>A follower's own skill: its awakened resid, else replies.json "skillAwaken" selfSkill.</summary>
+        object SelfSkill(JObj follower)
+        {
+            return follower["selfSkillResid"] ?? (config["skillAwaken"] as JObj)?["selfSkill"] ?? 0;
+        }
+
+        /// <summary>Takes the spare skills named (not the target, none worn) and the step's silver; the ids go into gone.</summary>
+        string EatSkills(Account a, List<object> ids, JObj target, JObj step, List<object> gone)
+        {
+            if (ids == null || ids.Count == 0) return "badSkill";
+            var eaten = new List<JObj>();
+            foreach (object id in ids)
+            {
+                JObj s = a.Skills.Find(x => Json.Text(x["instid"]) == Json.Text(id));
+                if (s == null || s == target || eaten.Contains(s)) return "badSkill";
+                if (Num(s["follower"]) != 0) return "skillInUse";
+                eaten.Add(s);
+            }
+            long cost = Num(step["cost"]);
+            if (Num(a.Player["silver"]) < cost) return "notEnoughSilver";
+            a.Player["silver"] = Num(a.Player["silver"]) - cost;
+            foreach (JObj s in eaten) { a.Skills.Remove(s); gone.Add(s["instid"]); }
+            return null;
         }
     }
 }

@@ -293,6 +293,19 @@ namespace GameServer
             return drop.Count;
         }
 
+        /// <summary>The account entered the game on another connection (10027): its older game connections get
+        /// 11200 (S2C_ANOTHER_LOGIN, the client's forced offline) and are no longer the player's.</summary>
+        void AnotherLogin(Conn by, Account a)
+        {
+            List<Conn> older;
+            lock (gameConns) older = gameConns.FindAll(c => c != by && c.Account == a);
+            foreach (Conn c in older)
+            {
+                c.Account = null;
+                try { Send(c, Result(11200, 1)); } catch (Exception) { }
+            }
+        }
+
         void Send(Conn conn, object message)
         {
             string json = Json.Write(message);
@@ -448,6 +461,7 @@ namespace GameServer
                         a.Area = (int)area;
                     }
                     Bind(ctx, a);
+                    AnotherLogin(ctx.Conn, a);
                     return null;
                 }
                 case "bindPlayer":
@@ -504,7 +518,7 @@ namespace GameServer
                     JObj target = Follower(a, req["targetid"]);
                     long pos, type;
                     Json.TryLong(req["position"], out pos);
-                    if (Json.TryLong(req["type"], out type) && type != 0) return "badFollower"; // only the main lineup is kept
+                    if ((Json.TryLong(req["type"], out type) && type != 0) || (action == "drop" && src != null && Pos(src) < 0)) return DoLineup("extra" + action, ctx); // the other lineups: Lineup.cs
                     if (src == null || pos < 0 || pos > 7) return "badFollower";
                     var changed = new List<JObj> { src };
                     if (action == "drop")
@@ -523,12 +537,12 @@ namespace GameServer
                     }
                     else if (target == null)
                     {
-                        if (Pos(src) >= 0 || a.Followers.Exists(f => Pos(f) == pos)) return "badFollower";
+                        if (Pos(src) >= 0 || ExtraType(a, src["instid"]) > 0 || a.Followers.Exists(f => Pos(f) == pos)) return "badFollower";
                         src["position"] = pos;
                     }
                     else
                     {
-                        if (Pos(src) < 0 || Pos(target) >= 0) return "badFollower";
+                        if (Pos(src) < 0 || Pos(target) >= 0 || ExtraType(a, target["instid"]) > 0) return "badFollower";
                         target["position"] = Pos(src);
                         src["position"] = -1;
                         foreach (var l in new[] { a.Equips, a.Skills }) foreach (var o in l) if (Json.Text(o["follower"]) == Json.Text(src["instid"])) o["follower"] = target["instid"];
@@ -557,7 +571,7 @@ namespace GameServer
                     return DoSuppress(action, ctx);
                 case "huntInfo": case "huntWish": case "huntRewards": case "huntClaim": case "huntList": case "huntJudge": case "huntCatch": case "huntRelease":
                     return DoHunt(action, ctx);
-                case "arrayPrepare": case "arrayChallenge": case "arrayBrick": case "arrayQuit":
+                case "arrayPrepare": case "arrayChallenge": case "arrayBrick": case "arrayQuit": case "arrayRefresh":
                     return DoBrokenArray(action, ctx);
                 case "swordInfo": case "swordLook": case "swordCollect": case "swordRush": case "swordExtra": case "swordLineup":
                     return DoSwordTomb(action, ctx);
@@ -575,7 +589,7 @@ namespace GameServer
                     return DoMap(action, ctx);
                 case "toggleInfo": case "toggleRush": case "toggleSweep": case "chapterForce": case "toggleRefresh":
                     return DoToggle(action, ctx);
-                case "sellEquips": case "upgradeEquip": case "awakenSkill": case "inlayGems": case "removeGem": case "forgeEquip": case "composeMaterial": case "sellPaper":
+                case "sellEquips": case "upgradeEquip": case "awakenSkill": case "awakenSelfSkill": case "inlayGems": case "removeGem": case "forgeEquip": case "composeMaterial": case "sellPaper":
                     return DoEquip(action, ctx);
                 case "uniqueSkills": case "uniqueSkillUp":
                     return DoSkills(action, ctx);
@@ -722,7 +736,8 @@ namespace GameServer
                     if (ctx.Item == null) return 0;
                     if (rest == "skillIds") return SlotIds(Need(ctx).Skills, ctx.Item["instid"], false);
                     if (rest == "equipIds") return SlotIds(Need(ctx).Equips, ctx.Item["instid"], true);
-                    if (rest == "inLineup") { long pos; return Json.TryLong(ctx.Item["position"], out pos) && pos >= 0; }
+                    if (rest == "selfSkillResid") return SelfSkill(ctx.Item);
+                    if (rest == "inLineup") { long pos; return Json.TryLong(ctx.Item["position"], out pos) && pos >= 0 || ExtraType(Need(ctx), ctx.Item["instid"]) > 0; }
                     return ctx.Item[rest] ?? (object)0;
                 }
                 case "account":

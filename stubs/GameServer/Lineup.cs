@@ -4,7 +4,10 @@
 // lineup as 10500 (atlist, each hero's equipIds by slot: weapon, armour, girdle, accessory); 14063 also sends the
 // hero (10560), and has no reply handler in the client (answered result 0). A skill is put in one of a hero's three
 // gesture slots (10102, pos 1-3): the one there comes off; the skills changed go out as 10620, the lineup as 10500.
-// The other lineups (14028, type 1-4) hold no heroes: only the main lineup is kept. A hero of the lineup transforms
+// The other lineups (type 1-4: White, Green, Blue, Purple) are kept per account (Account.Lineups, from replies.json's
+// accounts[].lineups, else empty) and 14028 answers one of them; 10090/10100 with that type (extraexchange,
+// extrareplace) and 14035 of a hero standing there (extradrop) change it like the main lineup, and send it as 14030
+// (out.extraType, extraList) and the heroes changed as 10560 (their lineup flag). A hero of the lineup transforms
 // (14062) into the hero replies.json "lineup".transforms names for his resid (the client's Follower table transid):
 // his resid changes, the lineup goes out as 10500 and the hero as 10560 (no reply handler in the client: answered
 // result 0). A hero out of the lineup, a piece or skill the player doesn't have, a slot that doesn't fit or a hero
@@ -99,13 +102,79 @@ namespace GameServer
                 }
                 case "extraLineup":   // 14028 {type}
                 {
-                    long type = Num(req["type"]);
-                    if (type < 1 || type > 4) return "badFollower";
-                    ctx.Out["arrayList"] = new List<object>();
+                    List<JObj> l = ExtraLineup(a, Num(req["type"]));
+                    if (l == null) return "badFollower";
+                    ctx.Out["arrayList"] = RenderExtra(a, l, ctx);
+                    return null;
+                }
+                case "extraexchange": // 10090 {srcid, type, position}: the hero moves to position, whoever stood there takes his place
+                case "extrareplace":  // 10100 {srcid, targetid, type, position}: targetid 0 puts srcid on the free position, else targetid takes srcid's place and gear
+                case "extradrop":     // 14035 {instId}: the hero leaves the other lineup he stands in, with his gear
+                {
+                    bool drop = action == "extradrop";
+                    JObj src = Follower(a, req[drop ? "instId" : "srcid"]), target = Follower(a, req["targetid"]);
+                    long type = drop ? ExtraType(a, src?["instid"]) : Num(req["type"]), pos = Num(req["position"]);
+                    List<JObj> l = ExtraLineup(a, type);
+                    if (src == null || l == null || pos < 0 || pos > 7) return "badFollower";
+                    JObj entry = l.Find(e => Json.Text(e["instid"]) == Json.Text(src["instid"]));
+                    var changed = new List<JObj> { src };
+                    if (target == null && action == "extrareplace")
+                    {
+                        if (Pos(src) >= 0 || ExtraType(a, src["instid"]) > 0 || l.Exists(e => Num(e["position"]) == pos)) return "badFollower";
+                        entry = new JObj(); entry["instid"] = src["instid"]; entry["position"] = pos;
+                        l.Add(entry);
+                    }
+                    else if (entry == null) return "badFollower";
+                    else if (action == "extraexchange")
+                    {
+                        JObj there = l.Find(e => Num(e["position"]) == pos);
+                        if (there != null) there["position"] = entry["position"];
+                        entry["position"] = pos;
+                    }
+                    else
+                    {
+                        if (!drop && (Pos(target) >= 0 || ExtraType(a, target["instid"]) > 0)) return "badFollower";
+                        if (drop) l.Remove(entry); else { entry["instid"] = target["instid"]; changed.Add(target); }
+                        foreach (var g in new[] { a.Equips, a.Skills }) foreach (var o in g) if (Json.Text(o["follower"]) == Json.Text(src["instid"])) o["follower"] = drop ? 0 : target["instid"];
+                    }
+                    ctx.Out["followers"] = RenderList("follower", changed, ctx);
+                    ctx.Out["extraType"] = type;
+                    ctx.Out["extraList"] = RenderExtra(a, l, ctx);
                     return null;
                 }
             }
             return null;
+        }
+
+        /// <summary>The account's lineup of a type other than the main one (1-4); null for another type.</summary>
+        static List<JObj> ExtraLineup(Account a, long type)
+        {
+            if (type < 1 || type > 4) return null;
+            List<JObj> l;
+            if (!a.Lineups.TryGetValue((int)type, out l)) a.Lineups[(int)type] = l = new List<JObj>();
+            return l;
+        }
+
+        /// <summary>The type of the other lineup a hero stands in, 0 if none.</summary>
+        static long ExtraType(Account a, object instId)
+        {
+            foreach (var kv in a.Lineups) if (kv.Value.Exists(e => Json.Text(e["instid"]) == Json.Text(instId))) return kv.Key;
+            return 0;
+        }
+
+        /// <summary>Another lineup as 14028/14030 carry it (arrayList: instid, resid, position, skillIds, equipIds).</summary>
+        List<object> RenderExtra(Account a, List<JObj> l, Ctx ctx)
+        {
+            var rows = new List<JObj>();
+            foreach (JObj e in l)
+            {
+                JObj f = Follower(a, e["instid"]);
+                if (f == null) continue;
+                var r = new JObj(); r["instid"] = f["instid"]; r["resid"] = f["resid"]; r["position"] = e["position"];
+                rows.Add(r);
+            }
+            rows.Sort((x, y) => Num(x["position"]).CompareTo(Num(y["position"])));
+            return RenderList("lineup", rows, ctx);
         }
 
         /// <summary>A skill as the 10620 push carries it.</summary>

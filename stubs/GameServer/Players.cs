@@ -17,6 +17,7 @@ namespace GameServer
         public int Area;
         public JObj Player = new JObj();               // lv, gold, silver, ... (replies.json "newPlayer" + overrides)
         public List<JObj> Followers = new List<JObj>(); // instid, resid, lv, position (-1 = not in the lineup)
+        public Dictionary<int, List<JObj>> Lineups = new Dictionary<int, List<JObj>>(); // the other lineups by type (1 White, 2 Green, 3 Blue, 4 Purple): instid, position (14028, 14030); replies.json accounts[].lineups by type
         public List<JObj> Equips = new List<JObj>();    // instid, resid, lv, follower
         public List<JObj> Skills = new List<JObj>();    // instid, resid, follower, pos
         public List<JObj> Guides = new List<JObj>();    // id, type: the guide steps 11101 reported
@@ -33,7 +34,7 @@ namespace GameServer
         public List<object> Residues;                             // the residue chapters' manuals: skillresid, haveCompound, ownCount, worth, skill, residues (10037, 10270)
         public int ResidueRefreshes;                              // the residue chapters' refreshes of the holders (10255)
         public List<object> SwordRanks;                           // the Sword Tomb ranking, the player's own row with its stored silver (10039, 10292, 10290)
-        public JObj BrokenArray;                                  // the Broken Array tower: remainTimes, brokenStage, level fought, its board (12110, 10038, 12111, 12112)
+        public JObj BrokenArray;                                  // the Broken Array tower: remainTimes, brokenStage, level fought, its board (12110, 10038, 12111, 12112, 10200)
         public int LuckCount;                                    // daily card flips left (10028)
         public HashSet<int> GiftsBought = new HashSet<int>();    // market gift packs bought, each once (10042, 10365)
         public long[] RecruitFreeAt = new long[3];               // market recruit tiers: unix ms of the next free draw (10043, 10061)
@@ -95,6 +96,7 @@ namespace GameServer
             a.Props = ObjList(o["props"]);
             a.Materials = ObjList(o["materials"]);
             a.UniqueSkills = ObjList(o["uniqueSkills"]);
+            if (o["lineups"] is JObj ls) foreach (string k in ls.Keys) a.Lineups[int.Parse(k)] = ObjList(ls[k]);
             long luck;
             if (Json.TryLong(o["luckcount"], out luck)) a.LuckCount = (int)luck;
             return a;

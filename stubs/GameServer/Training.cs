@@ -5,7 +5,8 @@
 // level being fought); breaking a stone brick (12112 {index}, type 2 on the board) costs the round + 4 gold (as the
 // client checks) and empties its cell; the last brick broken ends the level and gives its reward (gold/silver to
 // the player, pushed as 10500); quitting (12111) ends the level. No challenge left, a brick with no level being
-// fought, a cell that holds no stone and too little gold are refused.
+// fought, a cell that holds no stone and too little gold are refused. A refresh (10200) of the level being fought, while a
+// challenge is left (as the client checks), costs refreshCost gold (the client's price) and turns the board one cell on.
 using System;
 using System.Collections.Generic;
 
@@ -70,6 +71,17 @@ namespace GameServer
                         ctx.Out["obtainProp"] = new List<object> { r };
                         b["level"] = 0;
                     }
+                    break;
+                }
+                case "arrayRefresh":     // 10200
+                {
+                    if (level == 0 || Num(b["remainTimes"]) <= 0) return "noFightsLeft";
+                    if (Num(a.Player["gold"]) < Num(cfg["refreshCost"])) return "notEnoughGold";
+                    a.Player["gold"] = Num(a.Player["gold"]) - Num(cfg["refreshCost"]);
+                    var board = (List<object>)b["board"];
+                    board.Insert(0, board[board.Count - 1]);
+                    board.RemoveAt(board.Count - 1);
+                    ctx.Out["boxList"] = board;
                     break;
                 }
                 case "arrayQuit":        // 12111

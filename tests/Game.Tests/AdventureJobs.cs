@@ -241,19 +241,9 @@ public partial class Jobs
     [Fact]
     public void Job67_SoulsSoldBuyInTheMysteriousShop()
     {
-        // The player has taken a Blade Master to his tenth breakthrough elsewhere and found a Dragon Bone (kept out of the
-        // preset so the other issues' pickers list the same heroes); the client asks again as the lineup and the bag do.
-        var master = new GameServer.JObj();
-        master["instid"] = (long)Player1.NewInstId(); master["resid"] = 73500L; master["lv"] = 30L; master["position"] = -1L; master["flyUp"] = 10L;
-        var bone = new GameServer.JObj();
-        bone["resid"] = 70601L; bone["count"] = 1L;
-        Player1.Followers.Add(master);
-        Player1.Materials.Add(bone);
-        SessionMgr.Instance().SendObtainFollowerInfo();
-        SessionMgr.Instance().SendGetMaterialInfoRQ();
-        SessionMgr.Instance().SendObtainSoulInfo();
-        Assert.True(game.StepUntil(() => Manager<FollowerMgr>.GetIns().GetList().Exists(f => f.resId == 73500) && Manager<MaterialMgr>.GetIns().GetMaterial(70601) != null && Manager<SoulMgr>.GetIns().GetSoul(73400) != null));
         OpenAdventure();
+        if (Manager<SoulMgr>.GetIns().GetSoul(73400) == null) SessionMgr.Instance().SendObtainSoulInfo();   // as the lineup asks
+        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoul(73400) != null));
         int souls = Manager<SoulMgr>.GetIns().GetSoul(73400).soulCount, soul = PlayerInfo.GetIns().soulValue;
         // The soul sale: a Halberdier's soul sold (14053) gives 28 soul.
         Tab("Adventure_Soul_btn");
@@ -309,6 +299,81 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Adv + "AdventureLGGrid/Adventure_MysteriousShop(Clone)/MysteriousShop_Btn_RefreshBtn"));
         Assert.True(game.StepUntil(() => (GameFixture.Label(Shop + "1/MysteriousShop_Lable_ExchangeName") ?? "").EndsWith("Stamina Pill") && PlayerInfo.GetIns().gold == gold - 20));
         Assert.False(GameFixture.Shown(Shop + "3"));
+        CloseAdventure();
+    }
+
+    const string Turn = Adv + "AdventureLGGrid/Adventure_TurnSoul(Clone)/";
+
+    [Fact]
+    public void Job69_AHeroAtTheTenthBreakthroughAdvancesWithHisMaterials()
+    {
+        // The player has taken a Blade Master to his tenth breakthrough elsewhere and found a Dragon Bone (kept out of the
+        // preset so the other issues' pickers list the same heroes); the client asks again as the lineup and the bag do.
+        var master = new GameServer.JObj();
+        master["instid"] = (long)Player1.NewInstId(); master["resid"] = 73500L; master["lv"] = 30L; master["position"] = -1L; master["flyUp"] = 10L;
+        var bone = new GameServer.JObj();
+        bone["resid"] = 70601L; bone["count"] = 1L;
+        Player1.Followers.Add(master);
+        Player1.Materials.Add(bone);
+        SessionMgr.Instance().SendObtainFollowerInfo();
+        SessionMgr.Instance().SendGetMaterialInfoRQ();
+        SessionMgr.Instance().SendObtainSoulInfo();
+        Assert.True(game.StepUntil(() => Manager<FollowerMgr>.GetIns().GetList().Exists(f => f.resId == 73500) && Manager<MaterialMgr>.GetIns().GetMaterial(70601) != null && Manager<SoulMgr>.GetIns().GetSoul(73400) != null));
+        OpenAdventure();
+        int souls = Manager<SoulMgr>.GetIns().GetSoulCount(73400), pills = Manager<PackageMgr>.GetIns().GetPropCount(71904);
+        // The advance tab: the empty hero frame lists the Blade Master (quality 4, breakthrough 10, out of the lineup).
+        Tab("Adventure_TurnSoulSMItem_btn");
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Turn + "TurnSoul_Btn_NeedSoulNullHighFrame") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Turn + "TurnSoul_Btn_NeedSoulNullHighFrame"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        Assert.True(game.StepUntil(() => (GameFixture.Label("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name") ?? "").Contains("Blade Master") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
+        // He turns into a Sword Saint with two Halberdier souls, a Training Pill and a Dragon Bone, all at hand.
+        Assert.Equal("觉醒层次:10", GameFixture.Label(Turn + "TurnSoul_Label_CengCi"));
+        Assert.Equal("[[FFA000]]Sword Saint", GameFixture.Label(Turn + "TurnSoul_Label_GetSoulName"));
+        Assert.Equal(new[] { "[[00A6FF]]Halberdier 2", "[[00F050]]Training Pill 1", "[[FF14F0]]Dragon Bone 1" }, Enumerable.Range(1, 3).Select(n =>
+            GameFixture.Label(Turn + "Adventure_Label_NeedMaterialsName" + n) + " " + GameFixture.Label(Turn + "Adventure_Label_NeedMaterialsNum" + n)));
+        Assert.False(GameFixture.Shown(Turn + "Adventure_Btn_NoEnoughTurnSoul"));
+        // 14016: the materials go (10530, 10650, 10592), the Blade Master leaves (10550), the Sword Saint comes (10540)
+        // and his info shows once the window's effect has played.
+        Assert.True(GameFixture.Click(Turn + "Adventure_Btn_TurnSoul"));
+        Assert.True(game.Opened("FollowerInfo(Clone)"));
+        Assert.Equal("{\"cmd\":14016,\"instId\":" + master["instid"] + "}", game.Sent(14016).Single().Text);
+        Assert.Equal("[[FFA000]]Sword Saint", GameFixture.Label("FollowerInfo(Clone)/FollowerInfo_Lbl_Name"));
+        Assert.NotNull(Manager<FollowerMgr>.GetIns().GetFoll(73600));
+        Assert.Null(Manager<FollowerMgr>.GetIns().GetFoll(73500));
+        Assert.Equal(souls - 2, Manager<SoulMgr>.GetIns().GetSoulCount(73400));
+        Assert.Equal(pills - 1, Manager<PackageMgr>.GetIns().GetPropCount(71904));
+        Assert.Equal(0, Manager<MaterialMgr>.GetIns().GetMaterialCount(70601, 1));
+        Assert.True(GameFixture.Click("FollowerInfo(Clone)/1_FollowerInfo_Btn_Exit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("FollowerInfo(Clone)")));
+        Assert.Equal("[[FFA000]]Sword Saint", GameFixture.Label(Turn + "TurnSoul_Label_GetSoulName"));
+        CloseAdventure();
+    }
+
+    [Fact]
+    public void Job69a_NoHeroIsOfferedOnceAdvancedAndTheServerRefusesOthers()
+    {
+        OpenAdventure();
+        int asked = game.Sent(14016).Count;
+        // The Blade Master has advanced: the hero frame lists no one (the Sword Saint is owned), and nothing goes out.
+        Tab("Adventure_TurnSoulSMItem_btn");
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Turn + "TurnSoul_Btn_NeedSoulNullHighFrame") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Turn + "TurnSoul_Btn_NeedSoulNullHighFrame"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.False(GameFixture.Shown("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
+        Assert.Equal("", GameFixture.Label(Turn + "TurnSoul_Label_NeedSoul"));
+        Assert.Equal(asked, game.Sent(14016).Count);
+        // The server refuses the hero advanced already and a hero his row gives no advance.
+        SessionMgr.Instance().SendFollowerAdvanced(uint.Parse(game.Sent(14016).Single().Text.Split(':').Last().TrimEnd('}')));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
+        SessionMgr.Instance().SendFollowerAdvanced(1);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This disciple cannot transform."));
+        Assert.NotNull(Manager<FollowerMgr>.GetIns().GetFoll(73203));
         CloseAdventure();
     }
 }

@@ -222,12 +222,12 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Hub + "trainingSMGrid/6_Training_DragVeinSMItem(Clone)/Training_DragVeinSMItem_btn"));
         Assert.True(game.StepUntil(() => GameFixture.Label(Vein + "DragVeinLGItem_Lbl_Txt") == "The dragon veins open at level 35."));
         Assert.True(GameFixture.Shown(Vein + "DragVeinLGItem_Obj_TipsPanel"));
-        // The white vein asks for the white lineup (14028 {type:1}); it is empty, so the vein is not sought (no 14020).
+        // The green vein asks for the green lineup (14028 {type:2}); it is empty, so the vein is not sought (no 14020).
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click(Vein + "DragVeinLG_Btn_Drag1"));
+        Assert.True(GameFixture.Click(Vein + "DragVeinLG_Btn_Drag2"));
         Assert.True(game.Opened("DragVeinDialog(Clone)"));
-        Assert.Equal("Set up your 白 lineup to hold a vein.", GameFixture.Label("DragVeinDialog(Clone)/DragVeinDialog_Lbl_Content"));
-        Assert.Contains(game.Sent(14028), r => r.Text.Contains("\"type\":1"));
+        Assert.Equal("Set up your 绿 lineup to hold a vein.", GameFixture.Label("DragVeinDialog(Clone)/DragVeinDialog_Lbl_Content"));
+        Assert.Contains(game.Sent(14028), r => r.Text.Contains("\"type\":2"));
         Assert.Empty(game.Sent(14020));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("DragVeinDialog(Clone)/DragVeinDialog_Btn_Close"));

@@ -121,8 +121,9 @@ public partial class Jobs
         Assert.True(GameFixture.Click(U + "Understand__Btn_SkillHight1"));
         Assert.True(game.Opened("Filter(Clone)"));
         string row = "Filter(Clone)/Filter_Tbl_List/0SkillItemChoose(Clone)/";
-        Assert.Equal("", GameFixture.Label(row + "SkillItemChoose_Lbl_Foll"));   // only the spare skill is offered
-        Assert.False(GameFixture.Shown("Filter(Clone)/Filter_Tbl_List/1SkillItemChoose(Clone)"));
+        Assert.Equal("", GameFixture.Label(row + "SkillItemChoose_Lbl_Foll"));   // only the two spare skills are offered
+        Assert.Equal("", GameFixture.Label("Filter(Clone)/Filter_Tbl_List/1SkillItemChoose(Clone)/SkillItemChoose_Lbl_Foll"));
+        Assert.False(GameFixture.Shown("Filter(Clone)/Filter_Tbl_List/2SkillItemChoose(Clone)"));
         Assert.True(GameFixture.Click(row + "SkillItemChoose_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         Assert.True(game.StepUntil(() => GameFixture.Label(U + "Understand_Lbl_Silver") == "12"));
@@ -141,7 +142,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(U + "Understand_btn_exitBtn"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Understand(Clone)")));
         Assert.True(game.StepUntil(() => GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Name") == "[[00F050]]Sword Art:[[FFFFFF]]2级"));
-        Assert.False(GameFixture.Shown(list + "1SkillItem(Clone)"));
+        Assert.False(GameFixture.Shown(list + "2SkillItem(Clone)"));
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Skills(Clone)")));
         game.Step(1);
@@ -471,6 +472,62 @@ public partial class Jobs
         Assert.Equal(count, game.Sent(10110).Count());
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
+        game.Step(1);
+    }
+
+    [Fact]
+    public void Job39d_ASkillsFrameInTheListOpensItsInfo()
+    {
+        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn3_Skill"));
+        Assert.True(game.Opened("Skills(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        // The frame lies over the row's image: its handler reads the row's skill two levels up.
+        Assert.True(GameFixture.Click("Skills(Clone)/Skill_Tbl_Skill/0SkillItem(Clone)/SkillItem_Sprt_Img/SkillItem_Sprt_Frame"));
+        Assert.True(game.Opened("SkillInfo(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.Equal("[[00F050]]Sword Art", GameFixture.Label("SkillInfo(Clone)/SkillInfo_Lbl_Name"));
+        Assert.Equal("2", GameFixture.Label("SkillInfo(Clone)/SkillInfo_Lbl_Lv"));
+        Assert.True(GameFixture.Click("SkillInfo(Clone)/1_SkillInfo_Btn_Exit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("SkillInfo(Clone)")));
+        CloseSkills();
+    }
+
+    [Fact]
+    public void Job39e_AwakeningTheSwordsmansOwnSkillFromTheLineupRaisesItsLevel()
+    {
+        int silver = PlayerInfo.GetIns().silver;
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_LineUp"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("LineUp(Clone)/LineUp_Grid_Infor/2LineUpFollLGItem(Clone)")));
+        game.Step(1.5f);
+        // His card's first skill icon is his own skill: SkillInfo, then its Understand button opens the window for him.
+        Assert.True(GameFixture.Click("LineUp(Clone)/LineUp_Grid_Infor/2LineUpFollLGItem(Clone)/Stretch_Bottom_LineUpFollLGItem/LineUpFollLGItem_Obj_Panel/LineUpFollLGItem_Obj_Infor/LineUpFollItem_Obj_Skill1"));
+        Assert.True(game.Opened("SkillInfo(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("SkillInfo(Clone)/2_SkillInfo_Btn_Understand"));
+        Assert.True(game.Opened("Understand(Clone)"));
+        const string U = "Understand(Clone)/";
+        Assert.Equal("1级", GameFixture.Label(U + "Understand_text_lvNumLb"));
+        Assert.True(GameFixture.Click(U + "Understand__Btn_SkillHight1"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Tbl_List/0SkillItemChoose(Clone)/SkillItemChoose_Ckb_Select"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(U + "Understand_Lbl_Silver") == "12"));
+        Assert.True(GameFixture.Click(U + "Understand_btn_understandBtn"));
+        // 10171 names him; 10560 brings his new own skill, 10610 takes the spare one, 10500 the silver.
+        Assert.True(game.StepUntil(() => GameFixture.Label(U + "Understand_text_lvNumLb") == "2级"));
+        Assert.Equal("{\"cmd\":10171,\"srcid\":[200],\"followerId\":1}", game.Sent(10171).Single().Text);
+        Assert.Equal(20002, Manager<FollowerMgr>.GetIns().GetFollower(1, false).selfSkillResid);
+        Assert.Null(Manager<SkillMgr>.GetIns().GetSkill(200));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 12).ToString()));
+        // At its last level the server refuses another awakening with its tip.
+        SessionMgr.Instance().SendSelfSkillAwaken(new[] { 201 }, 1);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This skill is at its highest level."));
+        Assert.Equal(20002, Manager<FollowerMgr>.GetIns().GetFollower(1, false).selfSkillResid);
+
+        Assert.True(GameFixture.Click(U + "Understand_btn_exitBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Understand(Clone)")));
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         game.Step(1);
     }
 }

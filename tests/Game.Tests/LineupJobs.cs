@@ -474,6 +474,60 @@ public partial class Jobs
         BackHome();
     }
 
+    [Fact]
+    public void Job29g_AWhiteHeroIsPlacedInTheWhiteLineup()
+    {
+        // A white (quality 1) hero the player has found elsewhere, kept out of the preset so the other pickers list the same heroes.
+        var page = new GameServer.JObj();
+        page["instid"] = (long)LineupPlayer.NewInstId(); page["resid"] = 73101L; page["lv"] = 1L; page["position"] = -1L;
+        LineupPlayer.Followers.Add(page);
+        SessionMgr.Instance().SendObtainFollowerInfo();
+        Assert.True(game.StepUntil(() => Manager<FollowerMgr>.GetIns().GetList().Exists(f => f.resId == 73101)));
+        OpenLineup();
+        // The White tab (type 1): its first slot lists the white heroes out of every lineup; the Page is put there (10100 with the type).
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Btn_1White"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(White + "LineUpViewItem_Obj_Foll1")));
+        Assert.True(GameFixture.Click(White + "LineUpViewItem_Obj_Foll1"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.StartsWith("[[FFFFFF]]Page", GameFixture.Label(Picker + "DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name"));
+        Assert.False(GameFixture.Shown(Picker + "DiscipleFilterItem(Clone)[1]"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(White + "LineUpViewItem_Lbl_FollName1") == "[[FFFFFF]]Page"));
+        Assert.Equal($"{{\"cmd\":10100,\"srcid\":{page["instid"]},\"targetid\":0,\"type\":1,\"position\":0}}", game.Sent(10100).Last().Text);
+        // The server keeps him in the White lineup (14030) and out of the main one, which is unchanged.
+        Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetList(1).Count == 1));
+        Assert.Equal(73101, Manager<LineUpMgr>.GetIns().GetList(1)[0].ResID);
+        Assert.Single(Manager<LineUpMgr>.GetIns().GetList(0));
+        Assert.Equal(73203, Manager<LineUpMgr>.GetIns().GetList(0)[0].ResID);
+        Assert.Equal(-1L, page["position"]);
+        BackHome();
+        // Asked for again (14028), the White lineup holds him.
+        SessionMgr.Instance().SendGetExtraLineUpInfo(1);
+        Assert.True(game.StepUntil(() => game.Sent(14028).Count == 2));
+        game.Step(0.5f);
+        Assert.Equal(73101, Manager<LineUpMgr>.GetIns().GetList(1).Single().ResID);
+    }
+
+    const string White = "LineUp(Clone)/LineUp_Grid_AuxilliaryInfor/0LineUpViewLG(Clone)/";
+
+    [Fact]
+    public void Job29h_TheServerRefusesAHeroAlreadyInAnotherLineup()
+    {
+        // The Page stands in the White lineup: put on its second slot again, or on the main lineup, he is refused with a tip.
+        int page = Manager<LineUpMgr>.GetIns().GetList(1).Single().InsID;
+        SessionMgr.Instance().SendFollowerReplace((uint)page, 0, 1, 1);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
+        game.Step(2);
+        SessionMgr.Instance().SendFollowerReplace((uint)page, 0, 0, 4);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
+        game.Step(2);
+        Assert.Single(Manager<LineUpMgr>.GetIns().GetList(1));
+        Assert.Single(Manager<LineUpMgr>.GetIns().GetList(0));
+    }
+
+    GameServer.Account LineupPlayer { get { return game.Server.Players.ByUserId("player1"); } }
+
     void Transform(int into)
     {
         Assert.True(GameFixture.Click("LineUp(Clone)/LineUp_Grid_Infor/3LineUpFollLGItem(Clone)/Stretch_Bottom_LineUpFollLGItem/LineUpFollLGItem_Obj_Panel/LineUpFollLGItem_Obj_Infor/LineUpBecomeBtn"));

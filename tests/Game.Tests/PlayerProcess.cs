@@ -27,16 +27,17 @@ public sealed class PlayerProcess : IDisposable
 
     public void Type(string line) { process.StandardInput.WriteLine(line); }
 
-    /// <summary>Asks for the screen every half second until the log holds the text, for at most a minute.</summary>
-    public bool WaitFor(string text)
+    /// <summary>Asks for the screen every half second until the log holds the text (after the log's first
+    /// <paramref name="from"/> chars), for at most a minute.</summary>
+    public bool WaitFor(string text, int from = 0)
     {
         Stopwatch watch = Stopwatch.StartNew();
-        while (!Log.Contains(text) && watch.Elapsed < TimeSpan.FromSeconds(60))
+        while (Log.IndexOf(text, from, StringComparison.Ordinal) < 0 && watch.Elapsed < TimeSpan.FromSeconds(60))
         {
             Type("screen");
             Thread.Sleep(500);
         }
-        return Log.Contains(text);
+        return Log.IndexOf(text, from, StringComparison.Ordinal) >= 0;
     }
 
     /// <summary>Quits as the user does and gives the exit code.</summary>

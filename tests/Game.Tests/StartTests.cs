@@ -63,4 +63,30 @@ public class StartTests
             }
         }
     }
+
+    /// <summary>Issue 17: the account entering the game on a second phone logs the first one out (push 11200).</summary>
+    [Fact]
+    public void EnteringOnASecondPhoneForcesTheFirstOfflineAndBackToTheLogin()
+    {
+        using (GameServerStandIn server = new GameServerStandIn { Log = s => { } })
+        {
+            server.Start();
+            using (PlayerProcess first = new PlayerProcess(server.GateUrl), second = new PlayerProcess(server.GateUrl))
+            {
+                foreach (PlayerProcess phone in new[] { first, second })
+                {
+                    Assert.True(phone.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
+                    phone.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+                    Assert.True(phone.WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\""));
+                }
+                Assert.True(first.WaitFor("\nForceOffLineDialog(Clone)"));
+                int shown = first.Log.Length;
+                first.Type("click ForceOffLineDialog(Clone)/ForceOffLineDialog_Btn_ReLogin");
+                Assert.True(first.WaitFor("\nFirstLogin(Clone)", shown));
+                Assert.DoesNotContain("ForceOffLineDialog", second.Log);
+                Assert.Equal(0, first.Quit());
+                Assert.Equal(0, second.Quit());
+            }
+        }
+    }
 }

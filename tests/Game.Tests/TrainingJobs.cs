@@ -42,8 +42,8 @@ public partial class Jobs
     {
         OpenBrokenArray();
         int gold = PlayerInfo.GetIns().gold, silver = PlayerInfo.GetIns().silver;
-        // 12110: two challenges today, round 1, the three levels' rewards.
-        Assert.Equal("2", GameFixture.Label(Arr + "remainTimes_label"));
+        // 12110: three challenges today, round 1, the three levels' rewards.
+        Assert.Equal("3", GameFixture.Label(Arr + "remainTimes_label"));
         Assert.Equal("Silver", GameFixture.Label(Arr + "desLabel1"));
         Assert.Equal("500", GameFixture.Label(Arr + "numLabel1"));
         Assert.Equal("Iron Sword", GameFixture.Label(Arr + "desLabel3"));
@@ -65,7 +65,38 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 5 && PlayerInfo.GetIns().silver == silver + 500));
         Assert.True(GameFixture.Click("BreakArrayReward(Clone)/ConfirmBtn_breakArrayReward"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakArrayReward(Clone)") && GameFixture.Shown(Arr + "ChooseArrayLevel")));
-        Assert.Equal("1", GameFixture.Label(Arr + "remainTimes_label"));
+        Assert.Equal("2", GameFixture.Label(Arr + "remainTimes_label"));
+        CloseTraining();
+    }
+
+    [Fact]
+    public void Job50a_BrokenArrayBoardRefreshedForTenGoldTurnsItsBricks()
+    {
+        OpenBrokenArray();
+        int gold = PlayerInfo.GetIns().gold;
+        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
+        Assert.True(GameFixture.Click(Arr + "ChooseArrayLevel/ArrayLevel1/Btn_Challenge1"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Blocks/3")));
+        game.Step(1.5f);
+        // The stone is looked at and left (Btn_Close); no free refresh: the refresh shows its price.
+        Assert.True(GameFixture.Click(Arr + "Blocks/3"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("4_BreakArrayLineUpItem(Clone)/Btn_Close")));
+        Assert.True(GameFixture.Click("4_BreakArrayLineUpItem(Clone)/Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("4_BreakArrayLineUpItem(Clone)/Btn_Close")));
+        Assert.True(GameFixture.Shown(Arr + "Pay"));
+        // A refresh (10200) takes 10 gold; the new board has the stone one cell on.
+        Assert.True(GameFixture.Click(Arr + "Btn_RefreshOpponent"));
+        Assert.True(game.StepUntil(() => game.Sent(10200).Count == 1 && GameFixture.Shown(Arr + "Blocks/4") && !GameFixture.Shown(Arr + "Blocks/3")));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 10));
+        game.Step(1.5f);
+        // The level is given up (12111) to leave.
+        Assert.True(GameFixture.Click(Arr + "Btn_GiveUp"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !GameFixture.Shown(Arr + "BackScene")));
+        // With no level fought the server refuses a refresh.
+        SessionMgr.Instance().SendBrokenArrayRefresh();
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No fights left on this stage today."));
         CloseTraining();
     }
 
@@ -81,7 +112,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Arr + "Btn_GiveUp"));
         Assert.True(game.Opened("Dialog(Clone)"));
         Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
-        Assert.True(game.StepUntil(() => game.Sent(12111).Count == 1 && GameFixture.Label(Arr + "remainTimes_label") == "0"));
+        Assert.True(game.StepUntil(() => game.Sent(12111).Count == 2 && GameFixture.Label(Arr + "remainTimes_label") == "0"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !GameFixture.Shown(Arr + "BackScene")));
         // None left: the window says so and sends nothing; the server refuses a challenge and a brick.
         int asked = game.Sent(10038).Count;
