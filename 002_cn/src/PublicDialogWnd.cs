@@ -54,6 +54,9 @@ public class PublicDialogWnd : SmallPopWndBase
 		publicDialog_Btn_Right_Label= GameTools.GetGameObject ("PublicDialog_Btn_Right_Label", this.wndObject);
 		publicDialog_Lbl_Content 	= GameTools.GetGameObject ("PublicDialog_Lbl_Content", this.wndObject);
 		publicDialog_Lbl_Title 		= GameTools.GetGameObject ("PublicDialog_Lbl_Title", this.wndObject);
+		GameTools.EventClick("PublicDialog_Btn_Left", this.wndObject, "OnLeftBtn");
+		GameTools.EventClick("PublicDialog_Btn_Mid", this.wndObject, "OnMidBtn");
+		GameTools.EventClick("PublicDialog_Btn_Right", this.wndObject, "OnRightBtn");
 	}
 
 	public override void Show(){

@@ -138,6 +138,40 @@ public partial class Jobs
         ChatHome();
     }
 
+    [Fact]
+    public void Job84a_HelpActivitiesAndUpdateNotesOpenFromTheSettings()
+    {
+        OpenSetting();
+        // The help lists the Gamehelp table's first kind (rows sharing a name make one button).
+        Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_Gamehelp"));
+        Assert.True(game.Opened("GameHelp(Clone)"));
+        ChatIdle();
+        const string Help = "GameHelp(Clone)/GameHelp_ListBtnPanel_XiaKe_UIGrid/GameHelp_ListButton_Help_Button(Clone)";
+        Assert.Equal("Help 1-1", GameFixture.Label(Help + "0/GameHelp_ListButton_Help_Button_InfoLabel"));
+        Assert.Equal("Help 1-4", GameFixture.Label(Help + "3/GameHelp_ListButton_Help_Button_InfoLabel"));
+        // Its close (GameHelpEvent.Quit) is wired only in the absent prefab: it stays open under the others.
+        // The recent activities show the open ones (status 1) of 400301-400302.
+        Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_Activity"));
+        Assert.True(game.Opened("RecentlyActivity(Clone)"));
+        ChatIdle();
+        const string Act = "RecentlyActivity(Clone)/RecentlyActivity_Tbl_DaoJuTable/RecentlyActivityItem(Clone)";
+        Assert.Equal("Double gold this week.", GameFixture.Label(Act + "/RI_text_des"));
+        Assert.False(GameFixture.Shown(Act + "[1]"));
+        Assert.True(GameFixture.Click("RecentlyActivity(Clone)/RecentlyActivity_btn_colos"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("RecentlyActivity(Clone)")));
+        ChatIdle();
+        // The update notes: the version, then UpdateInfoData's time and notes.
+        Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_UpdateInfo"));
+        Assert.True(game.Opened("UpdateInfo(Clone)"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("UpdateInfo(Clone)/UpdateInfo_time") == "2026-12-13"));
+        Assert.Contains("1. First version.", GameFixture.Label("UpdateInfo(Clone)/UpdateInfo_content"));
+        ChatIdle();
+        Assert.True(GameFixture.Click("UpdateInfo(Clone)/UpdateInfo_CloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("UpdateInfo(Clone)")));
+        ChatHome();
+        Assert.False(GameFixture.Shown("GameHelp(Clone)") || GameFixture.Shown("Setting(Clone)"));
+    }
+
     void Say(string text)
     {
         game.Step(2);   // the dialog closed last goes (and stops listening) 1.8 s after it hides

@@ -49,5 +49,8 @@ public sealed class PlayerProcess : IDisposable
         return process.ExitCode;
     }
 
+    /// <summary>Waits up to the time given for the Player to end by itself and gives its exit code (null if it runs on).</summary>
+    public int? ExitCode(int milliseconds) { return process.WaitForExit(milliseconds) ? process.ExitCode : (int?)null; }
+
     public void Dispose() { if (!process.HasExited) process.Kill(); process.Dispose(); }
 }

@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -86,6 +87,46 @@ public class StartTests
                 Assert.DoesNotContain("ForceOffLineDialog", second.Log);
                 Assert.Equal(0, first.Quit());
                 Assert.Equal(0, second.Quit());
+            }
+        }
+    }
+
+    /// <summary>Issue 17: the settings lead back to the login (asked in PublicDialog 555) and quit the game.</summary>
+    [Fact]
+    public void TheSettingsGoBackToTheLoginAndQuitTheGame()
+    {
+        using (GameServerStandIn server = new GameServerStandIn { Log = s => { } })
+        {
+            server.Start();
+            using (PlayerProcess player = new PlayerProcess(server.GateUrl))
+            {
+                Assert.True(player.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
+                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+                Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\""));
+                int at = player.Log.Length;
+                player.Type("click HomePage(Clone)/HomePage_Btn91_Setting");
+                Assert.True(player.WaitFor("\nSetting(Clone)/Setting_btn_BackLogin", at));
+                player.Type("click Setting(Clone)/Setting_btn_BackLogin");
+                Assert.True(player.WaitFor("PublicDialog_Lbl_Content  label: \"Go back to the login?\"", at));
+                at = player.Log.Length;
+                player.Type("click PublicDialog(Clone)/PublicDialog_Btn_Right");
+                Assert.True(player.WaitFor("\nFirstLogin(Clone)", at));
+                Assert.DoesNotContain("\nSetting(Clone)", player.Log.Substring(player.Log.LastIndexOf("\nFirstLogin(Clone)")));
+                // Entering again: the first tap signs in to the SDK again, the second enters the game.
+                at = player.Log.Length;
+                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+                Thread.Sleep(1000);
+                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+                Assert.True(player.WaitFor("\nHomePage(Clone)", at));
+                // Quit asks in the same dialog; its left button quits the game (and the UC SDK).
+                player.Type("click HomePage(Clone)/HomePage_Btn91_Setting");
+                Assert.True(player.WaitFor("\nSetting(Clone)/Setting_btn_QuitGame", at));
+                at = player.Log.Length;
+                player.Type("click Setting(Clone)/Setting_btn_QuitGame");
+                Assert.True(player.WaitFor("PublicDialog_Lbl_Content  label: \"Quit the game?\"", at));
+                player.Type("click PublicDialog(Clone)/PublicDialog_Btn_Left");
+                Assert.Equal(0, player.ExitCode(10000));
+                Assert.Contains("exitSDK", player.Log.Substring(at));
             }
         }
     }
