@@ -6,6 +6,14 @@ using Xunit;
 /// <summary>Issue 12: equipment, forge, inlay, upgrade, skills.</summary>
 public partial class Jobs
 {
+    /// <summary>Back to the home page from the bottom bar, once the window has gone.</summary>
+    void HomeFrom(string window)
+    {
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown(window)));
+        game.Step(1);
+    }
+
     const string Equip = "Equipment(Clone)/";
 
     /// <summary>Opens the equipment window from the home page; it takes clicks once its opening move is over.</summary>
@@ -40,9 +48,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown(row + "EquipItem_text_equipNameLb")));
         Assert.Null(Manager<EquipMgr>.GetIns().GetEquip(102));
 
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     [Fact]
@@ -62,9 +68,7 @@ public partial class Jobs
         Assert.NotNull(Manager<EquipMgr>.GetIns().GetEquip(101));
         Assert.Equal(silver, PlayerInfo.GetIns().silver);
 
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     [Fact]
@@ -94,9 +98,7 @@ public partial class Jobs
 
         Assert.True(GameFixture.Click(Up + "UpGrade_Btn_Exit"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Upgrade(Clone)")));
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     [Fact]
@@ -143,9 +145,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Understand(Clone)")));
         Assert.True(game.StepUntil(() => GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Name") == "[[00F050]]Sword Art:[[FFFFFF]]2级"));
         Assert.False(GameFixture.Shown(list + "2SkillItem(Clone)"));
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Skills(Clone)")));
-        game.Step(1);
+        HomeFrom("Skills(Clone)");
     }
 
     [Fact]
@@ -196,9 +196,7 @@ public partial class Jobs
 
         Assert.True(GameFixture.Click(In + "Inlay_button_Quit"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Inlay(Clone)")));
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     [Fact]
@@ -235,9 +233,7 @@ public partial class Jobs
         Assert.Equal(2, Manager<MaterialMgr>.GetIns().GetMaterial(71601).count);
         Assert.Equal(silver - 150, PlayerInfo.GetIns().silver);
 
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     [Fact]
@@ -275,9 +271,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You do not have that many."));
         Assert.Equal(1, Manager<MaterialMgr>.GetIns().GetMaterial(71602).count);
 
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     [Fact]
@@ -301,9 +295,7 @@ public partial class Jobs
 
         Assert.True(GameFixture.Click(Up + "UpGrade_Btn_Exit"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Upgrade(Clone)")));
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     [Fact]
@@ -349,9 +341,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(F + "Forge_btn_quitBtn"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Forge(Clone)")));
 
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     /// <summary>
@@ -377,9 +367,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You do not have that many."));
         Assert.Equal(silver + 40, PlayerInfo.GetIns().silver);
 
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     /// <summary>Opens the Skills window's unique-skill tab (Formulas) from the home page.</summary>
@@ -394,9 +382,7 @@ public partial class Jobs
 
     void CloseSkills()
     {
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Skills(Clone)")));
-        game.Step(1);
+        HomeFrom("Skills(Clone)");
     }
 
     [Fact]
@@ -470,9 +456,7 @@ public partial class Jobs
         int level = Manager<EquipMgr>.GetIns().GetEquip(101).lv, count = game.Sent(10110).Count();
         game.Step(3);
         Assert.Equal(count, game.Sent(10110).Count());
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Equipment(Clone)")));
-        game.Step(1);
+        HomeFrom("Equipment(Clone)");
     }
 
     [Fact]

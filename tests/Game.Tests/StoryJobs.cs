@@ -10,9 +10,7 @@ public partial class Jobs
     void BackHomeFromStory()
     {
         Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Society(Clone)")));
-        game.Step(1);
+        HomeFrom("Society(Clone)");
     }
 
     [Fact]
