@@ -518,7 +518,7 @@ namespace GameServer
                     JObj target = Follower(a, req["targetid"]);
                     long pos, type;
                     Json.TryLong(req["position"], out pos);
-                    if ((Json.TryLong(req["type"], out type) && type != 0) || (action == "drop" && src != null && Pos(src) < 0)) return DoLineup("extra" + action, ctx); // the other lineups: Lineup.cs
+                    if ((Json.TryLong(req["type"], out type) && type != 0) || (action != "replace" && src != null && Pos(src) < 0)) return DoLineup("extra" + action, ctx); // the other lineups: Lineup.cs
                     if (src == null || pos < 0 || pos > 7) return "badFollower";
                     var changed = new List<JObj> { src };
                     if (action == "drop")

@@ -7,7 +7,8 @@
 // The other lineups (type 1-4: White, Green, Blue, Purple) are kept per account (Account.Lineups, from replies.json's
 // accounts[].lineups, else empty) and 14028 answers one of them; 10090/10100 with that type (extraexchange,
 // extrareplace) and 14035 of a hero standing there (extradrop) change it like the main lineup, and send it as 14030
-// (out.extraType, extraList) and the heroes changed as 10560 (their lineup flag). A hero of the lineup transforms
+// (out.extraType, extraList) and the heroes changed as 10560 (their lineup flag); 10090 of a hero into another type
+// than his own moves him across, whoever stood there taking his old place. A hero of the lineup transforms
 // (14062) into the hero replies.json "lineup".transforms names for his resid (the client's Follower table transid):
 // his resid changes, the lineup goes out as 10500 and the hero as 10560 (no reply handler in the client: answered
 // result 0). A hero out of the lineup, a piece or skill the player doesn't have, a slot that doesn't fit or a hero
@@ -114,6 +115,8 @@ namespace GameServer
                     bool drop = action == "extradrop";
                     JObj src = Follower(a, req[drop ? "instId" : "srcid"]), target = Follower(a, req["targetid"]);
                     long type = drop ? ExtraType(a, src?["instid"]) : Num(req["type"]), pos = Num(req["position"]);
+                    if (action == "extraexchange" && src != null && pos >= 0 && pos <= 7 && (Pos(src) >= 0 ? 0 : ExtraType(a, src["instid"])) != type)
+                        return MoveAcross(a, src, type, pos, ctx);
                     List<JObj> l = ExtraLineup(a, type);
                     if (src == null || l == null || pos < 0 || pos > 7) return "badFollower";
                     JObj entry = l.Find(e => Json.Text(e["instid"]) == Json.Text(src["instid"]));
@@ -144,6 +147,41 @@ namespace GameServer
                 }
             }
             return null;
+        }
+
+        /// <summary>10090 of a hero into another lineup than his own (the Move button): he takes the position there, and
+        /// whoever stood on it takes his old place; the side lineup goes out as 14030.</summary>
+        string MoveAcross(Account a, JObj src, long toType, long pos, Ctx ctx)
+        {
+            long fromType = Pos(src) >= 0 ? 0 : ExtraType(a, src["instid"]);
+            if (fromType != 0 && toType != 0) return "badFollower";
+            List<JObj> side = ExtraLineup(a, fromType == 0 ? toType : fromType);
+            if (side == null) return "badFollower";
+            JObj entry = side.Find(e => Json.Text(e["instid"]) == Json.Text(src["instid"]));
+            long fromPos = fromType == 0 ? Pos(src) : Num(entry["position"]);
+            JObj occupant = toType == 0 ? a.Followers.Find(f => Pos(f) == pos)
+                : Follower(a, side.Find(e => Num(e["position"]) == pos)?["instid"]);
+            var changed = new List<JObj> { src };
+            side.RemoveAll(e => e == entry || occupant != null && Json.Text(e["instid"]) == Json.Text(occupant["instid"]));
+            src["position"] = toType == 0 ? pos : -1;
+            if (toType != 0) side.Add(SideEntry(src, pos));
+            if (occupant != null)
+            {
+                occupant["position"] = fromType == 0 ? fromPos : -1;
+                if (fromType != 0) side.Add(SideEntry(occupant, fromPos));
+                changed.Add(occupant);
+            }
+            ctx.Out["followers"] = RenderList("follower", changed, ctx);
+            ctx.Out["extraType"] = fromType == 0 ? toType : fromType;
+            ctx.Out["extraList"] = RenderExtra(a, side, ctx);
+            return null;
+        }
+
+        static JObj SideEntry(JObj follower, long pos)
+        {
+            var e = new JObj();
+            e["instid"] = follower["instid"]; e["position"] = pos;
+            return e;
         }
 
         /// <summary>The account's lineup of a type other than the main one (1-4); null for another type.</summary>

@@ -58,6 +58,7 @@ namespace UnityEngine
         /// <summary>Finds a child by name or by a path "a/b". On a placeholder a missing child is made as a placeholder.</summary>
         public Transform Find(string path)
         {
+            if (path.Length == 0) return this;   // an empty path names the object itself
             Transform t = this;
             foreach (string part in path.Split('/'))
             {

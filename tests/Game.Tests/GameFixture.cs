@@ -20,6 +20,9 @@ public sealed class GameFixture : IDisposable
 
     public GameFixture()
     {
+        // The test thread stands in for the engine's main thread but is one of the pool's; the sockets' callbacks
+        // (and a connect the main thread waits for) need pool threads of their own at once, as on a device.
+        ThreadPool.SetMinThreads(Math.Max(16, Environment.ProcessorCount), Math.Max(16, Environment.ProcessorCount));
         Server.Log = s => Console.WriteLine("server: " + s);
         Server.Start();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));

@@ -66,7 +66,7 @@ public partial class Jobs
             Assert.True(game.StepUntil(() => SlotName(n) == ""));
         }
         Assert.Equal("[[FFFFFF]]Swordsman", SlotName(2));
-        Assert.Equal(1, Manager<LineUpMgr>.GetIns().GetLineUpListVo(0).Count());
+        Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetLineUpListVo(0).Count() == 1));
         Assert.Equal(new[] { "{\"cmd\":14035,\"instId\":3}", "{\"cmd\":14035,\"instId\":2}" }, game.Sent(14035).Select(r => r.Text));
         // The last hero can't leave: the code refuses before sending (tip 201244).
         Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll2"));
@@ -524,6 +524,61 @@ public partial class Jobs
         game.Step(2);
         Assert.Single(Manager<LineUpMgr>.GetIns().GetList(1));
         Assert.Single(Manager<LineUpMgr>.GetIns().GetList(0));
+    }
+
+    [Fact]
+    public void Job29j_TheWhiteHeroMovesToTheMainLineupAndLeavesIt()
+    {
+        int page = Manager<LineUpMgr>.GetIns().GetList(1).Single().InsID;
+        OpenLineup();
+        // On the White tab, the Page's Move: the tabs narrow to the main one, where the empty third slot takes him (10090, type 0).
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Btn_1White"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(White + "LineUpViewItem_Lbl_FollName1") == "[[FFFFFF]]Page"));
+        Assert.True(GameFixture.Click(White + "LineUpViewItem_Obj_Foll1"));
+        Assert.True(GameFixture.Click(White + "LineUpViewItem_Obj_Foll1/LineUpViewItem_Obj_FollBtnPanel1/LineUpViewItem_Obj_FollMovePanel1/LineUpViewItem_Btn_FollMove1"));
+        Assert.True(GameFixture.Click(White + "LineUpViewItem_Btn_0Main"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(View + "LineUpViewItem_Obj_Foll3")));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3/LineUpViewItem_Obj_FollBtnPanel3/LineUpViewItem_Btn_FollTrans3"));
+        Assert.True(game.StepUntil(() => SlotName(3) == "[[FFFFFF]]Page"));
+        Assert.Equal($"{{\"cmd\":10090,\"srcid\":{page},\"targetid\":0,\"type\":0,\"position\":2}}", game.Sent(10090).Last().Text);
+        Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetList(1).Count == 0));
+        // He leaves the main lineup again (14035) for the later jobs.
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3"));
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3/LineUpViewItem_Obj_FollBtnPanel3/LineUpViewItem_Btn_FollUnLoad3"));
+        Assert.True(game.StepUntil(() => SlotName(3) == ""));
+        BackHome();
+    }
+
+    [Fact]
+    public void Job39f_ASpareSkillIsPutOnTheHerosThirdSlotThroughTheLineupPicker()
+    {
+        // A Thunder Palm the player has found elsewhere (10033 asked again), kept out of the preset; after the
+        // skill jobs (Job33-39e), which count the spare skills.
+        var palm = new GameServer.JObj();
+        palm["instid"] = 203L; palm["resid"] = 20003L; palm["follower"] = 0L; palm["pos"] = 0L; palm["worth"] = 300L;
+        LineupPlayer.Skills.Add(palm);
+        SessionMgr.Instance().SendGetSkillInfo();
+        Assert.True(game.StepUntil(() => Manager<SkillMgr>.GetIns().GetSkill(203) != null));
+        OpenLineup();
+        // The Swordsman's small icon turns to his card; its empty third slot lists the skills, his own Sword Art greyed.
+        Assert.True(GameFixture.Click("LineUp(Clone)/LineUp_Grid_Item/2LineUpFollSMItem(Clone)"));
+        game.Step(1);
+        Assert.True(GameFixture.Click(CardBtns + "LineUpFollItem_Obj_Skill3"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        string palmRow = Enumerable.Range(0, 4).Select(i => Picker + i + "SkillItemChoose(Clone)/")
+            .Single(r => (GameFixture.Label(r + "SkillItemChoose_Lbl_Name") ?? "").Contains("Thunder Palm"));
+        Assert.All(Enumerable.Range(0, 4).Select(i => Picker + i + "SkillItemChoose(Clone)/").Where(r => r != palmRow && GameFixture.Shown(r)),
+            r => Assert.Equal("Adventure_88", Device.Find(r + "SkillItemChoose_Btn_Hight").GetComponent<UISprite>().spriteName));
+        // The one row that can be chosen is the checked one (the greyed rows lose their checkbox), as a single hero is in Job20.
+        Assert.True(Device.Find(palmRow + "SkillItemChoose_Ckb_Select").GetComponent<UICheckbox>().isChecked);
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        // 10102 puts it on (the second gest slot, pos 2); the server's 10620 shows it on the card.
+        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_SkillName3") == "[[00A6FF]]Thunder Palm Manual"));
+        Assert.Equal("{\"cmd\":10102,\"followerid\":1,\"skillid\":203,\"pos\":2}", game.Sent(10102).Single().Text);
+        Assert.Equal(("1", "1"), (GameServer.Json.Text(palm["follower"]), GameServer.Json.Text(palm["pos"])));
+        BackHome();
     }
 
     GameServer.Account LineupPlayer { get { return game.Server.Players.ByUserId("player1"); } }

@@ -28,11 +28,11 @@ public sealed class PlayerProcess : IDisposable
     public void Type(string line) { process.StandardInput.WriteLine(line); }
 
     /// <summary>Asks for the screen every half second until the log holds the text (after the log's first
-    /// <paramref name="from"/> chars), for at most a minute.</summary>
+    /// <paramref name="from"/> chars), for at most a minute, while the Player runs.</summary>
     public bool WaitFor(string text, int from = 0)
     {
         Stopwatch watch = Stopwatch.StartNew();
-        while (Log.IndexOf(text, from, StringComparison.Ordinal) < 0 && watch.Elapsed < TimeSpan.FromSeconds(60))
+        while (Log.IndexOf(text, from, StringComparison.Ordinal) < 0 && watch.Elapsed < TimeSpan.FromSeconds(60) && !process.HasExited)
         {
             Type("screen");
             Thread.Sleep(500);

@@ -115,7 +115,7 @@ public class StartTests
                 // Entering again: the first tap signs in to the SDK again, the second enters the game.
                 at = player.Log.Length;
                 player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
-                Thread.Sleep(1000);
+                Assert.True(player.WaitFor("OpenUserLoad", at));
                 player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
                 Assert.True(player.WaitFor("\nHomePage(Clone)", at));
                 // Quit asks in the same dialog; its left button quits the game (and the UC SDK).
