@@ -190,7 +190,7 @@ public partial class Jobs
         // The hub opens on the suppress event (14047: begun); the first country (14042 {type:4}) tells its
         // ranking and the fights left.
         Assert.True(game.StepUntil(() => GameFixture.Shown(Suppress + "1_BattleVSBtn_SL") && !WndMgr.Instance().GetShowing()));
-        Assert.Equal("结束倒计时", GameFixture.Label(Suppress + "countingDownLabel"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Suppress + "countingDownLabel") == "结束倒计时"));
         Assert.True(GameFixture.Click(Suppress + "1_BattleVSBtn_SL"));
         Assert.True(game.StepUntil(() => GameFixture.Label(Suppress + "DamageList/1.Iron Fist/content_RankItem") == "[FFFFFF]1.Iron Fist(1200)[-]"));
         Assert.Contains("\"type\":4", game.Sent(14042).Single().Text);

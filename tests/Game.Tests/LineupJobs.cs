@@ -336,14 +336,14 @@ public partial class Jobs
         // The Bronze Sword was put on him (14063 as the button sends it): the Iron Sword is spare (10590) and the lineup knows (10500).
         SessionMgr.Instance().SendChangeEquip(1, new[] { 102, 0, 0, 0 });
         Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(101).followerId == 0));
-        Assert.Equal(102, Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0));
+        Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0) == 102));
         // The best-gear button picks the better spare sword of his level (quality 2 over 1) and sends it.
         Assert.True(GameFixture.Click(CardBtns + "LineUpHighEquipBtn"));
         Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(101).followerId == 1));
         Assert.Equal("{\"cmd\":14063,\"followerId\":1,\"equipIds\":[101,0,0,0]}", game.Sent(14063).Last().Text);
         Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(102).followerId);
-        Assert.Equal(101, Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0));
-        Assert.Equal("[[00F050]]Iron Sword", GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1"));
+        Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0) == 101));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1") == "[[00F050]]Iron Sword"));
         // Nothing better is left: the code's own check shows tip 201424 and sends nothing.
         Assert.True(GameFixture.Click(CardBtns + "LineUpHighEquipBtn"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No better equipment to wear."));

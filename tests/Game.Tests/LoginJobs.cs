@@ -54,7 +54,7 @@ public partial class Jobs
         GameFixture.Click("UserRegistration(Clone)/UserRegistration_btn_Registration");
         Assert.True(game.StepUntil(() => !GameFixture.Shown("UserRegistration(Clone)")));
         Assert.Contains("\"userId\":newbie@mail.com", game.Sent(10020).Single().Text);
-        Assert.Equal(BaseData.GetInst().GetTips(201300), GameFixture.Tip());
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201300)));
 
         // The device's account is now the SDK's session, which the password server doesn't know: its error shows.
         WndMgr.Instance().ShowWnd(WndID.WND_ID_UserLoginWnd);
