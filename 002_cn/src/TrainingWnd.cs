@@ -1170,6 +1170,7 @@ public class TrainingWnd : BaseWnd
             GameTools.EventClick("Training_LunJianLGItem_fanJiBtn", trainingLunJiangItem, wndObject, "OnClickFanJiBtn");
             GameTools.EventClick("Training_LunJianLGItem_lingquBtn", trainingLunJiangItem, wndObject, "OnClickLingQuBtn");
             GameTools.EventClick("Training_LunJianLGItem_qiangBtn", trainingLunJiangItem, wndObject, "OnClickQiangBtn");
+            GameTools.EventClick("Training_LunJianLGItem_zhenRongBtn", trainingLunJiangItem, wndObject, "OnClickZhenRongBtn");
 
             SetLunJianinfo(trainingLunJiangItem);
 			//配置位置
