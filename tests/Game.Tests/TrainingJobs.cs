@@ -162,21 +162,6 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job52a_SwordTombShowsARivalsLineup()
-    {
-        OpenSwordTomb();
-        // A row's lineup button asks for the rival's lineup (10291 with its row), which shows in OtherSideLineUp.
-        Assert.True(GameFixture.Click(Ranks + "1Zhao Yun/Training_LunJianLGItem_zhenRongBtn"));
-        Assert.True(game.Opened("OtherSideLineUp(Clone)"));
-        Assert.Equal("{\"cmd\":10291,\"idx\":1}", game.Sent(10291).Single().Text);
-        const string Card = "OtherSideLineUp(Clone)/OtherSideLineUp_Grid_Infor/OtherSideLineUpFollLGItem(Clone)/OtherSideLineUpFollItem_Lbl_";
-        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "Name") == "[[FFFFFF]]Archer"));
-        Assert.Equal(("900", "35"), (GameFixture.Label(Card + "Blood"), GameFixture.Label(Card + "Lv")));
-        CloseTraining();
-        Assert.False(GameFixture.Shown("OtherSideLineUp(Clone)"));
-    }
-
-    [Fact]
     public void Job53_SwordTombCollectingNothingAndLookingAtNoRankAreRefused()
     {
         OpenSwordTomb();
@@ -330,10 +315,10 @@ public partial class Jobs
     public void Job54e_SwordTombRivalsLineupAndTheExtraFightsPrice()
     {
         OpenSwordTomb();
-        // A rival's lineup (10291 {idx:0}; no button of the ranking calls OnClickZhenRongBtn, so it is sent as it would):
-        SessionMgr.Instance().SendSwordFightingView(0);
-        // Liu Bei's one card, its level and blood.
+        // A ranking row's lineup button asks for the rival's lineup (10291 with the row): Liu Bei's one card, its level and blood.
+        Assert.True(GameFixture.Click(Ranks + "0Liu Bei/Training_LunJianLGItem_zhenRongBtn"));
         Assert.True(game.Opened("OtherSideLineUp(Clone)"));
+        Assert.Equal("{\"cmd\":10291,\"idx\":0}", game.Sent(10291).Single().Text);
         const string Card = "OtherSideLineUp(Clone)/OtherSideLineUp_Grid_Infor/OtherSideLineUpFollLGItem(Clone)/";
         Assert.Equal("[[FFFFFF]]Monk", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Name"));
         Assert.Equal("40", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Lv"));
