@@ -40,6 +40,14 @@ public partial class Jobs
 
     static string SlotName(int n) { return GameFixture.Label(View + "LineUpViewItem_Lbl_FollName" + n); }
 
+    /// <summary>Chooses the main lineup's slot and taps its Unload (14035): the slot empties.</summary>
+    void Unload(int n)
+    {
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll" + n));
+        Assert.True(GameFixture.Click(View + $"LineUpViewItem_Obj_Foll{n}/LineUpViewItem_Obj_FollBtnPanel{n}/LineUpViewItem_Btn_FollUnLoad{n}"));
+        Assert.True(game.StepUntil(() => SlotName(n) == ""));
+    }
+
     [Fact]
     public void Job21_TwoHeroesInTheLineupSwapPlaces()
     {
@@ -59,12 +67,8 @@ public partial class Jobs
     {
         OpenLineup();
         // The Monk (third) and the Archer (first) leave; the Swordsman keeps his gear for the equipment jobs.
-        foreach (int n in new[] { 3, 1 })
-        {
-            Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll" + n));
-            Assert.True(GameFixture.Click(View + $"LineUpViewItem_Obj_Foll{n}/LineUpViewItem_Obj_FollBtnPanel{n}/LineUpViewItem_Btn_FollUnLoad{n}"));
-            Assert.True(game.StepUntil(() => SlotName(n) == ""));
-        }
+        Unload(3);
+        Unload(1);
         Assert.Equal("[[FFFFFF]]Swordsman", SlotName(2));
         Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetLineUpListVo(0).Count() == 1));
         Assert.Equal(new[] { "{\"cmd\":14035,\"instId\":3}", "{\"cmd\":14035,\"instId\":2}" }, game.Sent(14035).Select(r => r.Text));
@@ -468,9 +472,7 @@ public partial class Jobs
         // The Iron Monk transforms back; he leaves the lineup again (14035) for the later jobs.
         Transform(73388);
         Assert.Equal(2, game.Sent(14062).Count);
-        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3"));
-        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3/LineUpViewItem_Obj_FollBtnPanel3/LineUpViewItem_Btn_FollUnLoad3"));
-        Assert.True(game.StepUntil(() => SlotName(3) == ""));
+        Unload(3);
         BackHome();
     }
 
@@ -544,9 +546,7 @@ public partial class Jobs
         Assert.Equal($"{{\"cmd\":10090,\"srcid\":{page},\"targetid\":0,\"type\":0,\"position\":2}}", game.Sent(10090).Last().Text);
         Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetList(1).Count == 0));
         // He leaves the main lineup again (14035) for the later jobs.
-        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3"));
-        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3/LineUpViewItem_Obj_FollBtnPanel3/LineUpViewItem_Btn_FollUnLoad3"));
-        Assert.True(game.StepUntil(() => SlotName(3) == ""));
+        Unload(3);
         BackHome();
     }
 
