@@ -154,7 +154,7 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job58_TheBossRefusesAnAttackWhileRestingAndARevivePaysForTheNext()
+    public void Job58_TheBossRefusesAnAttackWhileRestingAndARevivePaysForTheNextAsAStrongOneDoes()
     {
         OpenHub();
         Assert.True(GameFixture.Click(Hub + "trainingSMGrid/1_Training_BossSMItem(Clone)/Training_BossSMItem_btn"));
@@ -173,6 +173,15 @@ public partial class Jobs
         Assert.Single(game.Sent(10250));
         Assert.True(game.StepUntil(() => GameFixture.Label("BossFighting(Clone)/BossFighting_lbl_HuntNum") == "您已攻击对手2次，造成总伤害5000"));
         Assert.Equal(gold - 2, PlayerInfo.GetIns().gold);
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("BossFightReward(Clone)/BossFightReward_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFightReward(Clone)") && !WndMgr.Instance().GetShowing()));
+        // Resting again: the strong revive (10240) costs 10 gold and attacks at once too.
+        Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_btn_Chongsheng"));
+        Assert.True(game.Opened("BossFightReward(Clone)"));
+        Assert.Single(game.Sent(10240));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BossFighting(Clone)/BossFighting_lbl_HuntNum") == "您已攻击对手3次，造成总伤害7500"));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 12));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("BossFightReward(Clone)/BossFightReward_Btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFightReward(Clone)") && !WndMgr.Instance().GetShowing()));
