@@ -208,7 +208,7 @@ public partial class Jobs
             Assert.True(game.StepUntil(() => Manager<ChatMgr>.GetIns().GetList().Last().content == " Message " + i + " "));
         }
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().chatFreeTimes == 0 && Horns() == 0));
-        Assert.Equal("Use a horn to speak.", GameFixture.Label(Chat + "CTNameDialog_input_lb"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Chat + "CTNameDialog_input_lb") == "Use a horn to speak."));
         // With neither, speaking offers horns for sale instead of the dialog.
         Assert.True(GameFixture.Click(Chat + "chatting_NameDialog_input_lb"));
         Assert.True(game.Opened("Dialog(Clone)"));
@@ -343,7 +343,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Tier + "Recharge_RechargeButton1"));
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 330));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Paid: 330 gold."));
-        Assert.Equal((gold + 330).ToString(), GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold") == (gold + 330).ToString()));
         Assert.True((bool)game.Server.Orders.Last()["paid"]);
         // The next purchase answers unpaid again: an order, no gold.
         int orders = game.Server.Orders.Count;
