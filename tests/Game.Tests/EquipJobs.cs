@@ -24,6 +24,25 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
     }
 
+    /// <summary>The forge tab's first pattern row.</summary>
+    const string ForgeRow = Equip + "Equipment_obj_forgeTabel/0ForgeItem(Clone)";
+
+    /// <summary>Opens the equipment window's forge tab, which lists the player's patterns (14027).</summary>
+    void OpenForgeTab()
+    {
+        OpenEquipment();
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_forgeBtn"));
+        game.Step(0.5f);
+    }
+
+    /// <summary>Taps the first pattern's forge button: the forge window opens and takes clicks.</summary>
+    void OpenForge()
+    {
+        Assert.True(GameFixture.Click(ForgeRow + "/Equipment_btn_forgeBtn"));
+        Assert.True(game.Opened("Forge(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+    }
+
     [Fact]
     public void Job30_TheEquipmentListShowsAndSellingASparePieceGivesSilver()
     {
@@ -203,14 +222,9 @@ public partial class Jobs
     public void Job35_ForgingAPatternWithItsOreMakesTheSteelSword()
     {
         int silver = PlayerInfo.GetIns().silver;
-        OpenEquipment();
-        Assert.True(GameFixture.Click(Equip + "Equipment_obj_forgeBtn"));
-        game.Step(0.5f);
         // The forge tab lists the player's patterns (14027); the pattern's forge button opens the forge window.
-        string row = Equip + "Equipment_obj_forgeTabel/0ForgeItem(Clone)/";
-        Assert.True(GameFixture.Click(row + "Equipment_btn_forgeBtn"));
-        Assert.True(game.Opened("Forge(Clone)"));
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        OpenForgeTab();
+        OpenForge();
         const string F = "Forge(Clone)/";
         Assert.Equal("[[00A6FF]]Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
         Assert.Equal("[[00FF00]]5/3", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
@@ -304,13 +318,8 @@ public partial class Jobs
         int silver = PlayerInfo.GetIns().silver;
         int steel = Manager<EquipMgr>.GetIns().GetForgingequip(71003).instId;   // the sword Job35 forged
         int sent = game.Sent(10150).Count();
-        OpenEquipment();
-        Assert.True(GameFixture.Click(Equip + "Equipment_obj_forgeBtn"));
-        game.Step(0.5f);
-        string row = Equip + "Equipment_obj_forgeTabel/0ForgeItem(Clone)/";
-        Assert.True(GameFixture.Click(row + "Equipment_btn_forgeBtn"));
-        Assert.True(game.Opened("Forge(Clone)"));
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        OpenForgeTab();
+        OpenForge();
         const string F = "Forge(Clone)/";
         Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
         Assert.Equal("[[00FF00]]2/1", GameFixture.Label(F + "Forge_Lable_MaterialNum1"));
@@ -327,9 +336,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("EquipmentInfo(Clone)") && !GameFixture.Shown("Forge(Clone)")));
 
         // No steel sword left: the forge window refuses the pattern's second forge before sending ...
-        Assert.True(GameFixture.Click(row + "Equipment_btn_forgeBtn"));
-        Assert.True(game.Opened("Forge(Clone)"));
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        OpenForge();
         Assert.Equal("[[FF0000]]0/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
         Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
         Assert.Equal("Not enough materials to forge.", GameFixture.Tip());
@@ -352,14 +359,11 @@ public partial class Jobs
     public void Job39_SellingTheLastPatternGivesItsSilverAndTakesItsRow()
     {
         int silver = PlayerInfo.GetIns().silver;
-        OpenEquipment();
-        Assert.True(GameFixture.Click(Equip + "Equipment_obj_forgeBtn"));
-        game.Step(0.5f);
-        string row = Equip + "Equipment_obj_forgeTabel/0ForgeItem(Clone)";
-        Assert.True(GameFixture.Shown(row));
+        OpenForgeTab();
+        Assert.True(GameFixture.Shown(ForgeRow));
         SessionMgr.Instance().SendPaperSale(71702, 1);
         // 10592 takes the pattern (the row goes), 10500 brings the Prop price in silver.
-        Assert.True(game.StepUntil(() => !GameFixture.Shown(row)));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown(ForgeRow)));
         Assert.Null(Manager<PatternMgr>.GetIns().GetPattern(71702));
         Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver + 40).ToString()));
         // None left: the server refuses another sale with its tip.
