@@ -24,6 +24,17 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
     }
 
+    /// <summary>The upgrade tab's first row (the worn Iron Sword) and the upgrade window.</summary>
+    const string UpgradeRow = Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/", Up = "Upgrade(Clone)/";
+
+    /// <summary>Opens the upgrade window of the upgrade tab's first row.</summary>
+    void OpenUpgrade()
+    {
+        OpenEquipment();
+        Assert.True(GameFixture.Click(UpgradeRow + "upgradePanel_btn_upGradeBtn"));
+        Assert.True(game.Opened("Upgrade(Clone)"));
+    }
+
     /// <summary>The forge tab's first pattern row.</summary>
     const string ForgeRow = Equip + "Equipment_obj_forgeTabel/0ForgeItem(Clone)";
 
@@ -94,11 +105,7 @@ public partial class Jobs
     public void Job32_UpgradingTheWornSwordRaisesItsLevelForTheSilverItPreviews()
     {
         int silver = PlayerInfo.GetIns().silver;
-        OpenEquipment();
-        string row = Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/";
-        Assert.True(GameFixture.Click(row + "upgradePanel_btn_upGradeBtn"));
-        Assert.True(game.Opened("Upgrade(Clone)"));
-        const string Up = "Upgrade(Clone)/";
+        OpenUpgrade();
         Assert.Equal("5", GameFixture.Label(Up + "UpGrade_PreView_Lbl_StartLv"));
         Assert.Equal("120", GameFixture.Label(Up + "UpGrade_PreView_Lbl_Silver"));
         Assert.True(GameFixture.Click(Up + "UpGrade_Btn_UpGrade"));
@@ -109,7 +116,7 @@ public partial class Jobs
         Assert.Equal("144", GameFixture.Label(Up + "UpGrade_RePreView_Lbl_Silver"));
         Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 120).ToString()));
         Assert.Equal(1, Manager<EquipMgr>.GetIns().flyUp);
-        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]6级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
+        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]6级", GameFixture.Label(UpgradeRow + "EquipItem_text_equipNameLb"));
 
         // The server refuses a piece the player no longer has (the sword sold above), with its tip.
         SessionMgr.Instance().SendEquipEnhance(102);
@@ -292,11 +299,7 @@ public partial class Jobs
     public void Job37_TheSwordsSecondUpgradeFliesUpTwoLevelsForOneLevelsSilver()
     {
         int silver = PlayerInfo.GetIns().silver;
-        OpenEquipment();
-        string row = Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/";
-        Assert.True(GameFixture.Click(row + "upgradePanel_btn_upGradeBtn"));
-        Assert.True(game.Opened("Upgrade(Clone)"));
-        const string Up = "Upgrade(Clone)/";
+        OpenUpgrade();
         Assert.Equal("6", GameFixture.Label(Up + "UpGrade_PreView_Lbl_StartLv"));
         Assert.Equal("144", GameFixture.Label(Up + "UpGrade_PreView_Lbl_Silver"));
         Assert.True(GameFixture.Click(Up + "UpGrade_Btn_UpGrade"));
@@ -305,7 +308,7 @@ public partial class Jobs
         Assert.Equal(2, Manager<EquipMgr>.GetIns().flyUp);
         Assert.Equal("156", GameFixture.Label(Up + "UpGrade_Lbl_Property1"));
         Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 144).ToString()));
-        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]8级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
+        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]8级", GameFixture.Label(UpgradeRow + "EquipItem_text_equipNameLb"));
 
         Assert.True(GameFixture.Click(Up + "UpGrade_Btn_Exit"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Upgrade(Clone)")));
@@ -445,10 +448,7 @@ public partial class Jobs
     public void Job39c_TheAutomaticUpgradeGoesOnUntilTheWindowCloses()
     {
         int sent = game.Sent(10110).Count();
-        OpenEquipment();
-        Assert.True(GameFixture.Click(Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/upgradePanel_btn_upGradeBtn"));
-        Assert.True(game.Opened("Upgrade(Clone)"));
-        const string Up = "Upgrade(Clone)/";
+        OpenUpgrade();
         Assert.Equal("8", GameFixture.Label(Up + "UpGrade_PreView_Lbl_StartLv"));
         Assert.True(GameFixture.Click(Up + "UpGrade_Btn_AutomaticUpGrade"));
         // One click: each 10590 result sends the next upgrade (8 -> 9, then a fly-up to 11).
