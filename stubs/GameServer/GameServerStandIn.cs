@@ -575,7 +575,7 @@ namespace GameServer
                     return DoBrokenArray(action, ctx);
                 case "swordInfo": case "swordLook": case "swordCollect": case "swordRush": case "swordExtra": case "swordLineup":
                     return DoSwordTomb(action, ctx);
-                case "residueInfo": case "residueHolders": case "residueRefresh": case "residueCompose":
+                case "residueInfo": case "residueHolders": case "residueRefresh": case "residueRush": case "residueCompose":
                     return DoResidue(action, ctx);
                 case "seriesOpen": case "boxPreview":
                     return DoBag(action, ctx);

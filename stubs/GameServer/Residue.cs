@@ -1,9 +1,11 @@
 // Part of the stand-in for the game's servers (plain, local): the training hub's residue chapters. Per-run state in
 // the account (Residues: each manual's skillresid, haveCompound, ownCount, worth and the pages held, from replies.json
 // "residue"). 10037 tells the manuals; 10256 {resid} the players who hold a page (the "holders", their order turned
-// by each refresh); a refresh (10255 {resid}) costs the player's level x 50 silver (as the client checks); composing one (10270 {resid}) takes one of each page its recipe names (the
+// by each refresh); a refresh (10255 {resid}) costs the player's level x 50 silver (as the client checks); a fight (10260 {idx,
+// residue}) against the holder at idx of that list is won when he is no higher in level than the player: the page goes to its
+// manual (the battle as 11000 from "rivalBattles", the manual as 10710); composing one (10270 {resid}) takes one of each page its recipe names (the
 // client's Chip table), adds the skill (pushed as 10600) and tells the manual again (10710). An unknown manual or page, too
-// little silver and missing pages are refused.
+// little silver, missing pages and a holder not in the list are refused.
 using System;
 using System.Collections.Generic;
 
@@ -29,13 +31,13 @@ namespace GameServer
                     a.Residues.Add(row);
                 }
             }
-            if (action == "residueHolders" || action == "residueRefresh")   // 10256 / 10255 {resid}: who holds the page
+            if (action == "residueHolders" || action == "residueRefresh" || action == "residueRush")   // 10256 / 10255 {resid}: who holds the page
             {
-                long page = Num(ctx.Req["resid"]);
-                bool known = false;
+                long page = Num(ctx.Req[action == "residueRush" ? "residue" : "resid"]);
+                string known = null;
                 foreach (string m in (cfg["recipes"] as JObj ?? new JObj()).Keys)
-                    if (((JObj)((JObj)cfg["recipes"])[m]).Has(page.ToString())) known = true;
-                if (!known) return "badManual";
+                    if (((JObj)((JObj)cfg["recipes"])[m]).Has(page.ToString())) known = m;
+                if (known == null) return "badManual";
                 if (action == "residueRefresh")
                 {
                     long cost = Num(a.Player["lv"]) * 50;    // as the client checks
@@ -47,6 +49,24 @@ namespace GameServer
                 var list = new List<object>();
                 for (int i = 0; i < holders.Count; i++) list.Add(holders[(i + a.ResidueRefreshes) % holders.Count]);
                 ctx.Out["playerlist"] = list;
+                if (action == "residueRush")   // 10260 {idx, residue}: the fight against the holder at idx
+                {
+                    long idx = Num(ctx.Req["idx"]);
+                    if (idx < 0 || idx >= list.Count) return "badHolder";
+                    bool won = Num(((JObj)list[(int)idx])["lv"]) <= Num(a.Player["lv"]);
+                    ctx.Out[won ? "won" : "lost"] = 1;
+                    ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
+                    var manual = (JObj)a.Residues.Find(m => Num(((JObj)m)["skillresid"]).ToString() == known);
+                    var pages = (List<object>)manual["residues"];
+                    var held = pages.Find(p => Num(((JObj)p)["resid"]) == page) as JObj;
+                    if (won && held != null) held["count"] = Num(held["count"]) + 1;
+                    else if (won) { held = new JObj(); held["resid"] = page; held["count"] = 1; pages.Add(held); }
+                    ctx.Out["skillid"] = manual["skillresid"];
+                    ctx.Out["haveCompound"] = manual["haveCompound"];
+                    ctx.Out["ownCount"] = manual["ownCount"];
+                    ctx.Out["worth"] = manual["worth"];
+                    ctx.Out["residue"] = pages;
+                }
             }
             if (action == "residueCompose")   // 10270 {resid}
             {

@@ -5,7 +5,7 @@
 // (pushed as 10500, the ranking again as 11170). A fight (10280 {idx}) against a higher row takes one of the day's
 // fights, or once they are gone one of extraCount bought fights for extraGold gold each (10293 tells how many and the
 // price); the player wins against a rival at most winLevels levels above him: the two rows trade ranks and he gets
-// winSilver silver (the battle as 11000, its end 10810, the ranking 11170, the player 10500). A rival's lineup (10291
+// winSilver silver (the battle as 11000 from "rivalBattles", its end 10810, the ranking 11170, the player 10500). A rival's lineup (10291
 // {idx}) comes from "lineups" by name. A row that isn't there or isn't above the player, no fight left and nothing
 // stored are refused.
 using System;
@@ -56,6 +56,7 @@ namespace GameServer
                     bool won = Num(rival["lv"]) <= Num(a.Player["lv"]) + Num(cfg["winLevels"]);
                     long silver = won ? Num(cfg["winSilver"]) : 0;
                     ctx.Out[won ? "won" : "lost"] = 1;
+                    ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
                     ctx.Out["obtainSilver"] = silver;
                     ctx.Out["rivalName"] = rival["name"];
                     if (won)

@@ -141,8 +141,8 @@ public partial class Jobs
     {
         OpenSwordTomb();
         int silver = PlayerInfo.GetIns().silver;
-        // 10039: five fights left, 20 silver a rank; the player is third with 300 stored.
-        Assert.Equal("5", GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum"));
+        // 10039: two fights left, 20 silver a rank; the player is third with 300 stored.
+        Assert.Equal("2", GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum"));
         Assert.Equal("NO.1", GameFixture.Label(Ranks + "0Liu Bei/Training_LunJianLGItem_PlayerRank"));
         Assert.EndsWith("Zhao Yun:35级", GameFixture.Label(Ranks + "1Zhao Yun/Training_LunJianLGItem_PlayerName"));
         Assert.Equal("300", GameFixture.Label(Ranks + "2Tester/Training_LunJianLGItem_PlayerMoney"));
@@ -265,6 +265,35 @@ public partial class Jobs
     }
 
     [Fact]
+    public void Job54bb_ResiduePageFoughtForIsWonFromALowerHolderAndLostToAHigherOne()
+    {
+        OpenResidue();
+        const string Frame = "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)[1]/";
+        const string Rows = "ResidueFight(Clone)/ResidueFight_GameObject_Tbl/ResidueFight_Item_TblItem(Clone)";
+        // The holders as Job54b's refresh left them: Sun Quan (level 28), then Cao Cao (32), above the player (30).
+        Assert.True(GameFixture.Click(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueFrame"));
+        Assert.True(game.Opened("ResidueFight(Clone)"));
+        Assert.Equal("Cao Cao", GameFixture.Label(Rows + "[1]/ResidueFight_Item_PlayerName"));
+        // Cao Cao's fight (10260 {idx:1, residue:61104}) is lost: the page stays missing.
+        Assert.True(GameFixture.Click(Rows + "[1]/ResidueFight_Btn_Qiang"));
+        Assert.Equal("{\"cmd\":10260,\"idx\":1,\"residue\":61104}", game.Sent(10260).Single().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You lost the fight for the page.", 60));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && !WndMgr.Instance().GetShowing()));
+        Assert.False(GameFixture.Shown(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueNum"));
+        // Sun Quan's is won: the page comes to the manual (10710) and is shown.
+        Assert.True(GameFixture.Click(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueFrame"));
+        Assert.True(game.Opened("ResidueFight(Clone)"));
+        Assert.True(GameFixture.Click(Rows + "/ResidueFight_Btn_Qiang"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You won the page.", 60));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && !WndMgr.Instance().GetShowing()));
+        Assert.Equal("1", GameFixture.Label(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueNum"));
+        // A holder who isn't in the list is refused.
+        SessionMgr.Instance().SendResidueChapterRush(5, 61104);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such holder."));
+        CloseTraining();
+    }
+
+    [Fact]
     public void Job54c_SwordTombFightWonTakesTheRivalsRankAndItsSilver()
     {
         OpenSwordTomb();
@@ -282,10 +311,10 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("ReceiveAward(Clone)/ReceiveAward_AwardCloseButton"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("ReceiveAward(Clone)") && !WndMgr.Instance().GetShowing()));
-        // The ranking again (11170): the player second, Zhao Yun third, four fights left.
+        // The ranking again (11170): the player second, Zhao Yun third, one fight left.
         Assert.True(GameFixture.Shown(Ranks + "1Tester/Training_LunJianLGItem_lingquBtn"));
         Assert.Equal("NO.3", GameFixture.Label(Ranks + "2Zhao Yun/Training_LunJianLGItem_PlayerRank"));
-        Assert.Equal("4", GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum"));
+        Assert.Equal("1", GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum"));
         CloseTraining();
     }
 
@@ -298,7 +327,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
         Assert.Contains("\"idx\":0", game.Sent(10280).Last().Text);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "英雄报仇十年不晚，磨练一番再来吧！", 60));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum") == "3"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum") == "0"));
         Assert.False(GameFixture.Shown("ReceiveAward(Clone)"));
         Assert.True(GameFixture.Shown(Ranks + "1Tester/Training_LunJianLGItem_lingquBtn"));
         // The server refuses a row below the player's and one that isn't there.
@@ -307,12 +336,12 @@ public partial class Jobs
         game.Step(2.5f);
         SessionMgr.Instance().SendSwordFightingRush(9);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
-        Assert.Equal(3, Manager<SwordfightMgr>.GetIns().FightCount);
+        Assert.Equal(0, Manager<SwordfightMgr>.GetIns().FightCount);
         CloseTraining();
     }
 
     [Fact]
-    public void Job54e_SwordTombRivalsLineupAndTheExtraFightsPrice()
+    public void Job54e_SwordTombRivalsLineupAndAFightBoughtOnceTheDaysAreGone()
     {
         OpenSwordTomb();
         // A ranking row's lineup button asks for the rival's lineup (10291 with the row): Liu Bei's one card, its level and blood.
@@ -328,14 +357,18 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("OtherSideLineUp(Clone)") && !WndMgr.Instance().GetShowing()));
         SessionMgr.Instance().SendSwordFightingView(9);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
-        // The price of a bought fight (10293, as the buttons ask once the day's fights are gone).
-        SessionMgr.Instance().SendSwordInfoView();
+        // The day's fights are gone: the fight button asks the price of a bought one (10293) and OK buys it (10280 for 10 gold).
+        int gold = PlayerInfo.GetIns().gold;
+        Assert.True(GameFixture.Click(Ranks + "0Liu Bei/Training_LunJianLGItem_qiangBtn"));
         Assert.True(game.Opened("Dialog(Clone)"));
-        Assert.StartsWith("Buy a fight for", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
-        Assert.Contains("10", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.Equal(1, game.Sent(10293).Count);
+        Assert.EndsWith("10[-] gold? [FF0000]2[-] left to buy today.", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Close"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.Contains("\"idx\":0", game.Sent(10280).Last().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "英雄报仇十年不晚，磨练一番再来吧！", 60));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && PlayerInfo.GetIns().gold == gold - 10));
         CloseTraining();
     }
 }
