@@ -571,7 +571,7 @@ namespace GameServer
                     return DoSuppress(action, ctx);
                 case "huntInfo": case "huntWish": case "huntRewards": case "huntClaim": case "huntList": case "huntJudge": case "huntCatch": case "huntRelease":
                     return DoHunt(action, ctx);
-                case "arrayPrepare": case "arrayChallenge": case "arrayBrick": case "arrayQuit": case "arrayRefresh":
+                case "arrayPrepare": case "arrayChallenge": case "arrayBrick": case "arrayFight": case "arrayQuit": case "arrayRefresh":
                     return DoBrokenArray(action, ctx);
                 case "swordInfo": case "swordLook": case "swordCollect": case "swordRush": case "swordExtra": case "swordLineup":
                     return DoSwordTomb(action, ctx);

@@ -2,10 +2,12 @@
 // state is kept in the account (BrokenArray: remainTimes, brokenStage, level). 12110 tells the challenges left
 // today, the round and the three levels' rewards (replies.json "brokenArray"); a challenge (10038 {index} 1-3)
 // takes one of the day's challenges and answers the level's line-up, kept as the level's board (index 0 answers the
-// level being fought); breaking a stone brick (12112 {index}, type 2 on the board) costs the round + 4 gold (as the
-// client checks) and empties its cell; the last brick broken ends the level and gives its reward (gold/silver to
-// the player, pushed as 10500); quitting (12111) ends the level. No challenge left, a brick with no level being
-// fought, a cell that holds no stone and too little gold are refused. A refresh (10200) of the level being fought, while a
+// level being fought; "levelCells" are a level's own cells); breaking a stone brick (12112 {index}, type 2 on the board)
+// costs the round + 4 gold (as the client checks) and empties its cell; a guard (10210 {boxidx}, types 3-5) is fought
+// (the battle as 11000 from "rivalBattles") and beaten when none of his followers is above the player's level: his cell
+// empties and he gives guardReward; the last brick emptied ends the level and gives its reward (to the player, pushed
+// as 10500); quitting (12111) ends the level. No challenge left, a brick with no level being fought, a cell that holds
+// no stone (no guard for a fight) and too little gold are refused. A refresh (10200) of the level being fought, while a
 // challenge is left (as the client checks), costs refreshCost gold (the client's price) and turns the board one cell on.
 using System;
 using System.Collections.Generic;
@@ -50,26 +52,52 @@ namespace GameServer
                             foreach (string k in ((JObj)c).Keys) cell[k] = ((JObj)c)[k];
                             board.Add(cell);
                         }
+                        if ((cfg["levelCells"] as JObj)?[index.ToString()] is JObj cells)   // a level's own cells in place of the lineup's
+                            foreach (string k in cells.Keys) board[int.Parse(k)] = cells[k];
                         b["board"] = board;
                     }
                     ctx.Out["boxList"] = b["board"];
                     break;
                 case "arrayBrick":       // 12112 {index}
+                case "arrayFight":       // 10210 {boxidx}
                 {
                     if (level == 0) return "noFightsLeft";
+                    bool fight = action == "arrayFight";
+                    if (fight) index = Num(ctx.Req["boxidx"]);
                     var board = b["board"] as List<object>;
-                    if (index < 0 || index >= board.Count || Num(((JObj)board[(int)index])["type"]) != 2) return "badToggle";
-                    long cost = Num(b["brokenStage"]) + 4;
-                    if (Num(a.Player["gold"]) < cost) return "notEnoughGold";
-                    a.Player["gold"] = Num(a.Player["gold"]) - cost;
-                    ((JObj)board[(int)index])["type"] = 0;
-                    ctx.Out["obtainProp"] = new List<object>();
+                    long type = index < 0 || index >= board.Count ? -1 : Num(((JObj)board[(int)index])["type"]);
+                    if (fight ? type < 3 : type != 2) return "badToggle";
+                    var got = new List<object>();
+                    ctx.Out["obtainProp"] = got;
+                    if (fight)
+                    {
+                        var guards = (List<object>)((JObj)board[(int)index])["followers"];
+                        bool won = guards.TrueForAll(g => Num(((JObj)g)["lv"]) <= Num(a.Player["lv"]));
+                        ctx.Out[won ? "won" : "lost"] = 1;
+                        ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
+                        if (!won) break;
+                    }
+                    else
+                    {
+                        long cost = Num(b["brokenStage"]) + 4;
+                        if (Num(a.Player["gold"]) < cost) return "notEnoughGold";
+                        a.Player["gold"] = Num(a.Player["gold"]) - cost;
+                    }
+                    var empty = new JObj();
+                    empty["type"] = 0;
+                    board[(int)index] = empty;
                     if (board.TrueForAll(c => Num(((JObj)c)["type"]) == 0))
                     {
                         var r = rewards[(int)level - 1] as JObj ?? new JObj();
                         Give(a, r["resid"], r["count"]);
-                        ctx.Out["obtainProp"] = new List<object> { r };
+                        got.Add(r);
                         b["level"] = 0;
+                    }
+                    if (fight)
+                    {
+                        var r = cfg["guardReward"] as JObj ?? new JObj();
+                        Give(a, r["resid"], r["count"]);
+                        got.Add(r);
                     }
                     break;
                 }

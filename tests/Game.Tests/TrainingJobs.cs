@@ -42,8 +42,8 @@ public partial class Jobs
     {
         OpenBrokenArray();
         int gold = PlayerInfo.GetIns().gold, silver = PlayerInfo.GetIns().silver;
-        // 12110: three challenges today, round 1, the three levels' rewards.
-        Assert.Equal("3", GameFixture.Label(Arr + "remainTimes_label"));
+        // 12110: four challenges today, round 1, the three levels' rewards.
+        Assert.Equal("4", GameFixture.Label(Arr + "remainTimes_label"));
         Assert.Equal("Silver", GameFixture.Label(Arr + "desLabel1"));
         Assert.Equal("500", GameFixture.Label(Arr + "numLabel1"));
         Assert.Equal("Iron Sword", GameFixture.Label(Arr + "desLabel3"));
@@ -65,7 +65,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 5 && PlayerInfo.GetIns().silver == silver + 500));
         Assert.True(GameFixture.Click("BreakArrayReward(Clone)/ConfirmBtn_breakArrayReward"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakArrayReward(Clone)") && GameFixture.Shown(Arr + "ChooseArrayLevel")));
-        Assert.Equal("2", GameFixture.Label(Arr + "remainTimes_label"));
+        Assert.Equal("3", GameFixture.Label(Arr + "remainTimes_label"));
         CloseTraining();
     }
 
@@ -89,6 +89,9 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => game.Sent(10200).Count == 1 && GameFixture.Shown(Arr + "Blocks/4") && !GameFixture.Shown(Arr + "Blocks/3")));
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 10));
         game.Step(1.5f);
+        // A fight on the stone's cell is refused (it holds no guard).
+        SessionMgr.Instance().SendBrokenArrayRush(23);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such stage."));
         // The level is given up (12111) to leave.
         Assert.True(GameFixture.Click(Arr + "Btn_GiveUp"));
         Assert.True(game.Opened("Dialog(Clone)"));
@@ -96,6 +99,35 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !GameFixture.Shown(Arr + "BackScene")));
         // With no level fought the server refuses a refresh.
         SessionMgr.Instance().SendBrokenArrayRefresh();
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No fights left on this stage today."));
+        CloseTraining();
+    }
+
+    [Fact]
+    public void Job50b_BrokenArrayGuardBeatenInBattleGivesHisRewardAndClearsTheLevel()
+    {
+        OpenBrokenArray();
+        int silver = PlayerInfo.GetIns().silver;
+        // Level 3's board holds a guard (Zhao Yun's level 28 follower) where the others hold a stone.
+        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
+        Assert.True(GameFixture.Click(Arr + "ChooseArrayLevel/ArrayLevel3/Btn_Challenge3"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Blocks/3")));
+        game.Step(1.5f);
+        Assert.True(GameFixture.Click(Arr + "Blocks/3"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("4_BreakArrayLineUpItem(Clone)/Btn_Fight")));
+        Assert.Equal("Silver", GameFixture.Label("4_BreakArrayLineUpItem(Clone)/rewardDes_LineUpItem"));
+        // The fight (10210 {boxidx:22}) is won: the guard's silver, then the board is clear: the level's Iron Sword.
+        Assert.True(GameFixture.Click("4_BreakArrayLineUpItem(Clone)/Btn_Fight"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.Equal("{\"cmd\":10210,\"boxidx\":22}", game.Sent(10210).Last().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Shown("BreakArrayReward(Clone)"), 60));
+        Assert.EndsWith("Iron Sword", GameFixture.Label("BreakArrayReward(Clone)/rewardName"));
+        Assert.Equal(silver + 100, PlayerInfo.GetIns().silver);
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("BreakArrayReward(Clone)/ConfirmBtn_breakArrayReward"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakArrayReward(Clone)") && GameFixture.Shown(Arr + "ChooseArrayLevel")));
+        // With no level fought the server refuses a fight.
+        SessionMgr.Instance().SendBrokenArrayRush(22);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No fights left on this stage today."));
         CloseTraining();
     }
