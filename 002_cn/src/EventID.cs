@@ -49,7 +49,6 @@ public static class EventID
     public const int TruntkSkillUp = 10180;                     // was EventName/TruntkSkillUp
     public const int DROP_UPDATE_INFO = 10190;                  // was SendMessageKeys/DROP_UPDATE_INFO
     public const int TOWER_PACKAGE_REFRESH = 10200;             // was SendMessageKeys/TOWER_PACKAGE_REFRESH
-    public const int BattleBossTen = 10220;                     // was GameActionFlag/BattleBossTen
     public const int SESSION_BATTLE_FIELD = 10221;              // was GameActionFlag/BossBattleGameServer, MESSENGERENUM/SESSION_BATTLE_FIELD
     public const int SESSION_ENTERBOSSGAME = 10222;             // was Events/ENTER_BOSS_GAME_RET, GameActionFlag/EnterBossGameInfo, MESSENGERENUM/SESSION_ENTERBOSSGAME
     public const int ACTIVITY_USERACTIVITYINF_TOS_READY = 10225;// was ResponseC2SEvents/ACTIVITY_USERACTIVITYINF_TOS_READY
@@ -59,6 +58,7 @@ public static class EventID
     public const int ID_BOSSBRODCAST = 10231;                   // was GameActionFlag/BeatBossBrodcast, MessageID/ID_BOSSBRODCAST
     public const int SESSION_STRONGREBIRTH = 10240;             // was GameActionFlag/StrongRebirth, MESSENGERENUM/SESSION_STRONGREBIRTH
     public const int BOSS_RESULT_UPDATE = 10241;                // was SendMessageKeys/BOSS_RESULT_UPDATE
+    public const int BattleBossTen = 10241;                     // was GameActionFlag/BattleBossTen: the top-ten broadcast, as BOSS_RESULT_UPDATE
     public const int SESSION_BOSSREBIRTH = 10250;               // was GameActionFlag/REBIRTH, MESSENGERENUM/SESSION_BOSSREBIRTH
     public const int BOSSINFO_UPDATE = 10251;                   // was SendMessageKeys/BOSSINFO_UPDATE
     public const int BOSSOVER = 10252;                          // was MessageID/BOSSOVER

@@ -3,7 +3,8 @@
 // ago), 10251 the last boss fought (bossid, no finisher yet) and 10221 the boss server's address (this stand-in's
 // boss port). On the boss server (10222 binds the connection to the player: bindPlayer) an attack (10230) deals the
 // hit to the boss's shared blood, counts the player's hits and damage, gives the hit's silver (10500) and starts
-// the rest minute; the fight is pushed as 11000 and the blood and ranking as 10231. A revive (10250, reviveGold
+// the rest minute; the fight is pushed as 11000 and the blood and ranking as 10231; the hit that empties the blood
+// gives topReward, told as the top ten's reward (10241), and ends the boss (10252). A revive (10250, reviveGold
 // gold) or a strong revive (10240, strongReviveGold) ends the rest at once. Refused: an attack while resting, a
 // revive while not resting, too little gold.
 // The suppress event ("suppress"): 14042 {type} tells the player's damage so far, the fights left today, the
@@ -92,6 +93,10 @@ namespace GameServer
                     var reward = cfg["reward"] as List<object> ?? new List<object>();
                     foreach (object r in reward) if (r is JObj o) Give(a, o["resid"], o["count"]);
                     ctx.Out["reward"] = reward;
+                    if (bossBlood > 0) { ctx.Out["alive"] = 1; break; }
+                    ctx.Out["killed"] = 1;   // the last hit: the top ten's reward (10241; one fighter here, so rank 1), the boss over (10252)
+                    foreach (object r in cfg["topReward"] as List<object> ?? new List<object>()) if (r is JObj o) Give(a, o["resid"], o["count"]);
+                    ctx.Out["topReward"] = cfg["topReward"];
                     break;
                 }
                 case "bossRevive":        // 10250

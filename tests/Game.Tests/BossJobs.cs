@@ -190,6 +190,34 @@ public partial class Jobs
         CloseHub();
     }
 
+    [Fact]
+    public void Job58a_TheHitThatKillsTheBossShowsTheTopTensRewardAndEndsTheFight()
+    {
+        OpenHub();
+        Assert.True(GameFixture.Click(Hub + "trainingSMGrid/1_Training_BossSMItem(Clone)/Training_BossSMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(BossLg + "Training_Label_UserName") == "Demon King" && !WndMgr.Instance().GetShowing()));
+        int entries = game.Server.Received.Count(r => r.Server == "boss" && r.Cmd == 10222);
+        Assert.True(GameFixture.Click(BossLg + "Training_Btn_Through"));
+        Assert.True(game.Opened("BossFighting(Clone)"));
+        Assert.True(game.StepUntil(() => game.Server.Received.Count(r => r.Server == "boss" && r.Cmd == 10222) > entries && !WndMgr.Instance().GetShowing()));
+        int gold = PlayerInfo.GetIns().gold;
+        // Three hits of the boss's 10000 are dealt: a revive's attack is the fourth and kills it (10241, 10252).
+        Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_Btn_Revive"));
+        Assert.True(game.Opened("BossFightRewardTen(Clone)"));
+        const string Row = "BossFightRewardTen(Clone)/BossFightRewardTen_Tbl_Reward/BossFightRewardTen_Item_Reward(Clone)/";
+        Assert.Equal("Gold", GameFixture.Label(Row + "BossFightRewardTen_Item_RewardName"));
+        Assert.Equal("50", GameFixture.Label(Row + "BossFightRewardTen_Item_RewardNum"));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 2 + 50));
+        Assert.True(Manager<CombatBossMgr>.GetIns().IsBossDie);
+        // Taking it ends the fight: the boss list again (10220), the boss socket closed.
+        int asked = game.Sent(10220).Count;
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("BossFightRewardTen(Clone)/BossFightRewardTen_Image Button_close"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "The boss fight is over."));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFightRewardTen(Clone)") && game.Sent(10220).Count > asked));
+        CloseHub();
+    }
+
     const string Suppress = Hub + "trainingLGGrid/Suppress(Clone)/";
 
     [Fact]
