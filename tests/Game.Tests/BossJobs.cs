@@ -249,6 +249,57 @@ public partial class Jobs
         CloseHub();
     }
 
+    [Fact]
+    public void Job59b_TheSuppressFightIsWonWithTheLineupItsDialogSetsUp()
+    {
+        OpenHub();
+        // The second country (14042 {type:3}) asks for the Blue lineup, empty: the dialog's formation button opens it.
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Suppress + "2_BattleVSBtn_WD") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Suppress + "2_BattleVSBtn_WD"));
+        Assert.True(game.StepUntil(() => game.Sent(14042).Any(r => r.Text.Contains("\"type\":3")) && !WndMgr.Instance().GetShowing()));
+        game.Step(1);
+        Assert.True(GameFixture.Click(Suppress + "FightBtn_DefendCountry"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.Equal("Set up your 蓝 lineup first.", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Formation"));
+        // The Blue lineup's first slot lists the blue hero out of every lineup, the Monk; he is put there (10100 with type 3).
+        Assert.True(game.StepUntil(() => GameFixture.Shown(White + "LineUpViewItem_Obj_Foll1") && !WndMgr.Instance().GetShowing()));
+        game.Step(1.5f);
+        Assert.True(GameFixture.Click(White + "LineUpViewItem_Obj_Foll1"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.StartsWith("[[FFFFFF]]Monk", GameFixture.Label("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetList(3).Count == 1));
+        Assert.Contains("\"type\":3", game.Sent(10100).Last().Text);
+        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
+        // Back on the country, the fight (14044 {type:3}) plays and is won: the result window tells the damage, the silver and the Monk.
+        OpenHub();
+        int silver = PlayerInfo.GetIns().silver;
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Suppress + "2_BattleVSBtn_WD") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Suppress + "2_BattleVSBtn_WD"));
+        Assert.True(game.StepUntil(() => game.Sent(14042).Count(r => r.Text.Contains("\"type\":3")) == 2 && !WndMgr.Instance().GetShowing()));
+        game.Step(1);
+        Assert.True(GameFixture.Click(Suppress + "FightBtn_DefendCountry"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/monsterCard1/name_card") != null));
+        Assert.Equal("{\"cmd\":14044,\"type\":3}", game.Sent(14044).Last().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Shown("SuppressBattleResult(Clone)"), 60));
+        Assert.Equal("400", GameFixture.Label("SuppressBattleResult(Clone)/SBR_Lb_HurtValue"));
+        Assert.Equal("800", GameFixture.Label("SuppressBattleResult(Clone)/SBR_Lb_Silvernum"));
+        Assert.EndsWith("Monk", GameFixture.Label("SuppressBattleResult(Clone)/SBR_obj_follInformation/SuppressBattleResultItem(Clone)/SBR_Lb_follName"));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().silver == silver + 800));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("SuppressBattleResult(Clone)/SBR_btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("SuppressBattleResult(Clone)") && !GameFixture.Shown("BattleContent")));
+        // The cooldown has begun: the server refuses another fight at once.
+        SessionMgr.Instance().SendSuppressBattle(3);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Rest a while before the next fight."));
+        Assert.True(GameFixture.Click(Suppress + "BackBtn_DefendCountry"));
+        CloseHub();
+    }
+
     const string Vein = Hub + "trainingLGGrid/5_Training_DragVeinLGItem(Clone)/";
 
     [Fact]
