@@ -569,7 +569,7 @@ namespace GameServer
                     return DoBoss(action, ctx);
                 case "suppressInfo": case "suppressFight":
                     return DoSuppress(action, ctx);
-                case "huntInfo": case "huntWish": case "huntRewards": case "huntClaim": case "huntList": case "huntJudge": case "huntCatch": case "huntRelease":
+                case "huntInfo": case "huntWish": case "huntRewards": case "huntClaim": case "huntList": case "huntJudge": case "huntCatch": case "huntRelease": case "huntResist":
                     return DoHunt(action, ctx);
                 case "arrayPrepare": case "arrayChallenge": case "arrayBrick": case "arrayFight": case "arrayQuit": case "arrayRefresh":
                     return DoBrokenArray(action, ctx);

@@ -4,27 +4,29 @@
 // refreshGold gold; 14011 gives the rewards once the wish has run out (or the value is full) and ends the wish;
 // 10310 lists the players to hunt (type 1: a paid refresh, level x 50 silver); 10311 {slaveIdx: the slot, idx: the
 // player} asks what a catch costs (type 1: silver, with the player's name); 10320 catches the player into the slot
-// for level x 50 silver (the slot pushed as 10830, the silver as 10500); 14012 {index} releases a prisoner.
+// for level x 50 silver (the slot pushed as 10830, the silver as 10500); 14012 {index} releases a prisoner. A player
+// held prisoner (Hunt.Master, set by a hunter elsewhere) is told his master (10040: master, masterName) and resists
+// (10321): the battle (11000 from "rivalBattles") is won when the master is no higher in level, and frees him (10830).
 // Refused: a second wish, a claim before the wish is done or with no wish, a catch with no wish, into a held slot or
-// of no such player, too little gold or silver, releasing an empty slot.
+// of no such player, too little gold or silver, releasing an empty slot, resisting while free.
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace GameServer
 {
+    /// <summary>An account's slave hunt (Account.Hunt).</summary>
+    public sealed class HuntState
+    {
+        public bool Wish;
+        public DateTime WishStart;
+        public long Grow;
+        public int RewardList;
+        public JObj[] Slots = new JObj[4];
+        public JObj Master;   // name, lv: the hunter who holds the player prisoner (caught elsewhere), null while free
+    }
+
     public sealed partial class GameServerStandIn
     {
-        sealed class HuntState
-        {
-            public bool Wish;
-            public DateTime WishStart;
-            public long Grow;
-            public int RewardList;
-            public JObj[] Slots = new JObj[4];
-        }
-
-        readonly ConditionalWeakTable<Account, HuntState> hunts = new ConditionalWeakTable<Account, HuntState>();
 
         JObj HuntCfg() { return config["hunt"] as JObj ?? new JObj(); }
 
@@ -39,7 +41,7 @@ namespace GameServer
         {
             Account a = Need(ctx);
             JObj cfg = HuntCfg();
-            HuntState h = hunts.GetValue(a, _ => new HuntState());
+            HuntState h = a.Hunt;
             var players = cfg["players"] as List<object> ?? new List<object>();
             var rewardLists = cfg["rewards"] as List<object> ?? new List<object>();
             long silverCost = Num(a.Player["lv"]) * 50;
@@ -93,6 +95,15 @@ namespace GameServer
                     h.Slots[slot] = s;
                     break;
                 }
+                case "huntResist":    // 10321: the prisoner fights his master, and is free when the master is no higher in level
+                {
+                    if (h.Master == null) return "notPrisoner";
+                    bool won = Num(h.Master["lv"]) <= Num(a.Player["lv"]);
+                    ctx.Out[won ? "won" : "lost"] = 1;
+                    ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
+                    if (won) h.Master = null;
+                    break;
+                }
                 case "huntRelease":   // 14012 {index}
                 {
                     long i = Num(ctx.Req["index"]);
@@ -101,6 +112,8 @@ namespace GameServer
                     break;
                 }
             }
+            ctx.Out["master"] = h.Master == null ? 0 : 1;
+            ctx.Out["masterName"] = h.Master == null ? "" : h.Master["name"];
             ctx.Out["wish"] = h.Wish ? 1 : 0;
             ctx.Out["hopeTime"] = HuntLeftMs(h);
             ctx.Out["growvalue"] = h.Grow;

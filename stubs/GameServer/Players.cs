@@ -34,6 +34,7 @@ namespace GameServer
         public List<object> Residues;                             // the residue chapters' manuals: skillresid, haveCompound, ownCount, worth, skill, residues (10037, 10270)
         public int ResidueRefreshes;                              // the residue chapters' refreshes of the holders (10255)
         public List<object> SwordRanks;                           // the Sword Tomb ranking, the player's own row with its stored silver (10039, 10292, 10290)
+        public HuntState Hunt = new HuntState();                  // the slave hunt: the wish, its rewards, the prisoners, a master (10040, 14009-14012, 10310-10321)
         public JObj BrokenArray;                                  // the Broken Array tower: remainTimes, brokenStage, level fought, its board (12110, 10038, 12111, 12112, 10200)
         public int LuckCount;                                    // daily card flips left (10028)
         public HashSet<int> GiftsBought = new HashSet<int>();    // market gift packs bought, each once (10042, 10365)

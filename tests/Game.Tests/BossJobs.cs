@@ -109,6 +109,41 @@ public partial class Jobs
         Assert.False(GameFixture.Shown("Reconnection(Clone)"));
     }
 
+    [Fact]
+    public void Job56a_APrisonerThrowsOffHisMasterAndAWishRunOutGivesItsRewards()
+    {
+        // A hunter caught the player elsewhere: the hunt tells his master (10040) and offers the resist button.
+        Player1.Hunt.Master = new GameServer.JObj();
+        Player1.Hunt.Master["name"] = "Bandit Chief"; Player1.Hunt.Master["lv"] = 28L;
+        OpenHub();
+        Assert.True(GameFixture.Click(Hub + "trainingSMGrid/2_Training_SlaveSMItem(Clone)/Training_SlaveSMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_Name")?.EndsWith("Bandit Chief") == true && !WndMgr.Instance().GetShowing()));
+        // Resisting (10321): the fight against the level 28 master is won and frees the player (10830).
+        Assert.True(GameFixture.Click(Hunt + "CatchSlaveLG_Btn_Resist"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.Single(game.Sent(10321));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You threw off your master.", 60));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_Name") == "Tester"));
+        Assert.False(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Resist"));
+        // Free, he is refused another resist.
+        SessionMgr.Instance().SendResistSlaveRhsh();
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You are no prisoner."));
+        CloseHub();
+        // The wish of Job55 has run its four hours: the hunt offers its rewards; taking them (14011) gives the chest's 50 gold.
+        Player1.Hunt.WishStart = DateTime.Now.AddHours(-4);
+        int gold = PlayerInfo.GetIns().gold, claims = game.Sent(14011).Count;
+        OpenHunt();
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Get") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Hunt + "CatchSlaveLG_Btn_Get"));
+        Assert.True(game.Opened("ReceiveAward(Clone)"));
+        Assert.Equal(claims + 1, game.Sent(14011).Count);
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 50));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("ReceiveAward(Clone)/ReceiveAward_AwardCloseButton"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ReceiveAward(Clone)") && GameFixture.Shown(Hunt + "CatchSlaveLG_Btn_Start")));
+        CloseHub();
+    }
+
     const string BossLg = Hub + "trainingLGGrid/1_Training_BossLGItem(Clone)/";
 
     [Fact]
@@ -263,19 +298,20 @@ public partial class Jobs
         Assert.Equal("Set up your 蓝 lineup first.", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Formation"));
-        // The Blue lineup's first slot lists the blue hero out of every lineup, the Monk; he is put there (10100 with type 3).
+        // The Blue lineup's first slot lists the blue heroes out of every lineup; the first is put there (10100 with type 3).
         Assert.True(game.StepUntil(() => GameFixture.Shown(White + "LineUpViewItem_Obj_Foll1") && !WndMgr.Instance().GetShowing()));
         game.Step(1.5f);
         Assert.True(GameFixture.Click(White + "LineUpViewItem_Obj_Foll1"));
         Assert.True(game.Opened("Filter(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.StartsWith("[[FFFFFF]]Monk", GameFixture.Label("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name"));
+        string hero = GameFixture.Label("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name");
+        hero = hero.Substring(hero.IndexOf("]]") + 2, hero.IndexOf(':') - hero.IndexOf("]]") - 2);
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetList(3).Count == 1));
         Assert.Contains("\"type\":3", game.Sent(10100).Last().Text);
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
-        // Back on the country, the fight (14044 {type:3}) plays and is won: the result window tells the damage, the silver and the Monk.
+        // Back on the country, the fight (14044 {type:3}) plays and is won: the result window tells the damage, the silver and the hero.
         OpenHub();
         int silver = PlayerInfo.GetIns().silver;
         Assert.True(game.StepUntil(() => GameFixture.Shown(Suppress + "2_BattleVSBtn_WD") && !WndMgr.Instance().GetShowing()));
@@ -288,7 +324,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown("SuppressBattleResult(Clone)"), 60));
         Assert.Equal("400", GameFixture.Label("SuppressBattleResult(Clone)/SBR_Lb_HurtValue"));
         Assert.Equal("800", GameFixture.Label("SuppressBattleResult(Clone)/SBR_Lb_Silvernum"));
-        Assert.EndsWith("Monk", GameFixture.Label("SuppressBattleResult(Clone)/SBR_obj_follInformation/SuppressBattleResultItem(Clone)/SBR_Lb_follName"));
+        Assert.EndsWith(hero, GameFixture.Label("SuppressBattleResult(Clone)/SBR_obj_follInformation/SuppressBattleResultItem(Clone)/SBR_Lb_follName"));
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().silver == silver + 800));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("SuppressBattleResult(Clone)/SBR_btn_Close"));

@@ -308,8 +308,8 @@ public partial class Jobs
         Assert.Equal("Cao Cao", GameFixture.Label(Rows + "[1]/ResidueFight_Item_PlayerName"));
         // Cao Cao's fight (10260 {idx:1, residue:61104}) is lost: the page stays missing.
         Assert.True(GameFixture.Click(Rows + "[1]/ResidueFight_Btn_Qiang"));
-        Assert.Equal("{\"cmd\":10260,\"idx\":1,\"residue\":61104}", game.Sent(10260).Single().Text);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You lost the fight for the page.", 60));
+        Assert.Equal("{\"cmd\":10260,\"idx\":1,\"residue\":61104}", game.Sent(10260).Single().Text);
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && !WndMgr.Instance().GetShowing()));
         Assert.False(GameFixture.Shown(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueNum"));
         // Sun Quan's is won: the page comes to the manual (10710) and is shown.
