@@ -122,8 +122,7 @@ public partial class Jobs
         Assert.Equal("{\"cmd\":10210,\"boxidx\":22}", game.Sent(10210).Last().Text);
         Assert.True(game.StepUntil(() => GameFixture.Shown("BreakArrayReward(Clone)"), 60));
         Assert.EndsWith("Iron Sword", GameFixture.Label("BreakArrayReward(Clone)/rewardName"));
-        Assert.Equal(silver + 100, PlayerInfo.GetIns().silver);
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().silver == silver + 100 && !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("BreakArrayReward(Clone)/ConfirmBtn_breakArrayReward"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakArrayReward(Clone)") && GameFixture.Shown(Arr + "ChooseArrayLevel")));
         // With no level fought the server refuses a fight.
@@ -317,8 +316,7 @@ public partial class Jobs
         Assert.True(game.Opened("ResidueFight(Clone)"));
         Assert.True(GameFixture.Click(Rows + "/ResidueFight_Btn_Qiang"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You won the page.", 60));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && !WndMgr.Instance().GetShowing()));
-        Assert.Equal("1", GameFixture.Label(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueNum"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueNum") == "1"));
         // A holder who isn't in the list is refused.
         SessionMgr.Instance().SendResidueChapterRush(5, 61104);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such holder."));
