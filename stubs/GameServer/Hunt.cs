@@ -27,7 +27,6 @@ namespace GameServer
 
     public sealed partial class GameServerStandIn
     {
-
         JObj HuntCfg() { return config["hunt"] as JObj ?? new JObj(); }
 
         long HuntLeftMs(HuntState h)
@@ -99,8 +98,7 @@ namespace GameServer
                 {
                     if (h.Master == null) return "notPrisoner";
                     bool won = Num(h.Master["lv"]) <= Num(a.Player["lv"]);
-                    ctx.Out[won ? "won" : "lost"] = 1;
-                    ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
+                    RivalBattle(ctx, won);
                     if (won) h.Master = null;
                     break;
                 }

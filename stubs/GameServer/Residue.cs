@@ -54,8 +54,7 @@ namespace GameServer
                     long idx = Num(ctx.Req["idx"]);
                     if (idx < 0 || idx >= list.Count) return "badHolder";
                     bool won = Num(((JObj)list[(int)idx])["lv"]) <= Num(a.Player["lv"]);
-                    ctx.Out[won ? "won" : "lost"] = 1;
-                    ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
+                    RivalBattle(ctx, won);
                     var manual = (JObj)a.Residues.Find(m => Num(((JObj)m)["skillresid"]).ToString() == known);
                     var pages = (List<object>)manual["residues"];
                     var held = pages.Find(p => Num(((JObj)p)["resid"]) == page) as JObj;

@@ -20,6 +20,13 @@ namespace GameServer
 
         readonly ConditionalWeakTable<Account, SwordState> swords = new ConditionalWeakTable<Account, SwordState>();
 
+        /// <summary>A fight against another player: out.won or out.lost, and its battle (11000) from "rivalBattles".</summary>
+        void RivalBattle(Ctx ctx, bool won)
+        {
+            ctx.Out[won ? "won" : "lost"] = 1;
+            ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
+        }
+
         string DoSwordTomb(string action, Ctx ctx)
         {
             Account a = Need(ctx);
@@ -55,8 +62,7 @@ namespace GameServer
                     }
                     bool won = Num(rival["lv"]) <= Num(a.Player["lv"]) + Num(cfg["winLevels"]);
                     long silver = won ? Num(cfg["winSilver"]) : 0;
-                    ctx.Out[won ? "won" : "lost"] = 1;
-                    ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
+                    RivalBattle(ctx, won);
                     ctx.Out["obtainSilver"] = silver;
                     ctx.Out["rivalName"] = rival["name"];
                     if (won)

@@ -73,8 +73,7 @@ namespace GameServer
                     {
                         var guards = (List<object>)((JObj)board[(int)index])["followers"];
                         bool won = guards.TrueForAll(g => Num(((JObj)g)["lv"]) <= Num(a.Player["lv"]));
-                        ctx.Out[won ? "won" : "lost"] = 1;
-                        ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
+                        RivalBattle(ctx, won);
                         if (!won) break;
                     }
                     else
