@@ -569,6 +569,8 @@ namespace GameServer
                     return DoBoss(action, ctx);
                 case "suppressInfo": case "suppressFight":
                     return DoSuppress(action, ctx);
+                case "dragonInfo": case "dragonHole": case "dragonOccupy": case "dragonGiveUp":
+                    return DoDragon(action, ctx);
                 case "huntInfo": case "huntWish": case "huntRewards": case "huntClaim": case "huntList": case "huntJudge": case "huntCatch": case "huntRelease":
                     return DoHunt(action, ctx);
                 case "arrayPrepare": case "arrayChallenge": case "arrayBrick": case "arrayFight": case "arrayQuit": case "arrayRefresh":
