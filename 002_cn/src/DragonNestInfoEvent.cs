@@ -22,18 +22,18 @@ public class DragonNestInfoEvent : BaseEvent
     public override void Show()
     {
         base.Show();
-        Messenger.AddListener((int)EventID.MSG_BATTLE_START, OnGoToBattle);
+        Messenger.AddListener((int)EventID.ShowIconList, OnGoToBattle);   // the battle's start as the Loader broadcasts it
         Messenger.AddListener((int)EventID.MSG_BATTLE_END, OnBattleEnd);
         Messenger.AddListener<int>((int)EventID.ENCOUNTER_ERROR, OnError);
-        Messenger.AddListener((int)EventID.MSG_DRAGONAREA_RESULT, OnGiveUpDragonArea);
+        Messenger.AddListener(14048, OnGiveUpDragonArea);   // as HandleGiveUpDragonArea broadcasts it
     }
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener((int)EventID.MSG_BATTLE_START, OnGoToBattle);
+        Messenger.RemoveListener((int)EventID.ShowIconList, OnGoToBattle);
         Messenger.RemoveListener((int)EventID.MSG_BATTLE_END, OnBattleEnd);
         Messenger.RemoveListener<int>((int)EventID.ENCOUNTER_ERROR, OnError);
-		 Messenger.RemoveListener((int)EventID.MSG_DRAGONAREA_RESULT, OnGiveUpDragonArea);
+		 Messenger.RemoveListener(14048, OnGiveUpDragonArea);
     }
 
     void OnBattleEnd()
