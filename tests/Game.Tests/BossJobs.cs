@@ -322,4 +322,97 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("DragVeinDialog(Clone)") && !WndMgr.Instance().GetShowing()));
         CloseHub();
     }
+
+    const string Nest = Hub + "trainingLGGrid/5_Training_DragNestLGItem(Clone)/";
+    const string NestInfo = "DragonNestInfo(Clone)/";
+    static string Hole(int i) { return Nest + "DragNestLGItem_Pnl_List/" + i + "/"; }
+
+    /// <summary>A hole of the blue vein tapped: its holder (14021) in the nest info window.</summary>
+    void OpenHole(int i)
+    {
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing() && !GameFixture.Shown("DragonNestInfo(Clone)")));
+        Assert.True(GameFixture.Click(Hole(i) + "DragNestItem_Sprt_Frame"));
+        Assert.True(game.Opened("DragonNestInfo(Clone)"));
+        Assert.Equal("{\"cmd\":14021,\"quality\":3,\"index\":" + i + "}", game.Sent(14021).Last().Text);
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+    }
+
+    [Fact]
+    public void Job59c_ABlueVeinsHoleIsTakenFromItsHolderLostToAStrongerOneAndGivenUp()
+    {
+        // The player has reached level 35 elsewhere (the server's 10500): the veins open.
+        GameServer.Account me = game.Server.Players.ByUserId("player1");
+        me.Player["lv"] = 35L;
+        Assert.True(game.Server.PushPlayer(me.PlayerId));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().lv == 35));
+        OpenHub();
+        Assert.True(GameFixture.Click(Hub + "trainingSMGrid/6_Training_DragVeinSMItem(Clone)/Training_DragVeinSMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Vein + "DragVeinLG_Kuangmailin") && !GameFixture.Shown(Vein + "DragVeinLGItem_Obj_TipsPanel")));
+        // The blue lineup holds the Monk (Job59b): the blue vein's holes come (14020): Guan Yu's elite one, Zhang Fei's, the guard's.
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(Vein + "DragVeinLG_Btn_Drag3"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Hole(2) + "DragNestItem_Lbl_Name") == "矿脉守卫"));
+        Assert.Equal("{\"cmd\":14020,\"quality\":3}", game.Sent(14020).Single().Text);
+        Assert.Equal("Guan Yu", GameFixture.Label(Hole(0) + "DragNestItem_Lbl_Name"));
+        Assert.Equal("Zhang Fei", GameFixture.Label(Hole(1) + "DragNestItem_Lbl_Name"));
+        Assert.Equal("5次", GameFixture.Label(Nest + "DragNestLGItem_Lbl_Times"));
+        // Guan Yu's hole: elite, his Archer, five attacks left.
+        OpenHole(0);
+        Assert.Equal("精英矿脉", GameFixture.Label(NestInfo + "DragonNestInfo_Label_TypeTitle"));
+        Assert.Equal("Guan Yu", GameFixture.Label(NestInfo + "DragonNestInfo_Lbl_Occupy"));
+        Assert.Equal("[[00A6FF]]Archer", GameFixture.Label(NestInfo + "DragonNestInfo_Tbl_LineUp/DragonNestInfoItem(Clone)/DragonNestInfo_Lbl_Name"));
+        Assert.Equal("5", GameFixture.Label(NestInfo + "DragonNestInfo_Lbl_TimesRemain"));
+        // Attacked (14022): the window closes for the battle, which is won (he is level 32): the hole is the player's, its silver paid.
+        int silver = PlayerInfo.GetIns().silver;
+        Assert.True(GameFixture.Click(NestInfo + "DragonNestInfo_Btn_Occupy"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.Equal("{\"cmd\":14022,\"quality\":3,\"index\":0}", game.Sent(14022).Single().Text);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("DragonNestInfo(Clone)")));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You hold the vein: Silver1000.", 60));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent")));
+        Assert.Equal(silver + 1000, PlayerInfo.GetIns().silver);
+        Assert.Equal("Tester", GameFixture.Label(Hole(0) + "DragNestItem_Lbl_Name"));
+        Assert.Equal("4次", GameFixture.Label(Nest + "DragNestLGItem_Lbl_Times"));
+        // The server refuses an attack on the player's own hole.
+        SessionMgr.Instance().SendOccupyDragonArea(3, 0);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You hold that hole already."));
+        // Zhang Fei's hole: the dialog asks first (one hole of the vein is held), and the battle is lost (he is level 40).
+        OpenHole(1);
+        Assert.True(GameFixture.Click(NestInfo + "DragonNestInfo_Btn_Occupy"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.Equal("You hold a hole of this vein already: leave it for this one?", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You lost the fight for the vein.", 60));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent")));
+        Assert.Equal("Tester", GameFixture.Label(Hole(0) + "DragNestItem_Lbl_Name"));
+        Assert.Equal("Zhang Fei", GameFixture.Label(Hole(1) + "DragNestItem_Lbl_Name"));
+        Assert.Equal("3次", GameFixture.Label(Nest + "DragNestLGItem_Lbl_Times"));
+        // The own hole offers only to give it up (14048 after the dialog's OK): it goes back to its guard.
+        OpenHole(0);
+        Assert.False(GameFixture.Shown(NestInfo + "DragonNestInfo_Btn_Occupy"));
+        Assert.True(GameFixture.Click(NestInfo + "DragonNestInfo_Btn_Quit"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.Equal("Give up your hole?", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("DragonNestInfo(Clone)") && !GameFixture.Shown("Dialog(Clone)")));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Hole(0) + "DragNestItem_Lbl_Name") == "矿脉守卫"));
+        Assert.Equal("{\"cmd\":14048,\"quality\":3,\"index\":0}", game.Sent(14048).Single().Text);
+        // It refuses to give up a hole that isn't the player's, a hole that isn't there, and an attack on the green vein, its lineup empty.
+        SessionMgr.Instance().SendGiveUpDragonArea(3, 0);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That hole is not yours."));
+        SessionMgr.Instance().SendGetDragonAreaPlayerInfo(3, 9);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such vein or hole."));
+        SessionMgr.Instance().SendOccupyDragonArea(2, 0);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Set up the lineup of that vein first."));
+        CloseHub();
+        // Back at level 30 (10500) the veins are closed to the server too.
+        me.Player["lv"] = 30L;
+        Assert.True(game.Server.PushPlayer(me.PlayerId));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().lv == 30));
+        SessionMgr.Instance().SendGetDragonAreaInfo(3);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "The dragon veins open at level 35."));
+    }
 }
