@@ -348,7 +348,7 @@ public partial class Jobs
         OpenHub();
         Assert.True(GameFixture.Click(Hub + "trainingSMGrid/6_Training_DragVeinSMItem(Clone)/Training_DragVeinSMItem_btn"));
         Assert.True(game.StepUntil(() => GameFixture.Shown(Vein + "DragVeinLG_Kuangmailin") && !GameFixture.Shown(Vein + "DragVeinLGItem_Obj_TipsPanel")));
-        // The blue lineup holds the Monk (Job59b): the blue vein's holes come (14020): Guan Yu's elite one, Zhang Fei's, the guard's.
+        // The blue lineup was set up in Job59b: the blue vein's holes come (14020): Guan Yu's elite one, Zhang Fei's, the guard's.
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click(Vein + "DragVeinLG_Btn_Drag3"));
         Assert.True(game.StepUntil(() => GameFixture.Label(Hole(2) + "DragNestItem_Lbl_Name") == "矿脉守卫"));
