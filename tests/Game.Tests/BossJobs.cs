@@ -442,12 +442,19 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such vein or hole."));
         SessionMgr.Instance().SendOccupyDragonArea(2, 0);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Set up the lineup of that vein first."));
-        CloseHub();
-        // Back at level 30 (10500) the veins are closed to the server too.
+        // Back at level 30 (10500) the veins are closed to the server too: an attack from the open window is refused,
+        // and the battle's loading window closes.
+        OpenHole(1);
         me.Player["lv"] = 30L;
         Assert.True(game.Server.PushPlayer(me.PlayerId));
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().lv == 30));
-        SessionMgr.Instance().SendGetDragonAreaInfo(3);
+        Assert.True(GameFixture.Click(NestInfo + "DragonNestInfo_Btn_Occupy"));
+        Assert.True(GameFixture.Shown("BattleLoad(Clone)"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "The dragon veins open at level 35."));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleLoad(Clone)")));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(NestInfo + "DragonNestInfo_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("DragonNestInfo(Clone)")));
+        CloseHub();
     }
 }
