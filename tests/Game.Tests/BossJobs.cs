@@ -188,8 +188,8 @@ public partial class Jobs
         Assert.False(GameFixture.Shown("Reconnection(Clone)"));
     }
 
-    [Fact]
-    public void Job58_TheBossRefusesAnAttackWhileRestingAndARevivePaysForTheNextAsAStrongOneDoes()
+    /// <summary>The boss tab, then into the fight: the boss socket entered anew (10222).</summary>
+    void EnterBossFight()
     {
         OpenHub();
         Assert.True(GameFixture.Click(Hub + "trainingSMGrid/1_Training_BossSMItem(Clone)/Training_BossSMItem_btn"));
@@ -198,6 +198,12 @@ public partial class Jobs
         Assert.True(GameFixture.Click(BossLg + "Training_Btn_Through"));
         Assert.True(game.Opened("BossFighting(Clone)"));
         Assert.True(game.StepUntil(() => game.Server.Received.Count(r => r.Server == "boss" && r.Cmd == 10222) > entries && !WndMgr.Instance().GetShowing()));
+    }
+
+    [Fact]
+    public void Job58_TheBossRefusesAnAttackWhileRestingAndARevivePaysForTheNextAsAStrongOneDoes()
+    {
+        EnterBossFight();
         // Job57's attack began the rest minute: another attack is refused.
         int gold = PlayerInfo.GetIns().gold;
         SessionMgr.Instance().SendBossRush();
@@ -228,13 +234,7 @@ public partial class Jobs
     [Fact]
     public void Job58a_TheHitThatKillsTheBossShowsTheTopTensRewardAndEndsTheFight()
     {
-        OpenHub();
-        Assert.True(GameFixture.Click(Hub + "trainingSMGrid/1_Training_BossSMItem(Clone)/Training_BossSMItem_btn"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(BossLg + "Training_Label_UserName") == "Demon King" && !WndMgr.Instance().GetShowing()));
-        int entries = game.Server.Received.Count(r => r.Server == "boss" && r.Cmd == 10222);
-        Assert.True(GameFixture.Click(BossLg + "Training_Btn_Through"));
-        Assert.True(game.Opened("BossFighting(Clone)"));
-        Assert.True(game.StepUntil(() => game.Server.Received.Count(r => r.Server == "boss" && r.Cmd == 10222) > entries && !WndMgr.Instance().GetShowing()));
+        EnterBossFight();
         int gold = PlayerInfo.GetIns().gold;
         // Three hits of the boss's 10000 are dealt: a revive's attack is the fourth and kills it (10241, 10252).
         Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_Btn_Revive"));

@@ -37,6 +37,15 @@ public partial class Jobs
         game.Step(0.5f);
     }
 
+    /// <summary>Challenges a level (10038) from the chooser and waits for its board to settle.</summary>
+    void ChallengeLevel(int level)
+    {
+        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
+        Assert.True(GameFixture.Click(Arr + "ChooseArrayLevel/ArrayLevel" + level + "/Btn_Challenge" + level));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Blocks/3")));
+        game.Step(1.5f);
+    }
+
     [Fact]
     public void Job50_BrokenArrayLevelClearedByBreakingItsStoneGivesTheLevelsReward()
     {
@@ -47,12 +56,9 @@ public partial class Jobs
         Assert.Equal("Silver", GameFixture.Label(Arr + "desLabel1"));
         Assert.Equal("500", GameFixture.Label(Arr + "numLabel1"));
         Assert.Equal("Iron Sword", GameFixture.Label(Arr + "desLabel3"));
-        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
-        Assert.True(GameFixture.Click(Arr + "ChooseArrayLevel/ArrayLevel1/Btn_Challenge1"));
         // 10038 {index:1}: the level's board, one stone on the bottom row.
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Blocks/3")));
+        ChallengeLevel(1);
         Assert.Contains("\"index\":1", game.Sent(10038).Last().Text);
-        game.Step(1.5f);
         Assert.True(GameFixture.Click(Arr + "Blocks/3"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("4_BreakArrayLineUpItem(Clone)/Btn_DestroyBlock")));
         Assert.Equal("[fcef11]5[-]", GameFixture.Label("4_BreakArrayLineUpItem(Clone)/needGoldNum"));
@@ -74,10 +80,7 @@ public partial class Jobs
     {
         OpenBrokenArray();
         int gold = PlayerInfo.GetIns().gold;
-        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
-        Assert.True(GameFixture.Click(Arr + "ChooseArrayLevel/ArrayLevel1/Btn_Challenge1"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Blocks/3")));
-        game.Step(1.5f);
+        ChallengeLevel(1);
         // The stone is looked at and left (Btn_Close); no free refresh: the refresh shows its price.
         Assert.True(GameFixture.Click(Arr + "Blocks/3"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("4_BreakArrayLineUpItem(Clone)/Btn_Close")));
@@ -109,10 +112,7 @@ public partial class Jobs
         OpenBrokenArray();
         int silver = PlayerInfo.GetIns().silver;
         // Level 3's board holds a guard (Zhao Yun's level 28 follower) where the others hold a stone.
-        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
-        Assert.True(GameFixture.Click(Arr + "ChooseArrayLevel/ArrayLevel3/Btn_Challenge3"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Blocks/3")));
-        game.Step(1.5f);
+        ChallengeLevel(3);
         Assert.True(GameFixture.Click(Arr + "Blocks/3"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("4_BreakArrayLineUpItem(Clone)/Btn_Fight")));
         Assert.Equal("Silver", GameFixture.Label("4_BreakArrayLineUpItem(Clone)/rewardDes_LineUpItem"));
@@ -136,10 +136,7 @@ public partial class Jobs
     {
         OpenBrokenArray();
         // The last challenge of the day: level 2, given up (12111 after the dialog's OK).
-        Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
-        Assert.True(GameFixture.Click(Arr + "ChooseArrayLevel/ArrayLevel2/Btn_Challenge2"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Blocks/3")));
-        game.Step(1.5f);
+        ChallengeLevel(2);
         Assert.True(GameFixture.Click(Arr + "Btn_GiveUp"));
         Assert.True(game.Opened("Dialog(Clone)"));
         Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
