@@ -215,8 +215,8 @@ namespace UnityEngine
                 return Texture2D.FromBytes(shortName, file == null ? null : File.ReadAllBytes(file));
             }
             if (type == typeof(AudioClip)) return new AudioClip { name = shortName };
-            if (type == typeof(GameObject)) return Prefab(shortName);
-            if (typeof(Component).IsAssignableFrom(type)) return Prefab(shortName).GetComponent(type);
+            if (type == typeof(GameObject)) return Prefab(folder, shortName);
+            if (typeof(Component).IsAssignableFrom(type)) return Prefab(folder, shortName).GetComponent(type);
             if (!type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
             {
                 Object o = (Object)Activator.CreateInstance(type);
@@ -226,11 +226,32 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>A prefab asset that no file holds: a placeholder outside the scene.</summary>
-        static GameObject Prefab(string name)
+        /// <summary>A prefab asset: a placeholder outside the scene. Where the file <c>name.prefab.json</c> is
+        /// there, it gives what the code reads from the prefab's art: by child path ("" the root), the
+        /// components by class name and their fields' values, e.g. {"Label": {"UILabel": {"text": "a,b"}}}.</summary>
+        static GameObject Prefab(string folder, string name)
         {
             GameObject go = GameObject.Placeholder(name);
             go.asset = true;
+            string file = Path.Combine(folder, name + ".prefab.json");
+            if (!File.Exists(file)) return go;
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+                foreach (JsonProperty child in doc.RootElement.EnumerateObject())
+                {
+                    GameObject target = go.transform.Find(child.Name).gameObject;
+                    foreach (JsonProperty component in child.Value.EnumerateObject())
+                    {
+                        Type type = GameObject.FindType(component.Name);
+                        Component c = target.GetComponent(type) ?? target.AddComponent(type);
+                        foreach (JsonProperty value in component.Value.EnumerateObject())
+                        {
+                            FieldInfo f = type.GetField(value.Name);
+                            PropertyInfo p = type.GetProperty(value.Name);
+                            if (f != null) f.SetValue(c, value.Value.Deserialize(f.FieldType));
+                            else p.SetValue(c, value.Value.Deserialize(p.PropertyType));
+                        }
+                    }
+                }
             return go;
         }
 
