@@ -278,7 +278,7 @@ public partial class Jobs
         Assert.True(game.Opened("Market(Clone)"));
         ChatIdle();
         int sent = game.Sent(14013).Count;
-        Assert.True(GameFixture.Click("Market(Clone)/Market_Item_RecruitItme1/Market_Btn_TenRecruitItme1"));
+        Assert.True(GameFixture.Click("Market(Clone)/Market_Tbl_RecruitTable/Market_Item_RecruitItme1/Market_Btn_TenRecruitItme1"));
         Assert.True(game.Opened("RechargeDialog(Clone)"));
         Assert.True(game.StepUntil(() => GameFixture.Label("RechargeDialog(Clone)/RechargeDialogAwardUITable/AwardItem1/AwardItem_Label_Name") == "[[00F050]]Horn"));
         Assert.Equal("VIP2至尊奖励", GameFixture.Label("RechargeDialog(Clone)/RechargeDialogAwardTitleLabel"));
@@ -416,7 +416,7 @@ public partial class Jobs
         Assert.True(game.Opened("Market(Clone)"));
         ChatIdle();
         // The top tier's free draw gives Blade Master souls (quality 4): the result offers a share.
-        Assert.True(GameFixture.Click("Market(Clone)/Market_Item_RecruitItme1/Market_Btn_RecruitItme1"));
+        Assert.True(GameFixture.Click("Market(Clone)/Market_Tbl_RecruitTable/Market_Item_RecruitItme1/Market_Btn_RecruitItme1"));
         Assert.True(game.Opened("Recruit(Clone)"));
         ChatIdle();
         Assert.True(GameFixture.Shown("Recruit(Clone)/2_Recruit_Btn_GameSharing"));

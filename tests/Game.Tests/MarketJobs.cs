@@ -129,7 +129,7 @@ public partial class Jobs
     /// <summary>Taps a tier's draw (n 1-3; "" for one draw, "Ten" for ten) in the market's recruit tab.</summary>
     static bool Draw(int n, string ten = "")
     {
-        return GameFixture.Click(Mkt + "Market_Item_RecruitItme" + n + "/Market_Btn_" + ten + "RecruitItme" + n);
+        return GameFixture.Click(Mkt + "Market_Tbl_RecruitTable/Market_Item_RecruitItme" + n + "/Market_Btn_" + ten + "RecruitItme" + n);
     }
 
     void CloseRecruit()
