@@ -124,6 +124,21 @@ public partial class Jobs
         CloseMarket();
     }
 
+    [Fact]
+    public void Job71a_AnItemsIconInTheMarketOpensItsInfo()
+    {
+        OpenMarket();
+        Assert.True(GameFixture.Click(Mkt + "Market_Btn_DaoJuNomal"));
+        Assert.True(game.StepUntil(() => PillRow != "none/"));
+        Assert.True(GameFixture.Click(PillRow + "MarketDaoJuItem_Sprite_HighFrame"));
+        Assert.True(game.Opened("PropInfo(Clone)"));
+        Assert.Equal("[[00F050]]Stamina Pill", GameFixture.Label("PropInfo(Clone)/PropInfo_text_Name"));
+        Assert.Equal("Restores stamina.", GameFixture.Label("PropInfo(Clone)/PropInfo_text_Des"));
+        Assert.True(GameFixture.Click("PropInfo(Clone)/PropInfo_obj_closeBt"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("PropInfo(Clone)") && !WndMgr.Instance().GetShowing()));
+        CloseMarket();
+    }
+
     const string Rec = "Recruit(Clone)/";
 
     /// <summary>Taps a tier's draw (n 1-3; "" for one draw, "Ten" for ten) in the market's recruit tab.</summary>

@@ -38,7 +38,7 @@ public class StartTests
 
     /// <summary>A new game needs its own Player: the SDK's user is a new account (isFirstLogin 0).</summary>
     [Fact]
-    public void ANewCharacterWatchesTheOpeningThenGetsANameAndAFirstDisciple()
+    public void ANewCharacterWatchesTheOpeningGetsANameAndAFirstDiscipleAndIsGuidedToTheStory()
     {
         using (GameServerStandIn server = new GameServerStandIn { PlatformAccount = null, Log = s => { } })
         {
@@ -60,6 +60,11 @@ public class StartTests
                 Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Hero1\""));
                 Assert.Contains("\"index\":0", server.ReceivedOf(11150).Single().Text);
                 Assert.True(GuideStep(server, 310004) && GuideStep(server, 310005));
+                // The guide (NewPlacement) shows its text by the button it asks for; its tap goes on to the next step.
+                Assert.True(player.WaitFor("dialogContents  label: \"Welcome, hero! Tap the story to set out.\""));
+                player.Type("click HomeCommon(Clone)/HomeCommon_Btn_Society");
+                Assert.True(player.WaitFor("dialogContents  label: \"Tap the first stage.\""));
+                Assert.True(GuideStep(server, 300002));
                 Assert.Equal(0, player.Quit());
             }
         }
