@@ -3,14 +3,15 @@ using UnityEngine;
 /// <summary>
 /// Receives the UC SDK's callbacks, sent by message to this component on Main. The SDK names the
 /// user only by the session id it returns (AndroidUCPlatform.getSid sends the same id to the
-/// server), so that id is the platform user.
+/// server), so that id is the platform user; the account's name comes from the server (14061).
 /// </summary>
 public class AndroidUCListener : BaseListener
 {
 	public static string Sid = string.Empty;
 
 	/// <summary>
-	/// Message is the session id. An empty message keeps the previous login.
+	/// Message is the session id. An empty message keeps the previous login. The server answers the
+	/// session's user name (HandlePlatformName), which the login window shows.
 	/// </summary>
 	void androidUC_loginCallBack(string msg)
 	{
@@ -21,7 +22,7 @@ public class AndroidUCListener : BaseListener
 		Sid = msg;
 		PlatSDKInfo.UID = Sid;
 		OpenFirstLogin();
-		GameTools.SetFirstLoginUserName(Sid);
+		OutMgr.SendGetUserName();
 	}
 
 	/// <summary>

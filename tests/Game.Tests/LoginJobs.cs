@@ -36,6 +36,8 @@ public partial class Jobs
     {
         Assert.True(game.StepUntil(() => PlatSDKInfo.UID != ""));
         Assert.Equal(UCGameSdk.getSid(), PlatSDKInfo.UID);
+        // The login window shows the SDK user's account, as the server names it (14061).
+        Assert.True(game.StepUntil(() => GameFixture.Label("FirstLogin(Clone)/FirstLogin_Input_AccountLabel") == "player1"));
 
         // The UC build has no button that opens the account windows; another channel's build opens UserLogin so.
         WndMgr.Instance().ShowWnd(WndID.WND_ID_UserLoginWnd);
@@ -56,7 +58,7 @@ public partial class Jobs
         Assert.Contains("\"userId\":newbie@mail.com", game.Sent(10020).Single().Text);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201300)));
 
-        // The device's account is now the SDK's session, which the password server doesn't know: its error shows.
+        // The device's account is the SDK user's (player1), whose password is another: its error shows.
         WndMgr.Instance().ShowWnd(WndID.WND_ID_UserLoginWnd);
         Assert.True(game.Opened("UserLogin(Clone)"));
         GameFixture.Click("UserLogin(Clone)/UserLogin_btn_ChangePW");
@@ -70,7 +72,7 @@ public partial class Jobs
         GameFixture.Type(form + "NewPW", "abc456");
         GameFixture.Type(form + "CP", "abc456");
         GameFixture.Click("ChangePassword(Clone)/ChangePassword_btn_OK");
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201362)));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201356)));
         Assert.Single(game.Sent(10023));
 
         // Back to the login window: the registered account signs in and the game server's address comes back.
