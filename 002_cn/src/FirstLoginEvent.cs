@@ -250,7 +250,8 @@ public class FirstLoginEvent : BaseEvent
         WndMgr.Instance().SetShowing(false);
         WndMgr.Instance().CloseWnd(WndID.WND_ID_FIRSTLOGIN);
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(WndID.WND_ID_HOMEPAGE);
+        // A day with a card flip left (luckcount) shows it first; its close leads to the home page.
+        WndMgr.Instance().ShowWnd(PlayerInfo.GetIns().luckcount != 0 ? WndID.WND_ID_LoginReward : WndID.WND_ID_HOMEPAGE);
         WndMgr.Instance().SetShowing(false);
         WndMgr.Instance().ShowWnd(WndID.WND_ID_HOMECOMMON);
 

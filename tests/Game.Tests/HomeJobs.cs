@@ -11,7 +11,7 @@ public partial class Jobs
     public void Job10_TheTopBarShowsThePlayerAndTheEnergyTimerCounts()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
-        Assert.Equal("888", GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold"));
+        Assert.Equal("Tester", GameFixture.Label(Bar + "PlayerInfo_Lbl_UserName"));
         Assert.Equal("1", GameFixture.Label(Bar + "playerInfo_vipLevel"));
         Assert.Equal("24%", GameFixture.Label(Bar + "PlayerInfo_Exp_Percent"));
         // Energy 40 of 60, the next point 10 s after the login (countTime): the timer adds it.
@@ -19,12 +19,9 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job14_TheDailyCardFlipShowsTheRewardsOfTheReply()
+    public void Job04_TheDailyCardFlipShowsTheRewardsOfTheReplyAndClosesToTheHomePage()
     {
-        // The client has no caller that opens the card flip (522); the login reply gave one flip (luckcount 1).
-        Assert.Equal(1, PlayerInfo.GetIns().luckcount);
-        int gold = PlayerInfo.GetIns().gold;
-        WndMgr.Instance().ShowWnd(WndID.WND_ID_LoginReward);
+        // Entering the game (Job03) showed the card flip of the login reply's one flip (luckcount 1).
         Assert.True(game.Opened("LoginReward(Clone)"));
         // The cards take their first clicks once the window has come in (InitEnd, 0.5 s).
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
@@ -35,17 +32,17 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown("LoginReward(Clone)/LoginReward_DialogCloseBtn")));
         Assert.Equal("1000", GameFixture.Label("LoginReward(Clone)/LoginReward_Lbl_OtherNum1"));
         Assert.Equal("Iron Sword", GameFixture.Label("LoginReward(Clone)/LoginReward_Lbl_OtherNum3"));
-        // Only the turned card is won: its gold comes with the 10500 push.
-        Assert.Equal((gold + 10).ToString(), GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold"));
 
         GameFixture.Click("LoginReward(Clone)/LoginReward_DialogCloseBtn");
         Assert.True(game.StepUntil(() => !GameFixture.Shown("LoginReward(Clone)") && GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
+        // Only the turned card is won: its gold came with the 10500 push (the reply's 888 and 10).
+        Assert.Equal("898", GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold"));
     }
 
     [Fact]
     public void Job17_TheBriefBarShowsThePlayerAndLeadsToTheLeaderInfo()
     {
-        // Like the card flip, the brief bar (146) has no opener here: the lineup only toggles it back.
+        // The brief bar (146) has no opener here: the lineup only toggles it back.
         WndMgr.Instance().ShowWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
         Assert.True(game.Opened("PlayerInfoBrief(Clone)"));
         const string B = "PlayerInfoBrief(Clone)/";

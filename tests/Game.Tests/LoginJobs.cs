@@ -87,7 +87,7 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job03_TheServerChoiceIsKeptAndEnteringTheGameShowsTheHomePage()
+    public void Job03_TheServerChoiceIsKeptAndEnteringTheGameShowsTheDailyCardFlip()
     {
         Assert.True(game.Opened("FirstLogin(Clone)"));
         GameFixture.Click("FirstLogin(Clone)/FirstLogin_Label_Go_SelectedArea");
@@ -100,13 +100,11 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Label("FirstLogin(Clone)/FirstLogin_Label_Go_LastSelectedFuName") == "Local 2"));
 
         GameFixture.Click("FirstLogin(Clone)/FirstLogin_Button_Go");
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && GameFixture.Shown("HomeCommon(Clone)")));
+        // The login reply gave one card flip (luckcount 1): it shows where the home page would.
+        Assert.True(game.StepUntil(() => GameFixture.Shown("LoginReward(Clone)") && GameFixture.Shown("HomeCommon(Clone)")));
+        Assert.False(GameFixture.Shown("HomePage(Clone)"));
         Assert.Contains("\"sid\":" + UCGameSdk.getSid(), game.Sent(10021).Last().Text);
         Assert.Contains("\"area\":2", game.Sent(10027).Single().Text);
         Assert.True(GameFixture.Shown("LineUp(Clone)"));
-        Assert.Equal("Tester", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_UserName"));
-        Assert.Equal("30", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Lv"));
-        Assert.Equal("888", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold"));
-        Assert.Equal("123456", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
     }
 }

@@ -78,7 +78,7 @@ public class StartTests
                 {
                     Assert.True(phone.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
                     phone.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
-                    Assert.True(phone.WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\""));
+                    Assert.True(phone.WaitFor("\nLoginReward(Clone)"));   // in the game: the day's card flip
                 }
                 Assert.True(first.WaitFor("\nForceOffLineDialog(Clone)"));
                 int shown = first.Log.Length;
@@ -102,10 +102,17 @@ public class StartTests
             {
                 Assert.True(player.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
                 player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+                // In the game, the day's card flip first: a card turned, its close leads home.
+                Assert.True(player.WaitFor("\nLoginReward(Clone)/login_reward_panel"));
+                player.Type("click LoginReward(Clone)/LoginReward_Btn_DeActive1");
+                Assert.True(player.WaitFor("\nLoginReward(Clone)/LoginReward_DialogCloseBtn"));
+                player.Type("click LoginReward(Clone)/LoginReward_DialogCloseBtn");
                 Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\""));
+                Thread.Sleep(1000);   // the home page takes taps once it has come in (0.75 s)
                 int at = player.Log.Length;
                 player.Type("click HomePage(Clone)/HomePage_Btn91_Setting");
                 Assert.True(player.WaitFor("\nSetting(Clone)/Setting_btn_BackLogin", at));
+                Thread.Sleep(1500);   // and the settings once they have slid in (1.1 s)
                 player.Type("click Setting(Clone)/Setting_btn_BackLogin");
                 Assert.True(player.WaitFor("PublicDialog_Lbl_Content  label: \"Go back to the login?\"", at));
                 at = player.Log.Length;
