@@ -106,6 +106,10 @@ public class GameHelpWnd:PopWndBase {
 			uidata.Data = (int)HeroType.DAXIAZHILU;
 			uidata = gameHelp_Title_HaoXia_Button.AddComponent<UIData>();
 			uidata.Data = (int)HeroType.HAOXIABAODIAN;
+			// The tabs and the close button send to GameHelpEvent on the window, as the prefab's buttons do.
+			foreach (GameObject title in new GameObject[] { gameHelp_Title_XiaKe_Button, gameHelp_Title_DaXia_Button, gameHelp_Title_HaoXia_Button })
+				GameTools.EventClick(title, wndObject, "OnGameHelpTitle");
+			GameTools.EventClick(wndObject, "GameHelp_DialogCloseBtn", "Quit");
 			curOpenBtn = null;
 		
 			ReadGameHelpExcle();

@@ -149,7 +149,11 @@ public partial class Jobs
         const string Help = "GameHelp(Clone)/GameHelp_ListBtnPanel_XiaKe_UIGrid/GameHelp_ListButton_Help_Button(Clone)";
         Assert.Equal("Help 1-1", GameFixture.Label(Help + "0/GameHelp_ListButton_Help_Button_InfoLabel"));
         Assert.Equal("Help 1-4", GameFixture.Label(Help + "3/GameHelp_ListButton_Help_Button_InfoLabel"));
-        // Its close (GameHelpEvent.Quit) is wired only in the absent prefab: it stays open under the others.
+        // A topic opens its rows (Topic 1-10, the player's level reaching theirs); the close button closes the help.
+        Assert.True(GameFixture.Click(Help + "0"));
+        Assert.Equal("Topic 10", GameFixture.Label(Help + "0/contentPanel/GameHelp_ListButton_Help_InfoPanel_Item(Clone)09/GameHelp_ListButton_Help_InfoPanel_Item_TitleLabel"));
+        Assert.True(GameFixture.Click("GameHelp(Clone)/GameHelp_DialogCloseBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("GameHelp(Clone)") && !WndMgr.Instance().GetShowing()));
         // The recent activities show the open ones (status 1) of 400301-400302.
         Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_Activity"));
         Assert.True(game.Opened("RecentlyActivity(Clone)"));
