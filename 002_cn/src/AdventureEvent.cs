@@ -1566,6 +1566,8 @@ public class AdventureEvent : BaseEvent
     /// 奖池底部处理弹起
     public void GetPoolSingInfo()
     {
+        // The bet taken: the pool's info is asked again, so the panel shows the bet.
+        SessionMgr.Instance().SendJackPotInfo();
     }
     /// <summary>
     /// 灵力榜

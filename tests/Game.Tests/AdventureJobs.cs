@@ -199,8 +199,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You bet on 攻击."));
         Assert.Equal("{\"cmd\":14039,\"index\":2,\"type\":1}", game.Sent(14039).Last().Text);
         Assert.True(game.StepUntil(() => !GameFixture.Shown("ChoosePackPotDialog(Clone)") && Manager<JackPotVo>.GetIns().choice == 2));
-        // The tab asked again shows the bet.
-        Tab("Adventure_JackPotSMItem_btn");
+        // The bet taken, the pool is asked again (14037): the panel shows the bet.
         Assert.True(game.StepUntil(() => GameFixture.Label(Pot + "AdventureJackPot_Sprite_Selected") == "[00f050]攻击[-]" && !WndMgr.Instance().GetShowing()));
         // The top three (14038): the last round's winners, the bets' shares with this one.
         Assert.True(GameFixture.Click(Pot + "AdventureJackPot_Label_Top3"));
