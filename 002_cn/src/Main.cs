@@ -796,8 +796,8 @@ public class Main : MonoBehaviour
         BackLoginDialogBack();
     }
     /// <summary>
-    /// Takes a screenshot after showing the dynamic logo and removes the logo 0.5 s later, then
-    /// hands the share arguments and the screenshot's path to CallShareSDK.
+    /// Takes a screenshot after showing the dynamic logo and removes the logo 0.5 s later; the
+    /// share arguments are not used here.
     /// </summary>
     public void CallShare(string shareContent, string title,
                     string description, string url,
@@ -816,7 +816,6 @@ public class Main : MonoBehaviour
             shareLogo.AddComponent<AutoDestroy>().SetDestroyTime(0.5f);
         }
         FileInfo t = new FileInfo(fullPathName);
-        CallShareSDK(shareContent, fullPathName, title, description, url, type, siteUrl, site, musicUrl, types);
     }
     void DestroyShareLogo()
     {

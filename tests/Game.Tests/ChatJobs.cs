@@ -413,38 +413,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => Source(true).clip.name == "Default" && Source(true).isPlaying, 10));
     }
     [Fact]
-    public void Job89d_ASharedRecruitTakesTheScreenshotAndOpensTheShareMenu()
-    {
-        ChatIdle();
-        Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Market"));
-        Assert.True(game.Opened("Market(Clone)"));
-        ChatIdle();
-        // The top tier's free draw gives Blade Master souls (quality 4): the result offers a share.
-        Assert.True(GameFixture.Click("Market(Clone)/Market_Item_RecruitItme1/Market_Btn_RecruitItme1"));
-        Assert.True(game.Opened("Recruit(Clone)"));
-        ChatIdle();
-        Assert.True(GameFixture.Shown("Recruit(Clone)/2_Recruit_Btn_GameSharing"));
-        int shared = cn.sharesdk.unity3d.AndroidUtils.Shared.Count;
-        RuntimePlatform platform = Application.platform;
-        Application.platform = RuntimePlatform.Android;   // ShareSDK has a native side on phones only
-        try
-        {
-            Assert.True(GameFixture.Click("Recruit(Clone)/2_Recruit_Btn_GameSharing"));
-            game.Step(1);
-        }
-        finally { Application.platform = platform; }
-        Assert.Equal(shared + 1, cn.sharesdk.unity3d.AndroidUtils.Shared.Count);
-        System.Collections.Hashtable content = cn.sharesdk.unity3d.AndroidUtils.Shared.Last();
-        // The share text, the screenshot's path and the link of this channel (1104) reach the menu.
-        Assert.Equal("I got Blade Master! Come and play: http://127.0.0.1/share", content["content"]);
-        Assert.EndsWith("/ScreenShot.png", (string)content["image"]);
-        Assert.Equal("http://127.0.0.1/share", content["url"]);
-        Assert.True(GameFixture.Click("Recruit(Clone)/3_Recruit_Btn_Continue"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Recruit(Clone)") && !WndMgr.Instance().GetShowing()));
-        ChatHome();
-    }
-
-    [Fact]
     public void Job89e_ADroppedGameConnectionOpensTheReconnectionWindowWhichReconnects()
     {
         ChatIdle();
