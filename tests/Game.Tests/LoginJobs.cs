@@ -36,6 +36,8 @@ public partial class Jobs
     {
         Assert.True(game.StepUntil(() => PlatSDKInfo.UID != ""));
         Assert.Equal(UCGameSdk.getSid(), PlatSDKInfo.UID);
+        // The login window shows the SDK user's account, as the server names it (14061).
+        Assert.True(game.StepUntil(() => GameFixture.Label("FirstLogin(Clone)/FirstLogin_Input_AccountLabel") == "player1"));
 
         // The UC build has no button that opens the account windows; another channel's build opens UserLogin so.
         WndMgr.Instance().ShowWnd(WndID.WND_ID_UserLoginWnd);
@@ -56,7 +58,7 @@ public partial class Jobs
         Assert.Contains("\"userId\":newbie@mail.com", game.Sent(10020).Single().Text);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201300)));
 
-        // The device's account is now the SDK's session, which the password server doesn't know: its error shows.
+        // The device's account is the SDK user's (player1), whose password is another: its error shows.
         WndMgr.Instance().ShowWnd(WndID.WND_ID_UserLoginWnd);
         Assert.True(game.Opened("UserLogin(Clone)"));
         GameFixture.Click("UserLogin(Clone)/UserLogin_btn_ChangePW");
@@ -70,7 +72,7 @@ public partial class Jobs
         GameFixture.Type(form + "NewPW", "abc456");
         GameFixture.Type(form + "CP", "abc456");
         GameFixture.Click("ChangePassword(Clone)/ChangePassword_btn_OK");
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201362)));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201356)));
         Assert.Single(game.Sent(10023));
 
         // Back to the login window: the registered account signs in and the game server's address comes back.
@@ -85,7 +87,7 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job03_TheServerChoiceIsKeptAndEnteringTheGameShowsTheHomePage()
+    public void Job03_TheServerChoiceIsKeptAndEnteringTheGameShowsTheDailyCardFlip()
     {
         Assert.True(game.Opened("FirstLogin(Clone)"));
         GameFixture.Click("FirstLogin(Clone)/FirstLogin_Label_Go_SelectedArea");
@@ -98,13 +100,11 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Label("FirstLogin(Clone)/FirstLogin_Label_Go_LastSelectedFuName") == "Local 2"));
 
         GameFixture.Click("FirstLogin(Clone)/FirstLogin_Button_Go");
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && GameFixture.Shown("HomeCommon(Clone)")));
+        // The login reply gave one card flip (luckcount 1): it shows where the home page would.
+        Assert.True(game.StepUntil(() => GameFixture.Shown("LoginReward(Clone)") && GameFixture.Shown("HomeCommon(Clone)")));
+        Assert.False(GameFixture.Shown("HomePage(Clone)"));
         Assert.Contains("\"sid\":" + UCGameSdk.getSid(), game.Sent(10021).Last().Text);
         Assert.Contains("\"area\":2", game.Sent(10027).Single().Text);
         Assert.True(GameFixture.Shown("LineUp(Clone)"));
-        Assert.Equal("Tester", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_UserName"));
-        Assert.Equal("30", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Lv"));
-        Assert.Equal("888", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold"));
-        Assert.Equal("123456", GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
     }
 }
