@@ -317,6 +317,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click("ReNameDialog(Clone)/ReNameDialog_Btn_ReName"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Name changed."));
         Assert.Equal("Hero", PlayerInfo.GetIns().name);
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_UserName") == "Hero"));   // the 10500 push
         Assert.True(game.StepUntil(() => game.Sent(12006).Any(r => r.Text.Contains("\"name\":Hero"))));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("LeaderInfo(Clone)") && !GameFixture.Shown("ReNameDialog(Clone)")));
         // Back to the preset name with the second card, for the later jobs.
