@@ -215,8 +215,15 @@ public partial class Jobs
         Assert.False(GameFixture.Shown("ChattingDialog(Clone)"));
         Assert.Equal("You have no horns. Buy some?", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
         game.Step(1);
-        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Close"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
+        // One is bought (10365) for 8 gold, then used by the next message.
+        int gold = PlayerInfo.GetIns().gold;
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.Opened("DialogInput(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Ok"));
+        Assert.True(game.StepUntil(() => Horns() == 1 && PlayerInfo.GetIns().gold == gold - 8));
+        Say("Bought");
+        Assert.True(game.StepUntil(() => Manager<ChatMgr>.GetIns().GetList().Last().content == " Bought " && Horns() == 0));
         ChatHome();
     }
 
