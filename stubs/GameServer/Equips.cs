@@ -1,7 +1,8 @@
 // Part of the stand-in for the game's servers (plain, local): the equipment requests. Selling (10160) takes the
 // player's unequipped pieces out of the per-run state and pays each one's price in silver; the deleted ids go out
 // as 10580 and the new silver as 10500. A piece the player doesn't have, or one a follower wears, is refused.
-// Upgrading (10110) raises a piece one level for silver (replies.json "equipUpgrade"), up to the player's level:
+// Upgrading (10110) raises a piece one level for silver (replies.json "equipUpgrade"), up to the player's level + 10
+// (at most 100, the client's rule; past it the client's tip 201025):
 // the piece goes out as 10590, the fly-up as 10595 and the silver as 10500. Awakening a skill (10170) eats the
 // player's spare skills named (10610) and raises the target to the next level of replies.json "skillAwaken" for
 // its silver (10620, 10500); the stand-in doesn't roll the client's success rate: a valid awakening succeeds.
@@ -54,11 +55,12 @@ namespace GameServer
                     if (e == null) return "badEquip";
                     var up = config["equipUpgrade"] as JObj;
                     long lv = Num(e["lv"]), cost = Num(up?["costPerLevel"]) * lv;
-                    if (lv >= Num(a.Player["lv"])) return "badEquip";
+                    long cap = System.Math.Min(Num(a.Player["lv"]) + 10, 100);   // the client's EquipMgr.CanUpGrade
+                    if (lv >= cap) return "equipMaxLevel";
                     if (Num(a.Player["silver"]) < cost) return "notEnoughSilver";
                     var steps = up?["levelsPerUpgrade"] as List<object>;
                     long n = Num(e["upgrades"]), levels = steps == null || steps.Count == 0 ? 1 : Num(steps[(int)(n % steps.Count)]);
-                    levels = System.Math.Min(levels, Num(a.Player["lv"]) - lv);
+                    levels = System.Math.Min(levels, cap - lv);
                     a.Player["silver"] = Num(a.Player["silver"]) - cost;
                     e["upgrades"] = n + 1;
                     e["lv"] = lv + levels;
