@@ -307,18 +307,7 @@ public partial class Jobs
     [Fact]
     public void Job69_AHeroAtTheTenthBreakthroughAdvancesWithHisMaterials()
     {
-        // The player has taken a Blade Master to his tenth breakthrough elsewhere and found a Dragon Bone (kept out of the
-        // preset so the other issues' pickers list the same heroes); the client asks again as the lineup and the bag do.
-        var master = new GameServer.JObj();
-        master["instid"] = (long)Player1.NewInstId(); master["resid"] = 73500L; master["lv"] = 30L; master["position"] = -1L; master["flyUp"] = 10L;
-        var bone = new GameServer.JObj();
-        bone["resid"] = 70601L; bone["count"] = 1L;
-        Player1.Followers.Add(master);
-        Player1.Materials.Add(bone);
-        SessionMgr.Instance().SendObtainFollowerInfo();
-        SessionMgr.Instance().SendGetMaterialInfoRQ();
-        SessionMgr.Instance().SendObtainSoulInfo();
-        Assert.True(game.StepUntil(() => Manager<FollowerMgr>.GetIns().GetList().Exists(f => f.resId == 73500) && Manager<MaterialMgr>.GetIns().GetMaterial(70601) != null && Manager<SoulMgr>.GetIns().GetSoul(73400) != null));
+        // The preset player has a Blade Master at his tenth breakthrough and a Dragon Bone.
         OpenAdventure();
         int souls = Manager<SoulMgr>.GetIns().GetSoulCount(73400), pills = Manager<PackageMgr>.GetIns().GetPropCount(71904);
         // The advance tab: the empty hero frame lists the Blade Master (quality 4, breakthrough 10, out of the lineup).
@@ -339,7 +328,7 @@ public partial class Jobs
         // and his info shows once the window's effect has played.
         Assert.True(GameFixture.Click(Turn + "Adventure_Btn_TurnSoul"));
         Assert.True(game.Opened("FollowerInfo(Clone)"));
-        Assert.Equal("{\"cmd\":14016,\"instId\":" + master["instid"] + "}", game.Sent(14016).Single().Text);
+        Assert.Equal("{\"cmd\":14016,\"instId\":4}", game.Sent(14016).Single().Text);
         Assert.Equal("[[FFA000]]Sword Saint", GameFixture.Label("FollowerInfo(Clone)/FollowerInfo_Lbl_Name"));
         Assert.NotNull(Manager<FollowerMgr>.GetIns().GetFoll(73600));
         Assert.Null(Manager<FollowerMgr>.GetIns().GetFoll(73500));
