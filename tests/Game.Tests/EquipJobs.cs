@@ -149,9 +149,9 @@ public partial class Jobs
         Assert.True(GameFixture.Click(U + "Understand__Btn_SkillHight1"));
         Assert.True(game.Opened("Filter(Clone)"));
         string row = "Filter(Clone)/Filter_Tbl_List/0SkillItemChoose(Clone)/";
-        Assert.Equal("", GameFixture.Label(row + "SkillItemChoose_Lbl_Foll"));   // only the two spare skills are offered
-        Assert.Equal("", GameFixture.Label("Filter(Clone)/Filter_Tbl_List/1SkillItemChoose(Clone)/SkillItemChoose_Lbl_Foll"));
-        Assert.False(GameFixture.Shown("Filter(Clone)/Filter_Tbl_List/2SkillItemChoose(Clone)"));
+        Assert.Equal("", GameFixture.Label(row + "SkillItemChoose_Lbl_Foll"));   // only the three spare skills are offered
+        Assert.Equal("", GameFixture.Label("Filter(Clone)/Filter_Tbl_List/2SkillItemChoose(Clone)/SkillItemChoose_Lbl_Foll"));
+        Assert.False(GameFixture.Shown("Filter(Clone)/Filter_Tbl_List/3SkillItemChoose(Clone)"));
         Assert.True(GameFixture.Click(row + "SkillItemChoose_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         Assert.True(game.StepUntil(() => GameFixture.Label(U + "Understand_Lbl_Silver") == "12"));
@@ -170,7 +170,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(U + "Understand_btn_exitBtn"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Understand(Clone)")));
         Assert.True(game.StepUntil(() => GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Name") == "[[00F050]]Sword Art:[[FFFFFF]]2级"));
-        Assert.False(GameFixture.Shown(list + "2SkillItem(Clone)"));
+        Assert.False(GameFixture.Shown(list + "3SkillItem(Clone)"));
         HomeFrom("Skills(Clone)");
     }
 

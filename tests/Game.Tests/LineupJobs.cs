@@ -554,13 +554,7 @@ public partial class Jobs
     [Fact]
     public void Job39f_ASpareSkillIsPutOnTheHerosThirdSlotThroughTheLineupPicker()
     {
-        // A Thunder Palm the player has found elsewhere (10033 asked again), kept out of the preset; after the
-        // skill jobs (Job33-39e), which count the spare skills.
-        var palm = new GameServer.JObj();
-        palm["instid"] = 203L; palm["resid"] = 20003L; palm["follower"] = 0L; palm["pos"] = 0L; palm["worth"] = 300L;
-        LineupPlayer.Skills.Add(palm);
-        SessionMgr.Instance().SendGetSkillInfo();
-        Assert.True(game.StepUntil(() => Manager<SkillMgr>.GetIns().GetSkill(203) != null));
+        // The preset player's spare Thunder Palm.
         OpenLineup();
         // The Swordsman's small icon turns to his card; its empty third slot lists the skills, his own Sword Art greyed.
         Assert.True(GameFixture.Click("LineUp(Clone)/LineUp_Grid_Item/2LineUpFollSMItem(Clone)"));
@@ -577,8 +571,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         // 10102 puts it on (the second gest slot, pos 2); the server's 10620 shows it on the card.
         Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_SkillName3") == "[[00A6FF]]Thunder Palm Manual"));
-        Assert.Equal("{\"cmd\":10102,\"followerid\":1,\"skillid\":203,\"pos\":2}", game.Sent(10102).Single().Text);
-        Assert.Equal(("1", "1"), (GameServer.Json.Text(palm["follower"]), GameServer.Json.Text(palm["pos"])));
+        Assert.Equal("{\"cmd\":10102,\"followerid\":1,\"skillid\":199,\"pos\":2}", game.Sent(10102).Single().Text);
         BackHome();
     }
 
