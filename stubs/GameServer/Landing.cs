@@ -41,6 +41,7 @@ namespace GameServer
                         long cost = Num(sign?["makeUpCost"]);
                         if (Num(a.Player["gold"]) < cost) return "notEnoughGold";
                         a.Player["gold"] = Num(a.Player["gold"]) - cost;
+                        a.Player["totalconsume"] = Num(a.Player["totalconsume"]) + cost;   // what the rebate (type 2) counts
                         ok = true;
                     }
                     if (!ok) return "badDay";

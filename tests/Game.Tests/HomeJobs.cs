@@ -160,11 +160,13 @@ public partial class Jobs
         // Sent, refused by the server: a past day signed again (a second tap before the first reply).
         if (today > 1)
         {
+            int consume = PlayerInfo.GetIns().totalconsume;
             Assert.True(GameFixture.Click(Row("LandingSignItem", 0) + btn));
             Assert.True(GameFixture.Click(Row("LandingSignItem", 0) + btn));
             Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
             Assert.Equal(3, game.Sent(14108).Count);
             Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingSignItem", 0) + "LandingSign_Btn_Have")));
+            Assert.Equal(consume + 10, PlayerInfo.GetIns().totalconsume);   // the make-up's gold counts in the rebate
         }
         CloseLanding();
     }
