@@ -5,8 +5,9 @@
 // 10310 lists the players to hunt (type 1: a paid refresh, level x 50 silver); 10311 {slaveIdx: the slot, idx: the
 // player} asks what a catch costs (type 1: silver, with the player's name); 10320 catches the player into the slot
 // for level x 50 silver (the slot pushed as 10830, the silver as 10500); 14012 {index} releases a prisoner. A player
-// held prisoner (Hunt.Master, set by a hunter elsewhere) is told his master (10040: master, masterName) and resists
-// (10321): the battle (11000 from "rivalBattles") is won when the master is no higher in level, and frees him (10830).
+// held prisoner (Hunt.Master, set by a hunter elsewhere; replies.json accounts[].huntMaster: name, lv) is told his
+// master (10040: master, masterName) and resists (10321): the battle (11000 from "rivalBattles") is won when the
+// master is no higher in level, and frees him (10830).
 // Refused: a second wish, a claim before the wish is done or with no wish, a catch with no wish, into a held slot or
 // of no such player, too little gold or silver, releasing an empty slot, resisting while free.
 using System;

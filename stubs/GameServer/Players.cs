@@ -97,6 +97,7 @@ namespace GameServer
             a.Props = ObjList(o["props"]);
             a.Materials = ObjList(o["materials"]);
             a.UniqueSkills = ObjList(o["uniqueSkills"]);
+            a.Hunt.Master = o["huntMaster"] as JObj;
             if (o["lineups"] is JObj ls) foreach (string k in ls.Keys) a.Lineups[int.Parse(k)] = ObjList(ls[k]);
             long luck;
             if (Json.TryLong(o["luckcount"], out luck)) a.LuckCount = (int)luck;
