@@ -129,7 +129,7 @@ namespace UnityEngine
         }
 
         /// <summary>A script's exception is logged, as the engine does, and the frame goes on.</summary>
-        static void Guard(Action a)
+        internal static void Guard(Action a)
         {
             try { a(); }
             catch (Exception e)

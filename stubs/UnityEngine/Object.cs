@@ -198,7 +198,8 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        /// <summary>Calls the method of that name, public or not, with 0 or 1 argument, on each script of an active object.</summary>
+        /// <summary>Calls the method of that name, public or not, with 0 or 1 argument, on each script of an active object;
+        /// a receiver's exception is logged, as the engine does, and the next receiver gets the message.</summary>
         internal bool Deliver(string methodName, object value)
         {
             if (!activeInHierarchy) return false;
@@ -209,8 +210,11 @@ namespace UnityEngine
                 MethodInfo m = Engine.FindMethod(c.GetType(), methodName);
                 if (m == null) continue;
                 received = true;
-                object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
-                if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+                Engine.Guard(() =>
+                {
+                    object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+                    if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+                });
             }
             return received;
         }

@@ -65,6 +65,37 @@ public class StartTests
         }
     }
 
+    /// <summary>Issue 22: a tap whose script throws (a fresh Broken Array board's refresh reads the block tapped last, none
+    /// yet) is logged, as the engine does, and the Player goes on.</summary>
+    [Fact]
+    public void ATapWhoseScriptThrowsIsLoggedAndThePlayerGoesOn()
+    {
+        using (GameServerStandIn server = new GameServerStandIn { Log = s => { } })
+        {
+            server.Start();
+            using (PlayerProcess player = new PlayerProcess(server.GateUrl))
+            {
+                const string A = "Training(Clone)/trainingLGGrid/4_BreakArrayLGItem(Clone)/";
+                Assert.True(player.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
+                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+                Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\""));
+                player.Type("click HomeCommon(Clone)/HomeCommon_Btn_Training");
+                Assert.True(player.WaitFor("/Training_BreakArraySMItem_btn"));
+                player.Type("click Training(Clone)/trainingSMGrid/4_Training_BreakArraySMItem(Clone)/Training_BreakArraySMItem_btn");
+                Assert.True(player.WaitFor(A + "Btn_GoToBreakArray"));
+                player.Type("click " + A + "Btn_GoToBreakArray");
+                Assert.True(player.WaitFor(A + "ChooseArrayLevel/ArrayLevel1/Btn_Challenge1"));
+                player.Type("click " + A + "ChooseArrayLevel/ArrayLevel1/Btn_Challenge1");
+                Assert.True(player.WaitFor(A + "Blocks/3\n"));
+                int at = player.Log.Length;
+                player.Type("click " + A + "Btn_RefreshOpponent");
+                Assert.True(player.WaitFor("\nTraining(Clone)", at));
+                Assert.Contains("at TrainingEvent.OnRefreshBtnClick()", player.Log.Substring(at));
+                Assert.Equal(0, player.Quit());
+            }
+        }
+    }
+
     /// <summary>Issue 17: the account entering the game on a second phone logs the first one out (push 11200).</summary>
     [Fact]
     public void EnteringOnASecondPhoneForcesTheFirstOfflineAndBackToTheLogin()
