@@ -158,8 +158,14 @@ namespace UnityEngine
         {
             foreach (Component c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            if (placeholder && !type.IsAbstract && !type.IsInterface) return AddComponent(type);
+            if (placeholder && !type.IsAbstract && !type.IsInterface && ArtCarries(type)) return AddComponent(type);
             return null;
+        }
+        /// <summary>What a prefab's art can carry: the engine's and the stand-in packages' (NGUI's...) components,
+        /// not the project's own scripts, which are there only once the code adds them.</summary>
+        static bool ArtCarries(Type type)
+        {
+            return type.Assembly == typeof(GameObject).Assembly || type.Assembly.GetName().Name == "Plugins";
         }
         public Component GetComponent(string className)
         {
