@@ -83,6 +83,10 @@ public partial class Jobs
         // The battle script (11000) plays against the stage's monster on the engine loop to its end.
         Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/monsterCard1/name_card") == "Bandit"));
         Assert.Equal(sent + 1, game.Sent(10190).Count);
+        // The monster dies: its death effect is placed where it stood (sized by FXContent's FXPlayer) and goes again.
+        const string Death = "BattleContent/Enemies/zhan_dou_si_wang(Clone)";
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Death)));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown(Death) && GameFixture.Shown("BattleContent")));
         Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)"), 120));
         // The result window shows the 10810 rewards: silver and experience, each disciple's share.
         const string F = "FightingInformation(Clone)/";
