@@ -158,8 +158,14 @@ namespace UnityEngine
         {
             foreach (Component c in components)
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            if (placeholder && !type.IsAbstract && !type.IsInterface) return AddComponent(type);
+            if (placeholder && !type.IsAbstract && !type.IsInterface && ArtCarries(type)) return AddComponent(type);
             return null;
+        }
+        /// <summary>What a prefab's art can carry: the engine's and the stand-in packages' (NGUI's...) components,
+        /// not the project's own scripts, which are there only once the code adds them.</summary>
+        static bool ArtCarries(Type type)
+        {
+            return type.Assembly == typeof(GameObject).Assembly || type.Assembly.GetName().Name == "Plugins";
         }
         public Component GetComponent(string className)
         {
@@ -198,7 +204,8 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        /// <summary>Calls the method of that name, public or not, with 0 or 1 argument, on each script of an active object.</summary>
+        /// <summary>Calls the method of that name, public or not, with 0 or 1 argument, on each script of an active object;
+        /// a receiver's exception is logged, as the engine does, and the next receiver gets the message.</summary>
         internal bool Deliver(string methodName, object value)
         {
             if (!activeInHierarchy) return false;
@@ -209,8 +216,11 @@ namespace UnityEngine
                 MethodInfo m = Engine.FindMethod(c.GetType(), methodName);
                 if (m == null) continue;
                 received = true;
-                object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
-                if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+                Engine.Guard(() =>
+                {
+                    object result = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
+                    if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+                });
             }
             return received;
         }
