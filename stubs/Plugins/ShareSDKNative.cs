@@ -1,7 +1,6 @@
 // Stands in for ShareSDK's native side: the PlatformType enum and the Android bridge AndroidUtils
 // (cn.sharesdk.unity3d). Written from the project's calls (ShareSDK.cs, Main.cs). Plain: AndroidUtils does nothing
-// (no share or sign-in happens here) but record the share menus asked for (Shared: their content) and never answers
-// them, as a menu nobody picks from; isValid answers false, as nothing is ever authorized. The result handlers are the
+// (no share or sign-in happens here) and never answers; isValid answers false, as nothing is ever authorized. The result handlers are the
 // project's delegate types (ShareSDKClient.cs), taken here as System.Delegate since this assembly cannot name them.
 using System.Collections;
 
@@ -32,9 +31,6 @@ namespace cn.sharesdk.unity3d
         public bool isValid(int platform) { return false; }
         public void showUser(int platform, System.Delegate callback) { }
         public void share(int platform, Hashtable content, System.Delegate callback) { }
-        /// <summary>The content of each share menu shown, in order.</summary>
-        public static readonly System.Collections.Generic.List<Hashtable> Shared = new System.Collections.Generic.List<Hashtable>();
-
-        public void onekeyShare(Hashtable content, System.Delegate callback) { lock (Shared) Shared.Add(content); }
+        public void onekeyShare(Hashtable content, System.Delegate callback) { }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Application: the data paths (the repo's Assets unless the host says
-// otherwise), the platform (a desktop player unless the host says otherwise), the frame rate, Quit, screenshots and level loading.
+// otherwise), the platform (a desktop player), the frame rate, Quit, screenshots and level loading.
 using System;
 using System.IO;
 
@@ -23,8 +23,7 @@ namespace UnityEngine
             set { streamingAssetsValue = value; }
         }
         public static int targetFrameRate = 30;
-        /// <summary>A desktop player unless the host says otherwise (a test may stand in for a phone).</summary>
-        public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
+        public static readonly RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
         public static bool isPlaying { get { return true; } }
         /// <summary>The network as the host says it is: the local network by default.</summary>
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
