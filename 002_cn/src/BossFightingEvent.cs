@@ -43,7 +43,7 @@ public class BossFightingEvent : BaseEvent
         Messenger.AddListener(EventID.SESSION_BATTLE_FIELD, getBossBattleGameServer);
 		Messenger.AddListener(EventID.SESSION_ENTERBOSSGAME, getEnterBossGameInfo);
         Messenger.AddListener(EventID.ID_BOSSBRODCAST, getBeatBossBrodcast);
-        Messenger.AddListener<int>(EventID.ShowTip, BossDeadError);
+        Messenger.AddListener<int>(EventID.shownMessage, BossDeadError);
         Messenger.AddListener(EventID.ID_ENTERBOSSTIME, getBossTimeOverInfo);
         Messenger.AddListener(EventID.BattleBossTen, getBattleBossTenInfo);
 
@@ -130,7 +130,7 @@ public class BossFightingEvent : BaseEvent
         Messenger.RemoveListener(EventID.ID_BOSSBRODCAST, getBeatBossBrodcast);
         Messenger.RemoveListener(EventID.ID_ENTERBOSSTIME, getBossTimeOverInfo);
         Messenger.RemoveListener(EventID.BattleBossTen, getBattleBossTenInfo);
-        Messenger.RemoveListener<int>(EventID.ShowTip, BossDeadError);
+        Messenger.RemoveListener<int>(EventID.shownMessage, BossDeadError);
         // Restores the training music that Show replaced.
         Music.getInit().FadeInBGMusic("TrainingBM", 2.5f, 2.5f, true);
 

@@ -23,16 +23,16 @@ public class DragonNestInfoEvent : BaseEvent
     {
         base.Show();
         Messenger.AddListener((int)EventID.ShowIconList, OnGoToBattle);   // the battle's start as the Loader broadcasts it
-        Messenger.AddListener((int)EventID.MSG_BATTLE_END, OnBattleEnd);
-        Messenger.AddListener<int>((int)EventID.ENCOUNTER_ERROR, OnError);
+        Messenger.AddListener(9999, OnBattleEnd);   // the battle's end as InitBattle broadcasts it
+        Messenger.AddListener<int>((int)EventID.shownMessage, OnError);
         Messenger.AddListener(14048, OnGiveUpDragonArea);   // as HandleGiveUpDragonArea broadcasts it
     }
     public override void Close()
     {
         base.Close();
         Messenger.RemoveListener((int)EventID.ShowIconList, OnGoToBattle);
-        Messenger.RemoveListener((int)EventID.MSG_BATTLE_END, OnBattleEnd);
-        Messenger.RemoveListener<int>((int)EventID.ENCOUNTER_ERROR, OnError);
+        Messenger.RemoveListener(9999, OnBattleEnd);
+        Messenger.RemoveListener<int>((int)EventID.shownMessage, OnError);
 		 Messenger.RemoveListener(14048, OnGiveUpDragonArea);
     }
 

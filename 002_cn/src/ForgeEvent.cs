@@ -31,12 +31,12 @@ public class ForgeEvent : BaseEvent
         // null.
         succeed_particle_prefab = PrefabMgr.Instance().GetPrefab("zhuang_bei_zhi_zao_2");
         Messenger.AddListener<int>(EventID.GEN_EQUIP, OnEquipAdd);
-        Messenger.AddListener<int>(EventID.ERROR, OnError);
+        Messenger.AddListener<int>(EventID.shownMessage, OnError);
     }
     public override void Close()
     {
         Messenger.RemoveListener<int>(EventID.GEN_EQUIP, OnEquipAdd);
-        Messenger.RemoveListener<int>(EventID.ERROR, OnError);
+        Messenger.RemoveListener<int>(EventID.shownMessage, OnError);
         ClearParticle();
         ClearParticle_Light();
         base.Close();

@@ -25,9 +25,9 @@ public class FormulasEvent : BaseEvent
 	void Start()
 	{
 		wnd = (FormulasWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FORMULAS);
-		Messenger.AddListener(EventID.FollowerUpdateFinished, LoadFoll);
+		Messenger.AddListener(EventID.NetFollowerData, LoadFoll);
 		Messenger.AddListener(EventID.TruntkSkillUp, SkillUp);
-		Messenger.AddListener<int>(EventID.CrossErrMsg, OnError);
+		Messenger.AddListener<int>(EventID.shownMessage, OnError);
         Messenger.AddListener<int>(EventID.ID_SKILLENTRY, OnUpdateUniqueDelegate);
 
 		if(!Manager<FollowerMgr>.GetIns().Loaded)
@@ -55,9 +55,9 @@ public class FormulasEvent : BaseEvent
 
 	public override void Close()
 	{
-		Messenger.RemoveListener(EventID.FollowerUpdateFinished, LoadFoll);
+		Messenger.RemoveListener(EventID.NetFollowerData, LoadFoll);
 		Messenger.RemoveListener(EventID.TruntkSkillUp, SkillUp);
-		Messenger.RemoveListener<int>(EventID.CrossErrMsg, OnError);
+		Messenger.RemoveListener<int>(EventID.shownMessage, OnError);
         Messenger.RemoveListener<int>(EventID.ID_SKILLENTRY, OnUpdateUniqueDelegate);
         
         base.Close();

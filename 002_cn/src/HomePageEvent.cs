@@ -56,9 +56,9 @@ public class HomePageEvent : BaseEvent
         WndMgr.Instance().SetShowing(true);
         // Each listener added here must be removed in Close with the same signature, or it keeps
         // firing after the page closes.
-        Messenger.AddListener(EventID.UPDATE_SENDMESSAGE, OnUpdateLetterCount);
+        Messenger.AddListener(EventID.remindSendMessage, OnUpdateLetterCount);
         Messenger.AddListener(EventID.INFOR_JUMP, JumpInfo); 
-        Messenger.AddListener<int>(EventID.Lingxing_Error,Prompt);
+        Messenger.AddListener<int>(EventID.shownMessage,Prompt);
         Messenger.AddListener(EventID.GET_ACUTIONINFO, OnGetAuctionInfoDelegate);
 
         objLetterCount = GameTools.GetGameObject("HomePage_Obj_LetterIcon", gameObject);
@@ -98,10 +98,10 @@ public class HomePageEvent : BaseEvent
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(EventID.UPDATE_SENDMESSAGE, OnUpdateLetterCount);     
+        Messenger.RemoveListener(EventID.remindSendMessage, OnUpdateLetterCount);     
         Messenger.RemoveListener(EventID.GET_ACUTIONINFO, OnGetAuctionInfoDelegate);   
         Messenger.RemoveListener(EventID.INFOR_JUMP, JumpInfo); 
-        Messenger.RemoveListener<int>(EventID.Lingxing_Error,Prompt);     
+        Messenger.RemoveListener<int>(EventID.shownMessage,Prompt);     
     }
 
     
@@ -271,7 +271,7 @@ public class HomePageEvent : BaseEvent
 
     /// <summary>
     /// The auction window opens only after the server answers. GET_ACUTIONINFO opens it, and a
-    /// Lingxing_Error other than 201211 opens it too once this button has been pressed.
+    /// server error other than 201211 opens it too once this button has been pressed.
     /// </summary>
     public void OnAuctionBtnClick()
     {       

@@ -45,14 +45,14 @@ public class LastBossFightRewardWnd : PopWndBase
         #region Listener
         // The listener exists only while shown. Close removes it, so a preview reply that arrives
         // after closing is ignored.
-        Messenger.AddListener<List<RewardVO>>((int)EventID.TREASURE_BOX_REWARD, GetTeasureBoxInfo);
+        Messenger.AddListener<List<RewardVO>>((int)EventID.REWARD_BOX, GetTeasureBoxInfo);
         #endregion
     }
 
     public override void Close()
     {
         #region RemveListener
-        Messenger.RemoveListener<List<RewardVO>>((int)EventID.TREASURE_BOX_REWARD, GetTeasureBoxInfo);
+        Messenger.RemoveListener<List<RewardVO>>((int)EventID.REWARD_BOX, GetTeasureBoxInfo);
         #endregion
         base.delayClose();
     }

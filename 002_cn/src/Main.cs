@@ -64,12 +64,12 @@ public class Main : MonoBehaviour
             isPad = true;
         ClearNotify();
 
-        // Listeners are registered before ConnectGate so the first LOGIN_RET and error events are
+        // Listeners are registered before ConnectGate so the first login reply and error events are
         // not lost.
         Messenger.AddListener<int>((int)EventID.shownMessage, OnError);
         Messenger.AddListener((int)EventID.ID_OFFLINE, OnEnForceOffLineDelegate);
-        Messenger.AddListener<Boolean>((int)EventID.LOGIN_RET, LoginRet);
-        Messenger.AddListener((int)EventID.ENTER_GAME_RET, EnterGameRet);
+        Messenger.AddListener<Boolean>((int)EventID.EnterSelectPlayerWnd, LoginRet);
+        Messenger.AddListener((int)EventID.LoadUserInfo, EnterGameRet);
         Messenger.AddListener((int)EventID.SESSION_CHAT_SERVER, ConnectChatServerRet);
         Messenger.AddListener((int)EventID.SESSION_ENTERBOSSGAME, EnterBossGameRet);
         Messenger.AddListener((int)EventID.CheckingReSourceUpdate, DownLoadUpdate);
@@ -89,8 +89,8 @@ public class Main : MonoBehaviour
     {
         Messenger.RemoveListener<int>((int)EventID.shownMessage, OnError);
         Messenger.RemoveListener((int)EventID.ID_OFFLINE, OnEnForceOffLineDelegate);
-        Messenger.RemoveListener<Boolean>((int)EventID.LOGIN_RET, LoginRet);
-        Messenger.RemoveListener((int)EventID.ENTER_GAME_RET, EnterGameRet);
+        Messenger.RemoveListener<Boolean>((int)EventID.EnterSelectPlayerWnd, LoginRet);
+        Messenger.RemoveListener((int)EventID.LoadUserInfo, EnterGameRet);
         Messenger.RemoveListener((int)EventID.SESSION_CHAT_SERVER, ConnectChatServerRet);
         Messenger.RemoveListener((int)EventID.SESSION_ENTERBOSSGAME, EnterBossGameRet);
         Messenger.RemoveListener((int)EventID.CheckingReSourceUpdate, DownLoadUpdate);
@@ -253,7 +253,7 @@ public class Main : MonoBehaviour
 
     private void BeginnersGuideBroadcast()
     {
-        BeginnersGuideMessenger.Broadcast<bool>(EventID.BG_TOGGLE_WINDOW_VISIBLE, false);
+        BeginnersGuideMessenger.Broadcast<bool>(BeginnersGuideMessenger.BEGINNERS_STATECHANGE, false);
     }
 
     public void ReadConfigBasicData()

@@ -188,7 +188,7 @@ public class MarketEvent : BaseEvent
         // The guide broadcast only fires for players below level 4.
         if (PlayerInfo.GetIns().lv < 4)
         {
-            BeginnersGuideMessenger.Broadcast<bool>((int)EventID.MarketWndShow, true);
+            BeginnersGuideMessenger.Broadcast<bool>(BeginnersGuideMessenger.BEGINNERS_STATECHANGE, true);
         }
     }
 
@@ -688,7 +688,7 @@ public class MarketEvent : BaseEvent
 
         PlayerPrefs.SetString("libaoBoxId", gateWayId);
 
-        WndMgr.Instance().ShowWnd((int)WndID.BOXPREVIEW);
+        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_PackageDropRWnd);
     }
 
     private void OnDaoJuHighFrame()

@@ -15,13 +15,13 @@ public class PropInfoEvent : BaseEvent
     {
         chatWnd = (ChattingWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_CHATTING);
         wnd = (PropInfoWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_PROPINFO);
-        Messenger.AddListener(EventID.CLIENT_BUY_PROPINFO, getPropBuyInfo);
+        Messenger.AddListener(EventID.MarketBuyingRS, getPropBuyInfo);
     }
 
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(EventID.CLIENT_BUY_PROPINFO, getPropBuyInfo);
+        Messenger.RemoveListener(EventID.MarketBuyingRS, getPropBuyInfo);
     }
 
     public void OnCloseBtClick()

@@ -18,14 +18,14 @@ public class ReNameDialogEvent : BaseEvent
         GameTools.EventClick("ReNameDialog_Btn_Close", gameObject, "OnCloseBtnClick");
         GameTools.EventClick("ReNameDialog_Btn_Random", gameObject, "Randoms");
         GameTools.EventClick("ReNameDialog_Btn_ReName", gameObject, "reMame");
-        Messenger.AddListener(EventID.ON_RECONNECTED_CHATSERVER, onReNameCallBack);
+        Messenger.AddListener(14060, onReNameCallBack);   // the rename's reply as HandleReNameEvent broadcasts it
         _nameInput.text = PlayerInfo.GetIns().name;
     }
 
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(EventID.ON_RECONNECTED_CHATSERVER, onReNameCallBack);
+        Messenger.RemoveListener(14060, onReNameCallBack);
     }
 
     public void OnCloseBtnClick()
@@ -35,7 +35,7 @@ public class ReNameDialogEvent : BaseEvent
 
     private void onLoadBag()
     {
-        Messenger.RemoveListener(EventID.CLIENT_TIPSWNDSHOW, onLoadBag);
+        Messenger.RemoveListener(EventID.NetBagData, onLoadBag);
         reMame();
     }
 
@@ -43,7 +43,7 @@ public class ReNameDialogEvent : BaseEvent
     {
         if (!PackageMgr.GetIns().Loaded)
         {
-            Messenger.AddListener(EventID.CLIENT_TIPSWNDSHOW, onLoadBag);
+            Messenger.AddListener(EventID.NetBagData, onLoadBag);
             SessionMgr.Instance().SendGetBagInfoRQ();
             return;
         }

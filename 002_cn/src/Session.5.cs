@@ -565,7 +565,7 @@ info.vip = Int32.Parse(jsonData["vip"].ToString());
 			vo.vipLevel = Int32.Parse(jsonData["vip"].ToString());
 			vo.content = (jsonData["info"].ToString());
 			Manager<ChatMgr>.GetIns().AddChat(vo);
-			Messenger.Broadcast(EventID.ID_ADDCHATLIST);
+			Messenger.Broadcast(EventID.SESSION_MSG_BROADCAST);
 		}
 	}
 	

@@ -143,7 +143,6 @@ public static class WndID
     public const int Shop = 605;                                // GameHelp jump target
     public const int WND_ID_MISSIONDIALOG = 606;                // SkillsEvent
     public const int Award7Wnd = 607;                           // EncouterRewardEvent
-    public const int BOXPREVIEW = 608;                          // MarketEvent
     public const int broadBoxGot = 609;                         // FightingInformationEvent: equipment box drop
     public const int VipRechargeAward_Wnd = 610;                // VipPrivilegeEvent
     public const int VipUpdateAward_Wnd = 611;                  // VipPrivilegeEvent
