@@ -451,7 +451,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(NestInfo + "DragonNestInfo_Btn_Occupy"));
         Assert.True(GameFixture.Shown("BattleLoad(Clone)"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "The dragon veins open at level 35."));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleLoad(Clone)")));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleLoad(Clone)"), 5));   // by the window's error listener, not its 30 s timer
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click(NestInfo + "DragonNestInfo_Btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("DragonNestInfo(Clone)")));

@@ -333,7 +333,7 @@ public partial class Jobs
         Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label("EquipmentInfo(Clone)/EquipInfo_text_Name"));
         Assert.Contains($"\"resid\":71702,\"equipId\":{steel}", game.Sent(10150).Last().Text);
         Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(steel) == null));
-        Assert.Equal(1, Manager<PatternMgr>.GetIns().GetPattern(71702).count);
+        Assert.True(game.StepUntil(() => GameFixture.Label(ForgeRow + "/Equipment_text_DWNum") == "1"));   // the forge tab's count (10596)
         Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 150).ToString()));
         Assert.True(GameFixture.Click("EquipmentInfo(Clone)/1_EquipInfo_btn_closeBt"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("EquipmentInfo(Clone)") && !GameFixture.Shown("Forge(Clone)")));

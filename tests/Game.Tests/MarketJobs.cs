@@ -359,7 +359,8 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn4_Auction"));
         Assert.True(game.Opened("Auction(Clone)"));
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        // Until the home page has closed, a server error after its auction tap opens the auction again.
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing() && !GameObject.all.Any(g => g.name == "HomePage(Clone)")));
     }
 
     /// <summary>Puts the number into the quantity dialog the tap opened and confirms it.</summary>

@@ -91,6 +91,32 @@ public class StartTests
         }
     }
 
+    /// <summary>Issue 24: the first rename tap after login waits for the bag it asks for (10035), then renames.</summary>
+    [Fact]
+    public void TheFirstRenameTapAfterLoginRenames()
+    {
+        using (GameServerStandIn server = new GameServerStandIn { Log = s => { } })
+        {
+            server.Start();
+            using (PlayerProcess player = new PlayerProcess(server.GateUrl))
+            {
+                Assert.True(player.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
+                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+                Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\""));
+                player.Type("click PlayerInfo(Clone)/PlayerInfo_Btn_GoToInfor");
+                Assert.True(player.WaitFor("\nLeaderInfo(Clone)/LeaderInfo_Btn_ReName"));
+                player.Type("click LeaderInfo(Clone)/LeaderInfo_Btn_ReName");
+                Assert.True(player.WaitFor("\nReNameDialog(Clone)/ReNameDialog_Btn_ReName"));
+                player.Type("type ReNameDialog(Clone)/ReNameDialog_input_lb Hero");
+                player.Type("click ReNameDialog(Clone)/ReNameDialog_Btn_ReName");
+                Assert.True(player.WaitFor("Tips_Lbl_Txt  label: \"Name changed.\""));
+                Assert.Single(server.ReceivedOf(10035));
+                Assert.Contains("Hero", server.ReceivedOf(14060).Single().Text);
+                Assert.Equal(0, player.Quit());
+            }
+        }
+    }
+
     /// <summary>Issue 17: the settings lead back to the login (asked in PublicDialog 555) and quit the game.</summary>
     [Fact]
     public void TheSettingsGoBackToTheLoginAndQuitTheGame()
