@@ -40,6 +40,21 @@ public sealed class PlayerProcess : IDisposable
         return Log.IndexOf(text, from, StringComparison.Ordinal) >= 0;
     }
 
+    /// <summary>From the login window into the game, as the preset account: the day's card flip first (a card
+    /// turned, its close leads home), then the home page, once it takes taps (0.75 s after it has come in).</summary>
+    public bool EnterGame()
+    {
+        if (!WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\"")) return false;
+        Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+        if (!WaitFor("\nLoginReward(Clone)/login_reward_panel")) return false;
+        Type("click LoginReward(Clone)/LoginReward_Btn_DeActive1");
+        if (!WaitFor("\nLoginReward(Clone)/LoginReward_DialogCloseBtn")) return false;
+        Type("click LoginReward(Clone)/LoginReward_DialogCloseBtn");
+        if (!WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\"")) return false;
+        Thread.Sleep(1000);
+        return true;
+    }
+
     /// <summary>Quits as the user does and gives the exit code.</summary>
     public int Quit()
     {

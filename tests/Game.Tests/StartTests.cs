@@ -81,9 +81,7 @@ public class StartTests
             using (PlayerProcess player = new PlayerProcess(server.GateUrl))
             {
                 const string A = "Training(Clone)/trainingLGGrid/4_BreakArrayLGItem(Clone)/";
-                Assert.True(player.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
-                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
-                Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\""));
+                Assert.True(player.EnterGame());
                 player.Type("click HomeCommon(Clone)/HomeCommon_Btn_Training");
                 Assert.True(player.WaitFor("/Training_BreakArraySMItem_btn"));
                 player.Type("click Training(Clone)/trainingSMGrid/4_Training_BreakArraySMItem(Clone)/Training_BreakArraySMItem_btn");
@@ -136,9 +134,7 @@ public class StartTests
             server.Start();
             using (PlayerProcess player = new PlayerProcess(server.GateUrl))
             {
-                Assert.True(player.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
-                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
-                Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\""));
+                Assert.True(player.EnterGame());
                 player.Type("click PlayerInfo(Clone)/PlayerInfo_Btn_GoToInfor");
                 Assert.True(player.WaitFor("\nLeaderInfo(Clone)/LeaderInfo_Btn_ReName"));
                 player.Type("click LeaderInfo(Clone)/LeaderInfo_Btn_ReName");
@@ -162,15 +158,7 @@ public class StartTests
             server.Start();
             using (PlayerProcess player = new PlayerProcess(server.GateUrl))
             {
-                Assert.True(player.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
-                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
-                // In the game, the day's card flip first: a card turned, its close leads home.
-                Assert.True(player.WaitFor("\nLoginReward(Clone)/login_reward_panel"));
-                player.Type("click LoginReward(Clone)/LoginReward_Btn_DeActive1");
-                Assert.True(player.WaitFor("\nLoginReward(Clone)/LoginReward_DialogCloseBtn"));
-                player.Type("click LoginReward(Clone)/LoginReward_DialogCloseBtn");
-                Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Tester\""));
-                Thread.Sleep(1000);   // the home page takes taps once it has come in (0.75 s)
+                Assert.True(player.EnterGame());
                 int at = player.Log.Length;
                 player.Type("click HomePage(Clone)/HomePage_Btn91_Setting");
                 Assert.True(player.WaitFor("\nSetting(Clone)/Setting_btn_BackLogin", at));
