@@ -431,10 +431,10 @@ public class TrainingEvent : BaseEvent
         {
             Manager<DestroysMgr>.GetIns().rewardVOList.Clear();
         }
-        // Releases the boss card asset loaded for the saved boss id; a boss entry without cardID
-        // is skipped.
+        // Releases the boss card asset loaded for the saved boss id; a boss entry without cardID,
+        // or no boss id saved yet (the boss tab not opened), is skipped.
         IDictionary bossData = BaseData.GetInst().GetMixData(PlayerPrefs.GetInt("bossid"));
-        if (bossData.Contains("cardID"))
+        if (bossData != null && bossData.Contains("cardID"))
         {
             PrefabMgr.Instance().DelAsset(bossData["cardID"].ToString(), false);
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using GameServer;
 using UnityEngine;
@@ -17,9 +18,11 @@ using Xunit.Sdk;
 public sealed class GameFixture : IDisposable
 {
     public readonly GameServerStandIn Server = new GameServerStandIn();
+    readonly ExceptionLog exceptions = new ExceptionLog(Console.Error);
 
     public GameFixture()
     {
+        Console.SetError(exceptions);
         // The test thread stands in for the engine's main thread but is one of the pool's; the sockets' callbacks
         // (and a connect the main thread waits for) need pool threads of their own at once, as on a device.
         ThreadPool.SetMinThreads(Math.Max(16, Environment.ProcessorCount), Math.Max(16, Environment.ProcessorCount));
@@ -71,7 +74,34 @@ public sealed class GameFixture : IDisposable
 
     public List<ReceivedRequest> Sent(int cmd) { return Server.ReceivedOf(cmd); }
 
+    /// <summary>Fails if the engine has logged an exception since the last check, other than one that holds the
+    /// expected text (a job that expects one says which); called at each job's end.</summary>
+    public void NoException(string expected = null)
+    {
+        string[] logged = exceptions.Take();
+        string unexpected = logged.FirstOrDefault(e => expected == null || !e.Contains(expected));
+        if (unexpected != null) throw new XunitException("The engine logged: " + unexpected);
+        if (expected != null && logged.Length == 0) throw new XunitException("No exception was logged: " + expected);
+    }
+
     public void Dispose() { Application.Quit(); Server.Dispose(); }
+}
+
+/// <summary>The error console, keeping each exception the engine logs (Debug.LogException writes "Exception: ...").</summary>
+sealed class ExceptionLog : TextWriter
+{
+    readonly TextWriter console;
+    readonly List<string> logged = new List<string>();
+
+    public ExceptionLog(TextWriter console) { this.console = console; }
+    public override Encoding Encoding { get { return console.Encoding; } }
+    public override void Write(char value) { console.Write(value); }
+    public override void WriteLine(string value)
+    {
+        lock (logged) if (value != null && value.StartsWith("Exception: ")) logged.Add(value);
+        console.WriteLine(value);
+    }
+    public string[] Take() { lock (logged) { string[] all = logged.ToArray(); logged.Clear(); return all; } }
 }
 
 /// <summary>Runs a class's tests in the order of their names (Job1..., Job2..., ...).</summary>

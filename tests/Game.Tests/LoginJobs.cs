@@ -11,10 +11,13 @@ public class GameCollection : ICollectionFixture<GameFixture> { }
 /// </summary>
 [Collection("Game")]
 [TestCaseOrderer("ByName", "Game.Tests")]
-public partial class Jobs
+public partial class Jobs : System.IDisposable
 {
     readonly GameFixture game;
+    /// <summary>The exception the job expects the engine to log (its text), if any.</summary>
+    string expected;
     public Jobs(GameFixture game) { this.game = game; }
+    public void Dispose() { game.NoException(expected); }
 
     [Fact]
     public void Job01_StartLoadsConfigAndTablesChecksForUpdatesAndReachesFirstLogin()

@@ -55,12 +55,21 @@ public sealed class PlayerProcess : IDisposable
         return true;
     }
 
-    /// <summary>Quits as the user does and gives the exit code.</summary>
-    public int Quit()
+    /// <summary>Quits as the user does and gives the exit code; fails if the Player logged an exception other
+    /// than one that holds the expected text.</summary>
+    public int Quit(string expected = null)
     {
         Type("quit");
         if (!process.WaitForExit(30000)) process.Kill();
         process.WaitForExit();
+        string[] lines = Log.Split('\n');
+        for (int i = 0; i < lines.Length; i++)
+        {
+            if (!lines[i].StartsWith("Exception: ")) continue;
+            string logged = lines[i];
+            for (int j = i + 1; j < lines.Length && lines[j].StartsWith("   "); j++) logged += "\n" + lines[j];
+            if (expected == null || !logged.Contains(expected)) throw new Xunit.Sdk.XunitException("The Player logged: " + logged);
+        }
         return process.ExitCode;
     }
 

@@ -94,7 +94,7 @@ public class StartTests
                 player.Type("click " + A + "Btn_RefreshOpponent");
                 Assert.True(player.WaitFor("\nTraining(Clone)", at));
                 Assert.Contains("at TrainingEvent.OnRefreshBtnClick()", player.Log.Substring(at));
-                Assert.Equal(0, player.Quit());
+                Assert.Equal(0, player.Quit("at TrainingEvent.OnRefreshBtnClick()"));
             }
         }
     }
