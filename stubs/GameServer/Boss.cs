@@ -48,6 +48,7 @@ namespace GameServer
                 st.CoolUntil = DateTime.Now.AddMilliseconds(Num(cfg["coolMs"]));
                 a.Player["silver"] = Num(a.Player["silver"]) + Num(cfg["silver"]);
                 ctx.Out["hurtValue"] = cfg["hurt"];
+                ctx.Out["battle"] = Battle(Lineup(a, ExtraLineup(a, type)), Rivals(new List<object> { cfg["monster"] }, 1), true, 1, 1);
                 ctx.Out["silver"] = cfg["silver"];
             }
             long cool = (long)Math.Max(0, (st.CoolUntil - DateTime.Now).TotalMilliseconds);
@@ -86,7 +87,10 @@ namespace GameServer
                 {
                     if (resting) return "bossResting";
                     long hit = Math.Min(Num(cfg["hit"]), bossBlood);
+                    Fighter boss = NewFighter(cfg["monster"], 1, 1);
+                    boss.Hp = boss.Total = bossBlood;
                     bossBlood -= hit;
+                    ctx.Out["battle"] = Battle(Lineup(a, a.Followers), new List<Fighter> { boss }, bossBlood <= 0, -1, 1, hit);
                     b.Hits++;
                     b.Damage += hit;
                     b.RestUntil = DateTime.Now.AddMinutes(1);

@@ -100,7 +100,7 @@ namespace GameServer
                         a.Player["gold"] = Num(a.Player["gold"]) - cost;
                     }
                     bool won = Num(hole.Has("name") ? hole["lv"] : cfg["guardLv"]) <= Num(a.Player["lv"]);
-                    RivalBattle(ctx, won);
+                    RivalBattle(ctx, won, hole["followers"] as List<object>, Num(hole.Has("name") ? hole["lv"] : cfg["guardLv"]), ExtraLineup(a, quality));
                     var got = new List<object>();
                     if (won)
                     {

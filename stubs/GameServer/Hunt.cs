@@ -92,13 +92,14 @@ namespace GameServer
                     var s = new JObj();
                     s["used"] = 1; s["name"] = p["name"]; s["lv"] = p["lv"]; s["gain"] = cfg["gain"]; s["worth"] = p["worth"];
                     h.Slots[slot] = s;
+                    RivalBattle(ctx, true, p["heads"] as List<object>, Num(p["lv"]));
                     break;
                 }
                 case "huntResist":    // 10321: the prisoner fights his master, and is free when the master is no higher in level
                 {
                     if (h.Master == null) return "notPrisoner";
                     bool won = Num(h.Master["lv"]) <= Num(a.Player["lv"]);
-                    RivalBattle(ctx, won);
+                    RivalBattle(ctx, won, h.Master["heads"] as List<object>, Num(h.Master["lv"]));
                     if (won) h.Master = null;
                     break;
                 }

@@ -53,8 +53,9 @@ namespace GameServer
                 {
                     long idx = Num(ctx.Req["idx"]);
                     if (idx < 0 || idx >= list.Count) return "badHolder";
-                    bool won = Num(((JObj)list[(int)idx])["lv"]) <= Num(a.Player["lv"]);
-                    RivalBattle(ctx, won);
+                    var holder = (JObj)list[(int)idx];
+                    bool won = Num(holder["lv"]) <= Num(a.Player["lv"]);
+                    RivalBattle(ctx, won, holder["heads"] as List<object>, Num(holder["lv"]));
                     var manual = (JObj)a.Residues.Find(m => Num(((JObj)m)["skillresid"]).ToString() == known);
                     var pages = (List<object>)manual["residues"];
                     var held = pages.Find(p => Num(((JObj)p)["resid"]) == page) as JObj;

@@ -20,13 +20,6 @@ namespace GameServer
 
         readonly ConditionalWeakTable<Account, SwordState> swords = new ConditionalWeakTable<Account, SwordState>();
 
-        /// <summary>A fight against another player: out.won or out.lost, and its battle (11000) from "rivalBattles".</summary>
-        void RivalBattle(Ctx ctx, bool won)
-        {
-            ctx.Out[won ? "won" : "lost"] = 1;
-            ctx.Out["battle"] = ((JObj)config["rivalBattles"])[won ? "won" : "lost"];
-        }
-
         string DoSwordTomb(string action, Ctx ctx)
         {
             Account a = Need(ctx);
@@ -62,7 +55,7 @@ namespace GameServer
                     }
                     bool won = Num(rival["lv"]) <= Num(a.Player["lv"]) + Num(cfg["winLevels"]);
                     long silver = won ? Num(cfg["winSilver"]) : 0;
-                    RivalBattle(ctx, won);
+                    RivalBattle(ctx, won, (cfg["lineups"] as JObj ?? new JObj())[Json.Text(rival["name"])] as List<object>, Num(rival["lv"]));
                     ctx.Out["obtainSilver"] = silver;
                     ctx.Out["rivalName"] = rival["name"];
                     if (won)

@@ -101,6 +101,8 @@ namespace GameServer
             if (Num(a.Player["curforce"]) < energy) return "notEnoughEnergy";
             long power = 0;
             foreach (var f in a.Followers) if (Pos(f) >= 0) power += Num(f["lv"]);
+            JObj monster = (BattleCfg()["monsters"] as JObj)?[Json.Text(req["toggleid"])] as JObj;   // the stage's monster (its battle: Battles.cs)
+            if (action == "toggleRush") RivalBattle(ctx, power >= Num(stage["power"]), new List<object> { monster }, Num(monster?["lv"]));
             if (action == "toggleRush" && power < Num(stage["power"]))   // lost: nothing changes
             {
                 ctx.Out["lost"] = 1; ctx.Out["battleResult"] = 3; ctx.Out["silver"] = 0; ctx.Out["exp"] = 0; ctx.Out["star"] = star; ctx.Out["resid"] = 0; ctx.Out["count"] = 0;

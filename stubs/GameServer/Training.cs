@@ -73,7 +73,7 @@ namespace GameServer
                     {
                         var guards = (List<object>)((JObj)board[(int)index])["followers"];
                         bool won = guards.TrueForAll(g => Num(((JObj)g)["lv"]) <= Num(a.Player["lv"]));
-                        RivalBattle(ctx, won);
+                        RivalBattle(ctx, won, guards, Num(((JObj)guards[0])["lv"]));
                         if (!won) break;
                     }
                     else

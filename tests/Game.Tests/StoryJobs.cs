@@ -80,8 +80,10 @@ public partial class Jobs
         OpenFirstStage();
         int sent = game.Sent(10190).Count;
         Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
-        // The battle script (11000) plays against the stage's monster on the engine loop to its end.
+        // The battle script (11000) plays the lineup's heroes against the stage's monster on the engine loop to its end.
         Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/monsterCard1/name_card") == "Bandit"));
+        foreach (FollowerOnLineVo f in Manager<LineUpMgr>.GetIns().GetList(0))
+            Assert.Equal(BaseData.GetInst().GetMixData(f.ResID)["name"].ToString(), GameFixture.Label("BattleContent/Selfs/selfCard" + (f.Position + 1) + "/name_card"));
         Assert.Equal(sent + 1, game.Sent(10190).Count);
         Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)"), 120));
         // The result window shows the 10810 rewards: silver and experience, each disciple's share.
