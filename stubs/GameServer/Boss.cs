@@ -6,11 +6,13 @@
 // the rest minute; the fight is pushed as 11000 and the blood and ranking as 10231; the hit that empties the blood
 // gives topReward, told as the top ten's reward (10241), and ends the boss (10252). A revive (10250, reviveGold
 // gold) or a strong revive (10240, strongReviveGold) ends the rest at once. Refused: an attack while resting, a
-// revive while not resting, too little gold.
+// revive while not resting, too little gold. The fight (Battles.cs) fields the main lineup against the boss's
+// monster with the blood it had. A dead boss stays dead for the run: 10220 tells the next boss a day after the kill
+// (flag 1, its start), 10251 the finisher (dead 1, his damage, the box), and attacks and revives are refused.
 // The suppress event ("suppress"): 14042 {type} tells the player's damage so far, the fights left today, the
 // cooldown and the ranking of that country; a fight (14044 {type}) takes one of the day's fights, adds its damage
-// and silver, starts the cooldown and pushes the battle (11000) and its result (14046). Refused: no fights left, a
-// fight in the cooldown, a country other than 1-4.
+// and silver, starts the cooldown and pushes the battle (11000: the country's lineup against the rebels' monster)
+// and its result (14046). Refused: no fights left, a fight in the cooldown, a country other than 1-4.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -26,7 +28,8 @@ namespace GameServer
         }
 
         readonly ConditionalWeakTable<Account, BossState> bossFighters = new ConditionalWeakTable<Account, BossState>();
-        long bossBlood = -1;
+        long bossBlood = -1, bossNext;   // bossNext: unix ms of the next boss once this one is dead, else 0
+        Account bossKiller;
 
         sealed class SuppressState { public long Left = -1, Hurt; public DateTime CoolUntil; }
         readonly ConditionalWeakTable<Account, SuppressState> suppressors = new ConditionalWeakTable<Account, SuppressState>();
@@ -77,10 +80,19 @@ namespace GameServer
             if (bossBlood < 0) bossBlood = total;
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             ctx.Out["enterTime"] = now;
-            ctx.Out["startTime"] = now - 60000;
+            ctx.Out["startTime"] = bossNext > 0 ? bossNext : now - 60000;
+            ctx.Out["flag"] = bossNext > 0 ? 1 : 0;
             Account a = Need(ctx);
             BossState b = bossFighters.GetValue(a, _ => new BossState());
             bool resting = DateTime.Now < b.RestUntil;
+            var killer = new JObj();   // 10251: who finished the boss, once dead
+            ctx.Out["bossCase"] = bossKiller == null ? new List<object>() : new List<object> { killer };
+            if (bossKiller != null)
+            {
+                killer["name"] = bossKiller.Name ?? string.Empty; killer["level"] = bossKiller.Player["lv"]; killer["dead"] = 1;
+                killer["totalHp"] = bossFighters.GetValue(bossKiller, _ => new BossState()).Damage; killer["boxid"] = cfg["box"];
+            }
+            if (bossNext > 0 && action != "bossInfo" && action != "bossCase") return "bossOver";
             switch (action)
             {
                 case "bossRush":          // 10230
@@ -99,6 +111,8 @@ namespace GameServer
                     ctx.Out["reward"] = reward;
                     if (bossBlood > 0) { ctx.Out["alive"] = 1; break; }
                     ctx.Out["killed"] = 1;   // the last hit: the top ten's reward (10241; one fighter here, so rank 1), the boss over (10252)
+                    bossNext = now + 86400000;
+                    bossKiller = a;
                     foreach (object r in cfg["topReward"] as List<object> ?? new List<object>()) if (r is JObj o) Give(a, o["resid"], o["count"]);
                     ctx.Out["topReward"] = cfg["topReward"];
                     break;

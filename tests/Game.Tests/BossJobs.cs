@@ -250,6 +250,8 @@ public partial class Jobs
         Assert.True(GameFixture.Click("BossFightRewardTen(Clone)/BossFightRewardTen_Image Button_close"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "The boss fight is over."));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFightRewardTen(Clone)") && game.Sent(10220).Count > asked));
+        // Dead for the run: the tab counts down to the next boss, a day on, with no way into the fight.
+        Assert.True(game.StepUntil(() => GameFixture.Label(BossLg + "Training_lbl_BossLeftTime")?.StartsWith("23:") == true && !GameFixture.Shown(BossLg + "Training_Btn_Through")));
         CloseHub();
     }
 
