@@ -358,6 +358,7 @@ namespace GameServer
                 string error = null;
                 try
                 {
+                    if (ctx.Account != null) Energy(ctx.Account);   // the energy come back since (Energy.cs)
                     string action = Json.Text(entry["do"]);
                     if (action != null) error = Do(action, ctx);
                     if (error == null)
@@ -760,6 +761,7 @@ namespace GameServer
                 case "player":
                 {
                     Account a = Need(ctx);
+                    Energy(a);
                     if (rest == null) return Fill(config["playerUpdate"], ctx);
                     if (rest == "name") return a.Name ?? string.Empty;
                     if (rest == "followernum") return a.Followers.Count;

@@ -91,6 +91,30 @@ public class StartTests
         }
     }
 
+    /// <summary>Issue 26: the point of energy the top bar counts back after the login's countdown (10 s) stays when
+    /// the server tells the player again (energy bought: 10500).</summary>
+    [Fact]
+    public void EnergyCountedBackStaysWhenTheServerTellsThePlayerAgain()
+    {
+        using (GameServerStandIn server = new GameServerStandIn { Log = s => { } })
+        {
+            server.Start();
+            using (PlayerProcess player = new PlayerProcess(server.GateUrl))
+            {
+                Assert.True(player.WaitFor("FirstLogin_Label_Go_LastSelectedFuName  label: \"Local 1\""));
+                player.Type("click FirstLogin(Clone)/FirstLogin_Button_Go");
+                Assert.True(player.WaitFor("PlayerInfo_Lbl_Energy  label: \"41\""));
+                player.Type("click PlayerInfo(Clone)/PlayerInfo_Btn_GoToInfor");
+                Assert.True(player.WaitFor("LeaderInfo_Lbl_Energy  label: \"41/60\""));
+                player.Type("click LeaderInfo(Clone)/LeaderInfo_Btn_BuyPhysic");
+                Assert.True(player.WaitFor("Dialog_Lbl_Content  label: \"Buy energy"));
+                player.Type("click Dialog(Clone)/Dialog_Btn_Exit");
+                Assert.True(player.WaitFor("LeaderInfo_Lbl_Energy  label: \"101/60\""));
+                Assert.Equal(0, player.Quit());
+            }
+        }
+    }
+
     /// <summary>Issue 17: the settings lead back to the login (asked in PublicDialog 555) and quit the game.</summary>
     [Fact]
     public void TheSettingsGoBackToTheLoginAndQuitTheGame()
