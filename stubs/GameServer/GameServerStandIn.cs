@@ -2,7 +2,8 @@
 // servers, as one plain local program on 127.0.0.1 only. It speaks the client's framing (Wire.cs), reads requests
 // leniently (Json.cs) and answers each request cmd from replies.json beside it: the reply and the pushes that
 // follow it, with placeholders filled from the request, from its own addresses and ports, and from the per-run
-// player state (Players.cs) that requests change. Tests start it in-process on free ports.
+// player state (Players.cs) that requests change; its HTTP port also serves an offered update's files (Update.cs).
+// Tests start it in-process on free ports.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -200,7 +201,9 @@ namespace GameServer
                 string body;
                 var http = config["http"] as JObj;
                 var template = http == null ? null : http[path];
-                if (parts.Length < 2 || parts[0] != "GET" || template == null)
+                byte[] file = path.StartsWith("/update/", StringComparison.Ordinal) ? UpdateFile(Uri.UnescapeDataString(path.Substring(8))) : null;   // an update's file (Update.cs)
+                if (file != null) body = file.Length + " bytes";
+                else if (parts.Length < 2 || parts[0] != "GET" || template == null)
                 {
                     status = 404;
                     body = "{\"code\":0,\"msg\":\"not found\"}";
@@ -210,7 +213,7 @@ namespace GameServer
                     var ctx = new Ctx { Req = req, Conn = null };
                     body = Json.Write(Fill(template, ctx));
                 }
-                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                byte[] bytes = file ?? Encoding.UTF8.GetBytes(body);
                 string header = "HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found") + "\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: "
                     + bytes.Length + "\r\nConnection: close\r\n\r\n";
                 byte[] hb = Encoding.ASCII.GetBytes(header);
@@ -596,6 +599,8 @@ namespace GameServer
                     return DoEquip(action, ctx);
                 case "uniqueSkills": case "uniqueSkillUp":
                     return DoSkills(action, ctx);
+                case "update":
+                    return DoUpdate(ctx);
                 case "hornCount": case "checkHorn": case "chat": case "cdKey": case "feedback": case "rechargeList": case "rechargeOrder": case "vipInfo": case "vipGet":
                     return DoChat(action, ctx);
                 default:

@@ -1,4 +1,4 @@
-// Stand-in for the engine's assets: AssetBundle (a folder named <name>.assetbundle), Resources (the
+// Stand-in for the engine's assets: AssetBundle (a folder named <name>.assetbundle, or a file: it zipped), Resources (the
 // folder Assets/Resources), ScriptableObject (filled from <name>.json), TextAsset, Texture/Texture2D
 // and AudioClip. Art that no file holds loads as a blank placeholder.
 using System;
@@ -105,7 +105,8 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A bundle is a folder; a missing folder is an empty bundle. Each asset loads once and is kept.</summary>
+    /// <summary>A bundle is a folder; a missing folder is an empty bundle; a file is that folder zipped (a downloaded
+    /// bundle, read from a copy unzipped in the temporary folder). Each asset loads once and is kept.</summary>
     public class AssetBundle : Object
     {
         readonly string folder;
@@ -113,8 +114,14 @@ namespace UnityEngine
 
         internal AssetBundle(string folder)
         {
-            this.folder = folder;
             name = Path.GetFileName(folder);
+            if (File.Exists(folder))
+            {
+                string unzipped = Directory.CreateTempSubdirectory("bundle").FullName;
+                ZipFile.ExtractToDirectory(folder, unzipped);
+                folder = unzipped;
+            }
+            this.folder = folder;
         }
 
         /// <summary>With no type: the asset of that name whose file is here, else a blank texture

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Threading;
 using System.Linq;
 using System.Net;
@@ -87,6 +89,30 @@ public class StartTests
                 Assert.DoesNotContain("ForceOffLineDialog", second.Log);
                 Assert.Equal(0, first.Quit());
                 Assert.Equal(0, second.Quit());
+            }
+        }
+    }
+
+    /// <summary>Issue 26: an update a replies file offers is downloaded (DownLoad window) and the game starts on it.</summary>
+    [Fact]
+    public void AnOfferedUpdateIsDownloadedAndTheGameStartsOnIt()
+    {
+        JObj config = (JObj)Json.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
+        ((JObj)config["update"])["version"] = "1.1";
+        ((JObj)config["update"])["folder"] = Path.Combine(Path.GetDirectoryName(UnityEngine.Application.dataPath), "stubs", "GameServer", "update");
+        string replies = Path.Combine(Path.GetTempPath(), "replies-" + Guid.NewGuid().ToString("N") + ".json");
+        File.WriteAllText(replies, Json.Write(config));
+        using (GameServerStandIn server = new GameServerStandIn(replies) { Log = s => { } })
+        {
+            server.Start();
+            using (PlayerProcess player = new PlayerProcess(server.GateUrl))
+            {
+                // The update notes and version are the ones the update brought into the persistent folder.
+                Assert.True(player.WaitFor("UpdateInfo_content  label: \"[FFFFFF]当前版本V1.1\\n\\n1. Version 1.1, downloaded from the stand-in."));
+                Assert.Contains("\nDownLoad(Clone)", player.Log);
+                Assert.Equal("{\"cmd\":10000,\"version\":\"1.1\",\"platform\":windows}", server.ReceivedOf(10000).Last().Text);
+                Assert.Equal(0, player.Quit());
+                Assert.DoesNotContain("Exception", player.Log);
             }
         }
     }
