@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Threading;
 using System.Linq;
 using System.Net;
@@ -121,6 +123,53 @@ public class StartTests
                 Assert.DoesNotContain("ForceOffLineDialog", second.Log);
                 Assert.Equal(0, first.Quit());
                 Assert.Equal(0, second.Quit());
+            }
+        }
+    }
+
+    /// <summary>Issue 26: an update a replies file offers is downloaded (DownLoad window) and the game starts on it.</summary>
+    [Fact]
+    public void AnOfferedUpdateIsDownloadedAndTheGameStartsOnIt()
+    {
+        JObj config = (JObj)Json.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies.json")));
+        ((JObj)config["update"])["version"] = "1.1";
+        ((JObj)config["update"])["folder"] = Path.Combine(Path.GetDirectoryName(UnityEngine.Application.dataPath), "stubs", "GameServer", "update");
+        string replies = Path.Combine(Path.GetTempPath(), "replies-" + Guid.NewGuid().ToString("N") + ".json");
+        File.WriteAllText(replies, Json.Write(config));
+        using (GameServerStandIn server = new GameServerStandIn(replies) { Log = s => { } })
+        {
+            server.Start();
+            using (PlayerProcess player = new PlayerProcess(server.GateUrl))
+            {
+                // The update notes and version are the ones the update brought into the persistent folder.
+                Assert.True(player.WaitFor("UpdateInfo_content  label: \"[FFFFFF]当前版本V1.1\\n\\n1. Version 1.1, downloaded from the stand-in."));
+                Assert.Contains("\nDownLoad(Clone)", player.Log);
+                Assert.Equal("{\"cmd\":10000,\"version\":\"1.1\",\"platform\":windows}", server.ReceivedOf(10000).Last().Text);
+                Assert.Equal(0, player.Quit());
+                Assert.DoesNotContain("Exception", player.Log);
+            }
+        }
+    }
+
+    /// <summary>Issue 26: the point of energy the top bar counts back after the login's countdown (10 s) stays when
+    /// the server tells the player again (energy bought: 10500).</summary>
+    [Fact]
+    public void EnergyCountedBackStaysWhenTheServerTellsThePlayerAgain()
+    {
+        using (GameServerStandIn server = new GameServerStandIn { Log = s => { } })
+        {
+            server.Start();
+            using (PlayerProcess player = new PlayerProcess(server.GateUrl))
+            {
+                Assert.True(player.EnterGame());
+                Assert.True(player.WaitFor("PlayerInfo_Lbl_Energy  label: \"41\""));
+                player.Type("click PlayerInfo(Clone)/PlayerInfo_Btn_GoToInfor");
+                Assert.True(player.WaitFor("LeaderInfo_Lbl_Energy  label: \"41/60\""));
+                player.Type("click LeaderInfo(Clone)/LeaderInfo_Btn_BuyPhysic");
+                Assert.True(player.WaitFor("Dialog_Lbl_Content  label: \"Buy energy"));
+                player.Type("click Dialog(Clone)/Dialog_Btn_Exit");
+                Assert.True(player.WaitFor("LeaderInfo_Lbl_Energy  label: \"101/60\""));
+                Assert.Equal(0, player.Quit());
             }
         }
     }
