@@ -85,6 +85,8 @@ public partial class Jobs
         foreach (FollowerOnLineVo f in Manager<LineUpMgr>.GetIns().GetList(0))
             Assert.Equal(BaseData.GetInst().GetMixData(f.ResID)["name"].ToString(), GameFixture.Label("BattleContent/Selfs/selfCard" + (f.Position + 1) + "/name_card"));
         Assert.Equal(sent + 1, game.Sent(10190).Count);
+        // The Swordsman strikes with his Sword Art at his first turn: the skill's effect plays on FXContent.
+        Assert.True(game.StepUntil(() => GameFixture.Shown("FXContent/Sword Art(Clone)")));
         // The monster dies: its death effect is placed where it stood (sized by FXContent's FXPlayer) and goes again.
         const string Death = "BattleContent/Enemies/zhan_dou_si_wang(Clone)";
         Assert.True(game.StepUntil(() => GameFixture.Shown(Death)));
