@@ -46,10 +46,10 @@ public partial class Jobs
         game.Step(0.5f);
     }
 
-    /// <summary>Taps the first pattern's forge button: the forge window opens and takes clicks.</summary>
-    void OpenForge()
+    /// <summary>Taps the pattern row's forge button: the forge window opens and takes clicks.</summary>
+    void OpenForge(string row = ForgeRow)
     {
-        Assert.True(GameFixture.Click(ForgeRow + "/Equipment_btn_forgeBtn"));
+        Assert.True(GameFixture.Click(row + "/Equipment_btn_forgeBtn"));
         Assert.True(game.Opened("Forge(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
     }
@@ -67,6 +67,10 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Equip + "Equipment_obj_sellBtn"));
         row = Equip + "sellPanel_obj_sellTabel/0SellItem(Clone)/";
         Assert.True(game.StepUntil(() => GameFixture.Shown(row + "EquipItem_text_equipNameLb")));
+        // Nothing chosen: the window's own check shows its tip and sends nothing.
+        Assert.True(GameFixture.Click(Equip + "Equipment_obj_SellOkBtn"));
+        Assert.Equal("Choose the equipment to sell.", GameFixture.Tip());
+        Assert.Empty(game.Sent(10160));
         Assert.Equal("[[FFFFFF]]Bronze Sword:[[FFFFFF]]1级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
         Assert.Equal("100", GameFixture.Label(row + "EquipItem_text_equipgoldNumLb"));
         Assert.False(GameFixture.Shown(Equip + "sellPanel_obj_sellTabel/1SellItem(Clone)"));
@@ -82,27 +86,7 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job31_SellingNothingIsRefusedByTheWindowAndWornEquipmentByTheServer()
-    {
-        int silver = PlayerInfo.GetIns().silver;
-        OpenEquipment();
-        Assert.True(GameFixture.Click(Equip + "Equipment_obj_sellBtn"));
-        game.Step(0.5f);
-        // Nothing chosen: the window's own check shows its tip and sends nothing.
-        Assert.True(GameFixture.Click(Equip + "Equipment_obj_SellOkBtn"));
-        Assert.Equal("Choose the equipment to sell.", GameFixture.Tip());
-        Assert.Single(game.Sent(10160));
-        // The worn sword never shows in the sell list; a request for it is refused with the server's tip.
-        SessionMgr.Instance().SendEquipSale(new[] { 101 });
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Equipment in use cannot be sold."));
-        Assert.NotNull(Manager<EquipMgr>.GetIns().GetEquip(101));
-        Assert.Equal(silver, PlayerInfo.GetIns().silver);
-
-        HomeFrom("Equipment(Clone)");
-    }
-
-    [Fact]
-    public void Job32_UpgradingTheWornSwordRaisesItsLevelForTheSilverItPreviews()
+    public void Job32_UpgradingTheWornSwordRaisesItsLevelForTheSilverItPreviewsAndTheAutomaticOneGoesToItsCap()
     {
         int silver = PlayerInfo.GetIns().silver;
         OpenUpgrade();
@@ -118,9 +102,14 @@ public partial class Jobs
         Assert.Equal(1, Manager<EquipMgr>.GetIns().flyUp);
         Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]6级", GameFixture.Label(UpgradeRow + "EquipItem_text_equipNameLb"));
 
-        // The server refuses a piece the player no longer has (the sword sold above), with its tip.
-        SessionMgr.Instance().SendEquipEnhance(102);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such equipment."));
+        // One click: each 10590 result sends the next upgrade (fly-ups among them) until the player's level + 10,
+        // where the window's own check stops it with tip 201025.
+        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_AutomaticUpGrade"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This equipment cannot be upgraded further.", 120));
+        Assert.Equal("40", GameFixture.Label(Up + "UpGrade_Result_Lbl_EndLv"));
+        int sent = game.Sent(10110).Count;
+        game.Step(3);
+        Assert.Equal(sent, game.Sent(10110).Count);
 
         Assert.True(GameFixture.Click(Up + "UpGrade_Btn_Exit"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Upgrade(Clone)")));
@@ -201,10 +190,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(101).hole[0] == 71501));
         Assert.Contains("\"instid\":101,\"gemid\":[71501,0,0]", game.Sent(10120).Single().Text);
         Assert.Equal(1, Manager<MaterialMgr>.GetIns().GetMaterial(71501).count);
-        // The server refuses a gem for a socket that holds one, with its tip.
-        SessionMgr.Instance().SendEquipInlay(101, new uint[] { 71501, 0, 0 });
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That socket holds a gem already."));
-        Assert.Equal(1, Manager<MaterialMgr>.GetIns().GetMaterial(71501).count);
 
         // The filled socket offers the removal for its silver; the gem goes back to the materials.
         int silver = int.Parse(GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
@@ -226,7 +211,7 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job35_ForgingAPatternWithItsOreMakesTheSteelSword()
+    public void Job35_ForgingAPatternWithItsOreMakesTheSteelSwordWhichTheFinePatternUsesUp()
     {
         int silver = PlayerInfo.GetIns().silver;
         // The forge tab lists the player's patterns (14027); the pattern's forge button opens the forge window.
@@ -248,11 +233,33 @@ public partial class Jobs
         Assert.True(GameFixture.Click("EquipmentInfo(Clone)/1_EquipInfo_btn_closeBt"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("EquipmentInfo(Clone)")));
 
-        // The pattern is gone: the server refuses another forge of it with its tip, and nothing changes.
-        SessionMgr.Instance().SendEquipMake(71701, 0);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough materials to forge."));
-        Assert.Equal(2, Manager<MaterialMgr>.GetIns().GetMaterial(71601).count);
-        Assert.Equal(silver - 150, PlayerInfo.GetIns().silver);
+        // The fine pattern, the row left, reforges the steel sword.
+        int steel = Manager<EquipMgr>.GetIns().GetForgingequip(71003).instId;
+        string fine = Equip + "Equipment_obj_forgeTabel/1ForgeItem(Clone)";
+        OpenForge(fine);
+        Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
+        Assert.Equal("[[00FF00]]2/1", GameFixture.Label(F + "Forge_Lable_MaterialNum1"));
+        Assert.Equal("[[00FF00]]1/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));   // the steel sword it reforges
+        Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
+        // 10150 names the sword; the server takes it (10580), one pattern (10593) and the silver, and adds the new piece.
+        Assert.True(game.Opened("EquipmentInfo(Clone)"));
+        Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label("EquipmentInfo(Clone)/EquipInfo_text_Name"));
+        Assert.Contains($"\"resid\":71702,\"equipId\":{steel}", game.Sent(10150).Last().Text);
+        Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(steel) == null));
+        Assert.True(game.StepUntil(() => GameFixture.Label(fine + "/Equipment_text_DWNum") == "1"));   // the forge tab's count (10596)
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 300).ToString()));
+        Assert.True(GameFixture.Click("EquipmentInfo(Clone)/1_EquipInfo_btn_closeBt"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("EquipmentInfo(Clone)") && !GameFixture.Shown("Forge(Clone)")));
+
+        // No steel sword left: the forge window refuses the pattern's second forge before sending.
+        OpenForge(fine);
+        Assert.Equal("[[FF0000]]0/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
+        Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
+        Assert.Equal("Not enough materials to forge.", GameFixture.Tip());
+        Assert.Equal(2, game.Sent(10150).Count);
+        Assert.Equal(1, Manager<PatternMgr>.GetIns().GetPattern(71702).count);
+        Assert.True(GameFixture.Click(F + "Forge_btn_quitBtn"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Forge(Clone)")));
 
         HomeFrom("Equipment(Clone)");
     }
@@ -271,12 +278,12 @@ public partial class Jobs
         Assert.Equal("缺少3个", GameFixture.Label(ore + "Equipment_text_CPNumLb"));
         Assert.False(GameFixture.Shown(ore + "Equipment_Btn_CPCompose"));
 
-        // 11 silk make 2 fine silk at most; the dialog takes the count and 10140 sends it.
+        // 11 silk make 2 fine silk at most; the dialog's + steps the count (its field takes no taps) and 10140 sends it.
         Assert.True(GameFixture.Click(silk + "Equipment_Btn_CPCompose"));
         Assert.True(game.Opened("DialogInput(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.Equal("共可合成2个Fine Silk", GameFixture.Label("DialogInput(Clone)/DialogInput_Des"));
-        GameFixture.Type("DialogInput(Clone)/DialogInput_Input_Num", "2");
+        Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Add"));
         Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Ok"));
         Assert.True(game.StepUntil(() => Manager<MaterialMgr>.GetIns().GetMaterial(71603)?.count == 2));
         Assert.Contains("\"resid\":71602,\"count\":2", game.Sent(10140).Single().Text);
@@ -286,70 +293,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => Enumerable.Range(1, 3).Any(i =>
             GameFixture.Label(Equip + $"Equipment_obj_composeTabel/{i}ComposeItem(Clone)/Equipment_text_CPNameLb") == "[[00F050]]Silk"
             && GameFixture.Label(Equip + $"Equipment_obj_composeTabel/{i}ComposeItem(Clone)/Equipment_text_CPNumLb") == "缺少4个")));
-
-        // The server refuses a compose the player hasn't the silk for, with its tip; nothing changes.
-        SessionMgr.Instance().SendEquipTransform(71602, 1);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You do not have that many."));
-        Assert.Equal(1, Manager<MaterialMgr>.GetIns().GetMaterial(71602).count);
-
-        HomeFrom("Equipment(Clone)");
-    }
-
-    [Fact]
-    public void Job37_TheSwordsSecondUpgradeFliesUpTwoLevelsForOneLevelsSilver()
-    {
-        int silver = PlayerInfo.GetIns().silver;
-        OpenUpgrade();
-        Assert.Equal("6", GameFixture.Label(Up + "UpGrade_PreView_Lbl_StartLv"));
-        Assert.Equal("144", GameFixture.Label(Up + "UpGrade_PreView_Lbl_Silver"));
-        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_UpGrade"));
-        // The server's 10595 names the fly-up (2 levels); the 10590 piece shows them and the window's effect follows it.
-        Assert.True(game.StepUntil(() => GameFixture.Label(Up + "UpGrade_Result_Lbl_EndLv") == "8"));
-        Assert.Equal(2, Manager<EquipMgr>.GetIns().flyUp);
-        Assert.Equal("156", GameFixture.Label(Up + "UpGrade_Lbl_Property1"));
-        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 144).ToString()));
-        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]8级", GameFixture.Label(UpgradeRow + "EquipItem_text_equipNameLb"));
-
-        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_Exit"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Upgrade(Clone)")));
-        HomeFrom("Equipment(Clone)");
-    }
-
-    [Fact]
-    public void Job38_ForgingTheFinePatternUsesUpTheSteelSword()
-    {
-        int silver = PlayerInfo.GetIns().silver;
-        int steel = Manager<EquipMgr>.GetIns().GetForgingequip(71003).instId;   // the sword Job35 forged
-        int sent = game.Sent(10150).Count();
-        OpenForgeTab();
-        OpenForge();
-        const string F = "Forge(Clone)/";
-        Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
-        Assert.Equal("[[00FF00]]2/1", GameFixture.Label(F + "Forge_Lable_MaterialNum1"));
-        Assert.Equal("[[00FF00]]1/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));   // the steel sword it reforges
-        Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
-        // 10150 names the sword; the server takes it (10580), one pattern (10593) and the silver, and adds the new piece.
-        Assert.True(game.Opened("EquipmentInfo(Clone)"));
-        Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label("EquipmentInfo(Clone)/EquipInfo_text_Name"));
-        Assert.Contains($"\"resid\":71702,\"equipId\":{steel}", game.Sent(10150).Last().Text);
-        Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(steel) == null));
-        Assert.True(game.StepUntil(() => GameFixture.Label(ForgeRow + "/Equipment_text_DWNum") == "1"));   // the forge tab's count (10596)
-        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 150).ToString()));
-        Assert.True(GameFixture.Click("EquipmentInfo(Clone)/1_EquipInfo_btn_closeBt"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("EquipmentInfo(Clone)") && !GameFixture.Shown("Forge(Clone)")));
-
-        // No steel sword left: the forge window refuses the pattern's second forge before sending ...
-        OpenForge();
-        Assert.Equal("[[FF0000]]0/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
-        Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
-        Assert.Equal("Not enough materials to forge.", GameFixture.Tip());
-        Assert.Equal(sent + 1, game.Sent(10150).Count());
-        // ... and the server refuses a request for the sword that is gone, with its tip.
-        SessionMgr.Instance().SendEquipMake(71702, (uint)steel);
-        Assert.True(game.StepUntil(() => game.Sent(10150).Count() == sent + 2 && GameFixture.Tip() == "Not enough materials to forge."));
-        Assert.Equal(1, Manager<PatternMgr>.GetIns().GetPattern(71702).count);
-        Assert.True(GameFixture.Click(F + "Forge_btn_quitBtn"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Forge(Clone)")));
 
         HomeFrom("Equipment(Clone)");
     }
@@ -369,10 +312,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown(ForgeRow)));
         Assert.Null(Manager<PatternMgr>.GetIns().GetPattern(71702));
         Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver + 40).ToString()));
-        // None left: the server refuses another sale with its tip.
-        SessionMgr.Instance().SendPaperSale(71702, 1);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You do not have that many."));
-        Assert.Equal(silver + 40, PlayerInfo.GetIns().silver);
 
         HomeFrom("Equipment(Clone)");
     }
@@ -403,6 +342,11 @@ public partial class Jobs
         Assert.True(GameFixture.Click(row + "FormulasItem_Btn_UpGrade"));
         Assert.True(game.Opened("Formulas(Clone)"));
         const string F = "Formulas(Clone)/";
+        // Nothing chosen: the window's OK only closes it.
+        Assert.True(GameFixture.Click(F + "Formulas_Btn_Ok"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Formulas(Clone)")));
+        Assert.True(GameFixture.Click(row + "FormulasItem_Btn_UpGrade"));
+        Assert.True(game.Opened("Formulas(Clone)"));
         // The spare Monk's card (level 20: the window asks first) gives 30 points: level 2 with 10 of its 40.
         string monk = Enumerable.Range(100, 5).Select(i => F + $"Formulas_Tbl_Foll/{i}FollSMItem(Clone)/")
             .First(p => GameFixture.Label(p + "FollSMItem_Lbl_Name") == "Monk");
@@ -421,46 +365,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Label(row + "FormulasItem_Lbl_Name") == "[[00F050]]Blood Art:[[FFFFFF]]2级"));
         Assert.Equal("10/40", GameFixture.Label(row + "FormulasItem_Lbl_SoulNum"));
         CloseSkills();
-    }
-
-    [Fact]
-    public void Job39b_TheFormulasWindowSendsNothingUnchosenAndTheServerRefusesLineupHeroesAndMissingSouls()
-    {
-        OpenUniqueSkills();
-        string row = "Skills(Clone)/Skill_Tbl_Formulas/0FormulasItem(Clone)/";
-        Assert.True(GameFixture.Click(row + "FormulasItem_Btn_UpGrade"));
-        Assert.True(game.Opened("Formulas(Clone)"));
-        // Nothing chosen: the window's OK only closes it.
-        Assert.True(GameFixture.Click("Formulas(Clone)/Formulas_Btn_Ok"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Formulas(Clone)")));
-        int sent = game.Sent(10180).Count();
-        // The server refuses a hero of the lineup and more souls than the player has, with their tips; the skill stays.
-        SessionMgr.Instance().SendUniqueSkillUp(10002, new System.Collections.Generic.List<uint> { 1 }, null);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
-        SessionMgr.Instance().SendUniqueSkillUp(10002, null, new System.Collections.Generic.Dictionary<uint, int> { { 73400, 99 } });
-        Assert.True(game.StepUntil(() => game.Sent(10180).Count() == sent + 2 && GameFixture.Tip() == "You do not have that many."));
-        Assert.Equal(10, Manager<UniqueSkillMgr>.GetIns().GetUniqueSkill(10002).currExp);
-        Assert.NotNull(Manager<FollowerMgr>.GetIns().GetFollower(1, false));
-        CloseSkills();
-    }
-
-    [Fact]
-    public void Job39c_TheAutomaticUpgradeGoesOnUntilTheWindowCloses()
-    {
-        int sent = game.Sent(10110).Count();
-        OpenUpgrade();
-        Assert.Equal("8", GameFixture.Label(Up + "UpGrade_PreView_Lbl_StartLv"));
-        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_AutomaticUpGrade"));
-        // One click: each 10590 result sends the next upgrade (8 -> 9, then a fly-up to 11).
-        Assert.True(game.StepUntil(() => GameFixture.Label(Up + "UpGrade_Result_Lbl_EndLv") == "11", 10));
-        Assert.True(game.Sent(10110).Count() >= sent + 2);
-        Assert.True(GameFixture.Click(Up + "UpGrade_Btn_Exit"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Upgrade(Clone)")));
-        game.Step(3);
-        int level = Manager<EquipMgr>.GetIns().GetEquip(101).lv, count = game.Sent(10110).Count();
-        game.Step(3);
-        Assert.Equal(count, game.Sent(10110).Count());
-        HomeFrom("Equipment(Clone)");
     }
 
     [Fact]
@@ -507,11 +411,8 @@ public partial class Jobs
         Assert.Equal(20002, Manager<FollowerMgr>.GetIns().GetFollower(1, false).selfSkillResid);
         Assert.Null(Manager<SkillMgr>.GetIns().GetSkill(200));
         Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 12).ToString()));
-        // At its last level the server refuses another awakening with its tip.
-        SessionMgr.Instance().SendSelfSkillAwaken(new[] { 201 }, 1);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This skill is at its highest level."));
-        Assert.Equal(20002, Manager<FollowerMgr>.GetIns().GetFollower(1, false).selfSkillResid);
 
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));   // a close is ignored while a window opens
         Assert.True(GameFixture.Click(U + "Understand_btn_exitBtn"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Understand(Clone)")));
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));

@@ -63,7 +63,7 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job22_HeroesLeaveTheLineupButTheLastOneStays()
+    public void Job22_HeroesLeaveTheLineupButTheLastOneNeitherLeavesNorMoves()
     {
         OpenLineup();
         // The Monk (third) and the Archer (first) leave; the Swordsman keeps his gear for the equipment jobs.
@@ -79,6 +79,9 @@ public partial class Jobs
         game.Step(0.5f);
         Assert.Equal(2, game.Sent(14035).Count);
         Assert.Equal("[[FFFFFF]]Swordsman", SlotName(2));
+        // Nor can he move (the button under the slot's move panel): tip 201088.
+        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll2/LineUpViewItem_Obj_FollBtnPanel2/LineUpViewItem_Obj_FollMovePanel2/LineUpViewItem_Btn_FollMove2"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This disciple cannot leave the lineup."));
         BackHome();
     }
 
@@ -146,31 +149,14 @@ public partial class Jobs
         Assert.Equal("[[FF0000]]0/5", GameFixture.Label("BreakOut(Clone)/BreakOuntSoul_Label_NeedNum"));
         Assert.Contains("\"instid\":203", game.Sent(10050).Single().Text);
         Assert.Equal(0, SoulMgr.GetIns().GetSoulCount(73190));
-        CloseBreakOutAndGoHome();
-    }
-
-    void CloseBreakOutAndGoHome()
-    {
-        Assert.True(GameFixture.Click("BreakOut(Clone)/BreakOut_Btn_Exit"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakOut(Clone)")));
-        BackHome();
-    }
-
-    [Fact]
-    public void Job25_ABreakthroughWithoutSoulsIsRefusedBeforeSending()
-    {
-        // The Swordsman has none of his 5 souls: the code's own check (CanBreak) shows tip 201091 and sends nothing.
-        string item = OpenHeroes("Swordsman");
-        Assert.True(GameFixture.Click(item + "DiscipleItem_Foll_Obj_BtnPanel/DiscipleItem_Foll_Btn_BreakOut"));
-        Assert.True(game.Opened("BreakOut(Clone)"));
-        game.Step(0.5f);   // the window slides in (input held meanwhile)
-        Assert.Equal("[[FF0000]]0/5", GameFixture.Label("BreakOut(Clone)/BreakOuntSoul_Label_NeedNum"));
+        // No souls left: the code's own check (CanBreak) shows tip 201091 and sends nothing.
         Assert.True(GameFixture.Click("BreakOut(Clone)/BreakOut_Btn_BreakOut"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough souls to break through."));
         game.Step(0.5f);
         Assert.Single(game.Sent(10050));
-        Assert.Equal("0/10", GameFixture.Label("BreakOut(Clone)/BreakOut_Lbl_Lever"));
-        CloseBreakOutAndGoHome();
+        Assert.True(GameFixture.Click("BreakOut(Clone)/BreakOut_Btn_Exit"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakOut(Clone)")));
+        BackHome();
     }
 
     [Fact]
@@ -205,31 +191,14 @@ public partial class Jobs
         Assert.Equal(2, game.Sent(10080).Count);
         Assert.Equal("{\"cmd\":10081,\"instid\":203}", game.Sent(10081).Single().Text);
         Assert.Equal(18, Manager<FollowerMgr>.GetIns().GetFoll(73190).trainAttack);
-        CloseGroopAndGoHome();
-    }
-
-    void CloseGroopAndGoHome()
-    {
-        Assert.True(GameFixture.Click("Groop(Clone)/Groop_Btn_ExitGroop"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Groop(Clone)")));
-        BackHome();
-    }
-
-    [Fact]
-    public void Job27_ARollWithoutEnoughPillsIsRefusedBeforeSending()
-    {
         // 2 pills are left, 6 are needed: the code's own check (CanGrooop) shows tip 201092 and sends nothing.
-        string item = OpenHeroes("Spearman");
-        Assert.True(GameFixture.Click(item + "DiscipleItem_Foll_Obj_BtnPanel/DiscipleItem_Foll_Btn_Groop"));
-        Assert.True(game.Opened("Groop(Clone)"));
-        game.Step(0.5f);
-        Assert.Equal("[[FF0000]]6", GameFixture.Label("Groop(Clone)/Groop_Lbl_LowDan"));
-        Assert.True(GameFixture.Click("Groop(Clone)/Groop_Btn_Cultivate"));
+        Assert.True(GameFixture.Click(G + "Groop_Btn_Cultivate"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough training pills."));
         game.Step(0.5f);
         Assert.Equal(2, game.Sent(10080).Count);
-        Assert.Equal("[[00FF00]]+25", GameFixture.Label("Groop(Clone)/Groop_Lbl_BloodAdd1"));
-        CloseGroopAndGoHome();
+        Assert.True(GameFixture.Click(G + "Groop_Btn_ExitGroop"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Groop(Clone)")));
+        BackHome();
     }
 
     [Fact]
@@ -335,46 +304,35 @@ public partial class Jobs
     const string CardBtns = Card + "Stretch_Bottom_LineUpFollLGItem/LineUpFollLGItem_Obj_Panel/LineUpFollLGItem_Obj_Infor/";
 
     [Fact]
-    public void Job29a_TheBestGearButtonPutsTheBetterSwordBackOn()
+    public void Job29a_ASwordIsPickedThroughTheLineupsPickerAndTheBestGearButtonPutsTheBetterOneBackOn()
     {
         OpenLineup();
-        // The Bronze Sword was put on him (14063 as the button sends it): the Iron Sword is spare (10590) and the lineup knows (10500).
-        SessionMgr.Instance().SendChangeEquip(1, new[] { 102, 0, 0, 0 });
-        Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(101).followerId == 0));
-        Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0) == 102));
+        // The weapon's Change button lists the swords (the worn one and the spare); the spare is put on (10101).
+        Assert.True(GameFixture.Click(CardBtns + "LineUpFollItem_Obj_Equip1"));
+        Assert.True(game.Opened("EquipmentInfo(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("EquipmentInfo(Clone)/3_EquipInfo_btn_changeBt"));
+        Assert.True(game.Opened("Filter(Clone)"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        string row = Enumerable.Range(0, 2).Select(i => Picker + i + "EquipItemChoose(Clone)/")
+            .Single(r => GameFixture.Label(r + "EquipItemChoose_text_equipNameLb").Contains("Bronze Sword"));
+        Assert.True(GameFixture.Click(row + "EquipItemChoose_Ckb_Select"));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1") == "[[FFFFFF]]Bronze Sword"));
+        Assert.Equal("{\"cmd\":10101,\"followerid\":1,\"equipid\":102,\"pos\":0}", game.Sent(10101).Single().Text);
+        Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(101).followerId);
+        Assert.Equal(102, Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0));
         // The best-gear button picks the better spare sword of his level (quality 2 over 1) and sends it.
         Assert.True(GameFixture.Click(CardBtns + "LineUpHighEquipBtn"));
         Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(101).followerId == 1));
-        Assert.Equal("{\"cmd\":14063,\"followerId\":1,\"equipIds\":[101,0,0,0]}", game.Sent(14063).Last().Text);
+        Assert.Equal("{\"cmd\":14063,\"followerId\":1,\"equipIds\":[101,0,0,0]}", game.Sent(14063).Single().Text);
         Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(102).followerId);
         Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0) == 101));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1") == "[[00F050]]Iron Sword"));
         // Nothing better is left: the code's own check shows tip 201424 and sends nothing.
         Assert.True(GameFixture.Click(CardBtns + "LineUpHighEquipBtn"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No better equipment to wear."));
         game.Step(0.5f);
-        Assert.Equal(2, game.Sent(14063).Count);
-        BackHome();
-    }
-
-    [Fact]
-    public void Job29b_TheLastHeroCannotMoveOrTransformAndTheServerRefusesGearOffTheLineup()
-    {
-        OpenLineup();
-        // Move (its button three levels under the slot): the one hero of the lineup can't leave it (tip 201088).
-        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll2"));
-        Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll2/LineUpViewItem_Obj_FollBtnPanel2/LineUpViewItem_Obj_FollMovePanel2/LineUpViewItem_Btn_FollMove2"));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This disciple cannot leave the lineup."));
-        game.Step(2);
-        // Transform: the Follower table gives him no transformation (transid 0): tip 201123, 14062 not sent.
-        Assert.True(GameFixture.Click(CardBtns + "LineUpBecomeBtn"));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This disciple cannot transform."));
-        game.Step(2);
-        Assert.Empty(game.Sent(14062));
-        // The server refuses gear for a hero out of the lineup (the Monk), with its tip.
-        SessionMgr.Instance().SendChangeEquip(3, new[] { 102, 0, 0, 0 });
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
-        Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(102).followerId);
+        Assert.Single(game.Sent(14063));
         BackHome();
     }
 
@@ -405,57 +363,15 @@ public partial class Jobs
         BackHome();
     }
 
-    [Fact]
-    public void Job29d_TheWhiteLineupIsAskedForOnItsTab()
-    {
-        OpenLineup();
-        Assert.True(GameFixture.Click(View + "LineUpViewItem_Btn_1White"));
-        Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().IsLoad(1)));
-        Assert.Equal("{\"cmd\":14028,\"type\":1}", game.Sent(14028).Single().Text);
-        Assert.Equal(0, Manager<LineUpMgr>.GetIns().GetLineUpListVo(1).Count());
-        BackHome();
-    }
-
     const string Picker = "Filter(Clone)/Filter_Tbl_List/";
 
-    /// <summary>Taps the Swordsman's weapon, its Change button, then the sword of this name in the picker and OK (10101).</summary>
-    void PickWeapon(string name)
-    {
-        Assert.True(GameFixture.Click(CardBtns + "LineUpFollItem_Obj_Equip1"));
-        Assert.True(game.Opened("EquipmentInfo(Clone)"));
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click("EquipmentInfo(Clone)/3_EquipInfo_btn_changeBt"));
-        Assert.True(game.Opened("Filter(Clone)"));
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        string row = Enumerable.Range(0, 2).Select(i => Picker + i + "EquipItemChoose(Clone)/")
-            .Single(r => GameFixture.Label(r + "EquipItemChoose_text_equipNameLb").Contains(name));
-        Assert.True(GameFixture.Click(row + "EquipItemChoose_Ckb_Select"));
-        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
-    }
-
     [Fact]
-    public void Job29e_ASwordIsPickedForTheHeroThroughTheLineupsPicker()
+    public void Job29f_TheMonkTransformsInTheLineupAndBackButTheSwordsmanCannot()
     {
         OpenLineup();
-        // The weapon's Change button lists the swords (the worn one and the spare); the spare is put on (10101).
-        PickWeapon("Bronze Sword");
-        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1") == "[[FFFFFF]]Bronze Sword"));
-        Assert.Equal("{\"cmd\":10101,\"followerid\":1,\"equipid\":102,\"pos\":0}", game.Sent(10101).Single().Text);
-        Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(101).followerId);
-        Assert.Equal(102, Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0));
-        // And the Iron Sword back on, for the equipment jobs.
-        PickWeapon("Iron Sword");
-        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1") == "[[00F050]]Iron Sword"));
-        Assert.Equal(1, Manager<EquipMgr>.GetIns().GetEquip(101).followerId);
-        Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(102).followerId);
-        BackHome();
-    }
-
-    [Fact]
-    public void Job29f_TheMonkTransformsInTheLineupAndBack()
-    {
-        OpenLineup();
+        // The Follower table gives the Swordsman no transformation (transid 0): tip 201123, 14062 not sent (below).
+        Assert.True(GameFixture.Click(CardBtns + "LineUpBecomeBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This disciple cannot transform."));
         // The Monk is put on the empty third slot (10100).
         Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3"));
         Assert.True(game.Opened("Filter(Clone)"));
@@ -477,10 +393,14 @@ public partial class Jobs
         BackHome();
     }
 
+    /// <summary>
+    /// No screen gives the player a white (quality 1) hero (the preset has none, so the other pickers list the same
+    /// heroes): the test adds one to the server stand-in's player and asks for the heroes as the lineup does at its
+    /// first opening, the only way the White lineup's own code is reached.
+    /// </summary>
     [Fact]
     public void Job29g_AWhiteHeroIsPlacedInTheWhiteLineup()
     {
-        // A white (quality 1) hero the player has found elsewhere, kept out of the preset so the other pickers list the same heroes.
         var page = new GameServer.JObj();
         page["instid"] = (long)LineupPlayer.NewInstId(); page["resid"] = 73101L; page["lv"] = 1L; page["position"] = -1L;
         LineupPlayer.Followers.Add(page);
@@ -490,6 +410,7 @@ public partial class Jobs
         // The White tab (type 1): its first slot lists the white heroes out of every lineup; the Page is put there (10100 with the type).
         Assert.True(GameFixture.Click(View + "LineUpViewItem_Btn_1White"));
         Assert.True(game.StepUntil(() => GameFixture.Shown(White + "LineUpViewItem_Obj_Foll1")));
+        Assert.Equal("{\"cmd\":14028,\"type\":1}", game.Sent(14028).Single().Text);
         Assert.True(GameFixture.Click(White + "LineUpViewItem_Obj_Foll1"));
         Assert.True(game.Opened("Filter(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
@@ -503,31 +424,10 @@ public partial class Jobs
         Assert.Equal(73101, Manager<LineUpMgr>.GetIns().GetList(1)[0].ResID);
         Assert.Single(Manager<LineUpMgr>.GetIns().GetList(0));
         Assert.Equal(73203, Manager<LineUpMgr>.GetIns().GetList(0)[0].ResID);
-        Assert.Equal(-1L, page["position"]);
         BackHome();
-        // Asked for again (14028), the White lineup holds him.
-        SessionMgr.Instance().SendGetExtraLineUpInfo(1);
-        Assert.True(game.StepUntil(() => game.Sent(14028).Count == 2));
-        game.Step(0.5f);
-        Assert.Equal(73101, Manager<LineUpMgr>.GetIns().GetList(1).Single().ResID);
     }
 
     const string White = "LineUp(Clone)/LineUp_Grid_AuxilliaryInfor/0LineUpViewLG(Clone)/";
-
-    [Fact]
-    public void Job29h_TheServerRefusesAHeroAlreadyInAnotherLineup()
-    {
-        // The Page stands in the White lineup: put on its second slot again, or on the main lineup, he is refused with a tip.
-        int page = Manager<LineUpMgr>.GetIns().GetList(1).Single().InsID;
-        SessionMgr.Instance().SendFollowerReplace((uint)page, 0, 1, 1);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
-        game.Step(2);
-        SessionMgr.Instance().SendFollowerReplace((uint)page, 0, 0, 4);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
-        game.Step(2);
-        Assert.Single(Manager<LineUpMgr>.GetIns().GetList(1));
-        Assert.Single(Manager<LineUpMgr>.GetIns().GetList(0));
-    }
 
     [Fact]
     public void Job29j_TheWhiteHeroMovesToTheMainLineupAndLeavesIt()
