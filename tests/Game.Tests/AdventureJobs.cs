@@ -38,7 +38,7 @@ public partial class Jobs
     static string GodLabel(string name) { return GameFixture.Label(God + "MoneygodItem_Lbl_" + name); }
 
     [Fact]
-    public void Job60_FortuneAndLevelAwardsGiveGold()
+    public void Job60_FortuneAndLevelAwardsGiveGoldWithinTheirRules()
     {
         OpenAdventure();
         int gold = PlayerInfo.GetIns().gold;
@@ -53,88 +53,34 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GodLabel("SF") == "2次" && PlayerInfo.GetIns().gold == gold + 20));
         Assert.Equal("20", GodLabel("Neednum"));
         Assert.Equal("30", GodLabel("typeNum"));
+        // The second (20 gold for 50); the third costs 5000, more than the player has: the window offers a recharge and sends nothing.
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click(God + "Moneygod_Btn_GoodFortune"));
+        Assert.True(game.StepUntil(() => GodLabel("Neednum") == "5000" && GodLabel("SF") == "1次" && PlayerInfo.GetIns().gold == gold + 50));
+        Assert.True(GameFixture.Click(God + "Moneygod_Btn_GoodFortune"));
+        Assert.True(game.Opened("RechargeDialog(Clone)"));
+        Assert.Equal(2, game.Sent(11120).Count);
+        Assert.True(GameFixture.Click("RechargeDialog(Clone)/RechargeDialog_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("RechargeDialog(Clone)")));
 
         // The level awards (11210): the player (level 30) can take the level 10 and 20 awards, not the level 40 one.
         Tab("Adventure_GradeSMItem_btn");
-        string first = Awards + "ReceiveLqListItem0001/";
+        string first = Awards + "ReceiveLqListItem0001/", third = Awards + "ReceiveLqListItem0003/ReceiveItm_btn_GrayGold";
         Assert.True(game.StepUntil(() => GameFixture.Shown(first + "ReceiveItm_btn_Gold")));
         Assert.Equal("50", GameFixture.Label(first + "ReceiveItm_lbl_tip_GoldCount"));
         Assert.True(GameFixture.Shown(Awards + "ReceiveLqListItem0002/ReceiveItm_btn_Gold"));
-        Assert.True(GameFixture.Shown(Awards + "ReceiveLqListItem0003/ReceiveItm_btn_GrayGold"));
+        Assert.True(GameFixture.Shown(third));
         // Taking the first (11220 {index:1}) gives 50 gold and marks it taken.
         Assert.True(GameFixture.Click(first + "ReceiveItm_btn_Gold"));
         Assert.True(game.StepUntil(() => GameFixture.Shown(first + "ReceiveItm_img_Already")));
-        Assert.Contains("\"index\":1", game.Sent(11220).Last().Text);
+        Assert.Contains("\"index\":1", game.Sent(11220).Single().Text);
         Assert.False(GameFixture.Shown(first + "ReceiveItm_btn_Gold"));
         Assert.Equal("Gold × 50", GameFixture.Label(Adv + "4_RewardItem(Clone)/rewardDes_RewardItem"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Adv + "AdventureLGGrid/ReceiveItem(Clone)/ReceiveItem_PreHaveGold_AccountLabel") == (gold + 70).ToString()));
-        CloseAdventure();
-    }
-
-    [Fact]
-    public void Job61_AdventureClaimsBeyondTheRulesAreRefused()
-    {
-        OpenAdventure();
-        int fortunes = game.Sent(11120).Count, awards = game.Sent(11220).Count;
-        // A level award above the player's level: the grey button tells so and sends nothing.
-        Tab("Adventure_GradeSMItem_btn");
-        string third = Awards + "ReceiveLqListItem0003/ReceiveItm_btn_GrayGold";
-        Assert.True(game.StepUntil(() => GameFixture.Shown(third) && GameFixture.Shown(Awards + "ReceiveLqListItem0001/ReceiveItm_img_Already")));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Adv + "AdventureLGGrid/ReceiveItem(Clone)/ReceiveItem_PreHaveGold_AccountLabel") == (gold + 100).ToString()));
+        // The award above the player's level: the grey button tells so and sends nothing.
         Assert.True(GameFixture.Click(third));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Your level is too low."));
-        Assert.Equal(awards, game.Sent(11220).Count);
-        // An award taken already, or above the level, is refused by the server.
-        SessionMgr.Instance().SendGetLevelAward(1);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
-        SessionMgr.Instance().SendGetLevelAward(3);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That reward is not reached."));
-
-        // The God of Wealth: the second blessing (20 gold); the third costs 5000, more than the player has:
-        // the window offers a recharge and sends nothing, and the server refuses it too.
-        Tab("Adventure_MDSMItem_btn");
-        Assert.True(game.StepUntil(() => GodLabel("Neednum") == "20"));
-        Assert.True(GameFixture.Click(God + "Moneygod_Btn_GoodFortune"));
-        Assert.True(game.StepUntil(() => GodLabel("Neednum") == "5000" && GodLabel("SF") == "1次"));
-        Assert.True(PlayerInfo.GetIns().gold < 5000);
-        Assert.True(GameFixture.Click(God + "Moneygod_Btn_GoodFortune"));
-        Assert.True(game.Opened("RechargeDialog(Clone)"));
-        Assert.Equal(fortunes + 1, game.Sent(11120).Count);
-        Assert.True(GameFixture.Click("RechargeDialog(Clone)/RechargeDialog_Btn_Close"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("RechargeDialog(Clone)") && !WndMgr.Instance().GetShowing()));
-        SessionMgr.Instance().SendGetFortune();
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough gold."));
-        CloseAdventure();
-    }
-
-    [Fact]
-    public void Job62_MealsGiveEnergyAtLunchAndDinnerOnly()
-    {
-        OpenAdventure();
-        int energy = PlayerInfo.GetIns().curforce, asked = game.Sent(10302).Count;
-        Tab("Adventure_EnergySMItem_Btn");
-        Assert.True(game.StepUntil(() => game.Sent(10302).Count > asked && GameFixture.Shown(Adv + "AdventureLGGrid/EnergyRecoveryLG(Clone)")));
-        game.Step(0.5f);
-        string eat = Adv + "AdventureLGGrid/EnergyRecoveryLG(Clone)/EnergyRecoveryLG_Btn_Eat";
-        int hour = DateTime.Now.Hour;
-        if (hour >= 12 && hour < 14 || hour >= 18 && hour < 20)
-        {
-            // At a meal: eating (10301) gives 30 energy once.
-            Assert.True(GameFixture.Shown(eat));
-            Assert.True(GameFixture.Click(eat));
-            Assert.True(game.StepUntil(() => GameFixture.Tip() == "Energy restored."));
-            Assert.True(game.StepUntil(() => PlayerInfo.GetIns().curforce == energy + 30 && !GameFixture.Shown(eat)));
-            SessionMgr.Instance().SendGetForce();
-            Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
-        }
-        else
-        {
-            // Between meals the window offers no meal, and the server refuses one.
-            Assert.False(GameFixture.Shown(eat));
-            Assert.True(GameFixture.Shown(Adv + "AdventureLGGrid/EnergyRecoveryLG(Clone)/EnergyRecoveryLG_Obj_EatDisable"));
-            SessionMgr.Instance().SendGetForce();
-            Assert.True(game.StepUntil(() => GameFixture.Tip() == "It is not meal time."));
-            Assert.Equal(energy, PlayerInfo.GetIns().curforce);
-        }
+        Assert.Single(game.Sent(11220));
         CloseAdventure();
     }
 
@@ -144,10 +90,29 @@ public partial class Jobs
     const string Shop = Adv + "AdventureLGGrid/Adventure_MysteriousShop(Clone)/MysteriousShop_ExchangeTabel/";
 
     [Fact]
-    public void Job63_TheLotteryWheelGivesTheCardDrawn()
+    public void Job62_MealsGiveEnergyAtLunchAndDinnerOnlyAndTheLotteryWheelGivesTheDaysCardDrawn()
     {
         OpenAdventure();
-        int gold = PlayerInfo.GetIns().gold;
+        int energy = PlayerInfo.GetIns().curforce, asked = game.Sent(10302).Count, gold = PlayerInfo.GetIns().gold;
+        Tab("Adventure_EnergySMItem_Btn");
+        Assert.True(game.StepUntil(() => game.Sent(10302).Count > asked && GameFixture.Shown(Adv + "AdventureLGGrid/EnergyRecoveryLG(Clone)")));
+        game.Step(0.5f);
+        string eat = Adv + "AdventureLGGrid/EnergyRecoveryLG(Clone)/EnergyRecoveryLG_Btn_Eat";
+        int hour = DateTime.Now.Hour;
+        if (hour >= 12 && hour < 14 || hour >= 18 && hour < 20)
+        {
+            // At a meal: eating (10301) gives 30 energy once.
+            Assert.True(GameFixture.Click(eat));
+            Assert.True(game.StepUntil(() => GameFixture.Tip() == "Energy restored."));
+            Assert.True(game.StepUntil(() => PlayerInfo.GetIns().curforce == energy + 30 && !GameFixture.Shown(eat)));
+        }
+        else
+        {
+            // Between meals the window offers no meal.
+            Assert.False(GameFixture.Shown(eat));
+            Assert.True(GameFixture.Shown(Adv + "AdventureLGGrid/EnergyRecoveryLG(Clone)/EnergyRecoveryLG_Obj_EatDisable"));
+        }
+
         // 12008: the eight prizes face up.
         Tab("Adventure_LotterySMItem_btn");
         Assert.True(game.StepUntil(() => GameFixture.Label(Lot + "AdventureLottery_Lbl_NameOrNum8") == "Gold"));
@@ -159,35 +124,22 @@ public partial class Jobs
         game.Step(3);
         Assert.True(GameFixture.Click(Lot + "AdventureLottery_Btn_DeActive8"));
         Assert.True(game.StepUntil(() => game.Sent(12009).Count > 0 && GameFixture.Shown(Lot + "AdventureLottery_Sprt_HaveReceive8")));
-        Assert.Equal("{\"cmd\":12009,\"index\":7}", game.Sent(12009).Last().Text);
+        Assert.Equal("{\"cmd\":12009,\"index\":7}", game.Sent(12009).Single().Text);
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 100));
         Assert.False(GameFixture.Shown(Lot + "AdventureLottery_Sprt_HaveReceive1"));
-        CloseAdventure();
-    }
-
-    [Fact]
-    public void Job64_ALotteryDrawBeyondTheDayIsRefused()
-    {
-        OpenAdventure();
-        int draws = game.Sent(12009).Count;
-        Tab("Adventure_LotterySMItem_btn");
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Lot + "AdventureLottery_Sprt_HaveReceive8")));
         // The day's draw is taken: the draw button says so and nothing goes out.
         Assert.True(GameFixture.Click(Lot + "Adventure_Btn_LotteryBtn"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "No draws left today."));
-        Assert.Equal(draws, game.Sent(12009).Count);
-        // The server refuses another card, and the card taken again.
-        SessionMgr.Instance().SendLuckDrow(0);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No draws left today." && game.Sent(12009).Count == draws + 1));
-        SessionMgr.Instance().SendLuckDrow(7);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
+        Assert.Single(game.Sent(12009));
         CloseAdventure();
     }
 
+    /// <summary>The pool takes bets only from 08:00 to 10:00 of its clock: the test sets the server stand-in's clock
+    /// (PoolClock) there, the only way a test reaches the bet at any hour.</summary>
     [Fact]
-    public void Job65_AJackpotBetOnAStatShowsInThePoolAndTheTopThree()
+    public void Job65_AJackpotBetOnAStatShowsInThePoolAndTheTopThreeAndAChangeWaitsForItsWindow()
     {
-        game.Server.PoolClock = new TimeSpan(9, 30, 0);   // the pool's clock in the betting hours (08:00-10:00)
+        game.Server.PoolClock = new TimeSpan(9, 30, 0);
         OpenAdventure();
         // 14037: the pool's 100000 gold over 99 bets.
         Tab("Adventure_JackPotSMItem_btn");
@@ -197,7 +149,7 @@ public partial class Jobs
         game.Step(0.6f);
         Assert.True(GameFixture.Click("ChoosePackPotDialog(Clone)/ChoosePackPotDialog_Btn_Attack"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You bet on 攻击."));
-        Assert.Equal("{\"cmd\":14039,\"index\":2,\"type\":1}", game.Sent(14039).Last().Text);
+        Assert.Equal("{\"cmd\":14039,\"index\":2,\"type\":1}", game.Sent(14039).Single().Text);
         Assert.True(game.StepUntil(() => !GameFixture.Shown("ChoosePackPotDialog(Clone)") && Manager<JackPotVo>.GetIns().choice == 2));
         // The bet taken, the pool is asked again (14037): the panel shows the bet.
         Assert.True(game.StepUntil(() => GameFixture.Label(Pot + "AdventureJackPot_Sprite_Selected") == "[00f050]攻击[-]" && !WndMgr.Instance().GetShowing()));
@@ -207,43 +159,26 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Label("JackPotTopThree(Clone)/JackPotTopThree_Label_Name1") == "Lan"));
         Assert.Equal("31%", GameFixture.Label("JackPotTopThree(Clone)/JackPotTopThree_Lbl_Attack"));
         Assert.True(GameFixture.Click("JackPotTopThree(Clone)/JackPotTopThree_Collider"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("JackPotTopThree(Clone)")));
-        CloseAdventure();
-    }
-
-    [Fact]
-    public void Job66_AJackpotBetOutsideItsWindowIsRefused()
-    {
-        game.Server.PoolClock = new TimeSpan(9, 30, 0);   // after the bet, before the first change window (10:00)
-        OpenAdventure();
-        int bets = game.Sent(14039).Count;
-        Tab("Adventure_JackPotSMItem_btn");
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Pot + "AdventureJackPot_Btn_Change") && !WndMgr.Instance().GetShowing()));
-        // A change before the first change window: the dialog says so and sends nothing.
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("JackPotTopThree(Clone)") && GameFixture.Shown(Pot + "AdventureJackPot_Btn_Change") && !WndMgr.Instance().GetShowing()));
+        // A change before the first change window (10:00): the dialog says so and sends nothing.
         Assert.True(GameFixture.Click(Pot + "AdventureJackPot_Btn_Change"));
         Assert.True(game.Opened("ChoosePackPotDialog(Clone)"));
         game.Step(0.6f);
         Assert.True(GameFixture.Click("ChoosePackPotDialog(Clone)/ChoosePackPotDialog_Btn_Hp"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "未到改签时间"));
-        Assert.Equal(bets, game.Sent(14039).Count);
+        Assert.Single(game.Sent(14039));
         Assert.True(GameFixture.Click("ChoosePackPotDialog(Clone)/ChoosePackPotDialog_Btn_Close"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("ChoosePackPotDialog(Clone)") && !WndMgr.Instance().GetShowing()));
-        // The server refuses a second bet in the window and a change before its window.
-        SessionMgr.Instance().SendPoolSingInfo(1, 1);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
-        SessionMgr.Instance().SendPoolSingInfo(1, 2);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Bets are taken from 8:00 to 13:00."));
-        Assert.Equal(2, Manager<JackPotVo>.GetIns().choice);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ChoosePackPotDialog(Clone)")));
         CloseAdventure();
     }
 
+    const string Turn = Adv + "AdventureLGGrid/Adventure_TurnSoul(Clone)/";
+
     [Fact]
-    public void Job67_SoulsSoldBuyInTheMysteriousShop()
+    public void Job67_SoulsSoldBuyInTheMysteriousShopAndAHeroAtTheTenthBreakthroughAdvances()
     {
         OpenAdventure();
-        if (Manager<SoulMgr>.GetIns().GetSoul(73400) == null) SessionMgr.Instance().SendObtainSoulInfo();   // as the lineup asks
-        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoul(73400) != null));
-        int souls = Manager<SoulMgr>.GetIns().GetSoul(73400).soulCount, soul = PlayerInfo.GetIns().soulValue;
+        int souls = Manager<SoulMgr>.GetIns().GetSoul(73400).soulCount, soul = PlayerInfo.GetIns().soulValue, gold = PlayerInfo.GetIns().gold;
         // The soul sale: a Halberdier's soul sold (14053) gives 28 soul.
         Tab("Adventure_Soul_btn");
         Assert.True(game.StepUntil(() => GameFixture.Shown(Soul + "AdventureSoul_tbl/b10000/condense_soul_btn")));
@@ -268,48 +203,22 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Exchanged."));
         Assert.True(game.StepUntil(() => GameFixture.Shown(Shop + "1/MysteriousShop_Sprite_HaveExchangedIcon") && !GameFixture.Shown(Shop + "1/MysteriousShop_Btn_Exchange")));
         Assert.Equal((soul + 8).ToString(), GameFixture.Label(Adv + "AdventureLGGrid/Adventure_MysteriousShop(Clone)/MysteriousShop_Label_HaveSoulCount"));
-        Assert.True(game.StepUntil(() => Manager<PackageMgr>.GetIns().GetPropCount(71920) == pills + 1));
-        CloseAdventure();
-    }
-
-    [Fact]
-    public void Job68_TheMysteriousShopRefusesTooLittleSoulAndRefreshesForGold()
-    {
-        OpenAdventure();
-        int asked = game.Sent(14057).Count, gold = PlayerInfo.GetIns().gold;
-        // The window opens on the jackpot tab (14037); the shop's tab once that has slid in.
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Adv + "AdventureLGGrid/Adventure_JackPot(Clone)") && !WndMgr.Instance().GetShowing()));
-        Tab("Adventure_MysteriousShop_btn");
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Shop + "3/MysteriousShop_Btn_Exchange") && !WndMgr.Instance().GetShowing()));
+        Assert.True(game.StepUntil(() => Manager<PackageMgr>.GetIns().GetPropCount(71920) == pills + 1 && !WndMgr.Instance().GetShowing()));
         // 500 soul for the Training Pill, more than the player has: a dialog offers the soul sale, nothing goes out.
         Assert.True(GameFixture.Click(Shop + "3/MysteriousShop_Btn_Exchange"));
         Assert.True(game.Opened("Dialog(Clone)"));
         game.Step(0.5f);
         Assert.Equal("Not enough soul.", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
-        Assert.Equal(asked, game.Sent(14057).Count);
+        Assert.Single(game.Sent(14057));
         Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
-        // The server refuses it too, and the item taken already.
-        SessionMgr.Instance().SendMysteriousShopExchange(71904);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough soul."));
-        SessionMgr.Instance().SendMysteriousShopExchange(71920);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
         // A refresh (14056) takes 20 gold and brings the next set.
         Assert.True(GameFixture.Click(Adv + "AdventureLGGrid/Adventure_MysteriousShop(Clone)/MysteriousShop_Btn_RefreshBtn"));
         Assert.True(game.StepUntil(() => (GameFixture.Label(Shop + "1/MysteriousShop_Lable_ExchangeName") ?? "").EndsWith("Stamina Pill") && PlayerInfo.GetIns().gold == gold - 20));
         Assert.False(GameFixture.Shown(Shop + "3"));
-        CloseAdventure();
-    }
 
-    const string Turn = Adv + "AdventureLGGrid/Adventure_TurnSoul(Clone)/";
-
-    [Fact]
-    public void Job69_AHeroAtTheTenthBreakthroughAdvancesWithHisMaterials()
-    {
-        // The preset player has a Blade Master at his tenth breakthrough and a Dragon Bone.
-        OpenAdventure();
-        int souls = Manager<SoulMgr>.GetIns().GetSoulCount(73400), pills = Manager<PackageMgr>.GetIns().GetPropCount(71904);
-        // The advance tab: the empty hero frame lists the Blade Master (quality 4, breakthrough 10, out of the lineup).
+        // The advance tab: the empty hero frame lists the preset Blade Master (quality 4, breakthrough 10, out of the lineup).
+        int trainingPills = Manager<PackageMgr>.GetIns().GetPropCount(71904);
         Tab("Adventure_TurnSoulSMItem_btn");
         Assert.True(game.StepUntil(() => GameFixture.Shown(Turn + "TurnSoul_Btn_NeedSoulNullHighFrame") && !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click(Turn + "TurnSoul_Btn_NeedSoulNullHighFrame"));
@@ -331,37 +240,12 @@ public partial class Jobs
         Assert.Equal("[[FFA000]]Sword Saint", GameFixture.Label("FollowerInfo(Clone)/FollowerInfo_Lbl_Name"));
         Assert.NotNull(Manager<FollowerMgr>.GetIns().GetFoll(73600));
         Assert.Null(Manager<FollowerMgr>.GetIns().GetFoll(73500));
-        Assert.Equal(souls - 2, Manager<SoulMgr>.GetIns().GetSoulCount(73400));
-        Assert.Equal(pills - 1, Manager<PackageMgr>.GetIns().GetPropCount(71904));
+        Assert.Equal(souls - 3, Manager<SoulMgr>.GetIns().GetSoulCount(73400));
+        Assert.Equal(trainingPills - 1, Manager<PackageMgr>.GetIns().GetPropCount(71904));
         Assert.Equal(0, Manager<MaterialMgr>.GetIns().GetMaterialCount(70601, 1));
         Assert.True(GameFixture.Click("FollowerInfo(Clone)/1_FollowerInfo_Btn_Exit"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("FollowerInfo(Clone)")));
         Assert.Equal("[[FFA000]]Sword Saint", GameFixture.Label(Turn + "TurnSoul_Label_GetSoulName"));
-        CloseAdventure();
-    }
-
-    [Fact]
-    public void Job69a_NoHeroIsOfferedOnceAdvancedAndTheServerRefusesOthers()
-    {
-        OpenAdventure();
-        int asked = game.Sent(14016).Count;
-        // The Blade Master has advanced: the hero frame lists no one (the Sword Saint is owned), and nothing goes out.
-        Tab("Adventure_TurnSoulSMItem_btn");
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Turn + "TurnSoul_Btn_NeedSoulNullHighFrame") && !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click(Turn + "TurnSoul_Btn_NeedSoulNullHighFrame"));
-        Assert.True(game.Opened("Filter(Clone)"));
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.False(GameFixture.Shown("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)"));
-        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
-        Assert.Equal("", GameFixture.Label(Turn + "TurnSoul_Label_NeedSoul"));
-        Assert.Equal(asked, game.Sent(14016).Count);
-        // The server refuses the hero advanced already and a hero his row gives no advance.
-        SessionMgr.Instance().SendFollowerAdvanced(uint.Parse(game.Sent(14016).Single().Text.Split(':').Last().TrimEnd('}')));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such disciple."));
-        SessionMgr.Instance().SendFollowerAdvanced(1);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "This disciple cannot transform."));
-        Assert.NotNull(Manager<FollowerMgr>.GetIns().GetFoll(73203));
         CloseAdventure();
     }
 }

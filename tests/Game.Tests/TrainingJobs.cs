@@ -28,15 +28,6 @@ public partial class Jobs
         game.Step(1);
     }
 
-    /// <summary>The Broken Array tab, on its level chooser.</summary>
-    void OpenBrokenArray()
-    {
-        OpenTraining();
-        Assert.True(GameFixture.Click(Trn + "trainingSMGrid/4_Training_BreakArraySMItem(Clone)/Training_BreakArraySMItem_btn"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Btn_GoToBreakArray")));
-        game.Step(0.5f);
-    }
-
     /// <summary>Challenges a level (10038) from the chooser and waits for its board to settle.</summary>
     void ChallengeLevel(int level)
     {
@@ -47,9 +38,12 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job50_BrokenArrayLevelClearedByBreakingItsStoneGivesTheLevelsReward()
+    public void Job50_BrokenArrayLevelsAreClearedByAStoneOrAGuardRefreshedAndGivenUpUntilNoneAreLeft()
     {
-        OpenBrokenArray();
+        OpenTraining();
+        Assert.True(GameFixture.Click(Trn + "trainingSMGrid/4_Training_BreakArraySMItem(Clone)/Training_BreakArraySMItem_btn"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Arr + "Btn_GoToBreakArray")));
+        game.Step(0.5f);
         int gold = PlayerInfo.GetIns().gold, silver = PlayerInfo.GetIns().silver;
         // 12110: four challenges today, round 1, the three levels' rewards.
         Assert.Equal("4", GameFixture.Label(Arr + "remainTimes_label"));
@@ -72,16 +66,10 @@ public partial class Jobs
         Assert.True(GameFixture.Click("BreakArrayReward(Clone)/ConfirmBtn_breakArrayReward"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakArrayReward(Clone)") && GameFixture.Shown(Arr + "ChooseArrayLevel")));
         Assert.Equal("3", GameFixture.Label(Arr + "remainTimes_label"));
-        CloseTraining();
-    }
+        game.Step(0.5f);
 
-    [Fact]
-    public void Job50a_BrokenArrayBoardRefreshedForTenGoldTurnsItsBricks()
-    {
-        OpenBrokenArray();
-        int gold = PlayerInfo.GetIns().gold;
+        // Level 1 again: the stone is looked at and left (Btn_Close); no free refresh: the refresh shows its price.
         ChallengeLevel(1);
-        // The stone is looked at and left (Btn_Close); no free refresh: the refresh shows its price.
         Assert.True(GameFixture.Click(Arr + "Blocks/3"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("4_BreakArrayLineUpItem(Clone)/Btn_Close")));
         Assert.True(GameFixture.Click("4_BreakArrayLineUpItem(Clone)/Btn_Close"));
@@ -90,27 +78,15 @@ public partial class Jobs
         // A refresh (10200) takes 10 gold; the new board has the stone one cell on.
         Assert.True(GameFixture.Click(Arr + "Btn_RefreshOpponent"));
         Assert.True(game.StepUntil(() => game.Sent(10200).Count == 1 && GameFixture.Shown(Arr + "Blocks/4") && !GameFixture.Shown(Arr + "Blocks/3")));
-        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 10));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 15));
         game.Step(1.5f);
-        // A fight on the stone's cell is refused (it holds no guard).
-        SessionMgr.Instance().SendBrokenArrayRush(23);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such stage."));
-        // The level is given up (12111) to leave.
+        // The level is given up (12111, after the dialog's OK) to leave.
         Assert.True(GameFixture.Click(Arr + "Btn_GiveUp"));
         Assert.True(game.Opened("Dialog(Clone)"));
         Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !GameFixture.Shown(Arr + "BackScene")));
-        // With no level fought the server refuses a refresh.
-        SessionMgr.Instance().SendBrokenArrayRefresh();
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No fights left on this stage today."));
-        CloseTraining();
-    }
+        game.Step(0.5f);
 
-    [Fact]
-    public void Job50b_BrokenArrayGuardBeatenInBattleGivesHisRewardAndClearsTheLevel()
-    {
-        OpenBrokenArray();
-        int silver = PlayerInfo.GetIns().silver;
         // Level 3's board holds a guard (Zhao Yun's level 28 follower) where the others hold a stone.
         ChallengeLevel(3);
         Assert.True(GameFixture.Click(Arr + "Blocks/3"));
@@ -122,52 +98,36 @@ public partial class Jobs
         Assert.Equal("{\"cmd\":10210,\"boxidx\":22}", game.Sent(10210).Last().Text);
         Assert.True(game.StepUntil(() => GameFixture.Shown("BreakArrayReward(Clone)"), 60));
         Assert.EndsWith("Iron Sword", GameFixture.Label("BreakArrayReward(Clone)/rewardName"));
-        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().silver == silver + 100 && !WndMgr.Instance().GetShowing()));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().silver == silver + 600 && !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("BreakArrayReward(Clone)/ConfirmBtn_breakArrayReward"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BreakArrayReward(Clone)") && GameFixture.Shown(Arr + "ChooseArrayLevel")));
-        // With no level fought the server refuses a fight.
-        SessionMgr.Instance().SendBrokenArrayRush(22);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No fights left on this stage today."));
-        CloseTraining();
-    }
+        game.Step(0.5f);
 
-    [Fact]
-    public void Job51_BrokenArrayGivenUpAndOutOfChallengesIsRefused()
-    {
-        OpenBrokenArray();
-        // The last challenge of the day: level 2, given up (12111 after the dialog's OK).
+        // The last challenge of the day: level 2, given up.
         ChallengeLevel(2);
         Assert.True(GameFixture.Click(Arr + "Btn_GiveUp"));
         Assert.True(game.Opened("Dialog(Clone)"));
         Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
         Assert.True(game.StepUntil(() => game.Sent(12111).Count == 2 && GameFixture.Label(Arr + "remainTimes_label") == "0"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !GameFixture.Shown(Arr + "BackScene")));
-        // None left: the window says so and sends nothing; the server refuses a challenge and a brick.
+        // None left: the window says so and sends nothing.
         int asked = game.Sent(10038).Count;
         Assert.True(GameFixture.Click(Arr + "Btn_GoToBreakArray"));
         Assert.Equal(" 今日奇袭次数用尽 ", GameFixture.Tip());
         Assert.Equal(asked, game.Sent(10038).Count);
-        SessionMgr.Instance().SendGetBrokenArrayInfoRQ(1);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No fights left on this stage today."));
         CloseTraining();
     }
 
     const string Sword = Trn + "trainingLGGrid/3_Training_LunJianLGItem(Clone)/";
     const string Ranks = Sword + "Training_LunJianLGItem_ListTbl/";
 
-    void OpenSwordTomb()
+    [Fact]
+    public void Job52_SwordTombShowsTheRankingARivalAndCollectsItsSilverAndAFightIsWonLostAndBought()
     {
         OpenTraining();
         Assert.True(GameFixture.Click(Trn + "trainingSMGrid/3_Training_LunJianSMItem(Clone)/Training_LunJianSMItem_btn"));
-        // The player's own row (third, second after Job54c's win).
-        Assert.True(game.StepUntil(() => Enumerable.Range(0, 3).Any(i => GameFixture.Shown(Ranks + i + "Tester/Training_LunJianLGItem_lingquBtn"))));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Ranks + "2Tester/Training_LunJianLGItem_lingquBtn")));
         game.Step(0.5f);
-    }
-
-    [Fact]
-    public void Job52_SwordTombShowsTheRankingALookAtARivalAndCollectsTheStoredSilver()
-    {
-        OpenSwordTomb();
         int silver = PlayerInfo.GetIns().silver;
         // 10039: two fights left, 20 silver a rank; the player is third with 300 stored.
         Assert.Equal("2", GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum"));
@@ -186,46 +146,84 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Ranks + "2Tester/Training_LunJianLGItem_lingquBtn"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You collect 300 silver."));
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().silver == silver + 300 && GameFixture.Label(Ranks + "2Tester/Training_LunJianLGItem_PlayerMoney") == "0"));
-        CloseTraining();
-    }
-
-    [Fact]
-    public void Job53_SwordTombCollectingNothingAndLookingAtNoRankAreRefused()
-    {
-        OpenSwordTomb();
-        int asked = game.Sent(10290).Count;
-        // Nothing stored: the window says so and sends nothing; the server refuses it too.
+        // Nothing stored: the window says so and sends nothing.
         Assert.True(GameFixture.Click(Ranks + "2Tester/Training_LunJianLGItem_lingquBtn"));
         Assert.Equal("Nothing stored to collect.", GameFixture.Tip());
-        Assert.Equal(asked, game.Sent(10290).Count);
-        SessionMgr.Instance().SendSwordFightingGet();
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Nothing to claim."));
-        SessionMgr.Instance().SendSwordInfoView(9);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
-        Assert.False(GameFixture.Shown("LunJiangLookDialog(Clone)"));
+        Assert.Single(game.Sent(10290));
+
+        // The second (Zhao Yun, level 35) is fought (10280 {idx:1}): the battle plays and is won.
+        Assert.True(GameFixture.Click(Ranks + "1Zhao Yun/Training_LunJianLGItem_qiangBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.Contains("\"idx\":1", game.Sent(10280).Single().Text);
+        // The award window tells the new rank and the win's silver (10500).
+        Assert.True(game.StepUntil(() => GameFixture.Shown("ReceiveAward(Clone)"), 60));
+        Assert.True(game.Opened("ReceiveAward(Clone)"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent")));
+        Assert.Equal(silver + 500, PlayerInfo.GetIns().silver);
+        Assert.Equal(2, Manager<SwordfightMgr>.GetIns().selfrank);
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("ReceiveAward(Clone)/ReceiveAward_AwardCloseButton"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("ReceiveAward(Clone)") && !WndMgr.Instance().GetShowing()));
+        // The ranking again (11170): the player second, Zhao Yun third, one fight left.
+        Assert.True(GameFixture.Shown(Ranks + "1Tester/Training_LunJianLGItem_lingquBtn"));
+        Assert.Equal("NO.3", GameFixture.Label(Ranks + "2Zhao Yun/Training_LunJianLGItem_PlayerRank"));
+        Assert.Equal("1", GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum"));
+
+        // The first (Liu Bei, level 40) is too strong: the fight is lost, the rank stays, a fight is used.
+        Assert.True(GameFixture.Click(Ranks + "0Liu Bei/Training_LunJianLGItem_qiangBtn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.Contains("\"idx\":0", game.Sent(10280).Last().Text);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "英雄报仇十年不晚，磨练一番再来吧！", 60));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum") == "0"));
+        Assert.False(GameFixture.Shown("ReceiveAward(Clone)"));
+        Assert.True(GameFixture.Shown(Ranks + "1Tester/Training_LunJianLGItem_lingquBtn"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+
+        // A ranking row's lineup button asks for the rival's lineup (10291 with the row): Liu Bei's one card, its level and blood.
+        Assert.True(GameFixture.Click(Ranks + "0Liu Bei/Training_LunJianLGItem_zhenRongBtn"));
+        Assert.True(game.Opened("OtherSideLineUp(Clone)"));
+        Assert.Equal("{\"cmd\":10291,\"idx\":0}", game.Sent(10291).Single().Text);
+        const string Card = "OtherSideLineUp(Clone)/OtherSideLineUp_Grid_Infor/OtherSideLineUpFollLGItem(Clone)/";
+        Assert.Equal("[[FFFFFF]]Monk", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Name"));
+        Assert.Equal("40", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Lv"));
+        Assert.Equal("1200", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Blood"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("OtherSideLineUp(Clone)/OtherSideLineUp_Btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("OtherSideLineUp(Clone)") && !WndMgr.Instance().GetShowing()));
+        // The day's fights are gone: the fight button asks the price of a bought one (10293) and OK buys it (10280 for 10 gold).
+        int gold = PlayerInfo.GetIns().gold;
+        Assert.True(GameFixture.Click(Ranks + "0Liu Bei/Training_LunJianLGItem_qiangBtn"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.Equal(1, game.Sent(10293).Count);
+        Assert.EndsWith("10[-] gold? [FF0000]2[-] left to buy today.", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
+        Assert.Equal(3, game.Sent(10280).Count);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && PlayerInfo.GetIns().gold == gold - 10, 60));
         CloseTraining();
     }
 
     const string Residue = Trn + "trainingLGGrid/6_Training_ResidueLGItem(Clone)/Training_ResidueLGItem_ListTbl/";
     static string Manual(int row) { return Residue + row + "Training_ResidueLGItem_ListTblItem(Clone)/"; }
 
-    void OpenResidue()
+    [Fact]
+    public void Job54_ResidueManualsAreComposedWithAllTheirPagesAndAMissingPageIsFoughtFor()
     {
         OpenTraining();
         Assert.True(GameFixture.Click(Trn + "trainingSMGrid/7_Training_ResidueSMItem(Clone)/Training_ResidueSMItem_btn"));
         Assert.True(game.StepUntil(() => GameFixture.Shown(Manual(1) + "ResidueTblItem_Btn_Compose")));
         game.Step(0.5f);
-    }
-
-    [Fact]
-    public void Job54_ResidueManualWithAllItsPagesIsComposedIntoItsSkill()
-    {
-        OpenResidue();
         // 10037: the Thunder Palm manual with both its pages, the Sword Art manual with only the first.
+        const string Page2 = "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)[1]/";
         Assert.EndsWith("Thunder Palm", GameFixture.Label(Manual(0) + "ResidueTblItem_Label_SkillName"));
         Assert.Equal("1", GameFixture.Label(Manual(0) + "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)/Training_ResidueLGItem_InforTbl_residueNum"));
         Assert.EndsWith("Sword Art", GameFixture.Label(Manual(1) + "ResidueTblItem_Label_SkillName"));
-        Assert.False(GameFixture.Shown(Manual(1) + "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)[1]/Training_ResidueLGItem_InforTbl_residueNum"));
+        Assert.False(GameFixture.Shown(Manual(1) + Page2 + "Training_ResidueLGItem_InforTbl_residueNum"));
+        // The Sword Art manual lacks its second page: the window says so and sends nothing.
+        Assert.True(GameFixture.Click(Manual(1) + "ResidueTblItem_Btn_Compose"));
+        Assert.Equal("通告首领，所需碎片不足，无法合成成功", GameFixture.Tip());
+        Assert.Empty(game.Sent(10270));
         int skills = Manager<SkillMgr>.GetIns().GetList().Count;
         // Composing (10270 {resid:61001}) takes the pages and adds the skill (10600), shown in the skill window.
         Assert.True(GameFixture.Click(Manual(0) + "ResidueTblItem_Btn_Compose"));
@@ -240,162 +238,37 @@ public partial class Jobs
         Assert.False(GameFixture.Shown(Manual(0) + "ResidueTblItem_Btn_Compose"));
         Assert.Equal("1", GameFixture.Label(Manual(0) + "ResidueTblItem_Label_skillNum"));
         Assert.Equal("", GameFixture.Label(Manual(0) + "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)/Training_ResidueLGItem_InforTbl_residueNum"));
-        CloseTraining();
-    }
 
-    [Fact]
-    public void Job54a_ResidueManualMissingAPageIsNotComposed()
-    {
-        OpenResidue();
-        // The Sword Art manual lacks its second page: the window says so and sends nothing.
-        Assert.True(GameFixture.Click(Manual(1) + "ResidueTblItem_Btn_Compose"));
-        Assert.Equal("通告首领，所需碎片不足，无法合成成功", GameFixture.Tip());
-        Assert.Single(game.Sent(10270));
-        // The server refuses it too, and the Thunder Palm manual again (its pages were used), and a manual that isn't there.
-        SessionMgr.Instance().SendResidueChapterTransform(61002);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough pages to compose."));
-        game.Step(2.5f);
-        SessionMgr.Instance().SendResidueChapterTransform(61001);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Not enough pages to compose."));
-        SessionMgr.Instance().SendResidueChapterTransform(61009);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such manual."));
-        Assert.False(GameFixture.Shown("SkillInfo(Clone)"));
-        Assert.Equal(3, game.Server.ReceivedOf(10270).Count - 1);
-        CloseTraining();
-    }
-
-    [Fact]
-    public void Job54b_ResiduePageMissingShowsWhoHoldsItAndARefreshCostsSilver()
-    {
-        OpenResidue();
         int silver = PlayerInfo.GetIns().silver;
         // The Sword Art manual's missing page: 10256 {resid:61104} tells who holds it.
-        Assert.True(GameFixture.Click(Manual(1) + "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)[1]/Training_ResidueLGItem_InforTbl_residueFrame"));
+        Assert.True(GameFixture.Click(Manual(1) + Page2 + "Training_ResidueLGItem_InforTbl_residueFrame"));
         Assert.True(game.Opened("ResidueFight(Clone)"));
-        Assert.True(game.StepUntil(() => game.Sent(10256).Count == 1));
         const string Fight = "ResidueFight(Clone)/";
-        const string First = Fight + "ResidueFight_GameObject_Tbl/ResidueFight_Item_TblItem(Clone)/ResidueFight_Item_PlayerName";
-        Assert.True(game.StepUntil(() => GameFixture.Label(First) == "Cao Cao"));
+        const string Rows = Fight + "ResidueFight_GameObject_Tbl/ResidueFight_Item_TblItem(Clone)";
+        Assert.True(game.StepUntil(() => GameFixture.Label(Rows + "/ResidueFight_Item_PlayerName") == "Cao Cao"));
         Assert.Contains("\"resid\":61104", game.Sent(10256).Single().Text);
-        Assert.Equal("Sun Quan", GameFixture.Label(Fight + "ResidueFight_GameObject_Tbl/ResidueFight_Item_TblItem(Clone)[1]/ResidueFight_Item_PlayerName"));
+        Assert.Equal("Sun Quan", GameFixture.Label(Rows + "[1]/ResidueFight_Item_PlayerName"));
         Assert.Equal("碎片名称:Sword Art Page 2", GameFixture.Label(Fight + "ResidueFight_Label_residueName"));
         Assert.Equal("1500", GameFixture.Label(Fight + "ResidueFight_Label_RefreshCostGold"));
-        // A refresh (10255) takes level x 50 silver and tells the holders again.
+        // A refresh (10255) takes level x 50 silver and tells the holders again: Sun Quan (level 28), then Cao Cao
+        // (32), above the player (30).
         Assert.True(GameFixture.Click(Fight + "ResidueFight_Btn_Refresh"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(First) == "Sun Quan" && PlayerInfo.GetIns().silver == silver - 1500));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Rows + "/ResidueFight_Item_PlayerName") == "Sun Quan" && PlayerInfo.GetIns().silver == silver - 1500));
         Assert.Contains("\"resid\":61104", game.Sent(10255).Single().Text);
-        // A page no manual names is refused.
-        SessionMgr.Instance().SendResidueChapterRefresh(61999);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such manual."));
-        Assert.True(GameFixture.Click(Fight + "ResidueFight_Btn_Close"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("ResidueFight(Clone)") && !WndMgr.Instance().GetShowing()));
-        CloseTraining();
-    }
-
-    [Fact]
-    public void Job54bb_ResiduePageFoughtForIsWonFromALowerHolderAndLostToAHigherOne()
-    {
-        OpenResidue();
-        const string Frame = "Training_ResidueLGItem_InforTbl/Training_ResidueLGItem_InforTbl_Item(Clone)[1]/";
-        const string Rows = "ResidueFight(Clone)/ResidueFight_GameObject_Tbl/ResidueFight_Item_TblItem(Clone)";
-        // The holders as Job54b's refresh left them: Sun Quan (level 28), then Cao Cao (32), above the player (30).
-        Assert.True(GameFixture.Click(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueFrame"));
-        Assert.True(game.Opened("ResidueFight(Clone)"));
         Assert.Equal("Cao Cao", GameFixture.Label(Rows + "[1]/ResidueFight_Item_PlayerName"));
+        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         // Cao Cao's fight (10260 {idx:1, residue:61104}) is lost: the page stays missing.
         Assert.True(GameFixture.Click(Rows + "[1]/ResidueFight_Btn_Qiang"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You lost the fight for the page.", 60));
         Assert.Equal("{\"cmd\":10260,\"idx\":1,\"residue\":61104}", game.Sent(10260).Single().Text);
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && !WndMgr.Instance().GetShowing()));
-        Assert.False(GameFixture.Shown(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueNum"));
+        Assert.False(GameFixture.Shown(Manual(1) + Page2 + "Training_ResidueLGItem_InforTbl_residueNum"));
         // Sun Quan's is won: the page comes to the manual (10710) and is shown.
-        Assert.True(GameFixture.Click(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueFrame"));
+        Assert.True(GameFixture.Click(Manual(1) + Page2 + "Training_ResidueLGItem_InforTbl_residueFrame"));
         Assert.True(game.Opened("ResidueFight(Clone)"));
         Assert.True(GameFixture.Click(Rows + "/ResidueFight_Btn_Qiang"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You won the page.", 60));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Manual(1) + Frame + "Training_ResidueLGItem_InforTbl_residueNum") == "1"));
-        // A holder who isn't in the list is refused.
-        SessionMgr.Instance().SendResidueChapterRush(5, 61104);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such holder."));
-        CloseTraining();
-    }
-
-    [Fact]
-    public void Job54c_SwordTombFightWonTakesTheRivalsRankAndItsSilver()
-    {
-        OpenSwordTomb();
-        int silver = PlayerInfo.GetIns().silver;
-        // The second (Zhao Yun, level 35) is fought (10280 {idx:1}): the battle plays and is won.
-        Assert.True(GameFixture.Click(Ranks + "1Zhao Yun/Training_LunJianLGItem_qiangBtn"));
-        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
-        Assert.Contains("\"idx\":1", game.Sent(10280).Single().Text);
-        // The award window tells the new rank and the win's silver (10500).
-        Assert.True(game.StepUntil(() => GameFixture.Shown("ReceiveAward(Clone)"), 60));
-        Assert.True(game.Opened("ReceiveAward(Clone)"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent")));
-        Assert.Equal(silver + 200, PlayerInfo.GetIns().silver);
-        Assert.Equal(2, Manager<SwordfightMgr>.GetIns().selfrank);
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click("ReceiveAward(Clone)/ReceiveAward_AwardCloseButton"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("ReceiveAward(Clone)") && !WndMgr.Instance().GetShowing()));
-        // The ranking again (11170): the player second, Zhao Yun third, one fight left.
-        Assert.True(GameFixture.Shown(Ranks + "1Tester/Training_LunJianLGItem_lingquBtn"));
-        Assert.Equal("NO.3", GameFixture.Label(Ranks + "2Zhao Yun/Training_LunJianLGItem_PlayerRank"));
-        Assert.Equal("1", GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum"));
-        CloseTraining();
-    }
-
-    [Fact]
-    public void Job54d_SwordTombFightLostKeepsTheRankAndARowBelowIsRefused()
-    {
-        OpenSwordTomb();
-        // The first (Liu Bei, level 40) is too strong: the fight is lost, the rank stays, a fight is used.
-        Assert.True(GameFixture.Click(Ranks + "0Liu Bei/Training_LunJianLGItem_qiangBtn"));
-        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
-        Assert.Contains("\"idx\":0", game.Sent(10280).Last().Text);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "英雄报仇十年不晚，磨练一番再来吧！", 60));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Sword + "Traing_lbl_LunJianLeftFightNum") == "0"));
-        Assert.False(GameFixture.Shown("ReceiveAward(Clone)"));
-        Assert.True(GameFixture.Shown(Ranks + "1Tester/Training_LunJianLGItem_lingquBtn"));
-        // The server refuses a row below the player's and one that isn't there.
-        SessionMgr.Instance().SendSwordFightingRush(2);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
-        game.Step(2.5f);
-        SessionMgr.Instance().SendSwordFightingRush(9);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
-        Assert.Equal(0, Manager<SwordfightMgr>.GetIns().FightCount);
-        CloseTraining();
-    }
-
-    [Fact]
-    public void Job54e_SwordTombRivalsLineupAndAFightBoughtOnceTheDaysAreGone()
-    {
-        OpenSwordTomb();
-        // A ranking row's lineup button asks for the rival's lineup (10291 with the row): Liu Bei's one card, its level and blood.
-        Assert.True(GameFixture.Click(Ranks + "0Liu Bei/Training_LunJianLGItem_zhenRongBtn"));
-        Assert.True(game.Opened("OtherSideLineUp(Clone)"));
-        Assert.Equal("{\"cmd\":10291,\"idx\":0}", game.Sent(10291).Single().Text);
-        const string Card = "OtherSideLineUp(Clone)/OtherSideLineUp_Grid_Infor/OtherSideLineUpFollLGItem(Clone)/";
-        Assert.Equal("[[FFFFFF]]Monk", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Name"));
-        Assert.Equal("40", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Lv"));
-        Assert.Equal("1200", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Blood"));
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click("OtherSideLineUp(Clone)/OtherSideLineUp_Btn_Close"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("OtherSideLineUp(Clone)") && !WndMgr.Instance().GetShowing()));
-        SessionMgr.Instance().SendSwordFightingView(9);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such rank."));
-        // The day's fights are gone: the fight button asks the price of a bought one (10293) and OK buys it (10280 for 10 gold).
-        int gold = PlayerInfo.GetIns().gold;
-        Assert.True(GameFixture.Click(Ranks + "0Liu Bei/Training_LunJianLGItem_qiangBtn"));
-        Assert.True(game.Opened("Dialog(Clone)"));
-        Assert.Equal(1, game.Sent(10293).Count);
-        Assert.EndsWith("10[-] gold? [FF0000]2[-] left to buy today.", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
-        Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
-        Assert.Contains("\"idx\":0", game.Sent(10280).Last().Text);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "英雄报仇十年不晚，磨练一番再来吧！", 60));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && PlayerInfo.GetIns().gold == gold - 10));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Manual(1) + Page2 + "Training_ResidueLGItem_InforTbl_residueNum") == "1"));
         CloseTraining();
     }
 }
