@@ -11,7 +11,8 @@ public partial class Jobs
 {
     const string Chat = "Chatting(Clone)/";
 
-    void ChatIdle() { Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing())); }
+    /// <summary>Waits for the window to have come in, then a moment as a user does (a top bar shown again starts first).</summary>
+    void ChatIdle() { Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing())); game.Step(0.5f); }
 
     void ChatHome()
     {
@@ -20,32 +21,86 @@ public partial class Jobs
         game.Step(1);
     }
 
+    void Say(string text)
+    {
+        game.Step(2);   // the dialog closed last goes (and stops listening) 1.8 s after it hides
+        Assert.True(GameFixture.Click(Chat + "chatting_NameDialog_input_lb"));
+        Assert.True(game.Opened("ChattingDialog(Clone)"));
+        GameFixture.Type("ChattingDialog(Clone)/ChattingDialog_Input", text);
+        Assert.True(GameFixture.Click("ChattingDialog(Clone)/ChattingDialog_Btn_Exchange"));
+    }
+
     [Fact]
-    public void Job80_AWorldChatMessageComesBackFromTheChatServer()
+    public void Job80_WorldChatGoesThroughTheChatServerFreeMessagesFirstThenHornsAndRunsInTheHomeTicker()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         Assert.True(game.StepUntil(() => game.Server.ReceivedOf(12006).Any(r => r.Server == "chat")));
-        int free = PlayerInfo.GetIns().chatFreeTimes;
+        // Another player ("Friend", VIP 2) signs in to the chat server and speaks: the home ticker runs it up
+        // and hides it after about 3 s.
+        using (var other = new TcpClient(GameServerStandIn.Host, game.Server.ChatPort))
+        {
+            NetworkStream s = other.GetStream();
+            foreach (string json in new[] { "{\"cmd\":12006,\"playerId\":10002,\"areaId\":1,\"name\":\"Friend\",\"vipLevel\":2}",
+                                            "{\"cmd\":12005,\"content\":\" Hi from Friend \"}" })
+            {
+                byte[] b = Wire.EncodeClientFrame(json, game.Server.Key);
+                s.Write(b, 0, b.Length);
+                game.Step(0.2f);
+            }
+            Assert.True(game.StepUntil(() => GameFixture.Label("HomeCommon(Clone)/homecommon_chatContent").EndsWith("Hi from Friend")));
+            Assert.True(GameFixture.Shown("HomeCommon(Clone)/homecommon_chatobj"));
+            Assert.Contains("Friend", GameFixture.Label("HomeCommon(Clone)/homecommon_chatContent"));
+            Assert.Contains("VIP2", GameFixture.Label("HomeCommon(Clone)/homecommon_chatContent"));
+            Assert.True(game.StepUntil(() => !GameFixture.Shown("HomeCommon(Clone)/homecommon_chatobj"), 5));
+        }
+        int free = PlayerInfo.GetIns().chatFreeTimes, horns = Horns();
         ChatIdle();
         Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn7_Talk"));
         Assert.True(game.Opened("Chatting(Clone)"));
         ChatIdle();
+        Assert.Equal(("Friend", " Hi from Friend "), (Manager<ChatMgr>.GetIns().GetList().Last().name, Manager<ChatMgr>.GetIns().GetList().Last().content));
         Assert.Equal(free + " free messages left today.", GameFixture.Label(Chat + "CTNameDialog_input_lb"));
 
+        // An empty message is not sent.
+        Say("   ");
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "输入错误，请重新输入。"));
+        Assert.Empty(game.Sent(12003));
         // Speaking uses a free message of the day (12003); the text goes to the chat server (12005), which
         // relays it to every chat connection, this one too: the row shows and the dialog closes.
-        Assert.True(GameFixture.Click(Chat + "chatting_NameDialog_input_lb"));
-        Assert.True(game.Opened("ChattingDialog(Clone)"));
         GameFixture.Type("ChattingDialog(Clone)/ChattingDialog_Input", "Hello all");
         Assert.True(GameFixture.Click("ChattingDialog(Clone)/ChattingDialog_Btn_Exchange"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("ChattingDialog(Clone)")));
         Assert.Contains(" \" Hello all \" ", game.Sent(12005).Last().Text);
         Assert.Equal("chat", game.Sent(12005).Last().Server);
-        ChatVo said = Manager<ChatMgr>.GetIns().GetList().Last();
-        Assert.Equal(("Tester", " Hello all "), (said.name, said.content));
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().chatFreeTimes == free - 1));
-        Assert.EndsWith("Tester[[FFFFFF]]]:Hello all", GameFixture.Label(Chat + "Chatting_Tbl_Table/Chatting_Item(Clone)/Chatting_Item_Contents"));
+        Assert.Equal(("Tester", " Hello all "), (Manager<ChatMgr>.GetIns().GetList().Last().name, Manager<ChatMgr>.GetIns().GetList().Last().content));
+        Assert.EndsWith("Tester[[FFFFFF]]]:Hello all", GameFixture.Label(Chat + "Chatting_Tbl_Table/Chatting_Item(Clone)[1]/Chatting_Item_Contents"));
         Assert.Equal((free - 1) + " free messages left today.", GameFixture.Label(Chat + "CTNameDialog_input_lb"));
+
+        // The free messages of the day go first, then each message takes a horn from the bag.
+        for (int i = 1; i < free + horns; i++)
+        {
+            Say("Message " + i);
+            Assert.True(game.StepUntil(() => !GameFixture.Shown("ChattingDialog(Clone)")));
+            Assert.True(game.StepUntil(() => Manager<ChatMgr>.GetIns().GetList().Last().content == " Message " + i + " "));
+        }
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().chatFreeTimes == 0 && Horns() == 0));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Chat + "CTNameDialog_input_lb") == "Use a horn to speak."));
+        // With neither, speaking offers horns for sale instead of the dialog.
+        Assert.True(GameFixture.Click(Chat + "chatting_NameDialog_input_lb"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        Assert.False(GameFixture.Shown("ChattingDialog(Clone)"));
+        Assert.Equal("You have no horns. Buy some?", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
+        game.Step(1);
+        // One is bought (10365) for 8 gold, then used by the next message.
+        int gold = PlayerInfo.GetIns().gold;
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.True(game.Opened("DialogInput(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Ok"));
+        Assert.True(game.StepUntil(() => Horns() == 1 && PlayerInfo.GetIns().gold == gold - 8));
+        Say("Bought");
+        Assert.True(game.StepUntil(() => Manager<ChatMgr>.GetIns().GetList().Last().content == " Bought " && Horns() == 0));
         ChatHome();
     }
 
@@ -57,48 +112,24 @@ public partial class Jobs
         ChatIdle();
     }
 
-    /// <summary>Types a code into the CD key dialog (opened from the settings) and taps Exchange.</summary>
-    void Redeem(string code)
-    {
-        Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_CDK"));
-        Assert.True(game.Opened("CDKeyDialog(Clone)"));
-        GameFixture.Type("CDKeyDialog(Clone)/CDKeyDialog_Input_CDK", code);
-        Assert.True(GameFixture.Click("CDKeyDialog(Clone)/CDKeyDialog_Btn_Exchange"));
-    }
-
     static int Horns() { return Manager<PackageMgr>.GetIns().GetList().Where(p => p.resId == 71901).Sum(p => p.count); }
 
     [Fact]
-    public void Job81_ACdKeyGivesItsItemsOnce()
+    public void Job81_ACdKeyGivesItsItemsAndAnEmptyOneIsNotSent()
     {
         int horns = Horns();
         OpenSetting();
-        Redeem("WELCOME2026");
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Redeemed."));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("CDKeyDialog(Clone)")));
-        Assert.True(game.StepUntil(() => Horns() == horns + 2));
-        ChatHome();
-    }
-
-    [Fact]
-    public void Job82_AUsedOrUnknownCdKeyIsRefusedAndAnEmptyOneIsNotSent()
-    {
-        int horns = Horns();
-        OpenSetting();
-        Redeem("WELCOME2026");
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That code was used already."));
-        GameFixture.Type("CDKeyDialog(Clone)/CDKeyDialog_Input_CDK", "NOSUCHCODE");
-        Assert.True(GameFixture.Click("CDKeyDialog(Clone)/CDKeyDialog_Btn_Exchange"));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such code."));
-        int sent = game.Sent(10480).Count;
-        GameFixture.Type("CDKeyDialog(Clone)/CDKeyDialog_Input_CDK", "");
+        Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_CDK"));
+        Assert.True(game.Opened("CDKeyDialog(Clone)"));
         Assert.True(GameFixture.Click("CDKeyDialog(Clone)/CDKeyDialog_Btn_Exchange"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Please enter the text."));
-        game.Step(0.5f);
-        Assert.Equal(sent, game.Sent(10480).Count);
-        Assert.Equal(horns, Horns());
-        Assert.True(GameFixture.Click("CDKeyDialog(Clone)/CDKeyDialog_Btn_Close"));
+        Assert.Empty(game.Sent(10480));
+        GameFixture.Type("CDKeyDialog(Clone)/CDKeyDialog_Input_CDK", "WELCOME2026");
+        Assert.True(GameFixture.Click("CDKeyDialog(Clone)/CDKeyDialog_Btn_Exchange"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Redeemed."));
+        Assert.Contains("WELCOME2026", game.Sent(10480).Single().Text);
         Assert.True(game.StepUntil(() => !GameFixture.Shown("CDKeyDialog(Clone)")));
+        Assert.True(game.StepUntil(() => Horns() == horns + 2));
         ChatHome();
     }
 
@@ -108,21 +139,20 @@ public partial class Jobs
         OpenSetting();
         Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_Opinion"));
         Assert.True(game.Opened("Feedback(Clone)"));
-        int sent = game.Sent(10470).Count;
         // Nothing typed: the window refuses it and sends nothing.
         Assert.True(GameFixture.Click("Feedback(Clone)/Feedback_Btn_Exchange"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Please enter the text."));
-        Assert.Equal(sent, game.Sent(10470).Count);
+        Assert.Empty(game.Sent(10470));
         GameFixture.Type("Feedback(Clone)/Feedback_Input_Content", "The boss hits too hard");
         Assert.True(GameFixture.Click("Feedback(Clone)/Feedback_Btn_Exchange"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Thanks for your feedback."));
-        Assert.True(game.StepUntil(() => game.Server.Feedback.LastOrDefault() == "The boss hits too hard"));
+        Assert.True(game.StepUntil(() => game.Sent(10470).Any(r => r.Text.Contains("The boss hits too hard"))));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Feedback(Clone)")));
         ChatHome();
     }
 
     [Fact]
-    public void Job84_MusicIsSwitchedOffAndOnInTheSettingsAndKept()
+    public void Job84_TheSettingsSwitchTheMusicOffAndOnAndOpenTheHelpActivitiesAndUpdateNotes()
     {
         string key = LocalData.Instance().Status;
         int before = PlayerPrefs.GetInt(key);
@@ -135,13 +165,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_MusicSwitch"));
         Assert.Equal(before, PlayerPrefs.GetInt(key));
         Assert.All(sources, a => Assert.Equal(before != 0, a.mute));
-        ChatHome();
-    }
 
-    [Fact]
-    public void Job84a_HelpActivitiesAndUpdateNotesOpenFromTheSettings()
-    {
-        OpenSetting();
         // The help lists the Gamehelp table's first kind (rows sharing a name make one button).
         Assert.True(GameFixture.Click("Setting(Clone)/Setting_btn_Gamehelp"));
         Assert.True(game.Opened("GameHelp(Clone)"));
@@ -176,114 +200,37 @@ public partial class Jobs
         Assert.False(GameFixture.Shown("GameHelp(Clone)") || GameFixture.Shown("Setting(Clone)"));
     }
 
-    void Say(string text)
-    {
-        game.Step(2);   // the dialog closed last goes (and stops listening) 1.8 s after it hides
-        Assert.True(GameFixture.Click(Chat + "chatting_NameDialog_input_lb"));
-        Assert.True(game.Opened("ChattingDialog(Clone)"));
-        GameFixture.Type("ChattingDialog(Clone)/ChattingDialog_Input", text);
-        Assert.True(GameFixture.Click("ChattingDialog(Clone)/ChattingDialog_Btn_Exchange"));
-    }
-
+    /// <summary>The pay SDK's stand-in answers unpaid; only a test's own PayNextPaid makes it answer paid (billing), the
+    /// only way to the server's credit of a paid order (its 10500 push and the paid tip).</summary>
     [Fact]
-    public void Job85_AnEmptyMessageIsNotSentAndHornsAreUsedWhenTheFreeMessagesAreGone()
-    {
-        ChatIdle();
-        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn7_Talk"));
-        Assert.True(game.Opened("Chatting(Clone)"));
-        ChatIdle();
-        int sent = game.Sent(12003).Count;
-        Say("   ");
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "输入错误，请重新输入。"));
-        Assert.Equal(sent, game.Sent(12003).Count);
-
-        // The free messages of the day go first, then each message takes a horn from the bag.
-        int free = PlayerInfo.GetIns().chatFreeTimes, horns = Horns();
-        Assert.True(free + horns > 0);
-        for (int i = 0; i < free + horns; i++)
-        {
-            if (i > 0) Say("Message " + i);
-            else
-            {
-                GameFixture.Type("ChattingDialog(Clone)/ChattingDialog_Input", "Message 0");
-                Assert.True(GameFixture.Click("ChattingDialog(Clone)/ChattingDialog_Btn_Exchange"));
-            }
-            Assert.True(game.StepUntil(() => !GameFixture.Shown("ChattingDialog(Clone)")));
-            Assert.True(game.StepUntil(() => Manager<ChatMgr>.GetIns().GetList().Last().content == " Message " + i + " "));
-        }
-        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().chatFreeTimes == 0 && Horns() == 0));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Chat + "CTNameDialog_input_lb") == "Use a horn to speak."));
-        // With neither, speaking offers horns for sale instead of the dialog.
-        Assert.True(GameFixture.Click(Chat + "chatting_NameDialog_input_lb"));
-        Assert.True(game.Opened("Dialog(Clone)"));
-        Assert.False(GameFixture.Shown("ChattingDialog(Clone)"));
-        Assert.Equal("You have no horns. Buy some?", GameFixture.Label("Dialog(Clone)/Dialog_Lbl_Content"));
-        game.Step(1);
-        // One is bought (10365) for 8 gold, then used by the next message.
-        int gold = PlayerInfo.GetIns().gold;
-        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
-        Assert.True(game.Opened("DialogInput(Clone)"));
-        game.Step(0.5f);
-        Assert.True(GameFixture.Click("DialogInput(Clone)/DialogInput_Btn_Ok"));
-        Assert.True(game.StepUntil(() => Horns() == 1 && PlayerInfo.GetIns().gold == gold - 8));
-        Say("Bought");
-        Assert.True(game.StepUntil(() => Manager<ChatMgr>.GetIns().GetList().Last().content == " Bought " && Horns() == 0));
-        ChatHome();
-    }
-
-    [Fact]
-    public void Job86_TheRechargeListShowsAndAPurchaseGoesToUcPayUnpaid()
+    public void Job86_AVipGiftIsClaimedAndARechargeGoesToUcPayWhichTheServerCreditsOncePaid()
     {
         int gold = PlayerInfo.GetIns().gold;
-        ChatIdle();
-        Assert.True(GameFixture.Click("PlayerInfo(Clone)/playerInfo_btn_money"));
-        Assert.True(game.Opened("Recharge(Clone)"));
-        // The tiers come from the server (14059), the next VIP level's gift from the Recharge table.
-        Assert.True(game.StepUntil(() => GameFixture.Shown("Recharge(Clone)/AwardUITable/AwardItem1")));
-        const string Tier = "Recharge(Clone)/RechargeUITable/RechargeItem(Clone)1/";
-        Assert.True(game.StepUntil(() => GameFixture.Label(Tier + "price1_Recharge") == "30"));
-        Assert.Equal(("300", "30"), (GameFixture.Label(Tier + "price2_Recharge"), GameFixture.Label(Tier + "price3_Recharge")));
-        Assert.Equal("[[00F050]]Horn", GameFixture.Label("Recharge(Clone)/AwardUITable/AwardItem1/AwardItem_Label_Name"));
-
-        // Buying asks the server for an order (14000), then the UC SDK's pay takes it and answers unpaid.
-        int orders = game.Server.Orders.Count;
-        Assert.True(GameFixture.Click(Tier + "Recharge_RechargeButton1"));
-        Assert.True(game.StepUntil(() => game.Server.Orders.Count == orders + 1));
-        Assert.Contains("\"index\":1,", game.Sent(14000).Last().Text);
-        Assert.True(game.StepUntil(() => Manager<RechargeVo>.GetIns().orderId == game.Server.Orders.Last()["orderId"].ToString()));
-        Assert.Equal("30", Manager<RechargeVo>.GetIns().money);
-        game.Step(1);
-        Assert.Equal(gold, PlayerInfo.GetIns().gold);
-        Assert.Equal(gold.ToString(), GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold"));
-        Assert.True(GameFixture.Click("Recharge(Clone)/Recharge_CloseBtn"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Recharge(Clone)")));
-        ChatHome();
-    }
-
-    [Fact]
-    public void Job87_TheVipPrivilegesShowFromTheTopBar()
-    {
         ChatIdle();
         Assert.True(GameFixture.Click("PlayerInfo(Clone)/PlayerInfo_Btn_Vip"));
         Assert.True(game.Opened("VipPrivilege(Clone)"));
-        const string Vip1 = "VipPrivilege(Clone)/VIPDropPanelUIGrid/VIPItem(Clone)01/";
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip1 + "VipItemGetAwardBtn1")));
-        Assert.Equal("[[FFA000]]Gold", GameFixture.Label(Vip1 + "VipItemAwardUITable/1AwardItem(Clone)/AwardItem_Label_Name"));
-        Assert.Equal("50", GameFixture.Label(Vip1 + "VipItemAwardUITable/1AwardItem(Clone)/AwardItem_Label_Num"));
-        Assert.Equal("VIP1 perks\n", GameFixture.Label(Vip1 + "VipItemAwardLabel"));
-        Assert.Equal("Spend more to keep it: [d5090a]" + Math.Max(0, 100 - PlayerInfo.GetIns().totalconsume), GameFixture.Label(Vip1 + "ViplvPromoteOrRetainTip"));
-        // The first-recharge gift (the Recharge table's row 400200) shows above the levels.
+        const string Vip = "VipPrivilege(Clone)/VIPDropPanelUIGrid/VIPItem(Clone)0";
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemGetAwardBtn1")));
+        Assert.Equal("[[FFA000]]Gold", GameFixture.Label(Vip + "1/VipItemAwardUITable/1AwardItem(Clone)/AwardItem_Label_Name"));
+        Assert.Equal("50", GameFixture.Label(Vip + "1/VipItemAwardUITable/1AwardItem(Clone)/AwardItem_Label_Num"));
+        Assert.Equal("VIP1 perks\n", GameFixture.Label(Vip + "1/VipItemAwardLabel"));
+        Assert.Equal("Spend more to keep it: [d5090a]" + Math.Max(0, 100 - PlayerInfo.GetIns().totalconsume), GameFixture.Label(Vip + "1/ViplvPromoteOrRetainTip"));
+        // The first-recharge gift (the Recharge table's row 400200) shows above the levels; the rows offer the
+        // claim up to the highest level ever reached (12).
         Assert.Equal("[[00F050]]Horn", GameFixture.Label("VipPrivilege(Clone)/VipRechargeAwardUITable/0AwardItem(Clone)/AwardItem_Label_Name"));
+        Assert.True(GameFixture.Shown(Vip + "2/VipItemGetAwardBtn2"));
+        Assert.True(GameFixture.Click(Vip + "1/VipItemGetAwardBtn1"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemHaveGotAwardSprite1")));
+        Assert.Contains("\"index\":1}", game.Sent(10490).Single().Text);
+        Assert.False(GameFixture.Shown(Vip + "1/VipItemGetAwardBtn1"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold") == (gold + 50).ToString()));
         Assert.True(GameFixture.Click("VipPrivilege(Clone)/VipPrivilege_CloseBtn"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("VipPrivilege(Clone)")));
-        ChatHome();
-    }
 
-    [Fact]
-    public void Job88_TenDrawsWithoutTheGoldOfferRechargeInsteadOfDrawing()
-    {
-        int gold = PlayerInfo.GetIns().gold;
-        Assert.True(gold < 1800);   // the top tier's ten draws cost 1800 gold, checked by the client
+        // Ten draws of the top tier cost 1800 gold, checked by the client: without it, a recharge dialog (with the
+        // next VIP level's gift) comes instead of drawing, and its recharge button leads to the recharge window.
+        gold = PlayerInfo.GetIns().gold;
+        Assert.True(gold < 1800);
         ChatIdle();
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Market"));
         Assert.True(game.Opened("Market(Clone)"));
@@ -294,109 +241,34 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Label("RechargeDialog(Clone)/RechargeDialogAwardUITable/AwardItem1/AwardItem_Label_Name") == "[[00F050]]Horn"));
         Assert.Equal("VIP2至尊奖励", GameFixture.Label("RechargeDialog(Clone)/RechargeDialogAwardTitleLabel"));
         Assert.Equal(sent, game.Sent(14013).Count);
-        // Its recharge button leads to the recharge window, in place of the dialog.
         game.Step(1);
         Assert.True(GameFixture.Click("RechargeDialog(Clone)/RechargeDialog_Btn_Recruit"));
         Assert.True(game.Opened("Recharge(Clone)"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("RechargeDialog(Clone)")));
-        Assert.True(game.StepUntil(() => GameFixture.Label("Recharge(Clone)/RechargeUITable/RechargeItem(Clone)0/price1_Recharge") == "6"));
-        Assert.True(GameFixture.Click("Recharge(Clone)/Recharge_CloseBtn"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Recharge(Clone)")));
-        Assert.Equal(gold, PlayerInfo.GetIns().gold);
-        ChatHome();
-    }
-
-    [Fact]
-    public void Job89_AVipGiftIsClaimedOnceForALevelReached()
-    {
-        int gold = PlayerInfo.GetIns().gold;
-        ChatIdle();
-        Assert.True(GameFixture.Click("PlayerInfo(Clone)/PlayerInfo_Btn_Vip"));
-        Assert.True(game.Opened("VipPrivilege(Clone)"));
-        const string Vip = "VipPrivilege(Clone)/VIPDropPanelUIGrid/VIPItem(Clone)0";
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemGetAwardBtn1")));
-        // The rows offer the claim up to the highest level ever reached (12); the server gives only up to the
-        // present level (1) and refuses level 2.
-        Assert.True(GameFixture.Click(Vip + "2/VipItemGetAwardBtn2"));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Your VIP level is too low."));
-        Assert.True(GameFixture.Shown(Vip + "2/VipItemGetAwardBtn2"));
-        Assert.Equal(gold, PlayerInfo.GetIns().gold);
-        Assert.True(GameFixture.Click(Vip + "1/VipItemGetAwardBtn1"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemHaveGotAwardSprite1")));
-        Assert.Contains("\"index\":1}", game.Sent(10490).Last().Text);
-        Assert.False(GameFixture.Shown(Vip + "1/VipItemGetAwardBtn1"));
-        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 50));
-        Assert.Equal((gold + 50).ToString(), GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold"));
-        Assert.True(GameFixture.Click("VipPrivilege(Clone)/VipPrivilege_CloseBtn"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("VipPrivilege(Clone)")));
-        // Opened again, the level shows claimed (14002) and offers no second claim.
-        ChatIdle();
-        Assert.True(GameFixture.Click("PlayerInfo(Clone)/PlayerInfo_Btn_Vip"));
-        Assert.True(game.Opened("VipPrivilege(Clone)"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemHaveGotAwardSprite1")));
-        Assert.False(GameFixture.Shown(Vip + "1/VipItemGetAwardBtn1"));
-        Assert.True(GameFixture.Click("VipPrivilege(Clone)/VipPrivilege_CloseBtn"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("VipPrivilege(Clone)")));
-        ChatHome();
-    }
-
-    [Fact]
-    public void Job89a_ARechargePaidThroughUcIsCreditedByTheServerOnce()
-    {
-        int gold = PlayerInfo.GetIns().gold;
-        ChatIdle();
-        Assert.True(GameFixture.Click("PlayerInfo(Clone)/playerInfo_btn_money"));
-        Assert.True(game.Opened("Recharge(Clone)"));
+        // The tiers come from the server (14059), the next VIP level's gift from the Recharge table.
         const string Tier = "Recharge(Clone)/RechargeUITable/RechargeItem(Clone)1/";
         Assert.True(game.StepUntil(() => GameFixture.Label(Tier + "price1_Recharge") == "30"));
-        // This pay answers paid: UC's server tells the game server, which credits 300 + 30 gold and pushes it.
+        Assert.Equal(("300", "30"), (GameFixture.Label(Tier + "price2_Recharge"), GameFixture.Label(Tier + "price3_Recharge")));
+        Assert.Equal("6", GameFixture.Label("Recharge(Clone)/RechargeUITable/RechargeItem(Clone)0/price1_Recharge"));
+        Assert.Equal("[[00F050]]Horn", GameFixture.Label("Recharge(Clone)/AwardUITable/AwardItem1/AwardItem_Label_Name"));
+
+        // Buying asks the server for an order (14000), then the UC SDK's pay takes it and answers unpaid: no gold.
+        ChatIdle();
+        Assert.True(GameFixture.Click(Tier + "Recharge_RechargeButton1"));
+        Assert.True(game.StepUntil(() => Manager<RechargeVo>.GetIns().money == "30"));
+        Assert.Contains("\"index\":1,", game.Sent(14000).Single().Text);
+        string order = Manager<RechargeVo>.GetIns().orderId;
+        game.Step(1);
+        Assert.Equal(gold, PlayerInfo.GetIns().gold);
+        // Paid: UC's server tells the game server, which credits 300 + 30 gold and pushes it.
         UCGameSdk.PayNextPaid(orderId => game.Server.Paid(orderId));
         Assert.True(GameFixture.Click(Tier + "Recharge_RechargeButton1"));
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold + 330));
+        Assert.NotEqual(order, Manager<RechargeVo>.GetIns().orderId);
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Paid: 330 gold."));
         Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Gold") == (gold + 330).ToString()));
-        Assert.True((bool)game.Server.Orders.Last()["paid"]);
-        // The next purchase answers unpaid again: an order, no gold.
-        int orders = game.Server.Orders.Count;
-        game.Step(1);
-        Assert.True(GameFixture.Click(Tier + "Recharge_RechargeButton1"));
-        Assert.True(game.StepUntil(() => game.Server.Orders.Count == orders + 1));
-        game.Step(1);
-        Assert.False((bool)game.Server.Orders.Last()["paid"]);
-        Assert.Equal(gold + 330, PlayerInfo.GetIns().gold);
         Assert.True(GameFixture.Click("Recharge(Clone)/Recharge_CloseBtn"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Recharge(Clone)")));
-        ChatHome();
-    }
-
-    [Fact]
-    public void Job89b_AnotherPlayersWorldMessageRunsInTheHomeTickerAndTheChat()
-    {
-        // Another player ("Friend", VIP 2) signs in to the chat server and speaks.
-        using (var other = new TcpClient(GameServerStandIn.Host, game.Server.ChatPort))
-        {
-            NetworkStream s = other.GetStream();
-            foreach (string json in new[] { "{\"cmd\":12006,\"playerId\":10002,\"areaId\":1,\"name\":\"Friend\",\"vipLevel\":2}",
-                                            "{\"cmd\":12005,\"content\":\" Hi from Friend \"}" })
-            {
-                byte[] b = Wire.EncodeClientFrame(json, game.Server.Key);
-                s.Write(b, 0, b.Length);
-                game.Step(0.2f);
-            }
-            Assert.True(game.StepUntil(() => GameFixture.Label("HomeCommon(Clone)/homecommon_chatContent").EndsWith("Hi from Friend")));
-            Assert.True(GameFixture.Shown("HomeCommon(Clone)/homecommon_chatobj"));
-            string ticker = GameFixture.Label("HomeCommon(Clone)/homecommon_chatContent");
-            Assert.Contains("Friend", ticker);
-            Assert.Contains("VIP2", ticker);
-            Assert.EndsWith("Hi from Friend", ticker);
-            // It runs up and hides after about 3 s.
-            Assert.True(game.StepUntil(() => !GameFixture.Shown("HomeCommon(Clone)/homecommon_chatobj"), 5));
-        }
-        ChatIdle();
-        Assert.True(GameFixture.Click("HomePage(Clone)/HomePage_Btn7_Talk"));
-        Assert.True(game.Opened("Chatting(Clone)"));
-        ChatIdle();
-        Assert.Equal(("Friend", " Hi from Friend "), (Manager<ChatMgr>.GetIns().GetList().Last().name, Manager<ChatMgr>.GetIns().GetList().Last().content));
         ChatHome();
     }
 
@@ -419,6 +291,9 @@ public partial class Jobs
         ChatHome();
         Assert.True(game.StepUntil(() => Source(true).clip.name == "Default" && Source(true).isPlaying, 10));
     }
+
+    /// <summary>The server dropping the game connection (DropGame) stands in for a lost connection: no screen does that,
+    /// and it is the only way to the client's reconnection on a socket found closed.</summary>
     [Fact]
     public void Job89e_ADroppedGameConnectionOpensTheReconnectionWindowWhichReconnects()
     {

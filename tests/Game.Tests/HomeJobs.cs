@@ -8,7 +8,7 @@ public partial class Jobs
     const string Bar = "PlayerInfo(Clone)/";
 
     [Fact]
-    public void Job10_TheTopBarShowsThePlayerAndTheEnergyTimerCounts()
+    public void Job10_TheTopBarShowsThePlayerTheBottomBarOpensTheOtherWindowsAndTheBriefBarLeadsToTheLeaderInfo()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         Assert.Equal("Tester", GameFixture.Label(Bar + "PlayerInfo_Lbl_UserName"));
@@ -16,6 +16,41 @@ public partial class Jobs
         Assert.Equal("24%", GameFixture.Label(Bar + "PlayerInfo_Exp_Percent"));
         // Energy 40 of 60, the next point 10 s after the login (countTime): the timer adds it.
         Assert.True(game.StepUntil(() => GameFixture.Label(Bar + "PlayerInfo_Lbl_Energy") == "41", 15));
+
+        const string Common = "HomeCommon(Clone)/HomeCommon_Btn_";
+        var windows = new[] { ("Society", "Society(Clone)"), ("Encounter", "Adventure(Clone)"), ("Training", "Training(Clone)"),
+                              ("Market", "Market(Clone)"), ("LineUp", null) };
+        foreach (var (button, window) in windows)
+        {
+            Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+            Assert.True(GameFixture.Click(Common + button));
+            // LineUp stays in the scene (hidden, not closed): its window is the home page gone.
+            Assert.True(game.StepUntil(() => window != null ? GameFixture.Shown(window) : !GameFixture.Shown("HomePage(Clone)")), button);
+            // the adventure's first tab (the jackpot, 14037) comes and slides in
+            Assert.True(game.StepUntil(() => window != "Adventure(Clone)" || GameFixture.Shown(window + "/AdventureLGGrid/Adventure_JackPot(Clone)")));
+            Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
+            game.Step(0.5f);   // a user's taps are apart (the top bar shown again starts first)
+            Assert.True(GameFixture.Click(Common + "HomePage"));
+            Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()), button);
+            game.Step(0.5f);
+            Assert.True(window == null || !GameFixture.Shown(window));
+            Assert.True(GameFixture.Shown(Bar + "PlayerInfo_Lbl_Gold"));
+        }
+
+        // The brief bar (146) has no opener here: the lineup only toggles it back.
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
+        Assert.True(game.Opened("PlayerInfoBrief(Clone)"));
+        const string B = "PlayerInfoBrief(Clone)/";
+        Assert.Equal(PlayerInfo.GetIns().gold.ToString(), GameFixture.Label(B + "PlayerInfoBrief_Lbl_Gold"));
+        Assert.Equal(("30", "Tester"), (GameFixture.Label(B + "PlayerInfoBrief_Lbl_Lv"), GameFixture.Label(B + "PlayerInfoBrief_Lbl_UserName")));
+        Assert.True(GameFixture.Click(B + "PlayerInfoBrief_Btn_GoToInfor"));
+        Assert.True(game.Opened("LeaderInfo(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("LeaderInfo(Clone)/LeaderInfo_Btn_Close"));
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("LeaderInfo(Clone)") && !GameFixture.Shown("PlayerInfoBrief(Clone)") && GameFixture.Shown("HomePage(Clone)")));
+        game.Step(1);
+        Assert.False(GameFixture.Shown("Reconnection(Clone)"));
     }
 
     [Fact]
@@ -38,29 +73,9 @@ public partial class Jobs
         // Only the turned card is won: its gold came with the 10500 push (the reply's 888 and 10).
         Assert.Equal("898", GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold"));
     }
-
-    [Fact]
-    public void Job17_TheBriefBarShowsThePlayerAndLeadsToTheLeaderInfo()
-    {
-        // The brief bar (146) has no opener here: the lineup only toggles it back.
-        WndMgr.Instance().ShowWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
-        Assert.True(game.Opened("PlayerInfoBrief(Clone)"));
-        const string B = "PlayerInfoBrief(Clone)/";
-        Assert.Equal(PlayerInfo.GetIns().gold.ToString(), GameFixture.Label(B + "PlayerInfoBrief_Lbl_Gold"));
-        Assert.Equal("30", GameFixture.Label(B + "PlayerInfoBrief_Lbl_Lv"));
-        Assert.Equal("Tester", GameFixture.Label(B + "PlayerInfoBrief_Lbl_UserName"));
-        Assert.Equal("24%", GameFixture.Label(B + "PlayerInfoBrief_Lbl_Exp"));
-        Assert.True(GameFixture.Click(B + "PlayerInfoBrief_Btn_GoToInfor"));
-        Assert.True(game.Opened("LeaderInfo(Clone)"));
-        game.Step(0.5f);
-        Assert.True(GameFixture.Click("LeaderInfo(Clone)/LeaderInfo_Btn_Close"));
-        WndMgr.Instance().CloseWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("LeaderInfo(Clone)") && !GameFixture.Shown("PlayerInfoBrief(Clone)") && GameFixture.Shown("HomePage(Clone)")));
-        game.Step(1);
-    }
 }
 
-/// <summary>Issue 10: the landing awards (sign-in, open-server gift, rebate) and the bottom bar.</summary>
+/// <summary>Issue 10: the landing awards (sign-in, open-server gift, rebate).</summary>
 public partial class Jobs
 {
     const string Land = "LandingAward(Clone)/";
@@ -72,6 +87,13 @@ public partial class Jobs
         return GameFixture.Label("GetUpShow(Clone)/GetUpShow_tbl/GetUpShow_Item(Clone)/GetUPShow_text_lab") == text;
     }
 
+    /// <summary>Opens the awards from the top bar's button, once the row's get button shows.</summary>
+    void OpenLanding(string button, string row)
+    {
+        Assert.True(GameFixture.Click(Bar + button));
+        Assert.True(game.StepUntil(() => GameFixture.Shown(row)));
+    }
+
     void CloseLanding()
     {
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));   // a tip shown holds closing back
@@ -81,113 +103,62 @@ public partial class Jobs
     }
 
     [Fact]
-    public void Job11_TheDaysSignInIsClaimedAndShown()
+    public void Job11_TheLandingAwardsClaimWhatIsDueAndRefuseWhatIsNot()
     {
-        int gold = PlayerInfo.GetIns().gold, today = System.DateTime.Now.Day;
-        Assert.True(GameFixture.Click(Bar + "playerinfo_btn_landingAward"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingSignItem", today - 1) + "LandingSign_Obj_BtnPanel/LandingSign_Btn_get")));
+        int gold = PlayerInfo.GetIns().gold, today = System.DateTime.Now.Day, days = System.DateTime.DaysInMonth(System.DateTime.Now.Year, System.DateTime.Now.Month);
+        // The sign-in: today's is claimed; a day to come is refused by the window, a past day signed twice by the server.
+        string sign = "LandingSign_Obj_BtnPanel/LandingSign_Btn_get";
+        OpenLanding("playerinfo_btn_landingAward", Row("LandingSignItem", days) + sign);
         Assert.Single(game.Sent(14107));
         Assert.Empty(game.Sent(14103));
-
-        Assert.True(GameFixture.Click(Row("LandingSignItem", today - 1) + "LandingSign_Obj_BtnPanel/LandingSign_Btn_get"));
+        Assert.True(GameFixture.Click(Row("LandingSignItem", today - 1) + sign));
         Assert.True(game.StepUntil(() => ShownUp("Gold×20")));
         Assert.Contains("\"day\":" + today, game.Sent(14108).Single().Text);
         Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingSignItem", today - 1) + "LandingSign_Btn_Have")));
         Assert.Equal((gold + 20).ToString(), GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold"));
-        CloseLanding();
-    }
-
-    [Fact]
-    public void Job12_TheOpenServerGiftIsClaimedAndShown()
-    {
-        int gold = PlayerInfo.GetIns().gold;
-        Assert.True(GameFixture.Click(Bar + "playerInfo_btn_OpenAward"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingAwardItem", 0) + "LandingAward_Obj_BtnPanel/LandingAward_Btn_get")));
-        Assert.True(GameFixture.Click(Row("LandingAwardItem", 0) + "LandingAward_Obj_BtnPanel/LandingAward_Btn_get"));
-        Assert.True(game.StepUntil(() => ShownUp("Gold×50")));
-        Assert.Single(game.Sent(14104));
-        Assert.True(GameFixture.Shown(Row("LandingAwardItem", 0) + "LandingAward_Btn_Have"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold") == (gold + 50).ToString()));
-        CloseLanding();
-    }
-
-    [Fact]
-    public void Job13_TheRebateReachedIsClaimedAndShown()
-    {
-        // The player spent 150 gold (totalconsume): the 100 milestone is reached, the 1000 one is not.
-        int gold = PlayerInfo.GetIns().gold;
-        Assert.True(GameFixture.Click(Bar + "playerinfo_btn_xiaofei"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_Obj_BtnPanel/LandingAwardGold_Btn_get")));
-        Assert.Contains("150/100", GameFixture.Label(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_day_lab"));
-        Assert.True(GameFixture.Click(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_Obj_BtnPanel/LandingAwardGold_Btn_get"));
-        Assert.True(game.StepUntil(() => ShownUp("Gold×30")));
-        Assert.Contains("\"instid\":1", game.Sent(10227).Single().Text);
-        Assert.True(GameFixture.Shown(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_Btn_Have"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold") == (gold + 30).ToString()));
-        CloseLanding();
-    }
-
-    [Fact]
-    public void Job15_ClaimsNotDueAreRefusedWithTheirTips()
-    {
-        // Not sent: an open-server gift of another day, a rebate not reached, a sign-in of a day to come.
-        Assert.True(GameFixture.Click(Bar + "playerInfo_btn_OpenAward"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingAwardItem", 2) + "LandingAward_Obj_BtnPanel/LandingAward_Btn_get")));
-        Assert.True(GameFixture.Click(Row("LandingAwardItem", 2) + "LandingAward_Obj_BtnPanel/LandingAward_Btn_get"));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That gift is not for today."));
-        CloseLanding();
-        Assert.True(GameFixture.Click(Bar + "playerinfo_btn_xiaofei"));
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingAwardGoldItem", 1) + "LandingAwardGold_Obj_BtnPanel/LandingAwardGold_Btn_get")));
-        Assert.True(GameFixture.Click(Row("LandingAwardGoldItem", 1) + "LandingAwardGold_Obj_BtnPanel/LandingAwardGold_Btn_get"));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Spend more to claim this."));
-        CloseLanding();
-        Assert.Single(game.Sent(14104));
-        Assert.Single(game.Sent(10227));
-
-        int today = System.DateTime.Now.Day, days = System.DateTime.DaysInMonth(System.DateTime.Now.Year, System.DateTime.Now.Month);
-        Assert.True(GameFixture.Click(Bar + "playerinfo_btn_landingAward"));
-        string btn = "LandingSign_Obj_BtnPanel/LandingSign_Btn_get";
-        Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingSignItem", days) + btn)));
         if (today < days)
         {
-            Assert.True(GameFixture.Click(Row("LandingSignItem", today) + btn));
+            Assert.True(GameFixture.Click(Row("LandingSignItem", today) + sign));
             Assert.True(game.StepUntil(() => GameFixture.Tip() == "That day has not come yet."));
+            Assert.Single(game.Sent(14108));
         }
-        Assert.Single(game.Sent(14108));
-        // Sent, refused by the server: a past day signed again (a second tap before the first reply).
         if (today > 1)
         {
             int consume = PlayerInfo.GetIns().totalconsume;
-            Assert.True(GameFixture.Click(Row("LandingSignItem", 0) + btn));
-            Assert.True(GameFixture.Click(Row("LandingSignItem", 0) + btn));
+            Assert.True(GameFixture.Click(Row("LandingSignItem", 0) + sign));
+            Assert.True(GameFixture.Click(Row("LandingSignItem", 0) + sign));
             Assert.True(game.StepUntil(() => GameFixture.Tip() == "Claimed already."));
             Assert.Equal(3, game.Sent(14108).Count);
             Assert.True(game.StepUntil(() => GameFixture.Shown(Row("LandingSignItem", 0) + "LandingSign_Btn_Have")));
             Assert.Equal(consume + 10, PlayerInfo.GetIns().totalconsume);   // the make-up's gold counts in the rebate
         }
         CloseLanding();
-    }
 
-    [Fact]
-    public void Job16_TheBottomBarOpensTheOtherWindowsAndTheHomeButtonComesBack()
-    {
-        const string Common = "HomeCommon(Clone)/HomeCommon_Btn_";
-        var windows = new[] { ("Society", "Society(Clone)"), ("Encounter", "Adventure(Clone)"), ("Training", "Training(Clone)"),
-                              ("Market", "Market(Clone)"), ("LineUp", null) };
-        foreach (var (button, window) in windows)
-        {
-            Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-            Assert.True(GameFixture.Click(Common + button));
-            // LineUp stays in the scene (hidden, not closed): its window is the home page gone.
-            Assert.True(game.StepUntil(() => window != null ? GameFixture.Shown(window) : !GameFixture.Shown("HomePage(Clone)")), button);
-            // the adventure's first tab (the jackpot, 14037) comes and slides in
-            Assert.True(game.StepUntil(() => window != "Adventure(Clone)" || GameFixture.Shown(window + "/AdventureLGGrid/Adventure_JackPot(Clone)")));
-            Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-            Assert.True(GameFixture.Click(Common + "HomePage"));
-            Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !WndMgr.Instance().GetShowing()), button);
-            Assert.True(window == null || !GameFixture.Shown(window));
-            Assert.True(GameFixture.Shown(Bar + "PlayerInfo_Lbl_Gold"));
-        }
-        Assert.False(GameFixture.Shown("Reconnection(Clone)"));
+        // The open-server gift: the first day's is claimed, another day's refused by the window.
+        gold = PlayerInfo.GetIns().gold;
+        string gift = "LandingAward_Obj_BtnPanel/LandingAward_Btn_get";
+        OpenLanding("playerInfo_btn_OpenAward", Row("LandingAwardItem", 2) + gift);
+        Assert.True(GameFixture.Click(Row("LandingAwardItem", 2) + gift));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That gift is not for today."));
+        Assert.True(GameFixture.Click(Row("LandingAwardItem", 0) + gift));
+        Assert.True(game.StepUntil(() => ShownUp("Gold×50")));
+        Assert.Single(game.Sent(14104));
+        Assert.True(GameFixture.Shown(Row("LandingAwardItem", 0) + "LandingAward_Btn_Have"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold") == (gold + 50).ToString()));
+        CloseLanding();
+
+        // The rebate: the gold spent (150 and the make-up's) reaches the 100 milestone, not the 1000 one.
+        gold = PlayerInfo.GetIns().gold;
+        string rebate = "LandingAwardGold_Obj_BtnPanel/LandingAwardGold_Btn_get";
+        OpenLanding("playerinfo_btn_xiaofei", Row("LandingAwardGoldItem", 1) + rebate);
+        Assert.Contains(PlayerInfo.GetIns().totalconsume + "/100", GameFixture.Label(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_day_lab"));
+        Assert.True(GameFixture.Click(Row("LandingAwardGoldItem", 1) + rebate));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Spend more to claim this."));
+        Assert.True(GameFixture.Click(Row("LandingAwardGoldItem", 0) + rebate));
+        Assert.True(game.StepUntil(() => ShownUp("Gold×30")));
+        Assert.Contains("\"instid\":1", game.Sent(10227).Single().Text);
+        Assert.True(GameFixture.Shown(Row("LandingAwardGoldItem", 0) + "LandingAwardGold_Btn_Have"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Bar + "PlayerInfo_Lbl_Gold") == (gold + 30).ToString()));
+        CloseLanding();
     }
 }

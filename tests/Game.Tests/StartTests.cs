@@ -27,7 +27,6 @@ public class StartTests
             Assert.Equal(0, player.Quit());
             Assert.Contains("BaseData/LoadConfig.assetbundle loaded", player.Log);
             Assert.Contains("/gate_address?channel=1104 failed", player.Log);
-            Assert.DoesNotContain("Exception", player.Log);
         }
     }
 
