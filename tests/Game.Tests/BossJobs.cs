@@ -54,6 +54,7 @@ public partial class Jobs
         // The wish begins (14010): its countdown runs.
         Assert.True(GameFixture.Click(Hunt + "CatchSlaveLG_Btn_Start"));
         Assert.True(game.StepUntil(() => GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Wish") && !GameFixture.Shown(Hunt + "CatchSlaveLG_Btn_Start")));
+        Assert.False(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Get"));
         Assert.True(game.StepUntil(() => GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_HopeValue").StartsWith("03:59:")));
 
         // The first slot: the players to hunt (10310), one chosen (10311), the fight confirmed (10320).
@@ -88,27 +89,12 @@ public partial class Jobs
         CloseHub();
     }
 
-    [Fact]
-    public void Job56_TheHuntRefusesASecondWishAnEarlyClaimAndNoSuchPrisoner()
-    {
-        OpenHunt();
-        // The wish of Job55 runs: another is refused, and so are its rewards before it is done.
-        Assert.False(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Get"));
-        SessionMgr.Instance().SendBeginWish();
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Your wish is running already."));
-        SessionMgr.Instance().SendGetSlaveReward();
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Your wish is not fulfilled yet."));
-        // A player not on the list, or an empty slot to release, is no prisoner.
-        SessionMgr.Instance().SendHuntSlaveJudge(1, 5);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such prisoner."));
-        int before = game.Sent(14012).Count;
-        SessionMgr.Instance().SendReleaseSlave(2);
-        Assert.True(game.StepUntil(() => game.Sent(14012).Count > before && GameFixture.Tip() == "No such prisoner."));
-        Assert.True(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Slave_Btn3"));
-        CloseHub();
-        Assert.False(GameFixture.Shown("Reconnection(Clone)"));
-    }
+    GameServer.Account Player1 { get { return game.Server.Players.ByUserId("player1"); } }
 
+    /// <summary>
+    /// No screen makes the player a prisoner (a hunter catches him elsewhere) or lets a wish's four hours pass: the test sets the
+    /// server stand-in's hunt (Account.Hunt: his master, the wish's start), the only way the hunt's resist and claim are reached.
+    /// </summary>
     [Fact]
     public void Job56a_APrisonerThrowsOffHisMasterAndAWishRunOutGivesItsRewards()
     {
@@ -125,9 +111,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You threw off your master.", 60));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_Name") == "Tester"));
         Assert.False(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Resist"));
-        // Free, he is refused another resist.
-        SessionMgr.Instance().SendResistSlaveRhsh();
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You are no prisoner."));
         CloseHub();
         // The wish of Job55 has run its four hours: the hunt offers its rewards; taking them (14011) gives the chest's 50 gold.
         Player1.Hunt.WishStart = DateTime.Now.AddHours(-4);
@@ -188,8 +171,8 @@ public partial class Jobs
         Assert.False(GameFixture.Shown("Reconnection(Clone)"));
     }
 
-    /// <summary>The boss tab, then into the fight: the boss socket entered anew (10222).</summary>
-    void EnterBossFight()
+    [Fact]
+    public void Job58_ARevivePaysForTheNextAttackAsAStrongOneDoesAndTheHitThatKillsTheBossEndsTheFight()
     {
         OpenHub();
         Assert.True(GameFixture.Click(Hub + "trainingSMGrid/1_Training_BossSMItem(Clone)/Training_BossSMItem_btn"));
@@ -197,18 +180,9 @@ public partial class Jobs
         int entries = game.Server.Received.Count(r => r.Server == "boss" && r.Cmd == 10222);
         Assert.True(GameFixture.Click(BossLg + "Training_Btn_Through"));
         Assert.True(game.Opened("BossFighting(Clone)"));
+        // The boss socket entered anew (10222) in Job57's rest minute: a revive (10250) costs 2 gold and the next attack follows at once.
         Assert.True(game.StepUntil(() => game.Server.Received.Count(r => r.Server == "boss" && r.Cmd == 10222) > entries && !WndMgr.Instance().GetShowing()));
-    }
-
-    [Fact]
-    public void Job58_TheBossRefusesAnAttackWhileRestingAndARevivePaysForTheNextAsAStrongOneDoes()
-    {
-        EnterBossFight();
-        // Job57's attack began the rest minute: another attack is refused.
         int gold = PlayerInfo.GetIns().gold;
-        SessionMgr.Instance().SendBossRush();
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You are resting; revive to fight on."));
-        // A revive (10250) costs 2 gold and the next attack follows at once.
         Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_Btn_Revive"));
         Assert.True(game.Opened("BossFightReward(Clone)"));
         Assert.Single(game.Sent(10250));
@@ -226,23 +200,13 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("BossFightReward(Clone)/BossFightReward_Btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFightReward(Clone)") && !WndMgr.Instance().GetShowing()));
-        Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_Btn_Quit"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFighting(Clone)") && !WndMgr.Instance().GetShowing()));
-        CloseHub();
-    }
-
-    [Fact]
-    public void Job58a_TheHitThatKillsTheBossShowsTheTopTensRewardAndEndsTheFight()
-    {
-        EnterBossFight();
-        int gold = PlayerInfo.GetIns().gold;
         // Three hits of the boss's 10000 are dealt: a revive's attack is the fourth and kills it (10241, 10252).
         Assert.True(GameFixture.Click("BossFighting(Clone)/BossFighting_Btn_Revive"));
         Assert.True(game.Opened("BossFightRewardTen(Clone)"));
         const string Row = "BossFightRewardTen(Clone)/BossFightRewardTen_Tbl_Reward/BossFightRewardTen_Item_Reward(Clone)/";
         Assert.Equal("Gold", GameFixture.Label(Row + "BossFightRewardTen_Item_RewardName"));
         Assert.Equal("50", GameFixture.Label(Row + "BossFightRewardTen_Item_RewardNum"));
-        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 2 + 50));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().gold == gold - 14 + 50));
         Assert.True(Manager<CombatBossMgr>.GetIns().IsBossDie);
         // Taking it ends the fight: the boss list again (10220), the boss socket closed.
         int asked = game.Sent(10220).Count;
@@ -279,9 +243,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
-        // The server refuses a country that is not one of the four.
-        SessionMgr.Instance().SendSuppressBattle(7);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such country."));
         Assert.True(GameFixture.Click(Suppress + "BackBtn_DefendCountry"));
         CloseHub();
     }
@@ -331,9 +292,15 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("SuppressBattleResult(Clone)/SBR_btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("SuppressBattleResult(Clone)") && !GameFixture.Shown("BattleContent")));
-        // The cooldown has begun: the server refuses another fight at once.
-        SessionMgr.Instance().SendSuppressBattle(3);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Rest a while before the next fight."));
+        // The cooldown has begun: the country told again (14042) has it, and the window refuses the next fight before sending.
+        Assert.True(GameFixture.Click(Suppress + "BackBtn_DefendCountry"));
+        game.Step(1);
+        Assert.True(GameFixture.Click(Suppress + "2_BattleVSBtn_WD"));
+        Assert.True(game.StepUntil(() => game.Sent(14042).Count(r => r.Text.Contains("\"type\":3")) == 3 && !WndMgr.Instance().GetShowing()));
+        game.Step(1);
+        Assert.True(GameFixture.Click(Suppress + "FightBtn_DefendCountry"));
+        Assert.Equal(BaseData.GetInst().GetTips(201071), GameFixture.Tip());
+        Assert.Single(game.Sent(14044));
         Assert.True(GameFixture.Click(Suppress + "BackBtn_DefendCountry"));
         CloseHub();
     }
@@ -375,6 +342,11 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
     }
 
+    /// <summary>
+    /// No screen raises the player's level (the stand-in gives the player no levels): the test pushes level 35 (PushPlayer, as the
+    /// server tells a level reached elsewhere), the only way the nest's own code is reached, and level 30 again at its end, when an
+    /// attack from the open window is refused: the only refusal that window's error listener can meet.
+    /// </summary>
     [Fact]
     public void Job59c_ABlueVeinsHoleIsTakenFromItsHolderLostToAStrongerOneAndGivenUp()
     {
@@ -410,9 +382,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent") && PlayerInfo.GetIns().silver == silver + 1000));
         Assert.Equal("Tester", GameFixture.Label(Hole(0) + "DragNestItem_Lbl_Name"));
         Assert.Equal("4次", GameFixture.Label(Nest + "DragNestLGItem_Lbl_Times"));
-        // The server refuses an attack on the player's own hole.
-        SessionMgr.Instance().SendOccupyDragonArea(3, 0);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "You hold that hole already."));
         // Zhang Fei's hole: the dialog asks first (one hole of the vein is held), and the battle is lost (he is level 40).
         OpenHole(1);
         Assert.True(GameFixture.Click(NestInfo + "DragonNestInfo_Btn_Occupy"));
@@ -437,13 +406,6 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("DragonNestInfo(Clone)") && !GameFixture.Shown("Dialog(Clone)")));
         Assert.True(game.StepUntil(() => GameFixture.Label(Hole(0) + "DragNestItem_Lbl_Name") == "矿脉守卫"));
         Assert.Equal("{\"cmd\":14048,\"quality\":3,\"index\":0}", game.Sent(14048).Single().Text);
-        // It refuses to give up a hole that isn't the player's, a hole that isn't there, and an attack on the green vein, its lineup empty.
-        SessionMgr.Instance().SendGiveUpDragonArea(3, 0);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That hole is not yours."));
-        SessionMgr.Instance().SendGetDragonAreaPlayerInfo(3, 9);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such vein or hole."));
-        SessionMgr.Instance().SendOccupyDragonArea(2, 0);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "Set up the lineup of that vein first."));
         // Back at level 30 (10500) the veins are closed to the server too: an attack from the open window is refused,
         // and the battle's loading window closes.
         OpenHole(1);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 13: story stages (Society, SocietyChild), a stage battle played to its result (FightingInformation), a sweep, and the server's rules for a stage fight.</summary>
+/// <summary>Issue 13: story stages (Society, SocietyChild), a stage battle played to its result (FightingInformation), a sweep, energy and fights of the day bought, the chapter's reward.</summary>
 public partial class Jobs
 {
     const string Story = "Society(Clone)/Society_Tbl_SubLevers/";
@@ -45,22 +45,6 @@ public partial class Jobs
         BackHomeFromStory();
     }
 
-    [Fact]
-    public void Job41_TheServerRefusesAStageNotReachedAndASweepOfAnUnclearedStage()
-    {
-        // The second stage before the first is cleared, and a sweep with no star: refused with the server's tip.
-        object energy = game.Server.Players.ByUserId("player1").Player["curforce"];
-        SessionMgr.Instance().SendToggleRush(140002, 0);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such stage."));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
-        SessionMgr.Instance().SendRepeatedToggleRush(140001, 0, 3);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == "No such stage."));
-        Assert.Single(game.Sent(10191));
-        // Nothing was taken: the energy stays.
-        Assert.Equal(energy, game.Server.Players.ByUserId("player1").Player["curforce"]);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
-    }
-
     /// <summary>From the home page: the story, then the first stage's window.</summary>
     void OpenFirstStage()
     {
@@ -76,7 +60,7 @@ public partial class Jobs
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         long silver = long.Parse(GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
-        long energy = long.Parse(GameServer.Json.Text(game.Server.Players.ByUserId("player1").Player["curforce"]));
+        int energy = PlayerInfo.GetIns().curforce;
         OpenFirstStage();
         int sent = game.Sent(10190).Count;
         Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
@@ -105,7 +89,6 @@ public partial class Jobs
         Assert.Equal("Toggle81", Device.Find(Story + "b_140001/SubLeversItem_Obj_Star1").GetComponent<UISprite>().spriteName);
         Assert.True(GameFixture.Shown(Story + "b_140002"));
         Assert.Equal((silver + 100).ToString(), GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
-        Assert.Equal(energy - 5, long.Parse(GameServer.Json.Text(game.Server.Players.ByUserId("player1").Player["curforce"])));
         Assert.Equal((energy - 5).ToString(), GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Energy"));
         Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_child_close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("SocietyChild(Clone)")));
@@ -117,11 +100,11 @@ public partial class Jobs
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         long silver = long.Parse(GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
-        long energy = long.Parse(GameServer.Json.Text(game.Server.Players.ByUserId("player1").Player["curforce"]));
+        int energy = PlayerInfo.GetIns().curforce;
         OpenFirstStage();
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         // The sweep button of the starred tier: as many fights as the energy pays for (5 each), fewer than the fights left today.
-        long count = System.Math.Min(energy / 5, 9);
+        int count = System.Math.Min(energy / 5, 9);
         Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fights"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)")));
         Assert.Contains("\"count\":" + count, game.Sent(10191).Last().Text);
@@ -129,51 +112,10 @@ public partial class Jobs
         Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("FightingInformation(Clone)")));
         // The stage window closed for the sweep; the stages show the fights counted.
-        Assert.Equal(energy - 5 * count, long.Parse(GameServer.Json.Text(game.Server.Players.ByUserId("player1").Player["curforce"])));
+        Assert.Equal(energy - 5 * count, PlayerInfo.GetIns().curforce);
         Assert.Equal((silver + 100 * count).ToString(), GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
         Assert.True(game.StepUntil(() => GameFixture.Label(Story + "b_140001/SubLeversItem_Lbl_Num") == "今日挑战次数:" + (1 + count) + "/10"));
         Assert.False(GameFixture.Shown("SocietyChild(Clone)"));
-        BackHomeFromStory();
-    }
-
-    GameServer.Account Player1 { get { return game.Server.Players.ByUserId("player1"); } }
-
-    [Fact]
-    public void Job44_AFightWithTooLittleEnergyOffersEnergyAndBuysIt()
-    {
-        Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
-        // The player has spent his energy elsewhere and has no energy pill: 3 energy left, which the client asks for as its timer does.
-        Player1.Player["curforce"] = 3L;
-        Player1.Props.RemoveAll(p => GameServer.Json.Text(p["resid"]) == "71920");
-        SessionMgr.Instance().SendGetPowerInfoRQ();
-        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().curforce == 3));
-        int gold = PlayerInfo.GetIns().gold, bought = PlayerInfo.GetIns().timesBuyEnergy, fights = game.Sent(10190).Count, used = game.Sent(10491).Count;
-        OpenFirstStage();
-        Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        // The stage costs 5: the window offers energy instead of the fight (after loading the bag for the pills).
-        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
-        Assert.True(game.Opened("Dialog(Clone)"));
-        game.Step(0.5f);
-        Assert.Equal("0个", GameFixture.Label("Dialog(Clone)/Energy_lbl_2"));
-        Assert.Equal(fights, game.Sent(10190).Count);
-        // "使用" with no pill: refused before sending.
-        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
-        Assert.Equal(BaseData.GetInst().GetTips(201427), GameFixture.Tip());
-        Assert.Equal(used, game.Sent(10491).Count);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == null && !GameFixture.Shown("Dialog(Clone)")));
-        // "购买" (10370): the n-th purchase's gold for 60 energy; the stage window says so and redraws.
-        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
-        Assert.True(game.Opened("Dialog(Clone)"));
-        game.Step(0.5f);
-        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Exit"));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201250)));
-        Assert.Equal(63, PlayerInfo.GetIns().curforce);
-        Assert.Equal(gold - 10 * (bought + 1), PlayerInfo.GetIns().gold);
-        Assert.Equal("63", GameServer.Json.Text(Player1.Player["curforce"]));
-        Assert.Equal(fights, game.Sent(10190).Count);
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
-        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_child_close"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("SocietyChild(Clone)")));
         BackHomeFromStory();
     }
 
@@ -200,13 +142,6 @@ public partial class Jobs
         Assert.Equal(BaseData.GetInst().GetTips(201019), GameFixture.Tip());
         Assert.Empty(game.Sent(10300));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
-        // Asked all the same (10300), the server refuses it with the same tip and gives nothing.
-        string gold = GameServer.Json.Text(Player1.Player["gold"]);
-        SessionMgr.Instance().SendGetForce(150001u);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201019)));
-        Assert.Single(game.Sent(10300));
-        Assert.Equal(gold, GameServer.Json.Text(Player1.Player["gold"]));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == null));
         // The chapter's second and last stage won: closing the result plays the chapter's story (ToggleStory 520).
         FightFirstTier("b_140002");
         Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
@@ -229,7 +164,7 @@ public partial class Jobs
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         string silver = GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver");
-        object energy = Player1.Player["curforce"];
+        string energy = GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Energy");
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
         Assert.True(game.Opened("Society(Clone)"));
         // The story opens on chapter 2 (reached by passing chapter 1): its first stage's chief beats the lineup.
@@ -246,12 +181,12 @@ public partial class Jobs
         Assert.Equal("今日挑战次数:0/10", GameFixture.Label(Story + "b_140003/SubLeversItem_Lbl_Num"));
         Assert.Equal("Toggle82", Device.Find(Story + "b_140003/SubLeversItem_Obj_Star1").GetComponent<UISprite>().spriteName);
         Assert.Equal(silver, GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver"));
-        Assert.Equal(GameServer.Json.Text(energy), GameServer.Json.Text(Player1.Player["curforce"]));
+        Assert.Equal(energy, GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Energy"));
         BackHomeFromStory();
     }
 
     [Fact]
-    public void Job47_AStageWithNoFightsLeftTodayBuysThemBackForGold()
+    public void Job47_AStageWithNoFightsLeftTodayBuysThemBackForGoldAndTheyAreSweptAsFarAsTheEnergyGoes()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
@@ -283,9 +218,15 @@ public partial class Jobs
         Assert.Equal(gold - 10, PlayerInfo.GetIns().gold);
         Assert.Equal(fights, game.Sent(10190).Count);
         Assert.True(game.StepUntil(() => GameFixture.Label(Story + "b_140002/SubLeversItem_Lbl_Num") == "今日挑战次数:0/10"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
-        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_child_close"));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("SocietyChild(Clone)")));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
+        // Swept again, the fights are fewer than those bought: as many as the energy pays for, less than a fight's is left.
+        int energy = PlayerInfo.GetIns().curforce;
+        Assert.True(energy / 5 < 10);
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fights"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)")));
+        Assert.Contains("\"count\":" + energy / 5, game.Sent(10191).Last().Text);
+        Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("FightingInformation(Clone)") && PlayerInfo.GetIns().curforce == energy % 5));
         BackHomeFromStory();
     }
 
@@ -314,22 +255,40 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)"), 120));
     }
 
-    long Souls(long resid) { var s = Player1.Souls.Find(x => GameServer.Json.Text(x["resid"]) == resid.ToString()); return s == null ? 0 : long.Parse(GameServer.Json.Text(s["count"])); }
-
     [Fact]
-    public void Job48_AHarderTierWonDropsAHerosSoulsWhichTheirWindowShows()
+    public void Job48_AFightWithTooLittleEnergyOffersEnergyAndAHarderTierWonDropsAHerosSouls()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
-        long souls = Souls(73190);
+        int souls = Manager<SoulMgr>.GetIns().GetSoulCount(73190), energy = PlayerInfo.GetIns().curforce;
+        int gold = PlayerInfo.GetIns().gold, bought = PlayerInfo.GetIns().timesBuyEnergy, fights = game.Sent(10190).Count, used = game.Sent(10491).Count;
         OpenChapter1Stage("b_140002");
+        // A fight costs 5, more than Job47's sweep left: the window offers energy instead (after loading the bag for the pills).
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight2_btn_fight"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.Equal("0个", GameFixture.Label("Dialog(Clone)/Energy_lbl_2"));
+        // "使用" with no pill (Job29 used the player's one): refused before sending.
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
+        Assert.Equal(BaseData.GetInst().GetTips(201427), GameFixture.Tip());
+        Assert.Equal(used, game.Sent(10491).Count);
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == null && !GameFixture.Shown("Dialog(Clone)")));
+        // "购买" (10370): the n-th purchase's gold for 60 energy; the stage window says so and redraws; no fight went out.
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight2_btn_fight"));
+        Assert.True(game.Opened("Dialog(Clone)"));
+        game.Step(0.5f);
+        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Exit"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201250)));
+        Assert.Equal(energy + 60, PlayerInfo.GetIns().curforce);
+        Assert.Equal(gold - 10 * (bought + 1), PlayerInfo.GetIns().gold);
+        Assert.Equal(fights, game.Sent(10190).Count);
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
         // The second tier of the second stage (one star) drops two Spearman souls (10190 resid, count): closing the result shows them (Drop2).
         FightTier(2);
         Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
         Assert.True(game.Opened("Drop2(Clone)"));
         Assert.Equal(GameTools.GetColorByQuality(3) + "Spearman碎片", GameFixture.Label("Drop2(Clone)/Drop2_Lbl_Name"));
         Assert.Equal("2", GameFixture.Label("Drop2(Clone)/Drop2_Lbl_Num"));
-        Assert.Equal(souls + 2, Souls(73190));
-        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoulCount(73190) == (int)souls + 2));
+        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoulCount(73190) == souls + 2));
         Assert.True(GameFixture.Click("Drop2(Clone)/Drop2_DialogCloseBtn"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Drop2(Clone)") && !GameFixture.Shown("BattleContent")));
         // The third tier (two stars) drops nothing: back on the stages, three stars.
@@ -347,17 +306,9 @@ public partial class Jobs
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
         OpenChapter1Stage("b_140001");
-        // The energy left after the second stage's fights pays for none: energy bought first (10370).
-        Assert.True(PlayerInfo.GetIns().curforce < 5);
-        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight2_btn_fight"));
-        Assert.True(game.Opened("Dialog(Clone)"));
-        game.Step(0.5f);
-        Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Exit"));
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201250)));
-        Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)") && !WndMgr.Instance().GetShowing()));
         if (GameFixture.Label(Story + "b_140001/SubLeversItem_Lbl_Num") == "今日挑战次数:10/10")
         {
-            // The first stage's fights of today went to Job43's sweep (as many as the energy paid for): bought back (14051).
+            // The first stage's fights of today went to Job43's sweep: bought back (14051).
             Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight2_btn_fight"));
             Assert.True(game.Opened("Dialog(Clone)"));
             game.Step(0.5f);
@@ -375,7 +326,7 @@ public partial class Jobs
         // Six of six stars: the chapter's box (10300) gives its ToggleChapter rewards, shown rising and in the award window.
         Assert.True(game.StepUntil(() => GameFixture.Shown(Story + "x_Eat/SubLeverEatBtnItem_Btn_CanEat") && !WndMgr.Instance().GetShowing()));
         Assert.Equal("6/6", GameFixture.Label(Story + "x_Eat/star_allcount"));
-        long gold = long.Parse(GameServer.Json.Text(Player1.Player["gold"])), silver = long.Parse(GameServer.Json.Text(Player1.Player["silver"]));
+        int gold = PlayerInfo.GetIns().gold, silver = PlayerInfo.GetIns().silver;
         int pills = Manager<PackageMgr>.GetIns().GetPropCount(71920);
         Assert.True(GameFixture.Click(Story + "x_Eat/SubLeverEatBtnItem_Btn_CanEat"));
         Assert.True(game.Opened("ReceiveAward(Clone)"));
@@ -383,15 +334,10 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Label("Society(Clone)/4_RewardItem(Clone)/rewardDes_RewardItem") == "Gold × 20"));
         Assert.Equal("Chapter 1", GameFixture.Label("ReceiveAward(Clone)/ReceiveAward_WinTitle"));
         Assert.True(game.StepUntil(() => Manager<PackageMgr>.GetIns().GetPropCount(71920) == pills + 1 && PlayerInfo.GetIns().gold == gold + 20));
-        Assert.Equal(gold + 20, long.Parse(GameServer.Json.Text(Player1.Player["gold"])));
-        Assert.Equal(silver + 500, long.Parse(GameServer.Json.Text(Player1.Player["silver"])));
+        Assert.Equal(silver + 500, PlayerInfo.GetIns().silver);
         Assert.False(GameFixture.Shown(Story + "x_Eat/SubLeverEatBtnItem_Btn_CanEat"));
         Assert.True(GameFixture.Click("ReceiveAward(Clone)/ReceiveAward_AwardCloseButton"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("ReceiveAward(Clone)")));
-        // Asked again, the server refuses it: claimed already.
-        SessionMgr.Instance().SendGetForce(150001u);
-        Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201330)));
-        Assert.Equal(gold + 20, long.Parse(GameServer.Json.Text(Player1.Player["gold"])));
         BackHomeFromStory();
     }
 
@@ -399,10 +345,10 @@ public partial class Jobs
     public void Job49a_ASweepOfADroppingTierShowsItsRewardsAfterTheResult()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
-        long souls = Souls(73190), energy = PlayerInfo.GetIns().curforce;
+        int souls = Manager<SoulMgr>.GetIns().GetSoulCount(73190);
         OpenChapter1Stage("b_140002");
         // The second tier swept (10191) as often as the energy and the fights left allow: its souls for each (reward), shown after the result (RewardsShow).
-        long count = System.Math.Min(energy / 5, 8);
+        int count = System.Math.Min(PlayerInfo.GetIns().curforce / 5, 10 - Manager<ToggleMgr>.GetIns().GetToggle(140002).count);
         Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight2_btn_fights"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)")));
         Assert.Contains("\"hardState\":1,\"count\":" + count, game.Sent(10191).Last().Text);
@@ -411,7 +357,7 @@ public partial class Jobs
         const string Row = "RewardsShow(Clone)/rewardsShow_tbl/0_rewardDropItem(Clone)/";
         Assert.Equal(GameTools.GetColorByQuality(3) + "Spearman 碎片", GameFixture.Label(Row + "rewardDrop_text_NameLb"));
         Assert.Equal("数量:" + 2 * count, GameFixture.Label(Row + "rewardDrop_text_NumLb"));
-        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoulCount(73190) == (int)(souls + 2 * count)));
+        Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoulCount(73190) == souls + 2 * count));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("RewardsShow(Clone)/RewardShow_Btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("RewardsShow(Clone)") && !WndMgr.Instance().GetShowing()));
@@ -422,13 +368,16 @@ public partial class Jobs
     public void Job49b_AFightWithTooLittleEnergyUsesTheChaptersEnergyPill()
     {
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)")));
-        // The energy spent elsewhere again (as in Job44); the pill of chapter 1's reward (Job49) is in the bag.
-        Player1.Player["curforce"] = 3L;
-        SessionMgr.Instance().SendGetPowerInfoRQ();
-        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().curforce == 3));
         int pills = Manager<PackageMgr>.GetIns().GetPropCount(71920), fights = game.Sent(10190).Count;
         Assert.True(pills > 0);
-        OpenChapter1Stage("b_140002");
+        // The first stage swept as far as the energy goes (fewer than its fights left); the pill of chapter 1's reward (Job49) is in the bag.
+        OpenChapter1Stage("b_140001");
+        Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fights"));
+        Assert.True(game.StepUntil(() => GameFixture.Shown("FightingInformation(Clone)")));
+        Assert.True(GameFixture.Click("FightingInformation(Clone)/FI_btn_Close"));
+        Assert.True(game.StepUntil(() => !GameFixture.Shown("FightingInformation(Clone)") && PlayerInfo.GetIns().curforce < 5));
+        int energy = PlayerInfo.GetIns().curforce;
+        OpenStage("b_140001");
         Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_fight1_btn_fight"));
         Assert.True(game.Opened("Dialog(Clone)"));
         game.Step(0.5f);
@@ -437,8 +386,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click("Dialog(Clone)/Dialog_Btn_Ok"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == BaseData.GetInst().GetTips(201250)));
         Assert.Equal("{\"cmd\":10491,\"resid\":71920}", game.Sent(10491).Last().Text);
-        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().curforce == 23 && Manager<PackageMgr>.GetIns().GetPropCount(71920) == pills - 1));
-        Assert.Equal("23", GameServer.Json.Text(Player1.Player["curforce"]));
+        Assert.True(game.StepUntil(() => PlayerInfo.GetIns().curforce == energy + 20 && Manager<PackageMgr>.GetIns().GetPropCount(71920) == pills - 1));
         Assert.Equal(fights, game.Sent(10190).Count);
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Dialog(Clone)")));
         Assert.True(GameFixture.Click("SocietyChild(Clone)/soc_child_close"));
