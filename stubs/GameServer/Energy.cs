@@ -17,9 +17,13 @@ namespace GameServer
 
         readonly ConditionalWeakTable<Account, EnergyClock> energy = new ConditionalWeakTable<Account, EnergyClock>();
 
+        /// <summary>The clock the energy comes back by: the machine's, unless a test gives its game's (whose frames run
+        /// faster than the machine's time, as the client's LocalTimer counts them).</summary>
+        public Func<DateTime> EnergyNow = () => DateTime.UtcNow;
+
         void Energy(Account a)
         {
-            DateTime now = DateTime.UtcNow;
+            DateTime now = EnergyNow();
             EnergyClock c = energy.GetValue(a, _ => new EnergyClock { Next = now.AddMilliseconds(Num(a.Player["countTime"])) });
             long cur = Num(a.Player["curforce"]), max = Num(a.Player["maxforce"]);
             if (cur < max && c.Next == DateTime.MinValue) c.Next = now.AddMilliseconds(EnergyMs);

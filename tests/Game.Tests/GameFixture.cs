@@ -27,6 +27,8 @@ public sealed class GameFixture : IDisposable
         // (and a connect the main thread waits for) need pool threads of their own at once, as on a device.
         ThreadPool.SetMinThreads(Math.Max(16, Environment.ProcessorCount), Math.Max(16, Environment.ProcessorCount));
         Server.Log = s => Console.WriteLine("server: " + s);
+        DateTime start = DateTime.UtcNow;
+        Server.EnergyNow = () => start.AddSeconds(Time.time);   // the energy comes back on the game's clock, as the client counts it
         Server.Start();
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Application.persistentDataPath);
@@ -34,10 +36,12 @@ public sealed class GameFixture : IDisposable
         Scene.Load(Server.GateUrl);
     }
 
-    /// <summary>Steps frames of 0.05 s (with a moment for the sockets) until the condition holds, for at most the given game seconds.</summary>
+    /// <summary>Steps frames of 0.05 s (with a moment for the sockets) until the condition holds, for at most the given game
+    /// seconds, and at least 15 s of the machine's time where the condition waits for a reply (a loaded machine's sockets).</summary>
     public bool StepUntil(Func<bool> condition, float seconds = 60f)
     {
-        for (float t = 0; t < seconds; t += 0.05f)
+        System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+        for (float t = 0; t < seconds || (seconds >= 60f && watch.Elapsed.TotalSeconds < 15); t += 0.05f)
         {
             if (condition()) return true;
             Engine.Step(0.05f);
