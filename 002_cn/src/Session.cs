@@ -25,6 +25,7 @@ public partial class Session : MonoBehaviour
         MapFunction();
 
         InvokeRepeating("GetDataCircle", 0.0f, 0.1f);
+        InvokeRepeating("GetOpenConditions", 1.0f, 1.0f);
 	}
 
     /// <summary>

@@ -499,6 +499,13 @@ namespace GameServer
                     f["lv"] = 1;
                     f["position"] = 0;
                     a.Followers.Add(f);
+                    foreach (JObj given in config["starterEquips"] as List<object> ?? new List<object>())   // in the bag, for the guide to arm the hero with
+                    {
+                        var e = new JObj();
+                        foreach (string k in given.Keys) e[k] = given[k];
+                        e["instid"] = a.NewInstId(); e["follower"] = 0;
+                        a.Equips.Add(e);
+                    }
                     ctx.Out["follower"] = RenderItem("follower", f, ctx);
                     return null;
                 }
@@ -509,6 +516,7 @@ namespace GameServer
                     if (!Json.TryLong(req["id"], out gid)) return "badGuide";
                     if (!Json.TryLong(req["type"], out type)) type = 1;
                     JObj step = a.Guides.Find(g => { long x; return Json.TryLong(g["id"], out x) && x == gid; });
+                    if (type == 2) { a.Guides.Remove(step); return null; }   // done: the list holds the steps started and not done
                     if (step == null) { step = new JObj(); step["id"] = gid; a.Guides.Add(step); }
                     step["type"] = type;
                     return null;

@@ -20,7 +20,7 @@ namespace GameServer
         public Dictionary<int, List<JObj>> Lineups = new Dictionary<int, List<JObj>>(); // the other lineups by type (1 White, 2 Green, 3 Blue, 4 Purple): instid, position (14028, 14030); replies.json accounts[].lineups by type
         public List<JObj> Equips = new List<JObj>();    // instid, resid, lv, follower
         public List<JObj> Skills = new List<JObj>();    // instid, resid, follower, pos
-        public List<JObj> Guides = new List<JObj>();    // id, type: the guide steps 11101 reported
+        public List<JObj> Guides = new List<JObj>();    // id, type: the guide steps 11101 started and not yet reported done
         public List<JObj> Souls = new List<JObj>();     // resid, count: a follower's souls (14018, 10060)
         public List<JObj> Props = new List<JObj>();     // resid, count: the bag (10035)
         public List<JObj> Toggles = new List<JObj>();   // resid, count, star, times: the story stages fought (10034, 10190, 10191)

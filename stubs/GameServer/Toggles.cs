@@ -2,8 +2,8 @@
 // fought: resid, count, star, times) is kept in the per-run account. 10034 answers a chapter's stages and the
 // chapters' stars. A fight (10190) at a tier up to the next star takes the stage's energy, pays its silver and
 // experience (30% more a tier, as the client shows), records the star and pushes the battle script (11000), its
-// end (10810), the changed stage (10800) and the player (10500); a lineup whose levels add up to less than the
-// stage's power loses instead (battle result 3, a battle script the lineup dies in): nothing is taken, paid or
+// end (10810), the changed stage (10800) and the player (10500), with a level reached (12007: levels.maxexp); a
+// lineup whose levels add up to less than the stage's power loses instead (battle result 3, a battle script the lineup dies in): nothing is taken, paid or
 // recorded. A tier's drop (stages.<id>.drops.<tier>: a hero's souls) comes with each fight won (10190 resid, count;
 // 10191 reward), with the souls' push (10510 new, 10530 more). A sweep (10191) repeats a cleared tier count times for count x the energy. Too little energy, too many
 // fights today or a stage not reached is refused. 10300 {chapter} gives a chapter's rewards once, when every stage
@@ -36,6 +36,28 @@ namespace GameServer
             foreach (string c in (IReadOnlyList<string>)chapters?.Keys ?? new List<string>()) { ids.Add(long.Parse(c)); stars.Add(ChapterStars(a, c)); }
             ctx.Out["perfectId"] = ids; ctx.Out["chapterStars"] = stars;
             ctx.Out["togglelist"] = RenderList("toggle", a.Toggles.FindAll(t => Json.Text(Stage(t["resid"])?["chapter"]) == chapter), ctx);
+        }
+
+        /// <summary>The player's experience: each maxexp reached is a level (levels.maxexp of the new level, past the list its
+        /// last), with the level's gifts and what it opens (12007: the client's GetLineUpNum; heroes and equipment up to level + 10).</summary>
+        void GainExp(Account a, long exp, Ctx ctx)
+        {
+            JObj levels = config["levels"] as JObj;
+            var table = levels?["maxexp"] as List<object>;
+            a.Player["curexp"] = Num(a.Player["curexp"]) + exp;
+            while (table != null && Num(a.Player["curexp"]) >= Num(a.Player["maxexp"]))
+            {
+                long lv = Num(a.Player["lv"]) + 1;
+                a.Player["curexp"] = Num(a.Player["curexp"]) - Num(a.Player["maxexp"]);
+                a.Player["lv"] = lv;
+                a.Player["maxexp"] = Num(table[(int)Math.Min(lv, table.Count) - 1]);
+                a.Player["gold"] = Num(a.Player["gold"]) + Num(ctx.Out["levelGold"] = levels["gold"]);
+                a.Player["silver"] = Num(a.Player["silver"]) + Num(ctx.Out["levelSilver"] = levels["silver"]);
+                a.Player["curforce"] = Num(a.Player["curforce"]) + Num(ctx.Out["addForce"] = levels["addForce"]);
+                ctx.Out["levelUp"] = 1;
+                ctx.Out["lineupNum"] = 1 + new List<long> { 2, 4, 9, 11, 16, 21, 26 }.FindAll(l => l <= lv).Count;
+                ctx.Out["maxLevel"] = lv + 10;
+            }
         }
 
         string DoToggle(string action, Ctx ctx)
@@ -117,7 +139,7 @@ namespace GameServer
             long silver = (long)Math.Round(Num(stage["silver"]) * (1 + 0.3 * tier)) * count, exp = Num(stage["exp"]) * count;
             a.Player["curforce"] = Num(a.Player["curforce"]) - energy;
             a.Player["silver"] = Num(a.Player["silver"]) + silver;
-            a.Player["curexp"] = Num(a.Player["curexp"]) + exp;
+            GainExp(a, exp, ctx);
             t0["count"] = Num(t0["count"]) + count;
             t0["star"] = Math.Max(star, tier + 1);
             ctx.Out["silver"] = silver; ctx.Out["exp"] = exp; ctx.Out["star"] = t0["star"]; ctx.Out["totalCount"] = t0["count"];

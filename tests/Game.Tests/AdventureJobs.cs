@@ -224,6 +224,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Turn + "TurnSoul_Btn_NeedSoulNullHighFrame"));
         Assert.True(game.Opened("Filter(Clone)"));
         Assert.True(game.StepUntil(() => (GameFixture.Label("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name") ?? "").Contains("Blade Master") && !WndMgr.Instance().GetShowing()));
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
         // He turns into a Sword Saint with two Halberdier souls, a Training Pill and a Dragon Bone, all at hand.

@@ -269,6 +269,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         string hero = GameFixture.Label("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name");
         hero = hero.Substring(hero.IndexOf("]]") + 2, hero.IndexOf(':') - hero.IndexOf("]]") - 2);
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetList(3).Count == 1));
         Assert.Contains("\"type\":3", game.Sent(10100).Last().Text);

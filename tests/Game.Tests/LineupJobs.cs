@@ -16,6 +16,7 @@ public partial class Jobs
         Assert.True(game.Opened("Filter(Clone)"));
         string item = "Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/";
         Assert.StartsWith("[[FFFFFF]]Monk", GameFixture.Label(item + "DiscipleFilterItem_Lbl_Name"));
+        Assert.True(GameFixture.Click(item + "DiscipleFilterItem_Ckb_Select"));
         GameFixture.Click("Filter(Clone)/Filter_Btn_Ok");
         Assert.True(game.StepUntil(() => SlotName(3) == "[[FFFFFF]]Monk"));
         Assert.Contains("\"srcid\":3,\"targetid\":0,\"type\":0,\"position\":2", game.Sent(10100).Single().Text);
@@ -214,6 +215,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(T + "Transfer_Obj_AddBtn"));
         Assert.True(game.Opened("Filter(Clone)"));
         game.Step(0.5f);
+        Assert.True(GameFixture.Click("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
         Assert.Equal("Archer", GameFixture.Label(T + "Transfer_Lbl_LooseFollName"));
@@ -416,6 +418,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.StartsWith("[[FFFFFF]]Page", GameFixture.Label(Picker + "DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name"));
         Assert.False(GameFixture.Shown(Picker + "DiscipleFilterItem(Clone)[1]"));
+        Assert.True(GameFixture.Click(Picker + "DiscipleFilterItem(Clone)/DiscipleFilterItem_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         Assert.True(game.StepUntil(() => GameFixture.Label(White + "LineUpViewItem_Lbl_FollName1") == "[[FFFFFF]]Page"));
         Assert.Equal($"{{\"cmd\":10100,\"srcid\":{page["instid"]},\"targetid\":0,\"type\":1,\"position\":0}}", game.Sent(10100).Last().Text);

@@ -8,7 +8,7 @@ using System.Threading;
 public sealed class PlayerProcess : IDisposable
 {
     readonly Process process;
-    readonly StringBuilder log = new StringBuilder();
+    readonly StringBuilder log = new StringBuilder(), errors = new StringBuilder();   // errors: the console's error stream alone, a stack's lines together
 
     public PlayerProcess(string gateUrl)
     {
@@ -18,7 +18,7 @@ public sealed class PlayerProcess : IDisposable
             start.ArgumentList.Add(a);
         process = Process.Start(start);
         process.OutputDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
-        process.ErrorDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); };
+        process.ErrorDataReceived += (s, e) => { lock (log) { log.AppendLine(e.Data); errors.AppendLine(e.Data); } };
         process.BeginOutputReadLine();
         process.BeginErrorReadLine();
     }
@@ -62,7 +62,8 @@ public sealed class PlayerProcess : IDisposable
         Type("quit");
         if (!process.WaitForExit(30000)) process.Kill();
         process.WaitForExit();
-        string[] lines = Log.Split('\n');
+        string[] lines;
+        lock (log) lines = errors.ToString().Split('\n');
         for (int i = 0; i < lines.Length; i++)
         {
             if (!lines[i].StartsWith("Exception: ")) continue;

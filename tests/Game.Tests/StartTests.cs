@@ -39,7 +39,7 @@ public class StartTests
 
     /// <summary>A new game needs its own Player: the SDK's user is a new account (isFirstLogin 0).</summary>
     [Fact]
-    public void ANewCharacterWatchesTheOpeningGetsANameAndAFirstDiscipleAndIsGuidedToTheStory()
+    public void ANewCharacterWatchesTheOpeningGetsANameAndAFirstDiscipleAndIsGuidedToTheNewFunctionOfLevel5()
     {
         using (GameServerStandIn server = new GameServerStandIn { PlatformAccount = null, Log = s => { } })
         {
@@ -61,11 +61,54 @@ public class StartTests
                 Assert.True(player.WaitFor("PlayerInfo_Lbl_UserName  label: \"Hero1\""));
                 Assert.Contains("\"index\":0", server.ReceivedOf(11150).Single().Text);
                 Assert.True(GuideStep(server, 310004) && GuideStep(server, 310005));
-                // The guide (NewPlacement) shows its text by the button it asks for; its tap goes on to the next step.
-                Assert.True(player.WaitFor("dialogContents  label: \"Welcome, hero! Tap the story to set out.\""));
-                player.Type("click HomeCommon(Clone)/HomeCommon_Btn_Society");
-                Assert.True(player.WaitFor("dialogContents  label: \"Tap the first stage.\""));
-                Assert.True(GuideStep(server, 300002));
+                // The guide (NewPlacement) shows its text by the button it asks for; its tap goes on to the next step:
+                // three stages won (each a level), a hero recruited and put in the lineup, the starter weapon put on.
+                const string Stage = "Society(Clone)/Society_Tbl_SubLevers/", Fight = "SocietyChild(Clone)/soc_fight1_btn_fight";
+                const string Won = "FightingInformation(Clone)/FI_btn_Close", Up = "MFUpgrade(Clone)/MFUpgrade_Btn_Exit";
+                string[] guide = {
+                    "Welcome, hero!", "HomeCommon(Clone)/HomeCommon_Btn_Society", "Tap the first stage.", Stage + "b_140001/SubLeversItem_Btn_Type",
+                    "Fight!", Fight, "You won!", Won, "You grew stronger.", Up,
+                    "Visit the market", "HomeCommon(Clone)/HomeCommon_Btn_Market", "Your first draw is free.", "Market(Clone)/Market_Tbl_RecruitTable/Market_Item_RecruitItme2/Market_Btn_RecruitItme2",
+                    "A new hero joins you!", "Recruit(Clone)/3_Recruit_Btn_Continue", "Open the lineup.", "HomeCommon(Clone)/HomeCommon_Btn_LineUp",
+                    "Tap the empty place", "LineUp(Clone)/LineUp_Grid_Infor/0LineUpViewLG(Clone)/LineUpViewItem_Obj_Foll2",
+                    "Choose your new hero.", "Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Ckb_Select", "Tap OK", "Filter(Clone)/Filter_Btn_Ok",
+                    "Back to the story.", "HomeCommon(Clone)/HomeCommon_Btn_Society", "Fight the first stage again", Stage + "b_140001/SubLeversItem_Btn_Type",
+                    "Fight!", Fight, "You won!", Won, "You grew stronger.", Up, "Open the lineup.", "HomeCommon(Clone)/HomeCommon_Btn_LineUp",
+                    "Go back to the home page.", "HomeCommon(Clone)/HomeCommon_Btn_HomePage", "Tap your hero.", "HomePage(Clone)/HomePage_Sprt_FollImg1",
+                    "Tap the weapon place", "LineUp(Clone)/LineUp_Grid_Infor/1LineUpFollLGItem(Clone)/Stretch_Bottom_LineUpFollLGItem/LineUpFollLGItem_Obj_Panel/LineUpFollLGItem_Obj_Infor/LineUpFollItem_Obj_Equip1",
+                    "Choose a weapon.", "Filter(Clone)/Filter_Tbl_List/0EquipItemChoose(Clone)/EquipItemChoose_Ckb_Select", "Tap OK to wear it.", "Filter(Clone)/Filter_Btn_Ok",
+                    "Back to the story.", "HomeCommon(Clone)/HomeCommon_Btn_Society", "Tap the next stage.", Stage + "b_140002/SubLeversItem_Btn_Type",
+                    "Fight!", Fight, "You won!", Won, "You grew stronger. The road is yours now!", Up };
+                for (int i = 0; i < guide.Length; i += 2)
+                {
+                    Assert.True(player.WaitFor("dialogContents  label: \"" + guide[i], player.Log.Length), guide[i]);
+                    Thread.Sleep(guide[i + 1].StartsWith("Recruit") ? 4000 : 1000);   // the recruit window takes taps once it has slid in
+                    player.Type("click " + guide[i + 1]);
+                }
+                Assert.True(GuideStep(server, 300002) && GuideStep(server, 300025));
+                Assert.Contains("\"position\":1", server.ReceivedOf(10100).Single().Text);
+                Assert.Contains("\"pos\":0", server.ReceivedOf(10101).Single().Text);
+                // Level 4, the chapter passed (its story closed); two more fights reach level 5, whose level-up
+                // window the guide marks: its close opens the new function (540) of level 5, the adventures.
+                Assert.True(player.WaitFor("\nToggleStory(Clone)/ToggleStory_Collosion", player.Log.Length));
+                player.Type("click ToggleStory(Clone)/ToggleStory_Collosion");
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.True(player.WaitFor("\n" + Stage + "b_140001/SubLeversItem_Btn_Type", player.Log.Length));
+                    Thread.Sleep(1000);
+                    player.Type("click " + Stage + "b_140001/SubLeversItem_Btn_Type");
+                    Assert.True(player.WaitFor("\n" + Fight, player.Log.Length));
+                    player.Type("click " + Fight);
+                    Assert.True(player.WaitFor("\n" + Won, player.Log.Length));
+                    Thread.Sleep(1000);
+                    player.Type("click " + Won);
+                }
+                Assert.True(player.WaitFor("dialogContents  label: \"Adventures are open now.", player.Log.Length));
+                Assert.True(player.WaitFor("PlayerInfo_Lbl_Lv  label: \"5\"", player.Log.Length));
+                Thread.Sleep(1000);
+                player.Type("click " + Up);
+                Assert.True(player.WaitFor("Label_OpenNewFunction_Text1  label: \"奇遇\"", player.Log.Length));
+                Assert.True(GuideStep(server, 300030));
                 Assert.Equal(0, player.Quit());
             }
         }
