@@ -175,11 +175,7 @@ namespace GameServer
                     foreach (JObj m in used) m["count"] = Num(m["count"]) - Num(need[Json.Text(m["resid"])]);
                     MaterialsChanged(a, used, ctx);
                     if (spent != null) { a.Equips.Remove(spent); ctx.Out["usedEquips"] = new List<object> { spent["instid"] }; }
-                    var e = new JObj();
-                    var made = (JObj)rule["equip"];
-                    foreach (string k in made.Keys) e[k] = made[k];
-                    e["instid"] = a.NewInstId(); e["follower"] = 0;
-                    a.Equips.Add(e);
+                    JObj e = AddEquip(a, (JObj)rule["equip"]);
                     ctx.Out["equip"] = RenderItem("equip", e, ctx);
                     ctx.Out["instid"] = e["instid"];
                     return null;
@@ -219,6 +215,16 @@ namespace GameServer
         }
 
         /// <summary>Out.updatedMaterials (10593: added or new counts) and out.deletedMaterials (10592: resids used up).</summary>
+        /// <summary>A new piece in the bag (worn by nobody), with the fields of made.</summary>
+        static JObj AddEquip(Account a, JObj made)
+        {
+            var e = new JObj();
+            foreach (string k in made.Keys) e[k] = made[k];
+            e["instid"] = a.NewInstId(); e["follower"] = 0;
+            a.Equips.Add(e);
+            return e;
+        }
+
         void MaterialsChanged(Account a, List<JObj> changed, Ctx ctx)
         {
             var updated = new List<object>();

@@ -500,12 +500,7 @@ namespace GameServer
                     f["position"] = 0;
                     a.Followers.Add(f);
                     foreach (JObj given in config["starterEquips"] as List<object> ?? new List<object>())   // in the bag, for the guide to arm the hero with
-                    {
-                        var e = new JObj();
-                        foreach (string k in given.Keys) e[k] = given[k];
-                        e["instid"] = a.NewInstId(); e["follower"] = 0;
-                        a.Equips.Add(e);
-                    }
+                        AddEquip(a, given);
                     ctx.Out["follower"] = RenderItem("follower", f, ctx);
                     return null;
                 }
