@@ -229,8 +229,8 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Filter(Clone)")));
         // He turns into a Sword Saint with two Halberdier souls, a Training Pill and a Dragon Bone, all at hand.
         Assert.Equal("觉醒层次:10", GameFixture.Label(Turn + "TurnSoul_Label_CengCi"));
-        Assert.Equal("[[FFA000]]Sword Saint", GameFixture.Label(Turn + "TurnSoul_Label_GetSoulName"));
-        Assert.Equal(new[] { "[[00A6FF]]Halberdier 2", "[[00F050]]Training Pill 1", "[[FF14F0]]Dragon Bone 1" }, Enumerable.Range(1, 3).Select(n =>
+        Assert.Equal("[FFA000]Sword Saint", GameFixture.Label(Turn + "TurnSoul_Label_GetSoulName"));
+        Assert.Equal(new[] { "[00A6FF]Halberdier 2", "[00F050]Training Pill 1", "[FF14F0]Dragon Bone 1" }, Enumerable.Range(1, 3).Select(n =>
             GameFixture.Label(Turn + "Adventure_Label_NeedMaterialsName" + n) + " " + GameFixture.Label(Turn + "Adventure_Label_NeedMaterialsNum" + n)));
         Assert.False(GameFixture.Shown(Turn + "Adventure_Btn_NoEnoughTurnSoul"));
         // 14016: the materials go (10530, 10650, 10592), the Blade Master leaves (10550), the Sword Saint comes (10540)
@@ -238,7 +238,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Turn + "Adventure_Btn_TurnSoul"));
         Assert.True(game.Opened("FollowerInfo(Clone)"));
         Assert.Equal("{\"cmd\":14016,\"instId\":4}", game.Sent(14016).Single().Text);
-        Assert.Equal("[[FFA000]]Sword Saint", GameFixture.Label("FollowerInfo(Clone)/FollowerInfo_Lbl_Name"));
+        Assert.Equal("[FFA000]Sword Saint", GameFixture.Label("FollowerInfo(Clone)/FollowerInfo_Lbl_Name"));
         Assert.NotNull(Manager<FollowerMgr>.GetIns().GetFoll(73600));
         Assert.Null(Manager<FollowerMgr>.GetIns().GetFoll(73500));
         Assert.Equal(souls - 3, Manager<SoulMgr>.GetIns().GetSoulCount(73400));
@@ -246,7 +246,7 @@ public partial class Jobs
         Assert.Equal(0, Manager<MaterialMgr>.GetIns().GetMaterialCount(70601, 1));
         Assert.True(GameFixture.Click("FollowerInfo(Clone)/1_FollowerInfo_Btn_Exit"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("FollowerInfo(Clone)")));
-        Assert.Equal("[[FFA000]]Sword Saint", GameFixture.Label(Turn + "TurnSoul_Label_GetSoulName"));
+        Assert.Equal("[FFA000]Sword Saint", GameFixture.Label(Turn + "TurnSoul_Label_GetSoulName"));
         CloseAdventure();
     }
 }

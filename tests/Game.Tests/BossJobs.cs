@@ -72,7 +72,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Label("BattleContent/Enemies/enemyCard1/name_card") != null));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "You caught a prisoner.", 60));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BattleContent")));
-        Assert.Equal("Bandit Chief\n[[EEBA4A]]愿望：+60/分钟", GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_SlaveInfor1"));
+        Assert.Equal("Bandit Chief\n[EEBA4A]愿望：+60/分钟", GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_SlaveInfor1"));
         Assert.Equal(silver - 1500, PlayerInfo.GetIns().silver);
         Assert.False(GameFixture.Shown("CatchSlave(Clone)"));
 
@@ -141,7 +141,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click(BossLg + "Training_Btn_LastFight"));
         Assert.True(game.Opened("LastBossFighting(Clone)"));
-        Assert.True(game.StepUntil(() => GameFixture.Label("LastBossFighting(Clone)/LastBossFight_Label_Success") == "30级[[FF00FF]]Demon King[[FFFFFF]]挑战失败,前十奖励需在[[FF00FF]]虫洞中领取。"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("LastBossFighting(Clone)/LastBossFight_Label_Success") == "30级[FF00FF]Demon King[FFFFFF]挑战失败,前十奖励需在[FF00FF]虫洞中领取。"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("LastBossFighting(Clone)/LastBossFightingCloseBtn"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("LastBossFighting(Clone)") && !WndMgr.Instance().GetShowing()));
@@ -268,7 +268,7 @@ public partial class Jobs
         Assert.True(game.Opened("Filter(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         string hero = GameFixture.Label("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name");
-        hero = hero.Substring(hero.IndexOf("]]") + 2, hero.IndexOf(':') - hero.IndexOf("]]") - 2);
+        hero = hero.Substring(hero.IndexOf(']') + 1, hero.IndexOf(':') - hero.IndexOf(']') - 1);
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/DiscipleFilterItem_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetList(3).Count == 1));
@@ -371,7 +371,7 @@ public partial class Jobs
         OpenHole(0);
         Assert.Equal("精英矿脉", GameFixture.Label(NestInfo + "DragonNestInfo_Label_TypeTitle"));
         Assert.Equal("Guan Yu", GameFixture.Label(NestInfo + "DragonNestInfo_Lbl_Occupy"));
-        Assert.Equal("[[00A6FF]]Archer", GameFixture.Label(NestInfo + "DragonNestInfo_Tbl_LineUp/DragonNestInfoItem(Clone)/DragonNestInfo_Lbl_Name"));
+        Assert.Equal("[00A6FF]Archer", GameFixture.Label(NestInfo + "DragonNestInfo_Tbl_LineUp/DragonNestInfoItem(Clone)/DragonNestInfo_Lbl_Name"));
         Assert.Equal("5", GameFixture.Label(NestInfo + "DragonNestInfo_Lbl_TimesRemain"));
         // Attacked (14022): the window closes for the battle, which is won (he is level 32): the hole is the player's, its silver paid.
         int silver = PlayerInfo.GetIns().silver;

@@ -74,7 +74,7 @@ public partial class Jobs
         Assert.Equal("chat", game.Sent(12005).Last().Server);
         Assert.True(game.StepUntil(() => PlayerInfo.GetIns().chatFreeTimes == free - 1));
         Assert.Equal(("Tester", " Hello all "), (Manager<ChatMgr>.GetIns().GetList().Last().name, Manager<ChatMgr>.GetIns().GetList().Last().content));
-        Assert.EndsWith("Tester[[FFFFFF]]]:Hello all", GameFixture.Label(Chat + "Chatting_Tbl_Table/Chatting_Item(Clone)[1]/Chatting_Item_Contents"));
+        Assert.EndsWith("Tester[FFFFFF]]:Hello all", GameFixture.Label(Chat + "Chatting_Tbl_Table/Chatting_Item(Clone)[1]/Chatting_Item_Contents"));
         Assert.Equal((free - 1) + " free messages left today.", GameFixture.Label(Chat + "CTNameDialog_input_lb"));
 
         // The free messages of the day go first, then each message takes a horn from the bag.
@@ -211,13 +211,13 @@ public partial class Jobs
         Assert.True(game.Opened("VipPrivilege(Clone)"));
         const string Vip = "VipPrivilege(Clone)/VIPDropPanelUIGrid/VIPItem(Clone)0";
         Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemGetAwardBtn1")));
-        Assert.Equal("[[FFA000]]Gold", GameFixture.Label(Vip + "1/VipItemAwardUITable/1AwardItem(Clone)/AwardItem_Label_Name"));
+        Assert.Equal("[FFA000]Gold", GameFixture.Label(Vip + "1/VipItemAwardUITable/1AwardItem(Clone)/AwardItem_Label_Name"));
         Assert.Equal("50", GameFixture.Label(Vip + "1/VipItemAwardUITable/1AwardItem(Clone)/AwardItem_Label_Num"));
         Assert.Equal("VIP1 perks\n", GameFixture.Label(Vip + "1/VipItemAwardLabel"));
         Assert.Equal("Spend more to keep it: [d5090a]" + Math.Max(0, 100 - PlayerInfo.GetIns().totalconsume), GameFixture.Label(Vip + "1/ViplvPromoteOrRetainTip"));
         // The first-recharge gift (the Recharge table's row 400200) shows above the levels; the rows offer the
         // claim up to the highest level ever reached (12).
-        Assert.Equal("[[00F050]]Horn", GameFixture.Label("VipPrivilege(Clone)/VipRechargeAwardUITable/0AwardItem(Clone)/AwardItem_Label_Name"));
+        Assert.Equal("[00F050]Horn", GameFixture.Label("VipPrivilege(Clone)/VipRechargeAwardUITable/0AwardItem(Clone)/AwardItem_Label_Name"));
         Assert.True(GameFixture.Shown(Vip + "2/VipItemGetAwardBtn2"));
         Assert.True(GameFixture.Click(Vip + "1/VipItemGetAwardBtn1"));
         Assert.True(game.StepUntil(() => GameFixture.Shown(Vip + "1/VipItemHaveGotAwardSprite1")));
@@ -238,7 +238,7 @@ public partial class Jobs
         int sent = game.Sent(14013).Count;
         Assert.True(GameFixture.Click("Market(Clone)/Market_Tbl_RecruitTable/Market_Item_RecruitItme1/Market_Btn_TenRecruitItme1"));
         Assert.True(game.Opened("RechargeDialog(Clone)"));
-        Assert.True(game.StepUntil(() => GameFixture.Label("RechargeDialog(Clone)/RechargeDialogAwardUITable/AwardItem1/AwardItem_Label_Name") == "[[00F050]]Horn"));
+        Assert.True(game.StepUntil(() => GameFixture.Label("RechargeDialog(Clone)/RechargeDialogAwardUITable/AwardItem1/AwardItem_Label_Name") == "[00F050]Horn"));
         Assert.Equal("VIP2至尊奖励", GameFixture.Label("RechargeDialog(Clone)/RechargeDialogAwardTitleLabel"));
         Assert.Equal(sent, game.Sent(14013).Count);
         game.Step(1);
@@ -250,7 +250,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Label(Tier + "price1_Recharge") == "30"));
         Assert.Equal(("300", "30"), (GameFixture.Label(Tier + "price2_Recharge"), GameFixture.Label(Tier + "price3_Recharge")));
         Assert.Equal("6", GameFixture.Label("Recharge(Clone)/RechargeUITable/RechargeItem(Clone)0/price1_Recharge"));
-        Assert.Equal("[[00F050]]Horn", GameFixture.Label("Recharge(Clone)/AwardUITable/AwardItem1/AwardItem_Label_Name"));
+        Assert.Equal("[00F050]Horn", GameFixture.Label("Recharge(Clone)/AwardUITable/AwardItem1/AwardItem_Label_Name"));
 
         // Buying asks the server for an order (14000), then the UC SDK's pay takes it and answers unpaid: no gold.
         ChatIdle();

@@ -61,7 +61,7 @@ public partial class Jobs
         int silver = PlayerInfo.GetIns().silver;
         OpenEquipment();
         string row = Equip + "upgradePanel_obj_upgradeTabel/0UpgradeItem(Clone)/";
-        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]5级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
+        Assert.Equal("[00F050]Iron Sword:[FFFFFF]5级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
 
         // The sell tab lists only what no follower wears, at the Prop table's price.
         Assert.True(GameFixture.Click(Equip + "Equipment_obj_sellBtn"));
@@ -71,7 +71,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(Equip + "Equipment_obj_SellOkBtn"));
         Assert.Equal("Choose the equipment to sell.", GameFixture.Tip());
         Assert.Empty(game.Sent(10160));
-        Assert.Equal("[[FFFFFF]]Bronze Sword:[[FFFFFF]]1级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
+        Assert.Equal("[FFFFFF]Bronze Sword:[FFFFFF]1级", GameFixture.Label(row + "EquipItem_text_equipNameLb"));
         Assert.Equal("100", GameFixture.Label(row + "EquipItem_text_equipgoldNumLb"));
         Assert.False(GameFixture.Shown(Equip + "sellPanel_obj_sellTabel/1SellItem(Clone)"));
         Assert.True(GameFixture.Click(row + "SellItem_equip_Select"));
@@ -100,7 +100,7 @@ public partial class Jobs
         Assert.Equal("144", GameFixture.Label(Up + "UpGrade_RePreView_Lbl_Silver"));
         Assert.True(game.StepUntil(() => GameFixture.Label("PlayerInfo(Clone)/PlayerInfo_Lbl_Silver") == (silver - 120).ToString()));
         Assert.Equal(1, Manager<EquipMgr>.GetIns().flyUp);
-        Assert.Equal("[[00F050]]Iron Sword:[[FFFFFF]]6级", GameFixture.Label(UpgradeRow + "EquipItem_text_equipNameLb"));
+        Assert.Equal("[00F050]Iron Sword:[FFFFFF]6级", GameFixture.Label(UpgradeRow + "EquipItem_text_equipNameLb"));
 
         // One click: each 10590 result sends the next upgrade (fly-ups among them) until the player's level + 10,
         // where the window's own check stops it with tip 201025.
@@ -125,7 +125,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         // The list (10033): the worn skill and a spare one.
         string list = "Skills(Clone)/Skill_Tbl_Skill/";
-        Assert.Equal("[[00F050]]Sword Art:[[FFFFFF]]1级", GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Name"));
+        Assert.Equal("[00F050]Sword Art:[FFFFFF]1级", GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Name"));
         Assert.Equal("装备于Swordsman", GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Foll"));
         Assert.Equal("", GameFixture.Label(list + "1SkillItem(Clone)/SkillItem_Lbl_Foll"));
 
@@ -158,7 +158,7 @@ public partial class Jobs
 
         Assert.True(GameFixture.Click(U + "Understand_btn_exitBtn"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Understand(Clone)")));
-        Assert.True(game.StepUntil(() => GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Name") == "[[00F050]]Sword Art:[[FFFFFF]]2级"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(list + "0SkillItem(Clone)/SkillItem_Lbl_Name") == "[00F050]Sword Art:[FFFFFF]2级"));
         Assert.False(GameFixture.Shown(list + "3SkillItem(Clone)"));
         HomeFrom("Skills(Clone)");
     }
@@ -218,13 +218,13 @@ public partial class Jobs
         OpenForgeTab();
         OpenForge();
         const string F = "Forge(Clone)/";
-        Assert.Equal("[[00A6FF]]Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
-        Assert.Equal("[[00FF00]]5/3", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
-        Assert.Equal("[[00FF00]]150", GameFixture.Label(F + "Forge_Lable_MaterialNum3"));
+        Assert.Equal("[00A6FF]Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
+        Assert.Equal("[00FF00]5/3", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
+        Assert.Equal("[00FF00]150", GameFixture.Label(F + "Forge_Lable_MaterialNum3"));
         Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
         // The reply's instid (10150) shows the new piece once the 10570 push has added it; the forge window closes.
         Assert.True(game.Opened("EquipmentInfo(Clone)"));
-        Assert.Equal("[[00A6FF]]Steel Sword", GameFixture.Label("EquipmentInfo(Clone)/EquipInfo_text_Name"));
+        Assert.Equal("[00A6FF]Steel Sword", GameFixture.Label("EquipmentInfo(Clone)/EquipInfo_text_Name"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Forge(Clone)")));
         Assert.Contains("\"resid\":71701", game.Sent(10150).Single().Text);
         Assert.Equal(2, Manager<MaterialMgr>.GetIns().GetMaterial(71601).count);   // 10593: 3 of the 5 ore used
@@ -237,13 +237,13 @@ public partial class Jobs
         int steel = Manager<EquipMgr>.GetIns().GetForgingequip(71003).instId;
         string fine = Equip + "Equipment_obj_forgeTabel/1ForgeItem(Clone)";
         OpenForge(fine);
-        Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
-        Assert.Equal("[[00FF00]]2/1", GameFixture.Label(F + "Forge_Lable_MaterialNum1"));
-        Assert.Equal("[[00FF00]]1/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));   // the steel sword it reforges
+        Assert.Equal("[00A6FF]Fine Steel Sword", GameFixture.Label(F + "Forge_Lbl_EquipName"));
+        Assert.Equal("[00FF00]2/1", GameFixture.Label(F + "Forge_Lable_MaterialNum1"));
+        Assert.Equal("[00FF00]1/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));   // the steel sword it reforges
         Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
         // 10150 names the sword; the server takes it (10580), one pattern (10593) and the silver, and adds the new piece.
         Assert.True(game.Opened("EquipmentInfo(Clone)"));
-        Assert.Equal("[[00A6FF]]Fine Steel Sword", GameFixture.Label("EquipmentInfo(Clone)/EquipInfo_text_Name"));
+        Assert.Equal("[00A6FF]Fine Steel Sword", GameFixture.Label("EquipmentInfo(Clone)/EquipInfo_text_Name"));
         Assert.Contains($"\"resid\":71702,\"equipId\":{steel}", game.Sent(10150).Last().Text);
         Assert.True(game.StepUntil(() => Manager<EquipMgr>.GetIns().GetEquip(steel) == null));
         Assert.True(game.StepUntil(() => GameFixture.Label(fine + "/Equipment_text_DWNum") == "1"));   // the forge tab's count (10596)
@@ -253,7 +253,7 @@ public partial class Jobs
 
         // No steel sword left: the forge window refuses the pattern's second forge before sending.
         OpenForge(fine);
-        Assert.Equal("[[FF0000]]0/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
+        Assert.Equal("[FF0000]0/1", GameFixture.Label(F + "Forge_Lable_MaterialNum2"));
         Assert.True(GameFixture.Click(F + "Forge_btn_forgeBtn"));
         Assert.Equal("Not enough materials to forge.", GameFixture.Tip());
         Assert.Equal(2, game.Sent(10150).Count);
@@ -291,7 +291,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("DialogInput(Clone)")));
         // The list is rebuilt (10591 added the fine silk): the silk left is short of another compose.
         Assert.True(game.StepUntil(() => Enumerable.Range(1, 3).Any(i =>
-            GameFixture.Label(Equip + $"Equipment_obj_composeTabel/{i}ComposeItem(Clone)/Equipment_text_CPNameLb") == "[[00F050]]Silk"
+            GameFixture.Label(Equip + $"Equipment_obj_composeTabel/{i}ComposeItem(Clone)/Equipment_text_CPNameLb") == "[00F050]Silk"
             && GameFixture.Label(Equip + $"Equipment_obj_composeTabel/{i}ComposeItem(Clone)/Equipment_text_CPNumLb") == "缺少4个")));
 
         HomeFrom("Equipment(Clone)");
@@ -337,7 +337,7 @@ public partial class Jobs
         OpenUniqueSkills();
         // The unique-skill list (10033's uniqueskilllist) at the UniqueSkill table's level and exp.
         string row = "Skills(Clone)/Skill_Tbl_Formulas/0FormulasItem(Clone)/";
-        Assert.Equal("[[00F050]]Blood Art:[[FFFFFF]]1级", GameFixture.Label(row + "FormulasItem_Lbl_Name"));
+        Assert.Equal("[00F050]Blood Art:[FFFFFF]1级", GameFixture.Label(row + "FormulasItem_Lbl_Name"));
         Assert.Equal("0/20", GameFixture.Label(row + "FormulasItem_Lbl_SoulNum"));
         Assert.True(GameFixture.Click(row + "FormulasItem_Btn_UpGrade"));
         Assert.True(game.Opened("Formulas(Clone)"));
@@ -362,7 +362,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Formulas(Clone)")));
         Assert.Equal("{\"cmd\":10180,\"srcfollowerlist\":[3],\"srcsoullist\":[],\"targetid\":10001}", game.Sent(10180).Single().Text);
         Assert.Null(Manager<FollowerMgr>.GetIns().GetFollower(3, false));
-        Assert.True(game.StepUntil(() => GameFixture.Label(row + "FormulasItem_Lbl_Name") == "[[00F050]]Blood Art:[[FFFFFF]]2级"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(row + "FormulasItem_Lbl_Name") == "[00F050]Blood Art:[FFFFFF]2级"));
         Assert.Equal("10/40", GameFixture.Label(row + "FormulasItem_Lbl_SoulNum"));
         CloseSkills();
     }
@@ -377,7 +377,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click("Skills(Clone)/Skill_Tbl_Skill/0SkillItem(Clone)/SkillItem_Sprt_Img/SkillItem_Sprt_Frame"));
         Assert.True(game.Opened("SkillInfo(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.Equal("[[00F050]]Sword Art", GameFixture.Label("SkillInfo(Clone)/SkillInfo_Lbl_Name"));
+        Assert.Equal("[00F050]Sword Art", GameFixture.Label("SkillInfo(Clone)/SkillInfo_Lbl_Name"));
         Assert.Equal("2", GameFixture.Label("SkillInfo(Clone)/SkillInfo_Lbl_Lv"));
         Assert.True(GameFixture.Click("SkillInfo(Clone)/1_SkillInfo_Btn_Exit"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("SkillInfo(Clone)")));

@@ -15,10 +15,10 @@ public partial class Jobs
         Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3"));
         Assert.True(game.Opened("Filter(Clone)"));
         string item = "Filter(Clone)/Filter_Tbl_List/DiscipleFilterItem(Clone)/";
-        Assert.StartsWith("[[FFFFFF]]Monk", GameFixture.Label(item + "DiscipleFilterItem_Lbl_Name"));
+        Assert.StartsWith("[FFFFFF]Monk", GameFixture.Label(item + "DiscipleFilterItem_Lbl_Name"));
         Assert.True(GameFixture.Click(item + "DiscipleFilterItem_Ckb_Select"));
         GameFixture.Click("Filter(Clone)/Filter_Btn_Ok");
-        Assert.True(game.StepUntil(() => SlotName(3) == "[[FFFFFF]]Monk"));
+        Assert.True(game.StepUntil(() => SlotName(3) == "[FFFFFF]Monk"));
         Assert.Contains("\"srcid\":3,\"targetid\":0,\"type\":0,\"position\":2", game.Sent(10100).Single().Text);
         Assert.Equal(3, Manager<LineUpMgr>.GetIns().GetLineUpListVo(0).Count());
 
@@ -53,12 +53,12 @@ public partial class Jobs
     public void Job21_TwoHeroesInTheLineupSwapPlaces()
     {
         OpenLineup();
-        Assert.Equal("[[FFFFFF]]Swordsman", SlotName(1));
+        Assert.Equal("[FFFFFF]Swordsman", SlotName(1));
         // Choosing the first hero shows the swap button on the other slots.
         Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll1"));
         Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll2/LineUpViewItem_Obj_FollBtnPanel2/LineUpViewItem_Btn_FollTrans2"));
-        Assert.True(game.StepUntil(() => SlotName(2) == "[[FFFFFF]]Swordsman"));
-        Assert.Equal("[[FFFFFF]]Archer", SlotName(1));
+        Assert.True(game.StepUntil(() => SlotName(2) == "[FFFFFF]Swordsman"));
+        Assert.Equal("[FFFFFF]Archer", SlotName(1));
         Assert.Contains("\"srcid\":1,\"targetid\":2,\"type\":0,\"position\":1", game.Sent(10090).Single().Text);
         BackHome();
     }
@@ -70,7 +70,7 @@ public partial class Jobs
         // The Monk (third) and the Archer (first) leave; the Swordsman keeps his gear for the equipment jobs.
         Unload(3);
         Unload(1);
-        Assert.Equal("[[FFFFFF]]Swordsman", SlotName(2));
+        Assert.Equal("[FFFFFF]Swordsman", SlotName(2));
         Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetLineUpListVo(0).Count() == 1));
         Assert.Equal(new[] { "{\"cmd\":14035,\"instId\":3}", "{\"cmd\":14035,\"instId\":2}" }, game.Sent(14035).Select(r => r.Text));
         // The last hero can't leave: the code refuses before sending (tip 201244).
@@ -79,7 +79,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "The lineup needs at least one disciple."));
         game.Step(0.5f);
         Assert.Equal(2, game.Sent(14035).Count);
-        Assert.Equal("[[FFFFFF]]Swordsman", SlotName(2));
+        Assert.Equal("[FFFFFF]Swordsman", SlotName(2));
         // Nor can he move (the button under the slot's move panel): tip 201088.
         Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll2/LineUpViewItem_Obj_FollBtnPanel2/LineUpViewItem_Obj_FollMovePanel2/LineUpViewItem_Btn_FollMove2"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "This disciple cannot leave the lineup."));
@@ -94,13 +94,13 @@ public partial class Jobs
         game.Step(2);   // the panel slides in
         Assert.True(GameFixture.Click("Disciple(Clone)/Disciple_Btn_SoulNormal"));
         string souls = "Disciple(Clone)/Disciple_Tbl_SoulTable/";
-        Assert.True(game.StepUntil(() => GameFixture.Label(souls + "1SoulItem(Clone)/DiscipleItem_Soul_Lbl_Name") == "[[FFFFFF]]Spearman 碎片"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(souls + "1SoulItem(Clone)/DiscipleItem_Soul_Lbl_Name") == "[FFFFFF]Spearman 碎片"));
         Assert.True(GameFixture.Click(souls + "1SoulItem(Clone)/DiscipleItem_Soul_Btn_Recruit"));
         Assert.True(game.Opened("Recruit(Clone)"));
-        Assert.Equal("[[FFFFFF]]Spearman", GameFixture.Label("Recruit(Clone)/Recruit_Lbl_Name"));
+        Assert.Equal("[FFFFFF]Spearman", GameFixture.Label("Recruit(Clone)/Recruit_Lbl_Name"));
         Assert.Contains("\"resid\":73190", game.Sent(10060).Single().Text);
         // The souls were used (10530): the Spearman keeps 5; the Halberdier is short of souls (the code's own limit).
-        Assert.Equal("[[FFFFFF]]Halberdier 碎片", GameFixture.Label(souls + "0SoulItem(Clone)/DiscipleItem_Soul_Lbl_Name"));
+        Assert.Equal("[FFFFFF]Halberdier 碎片", GameFixture.Label(souls + "0SoulItem(Clone)/DiscipleItem_Soul_Lbl_Name"));
         Assert.False(GameFixture.Shown(souls + "0SoulItem(Clone)/DiscipleItem_Soul_Btn_Recruit"));
         Assert.Equal("加6碎片可召唤", GameFixture.Label(souls + "0SoulItem(Clone)/DiscipleItem_Soul_Lbl_Tips"));
         Assert.Equal("5", GameFixture.Label(souls + "1SoulItem(Clone)/DiscipleItem_Soul_Lbl_Num"));
@@ -109,7 +109,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Recruit(Clone)")));
         // The new hero is in the hero list (10540).
         Assert.True(GameFixture.Click("Disciple(Clone)/Disciple_Btn_FollNormal"));
-        Assert.True(game.StepUntil(() => Enumerable.Range(0, 4).Any(i => GameFixture.Label($"Disciple(Clone)/Disciple_Tbl_FollTable/{i}DiscipleItem(Clone)/DiscipleItem_Foll_Lbl_Name") == "[[FFFFFF]]Spearman：[[FFFFFF]]1级")));
+        Assert.True(game.StepUntil(() => Enumerable.Range(0, 4).Any(i => GameFixture.Label($"Disciple(Clone)/Disciple_Tbl_FollTable/{i}DiscipleItem(Clone)/DiscipleItem_Foll_Lbl_Name") == "[FFFFFF]Spearman：[FFFFFF]1级")));
         BackHome();
     }
 
@@ -130,7 +130,7 @@ public partial class Jobs
     static string HeroItem(string name)
     {
         for (int i = 0; i < 8; i++)
-            if ((GameFixture.Label(Heroes + i + "DiscipleItem(Clone)/DiscipleItem_Foll_Lbl_Name") ?? "").StartsWith("[[FFFFFF]]" + name + "："))
+            if ((GameFixture.Label(Heroes + i + "DiscipleItem(Clone)/DiscipleItem_Foll_Lbl_Name") ?? "").StartsWith("[FFFFFF]" + name + "："))
                 return Heroes + i + "DiscipleItem(Clone)/";
         return null;
     }
@@ -143,11 +143,11 @@ public partial class Jobs
         Assert.True(game.Opened("BreakOut(Clone)"));
         game.Step(0.5f);   // the window slides in (input held meanwhile)
         Assert.Equal("0/10", GameFixture.Label("BreakOut(Clone)/BreakOut_Lbl_Lever"));
-        Assert.Equal("[[00FF00]]5/5", GameFixture.Label("BreakOut(Clone)/BreakOuntSoul_Label_NeedNum"));
+        Assert.Equal("[00FF00]5/5", GameFixture.Label("BreakOut(Clone)/BreakOuntSoul_Label_NeedNum"));
         Assert.True(GameFixture.Click("BreakOut(Clone)/BreakOut_Btn_BreakOut"));
         // The server takes the 5 souls (10520) and raises the hero a step (10560); the window reads him again.
         Assert.True(game.StepUntil(() => GameFixture.Label("BreakOut(Clone)/BreakOut_Lbl_Lever") == "1/10"));
-        Assert.Equal("[[FF0000]]0/5", GameFixture.Label("BreakOut(Clone)/BreakOuntSoul_Label_NeedNum"));
+        Assert.Equal("[FF0000]0/5", GameFixture.Label("BreakOut(Clone)/BreakOuntSoul_Label_NeedNum"));
         Assert.Contains("\"instid\":203", game.Sent(10050).Single().Text);
         Assert.Equal(0, SoulMgr.GetIns().GetSoulCount(73190));
         // No souls left: the code's own check (CanBreak) shows tip 201091 and sends nothing.
@@ -173,9 +173,9 @@ public partial class Jobs
         Assert.Equal("14", GameFixture.Label(G + "Groop_Lbl_Medicine"));
         // A roll (10080, 6 pills for a level-1 hero) shows the new training stats to keep or drop.
         Assert.True(GameFixture.Click(G + "Groop_Btn_Cultivate"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_BloodAdd2") == "[[00FF00]]+40"));
-        Assert.Equal("[[FF0000]]-3", GameFixture.Label(G + "Groop_Lbl_DefenseAdd2"));
-        Assert.Equal("[[00FF00]]20", GameFixture.Label(G + "Groop_Lbl_Potential"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_BloodAdd2") == "[00FF00]+40"));
+        Assert.Equal("[FF0000]-3", GameFixture.Label(G + "Groop_Lbl_DefenseAdd2"));
+        Assert.Equal("[00FF00]20", GameFixture.Label(G + "Groop_Lbl_Potential"));
         // Dropped: back to the training panel, the shown stats unchanged, the pills spent (10650).
         Assert.True(GameFixture.Click(G + "Groop_Btn_ExitAccept"));
         Assert.True(game.StepUntil(() => GameFixture.Shown(G + "Groop_Obj_GroopPanel")));
@@ -183,11 +183,11 @@ public partial class Jobs
         Assert.Equal("8", GameFixture.Label(G + "Groop_Lbl_Medicine"));
         // Rolled again and kept (10081): the hero's training stats change (10560).
         Assert.True(GameFixture.Click(G + "Groop_Btn_Cultivate"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_BloodAdd2") == "[[00FF00]]+25"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_BloodAdd2") == "[00FF00]+25"));
         Assert.True(GameFixture.Click(G + "Groop_Btn_Accept"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_BloodAdd1") == "[[00FF00]]+25"));
-        Assert.Equal("[[00FF00]]+18", GameFixture.Label(G + "Groop_Lbl_AttackAdd1"));
-        Assert.Equal("[[FF0000]]-2", GameFixture.Label(G + "Groop_Lbl_AgilityAdd1"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(G + "Groop_Lbl_BloodAdd1") == "[00FF00]+25"));
+        Assert.Equal("[00FF00]+18", GameFixture.Label(G + "Groop_Lbl_AttackAdd1"));
+        Assert.Equal("[FF0000]-2", GameFixture.Label(G + "Groop_Lbl_AgilityAdd1"));
         Assert.Equal("2", GameFixture.Label(G + "Groop_Lbl_Medicine"));
         Assert.Equal(2, game.Sent(10080).Count);
         Assert.Equal("{\"cmd\":10081,\"instid\":203}", game.Sent(10081).Single().Text);
@@ -320,7 +320,7 @@ public partial class Jobs
             .Single(r => GameFixture.Label(r + "EquipItemChoose_text_equipNameLb").Contains("Bronze Sword"));
         Assert.True(GameFixture.Click(row + "EquipItemChoose_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1") == "[[FFFFFF]]Bronze Sword"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_EquipName1") == "[FFFFFF]Bronze Sword"));
         Assert.Equal("{\"cmd\":10101,\"followerid\":1,\"equipid\":102,\"pos\":0}", game.Sent(10101).Single().Text);
         Assert.Equal(0, Manager<EquipMgr>.GetIns().GetEquip(101).followerId);
         Assert.Equal(102, Manager<LineUpMgr>.GetIns().GetFollower(1).GetEquip(0));
@@ -352,7 +352,7 @@ public partial class Jobs
         Assert.True(GameFixture.Click(CardBtns + "LineUpFollLGItem_Btn_FollValue"));
         Assert.True(game.Opened("FollowerValue(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.Equal("[[FFFFFF]]Swordsman", GameFixture.Label("FollowerValue(Clone)/FollowerValue_Lbl_Name"));
+        Assert.Equal("[FFFFFF]Swordsman", GameFixture.Label("FollowerValue(Clone)/FollowerValue_Lbl_Name"));
         Assert.Equal("1000", GameFixture.Label("FollowerValue(Clone)/FollowerValue_Lbl_Value"));
         Assert.True(GameFixture.Click("FollowerValue(Clone)/FollowerValue_Btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("FollowerValue(Clone)")));
@@ -379,10 +379,10 @@ public partial class Jobs
         Assert.True(game.Opened("Filter(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         string row = Enumerable.Range(0, 6).Select(i => Picker + "DiscipleFilterItem(Clone)" + (i == 0 ? "" : "[" + i + "]") + "/")
-            .First(r => (GameFixture.Label(r + "DiscipleFilterItem_Lbl_Name") ?? "").StartsWith("[[FFFFFF]]Monk"));
+            .First(r => (GameFixture.Label(r + "DiscipleFilterItem_Lbl_Name") ?? "").StartsWith("[FFFFFF]Monk"));
         Assert.True(GameFixture.Click(row + "DiscipleFilterItem_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
-        Assert.True(game.StepUntil(() => SlotName(3) == "[[FFFFFF]]Monk"));
+        Assert.True(game.StepUntil(() => SlotName(3) == "[FFFFFF]Monk"));
         game.Step(1);
         // His card's transform button (the Follower table's transid): after the effect, 14062; the server's 10560 makes him the Iron Monk.
         Transform(73389);
@@ -416,11 +416,11 @@ public partial class Jobs
         Assert.True(GameFixture.Click(White + "LineUpViewItem_Obj_Foll1"));
         Assert.True(game.Opened("Filter(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        Assert.StartsWith("[[FFFFFF]]Page", GameFixture.Label(Picker + "DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name"));
+        Assert.StartsWith("[FFFFFF]Page", GameFixture.Label(Picker + "DiscipleFilterItem(Clone)/DiscipleFilterItem_Lbl_Name"));
         Assert.False(GameFixture.Shown(Picker + "DiscipleFilterItem(Clone)[1]"));
         Assert.True(GameFixture.Click(Picker + "DiscipleFilterItem(Clone)/DiscipleFilterItem_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(White + "LineUpViewItem_Lbl_FollName1") == "[[FFFFFF]]Page"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(White + "LineUpViewItem_Lbl_FollName1") == "[FFFFFF]Page"));
         Assert.Equal($"{{\"cmd\":10100,\"srcid\":{page["instid"]},\"targetid\":0,\"type\":1,\"position\":0}}", game.Sent(10100).Last().Text);
         // The server keeps him in the White lineup (14030) and out of the main one, which is unchanged.
         Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetList(1).Count == 1));
@@ -439,14 +439,14 @@ public partial class Jobs
         OpenLineup();
         // On the White tab, the Page's Move: the tabs narrow to the main one, where the empty third slot takes him (10090, type 0).
         Assert.True(GameFixture.Click(View + "LineUpViewItem_Btn_1White"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(White + "LineUpViewItem_Lbl_FollName1") == "[[FFFFFF]]Page"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(White + "LineUpViewItem_Lbl_FollName1") == "[FFFFFF]Page"));
         Assert.True(GameFixture.Click(White + "LineUpViewItem_Obj_Foll1"));
         Assert.True(GameFixture.Click(White + "LineUpViewItem_Obj_Foll1/LineUpViewItem_Obj_FollBtnPanel1/LineUpViewItem_Obj_FollMovePanel1/LineUpViewItem_Btn_FollMove1"));
         Assert.True(GameFixture.Click(White + "LineUpViewItem_Btn_0Main"));
         Assert.True(game.StepUntil(() => GameFixture.Shown(View + "LineUpViewItem_Obj_Foll3")));
         game.Step(0.5f);
         Assert.True(GameFixture.Click(View + "LineUpViewItem_Obj_Foll3/LineUpViewItem_Obj_FollBtnPanel3/LineUpViewItem_Btn_FollTrans3"));
-        Assert.True(game.StepUntil(() => SlotName(3) == "[[FFFFFF]]Page"));
+        Assert.True(game.StepUntil(() => SlotName(3) == "[FFFFFF]Page"));
         Assert.Equal($"{{\"cmd\":10090,\"srcid\":{page},\"targetid\":0,\"type\":0,\"position\":2}}", game.Sent(10090).Last().Text);
         Assert.True(game.StepUntil(() => Manager<LineUpMgr>.GetIns().GetList(1).Count == 0));
         // He leaves the main lineup again (14035) for the later jobs.
@@ -465,15 +465,18 @@ public partial class Jobs
         Assert.True(GameFixture.Click(CardBtns + "LineUpFollItem_Obj_Skill3"));
         Assert.True(game.Opened("Filter(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
-        string palmRow = Enumerable.Range(0, 4).Select(i => Picker + i + "SkillItemChoose(Clone)/")
-            .Single(r => (GameFixture.Label(r + "SkillItemChoose_Lbl_Name") ?? "").Contains("Thunder Palm"));
-        Assert.All(Enumerable.Range(0, 4).Select(i => Picker + i + "SkillItemChoose(Clone)/").Where(r => r != palmRow && GameFixture.Shown(r)),
-            r => Assert.Equal("Adventure_88", Device.Find(r + "SkillItemChoose_Btn_Hight").GetComponent<UISprite>().spriteName));
-        // The one row that can be chosen is the checked one (the greyed rows lose their checkbox), as a single hero is in Job20.
-        Assert.True(Device.Find(palmRow + "SkillItemChoose_Ckb_Select").GetComponent<UICheckbox>().isChecked);
+        var rows = Enumerable.Range(0, 4).Select(i => Picker + i + "SkillItemChoose(Clone)/").ToList();
+        string palmRow = rows.Single(r => (GameFixture.Label(r + "SkillItemChoose_Lbl_Name") ?? "").Contains("Thunder Palm"));
+        var greyed = rows.Where(r => r != palmRow && GameFixture.Shown(r + "SkillItemChoose_Lbl_Name")).ToList();
+        Assert.All(greyed, r => Assert.Equal("Adventure_88", Device.Find(r + "SkillItemChoose_Btn_Hight").GetComponent<UISprite>().spriteName));
+        // A greyed row's tap only tells why (201095); the Thunder Palm's row starts unchecked, as the prefab has it, and a tap ticks it.
+        Assert.True(GameFixture.Click(greyed[0] + "SkillItemChoose_Ckb_Select"));
+        Assert.Equal("This hero already has this skill.", GameFixture.Tip());
+        Assert.False(Device.Find(palmRow + "SkillItemChoose_Ckb_Select").GetComponent<UICheckbox>().isChecked);
+        Assert.True(GameFixture.Click(palmRow + "SkillItemChoose_Ckb_Select"));
         Assert.True(GameFixture.Click("Filter(Clone)/Filter_Btn_Ok"));
         // 10102 puts it on (the second gest slot, pos 2); the server's 10620 shows it on the card.
-        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_SkillName3") == "[[00A6FF]]Thunder Palm Manual"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Card + "LineUpFollItem_Lbl_SkillName3") == "[00A6FF]Thunder Palm Manual"));
         Assert.Equal("{\"cmd\":10102,\"followerid\":1,\"skillid\":199,\"pos\":2}", game.Sent(10102).Single().Text);
         BackHome();
     }

@@ -8,7 +8,7 @@ public partial class Jobs
 {
     const string Mkt = "Market(Clone)/";
     const string Gifts = Mkt + "Market_Tbl_LiBaoTable";
-    static string PillRow { get { return RowOf(Mkt + "Market_Tbl_DaoJuTable", "MarketDaoJuItem_Label_DaoJuName", "[[00F050]]Stamina Pill"); } }
+    static string PillRow { get { return RowOf(Mkt + "Market_Tbl_DaoJuTable", "MarketDaoJuItem_Label_DaoJuName", "[00F050]Stamina Pill"); } }
 
     /// <summary>The path (with a closing slash) of the table's row whose label shows the text, or "none/" (rows are named by their index in the mall list).</summary>
     static string RowOf(string table, string label, string text)
@@ -84,12 +84,12 @@ public partial class Jobs
         // A pack's icon shows what the pack holds (the box preview of its gateWay, 10229).
         Assert.True(GameFixture.Click(Mkt + "Market_Btn_LiBaoNomal"));
         string starter = null;
-        Assert.True(game.StepUntil(() => (starter = RowOf(Gifts, "MarketLiBaoItem_Label_LiBaoName", "[[00A6FF]]Starter Pack")) != "none/"));
+        Assert.True(game.StepUntil(() => (starter = RowOf(Gifts, "MarketLiBaoItem_Label_LiBaoName", "[00A6FF]Starter Pack")) != "none/"));
         Assert.Equal("50", GameFixture.Label(starter + "MarketLiBaoItem_Label_price"));
         Assert.True(GameFixture.Click(starter + "MarketLiBaoItem_LiBaoHighFrame"));
         Assert.True(game.Opened("PackageDropR(Clone)"));
         const string Got = "PackageDropR(Clone)/PackageDropR_Tbl_Table/DropRewardDialog_Item_Reward(Clone)";
-        Assert.True(game.StepUntil(() => GameFixture.Label(Got + "[1]/DropRewardDialog_Label_Name2") == "[[00F050]]Stamina Pill[-]"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Got + "[1]/DropRewardDialog_Label_Name2") == "[00F050]Stamina Pill[-]"));
         Assert.Equal("100", GameFixture.Label(Got + "/DropRewardDialog_Label_Num2"));
         Assert.Contains("\"resid\":1", game.Sent(10229).Single().Text);
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
@@ -98,7 +98,7 @@ public partial class Jobs
 
         // The grand pack costs more gold than the player has: the window offers a recharge instead and sends nothing.
         int sent = game.Sent(10365).Count;
-        string grand = RowOf(Gifts, "MarketLiBaoItem_Label_LiBaoName", "[[FF14F0]]Grand Pack");
+        string grand = RowOf(Gifts, "MarketLiBaoItem_Label_LiBaoName", "[FF14F0]Grand Pack");
         Assert.Equal("2000", GameFixture.Label(grand + "MarketLiBaoItem_Label_price"));
         Assert.True(GameFixture.Click(grand + "MarketLiBaoItem_Btn_Buy"));
         Assert.True(game.Opened("RechargeDialog(Clone)"));
@@ -138,7 +138,7 @@ public partial class Jobs
         // The first tier's draw is free (5 a day): two Spearman souls.
         Assert.True(Draw(3));
         Assert.True(game.Opened("Recruit(Clone)"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Rec + "Recruit_Lbl_Name") == "[[FFFFFF]]Spearman"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Rec + "Recruit_Lbl_Name") == "[FFFFFF]Spearman"));
         Assert.Contains("\"type\":0", game.Sent(10061).Single().Text);
         Assert.Contains("碎片", GameFixture.Label(Rec + "Recruit_Label_RewardTips"));
         Assert.True(game.StepUntil(() => Manager<SoulMgr>.GetIns().GetSoulCount(73190) == souls + 2));
@@ -146,7 +146,7 @@ public partial class Jobs
 
         // The second tier's free draw gives a new hero, pushed as added (10540).
         Assert.True(Draw(2));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Rec + "Recruit_Lbl_Name") == "[[FFFFFF]]Halberdier"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Rec + "Recruit_Lbl_Name") == "[FFFFFF]Halberdier"));
         Assert.Contains("\"type\":1", game.Sent(10061).Last().Text);
         Assert.NotNull(Manager<FollowerMgr>.GetIns().GetList().Find(f => f.resId == 73400));
         Assert.Equal(gold, Gold());
@@ -166,8 +166,8 @@ public partial class Jobs
         Assert.True(Draw(3, "Ten"));
         Assert.True(game.Opened("SeriesRecruit(Clone)"));
         string row = "SeriesRecruit(Clone)/SeriesRecruit_Tbl_Table/SeriesRecruitItem(Clone)";
-        Assert.True(game.StepUntil(() => GameFixture.Label(row + "[9]/SeriesRecruit_Label_Name") == "[[00A6FF]]Spearman"));
-        Assert.Equal("[[00A6FF]]碎片", GameFixture.Label(row + "/SeriesRecruit_Label_FollType"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(row + "[9]/SeriesRecruit_Label_Name") == "[00A6FF]Spearman"));
+        Assert.Equal("[00A6FF]碎片", GameFixture.Label(row + "/SeriesRecruit_Label_FollType"));
         Assert.Equal("2", GameFixture.Label(row + "/SeriesRecruit_Label_Num"));
         Assert.Contains("\"index\":0", game.Sent(14013).Single().Text);
         Assert.True(game.StepUntil(() => Gold() == gold - 190));
@@ -191,22 +191,22 @@ public partial class Jobs
         Assert.True(game.Opened("Package(Clone)"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         string pack = null;
-        Assert.True(game.StepUntil(() => (pack = BagRow("[[00A6FF]]Starter Pack")) != "none/"));
+        Assert.True(game.StepUntil(() => (pack = BagRow("[00A6FF]Starter Pack")) != "none/"));
         Assert.Equal("打开", GameFixture.Label(pack + "bagItem_Lb_Label"));
 
         // Opening it (10491): the gold goes to the player, the pills to the bag, the pack is gone; the drop
         // window (type 1) shows one thing that came out.
         Assert.True(GameFixture.Click(pack + "bagItem_Btn_Buy"));
         Assert.True(game.Opened("Drop6(Clone)"));
-        Assert.Equal("[[FFA000]]Gold", GameFixture.Label("Drop6(Clone)/Drop6_Lbl_Name"));
+        Assert.Equal("[FFA000]Gold", GameFixture.Label("Drop6(Clone)/Drop6_Lbl_Name"));
         Assert.Equal("100", GameFixture.Label("Drop6(Clone)/Drop6_Lbl_Num"));
         Assert.True(game.StepUntil(() => Gold() == gold + 100));
         Assert.Contains("\"resid\":72101", game.Sent(10491).Last().Text);
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("Drop6(Clone)/Drop6_Btn_Confirm"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("Drop6(Clone)") && !WndMgr.Instance().GetShowing()));
-        Assert.True(game.StepUntil(() => BagRow("[[00A6FF]]Starter Pack") == "none/"));
-        Assert.Equal("5", GameFixture.Label(BagRow("[[00F050]]Stamina Pill") + "bagItem_Label_DaoJuNum"));
+        Assert.True(game.StepUntil(() => BagRow("[00A6FF]Starter Pack") == "none/"));
+        Assert.Equal("5", GameFixture.Label(BagRow("[00F050]Stamina Pill") + "bagItem_Label_DaoJuNum"));
 
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_HomePage"));
         Assert.True(game.StepUntil(() => GameFixture.Shown("HomePage(Clone)") && !GameFixture.Shown("Package(Clone)") && !WndMgr.Instance().GetShowing()));
@@ -325,7 +325,7 @@ public partial class Jobs
     {
         int glory = PlayerInfo.GetIns().glory, silver = PlayerInfo.GetIns().silver;
         OpenAuction();
-        Assert.Equal("[[00F050]]Stamina Pill", GameFixture.Label(Lots + "1/Auction_text_equipNameLb"));
+        Assert.Equal("[00F050]Stamina Pill", GameFixture.Label(Lots + "1/Auction_text_equipNameLb"));
         Assert.Equal("Zhao Tian", GameFixture.Label(Lots + "1/Auction_obj_equipNameLb"));
         Assert.Equal("30", GameFixture.Label(Lots + "1/Auction_text_equipgoldNumLb"));
         Assert.True(game.StepUntil(() => GameFixture.Label(Auc + "Auction_text_Time") == "很长"));   // 8 hours left (10049)
@@ -356,9 +356,9 @@ public partial class Jobs
 
         // The player's own bids (10048) and the past sales (10681).
         Assert.True(GameFixture.Click(Auc + "Auction_obj_inlayBtn"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Auc + "Auctions_obj_Tabel/auctionItem(Clone)/Auction_text_equipNameLb") == "[[00F050]]Stamina Pill"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Auc + "Auctions_obj_Tabel/auctionItem(Clone)/Auction_text_equipNameLb") == "[00F050]Stamina Pill"));
         Assert.True(GameFixture.Click(Auc + "Auction_obj_recordBtn"));
-        Assert.True(game.StepUntil(() => GameFixture.Label(Auc + "Record_obj_Tabel/0/Auction_text_equipNameLb") == "[[00F050]]Attack Gem"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Auc + "Record_obj_Tabel/0/Auction_text_equipNameLb") == "[00F050]Attack Gem"));
         BackHome("Auction(Clone)");
     }
 }
@@ -377,10 +377,10 @@ public partial class Jobs
         // After the window has come in it asks for the map (10036): every follower of the book (all numbered 1 here),
         // in full colour when the player has it, grey when only its souls were met.
         string row = Map + "discipleGrid/Map_Disciple_Item(Clone)001";
-        Assert.True(game.StepUntil(() => GameFixture.Label(row + "[4]/Map_Disciple_Item_Name") == "[[FFFFFF]]Halberdier"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(row + "[4]/Map_Disciple_Item_Name") == "[FFFFFF]Halberdier"));
         Assert.Single(game.Sent(10036));
         Assert.Equal("No.001", GameFixture.Label(row + "/Map_Disciple_Item_LabelNum"));
-        Assert.Equal("[[FFFFFF]]Swordsman", GameFixture.Label(row + "/Map_Disciple_Item_Name"));
+        Assert.Equal("[FFFFFF]Swordsman", GameFixture.Label(row + "/Map_Disciple_Item_Name"));
         var had = Manager<FollowerMgr>.GetIns().GetList();
         foreach (var (n, resid) in new[] { ("", 73203), ("[3]", 73190), ("[4]", 73400) })
         {
@@ -392,7 +392,7 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click(Map + "Map_equipBtn_Normal"));
         string sword = Map + "Map_equipGrid/Map_Equip_Item(Clone)001/";
-        Assert.True(game.StepUntil(() => GameFixture.Label(sword + "Map_Equip_Item_Name") == "[[00A6FF]]Steel Sword"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(sword + "Map_Equip_Item_Name") == "[00A6FF]Steel Sword"));
         bool forged = Manager<EquipMgr>.GetIns().GetListByResId(71003).Count > 0;
         Assert.Equal(forged ? "71003" : "", Device.Find(sword + "Map_Equip_Item_FollImg").GetComponent<UISprite>().spriteName);
         BackHome("Map(Clone)");

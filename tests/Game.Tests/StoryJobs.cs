@@ -20,9 +20,9 @@ public partial class Jobs
         Assert.True(GameFixture.Click("HomeCommon(Clone)/HomeCommon_Btn_Society"));
         Assert.True(game.Opened("Society(Clone)"));
         // 10034 (no stage fought yet): the chapter row of ToggleChapter, its first stage from the Toggle row.
-        Assert.True(game.StepUntil(() => GameFixture.Label(Story + "b_140001/SubLeversItem_Lbl_Name") == "[[FFFFFF]]Village gate"));
+        Assert.True(game.StepUntil(() => GameFixture.Label(Story + "b_140001/SubLeversItem_Lbl_Name") == "[FFFFFF]Village gate"));
         Assert.NotEmpty(game.Sent(10034));
-        Assert.Equal("[[FFD200]]]]Chapter 1", GameFixture.Label("Society(Clone)/Society_Grd_Lever/LeversItem(Clone)/LeversItem_Lbl_BtnNormal"));
+        Assert.Equal("[FFD200]Chapter 1", GameFixture.Label("Society(Clone)/Society_Grd_Lever/LeversItem(Clone)/LeversItem_Lbl_BtnNormal"));
         Assert.Equal("The sect is attacked.", GameFixture.Label(Story + "a_Infor/SubLeversInfor_Lbl_Infor"));
         Assert.Equal("0/6", GameFixture.Label(Story + "x_Eat/star_allcount"));
         Assert.Equal("今日挑战次数:0/10", GameFixture.Label(Story + "b_140001/SubLeversItem_Lbl_Num"));
@@ -80,7 +80,7 @@ public partial class Jobs
         const string F = "FightingInformation(Clone)/";
         Assert.Equal("100", GameFixture.Label(F + "FI_Lb_Silvernum"));
         Assert.Equal("20", GameFixture.Label(F + "FI_Lb_Honornum"));
-        Assert.Equal("[[FFFFFF]]Swordsman", GameFixture.Label(F + "FI_obj_follInformation/FightingInfoItem(Clone)/FI_Lb_follName"));
+        Assert.Equal("[FFFFFF]Swordsman", GameFixture.Label(F + "FI_obj_follInformation/FightingInfoItem(Clone)/FI_Lb_follName"));
         Assert.Equal("20", GameFixture.Label(F + "FI_obj_follInformation/FightingInfoItem(Clone)/FI_Lb_follnum"));
         Assert.True(GameFixture.Click(F + "FI_btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("FightingInformation(Clone)") && !GameFixture.Shown("BattleContent")));

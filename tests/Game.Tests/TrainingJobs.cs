@@ -184,7 +184,7 @@ public partial class Jobs
         Assert.True(game.Opened("OtherSideLineUp(Clone)"));
         Assert.Equal("{\"cmd\":10291,\"idx\":0}", game.Sent(10291).Single().Text);
         const string Card = "OtherSideLineUp(Clone)/OtherSideLineUp_Grid_Infor/OtherSideLineUpFollLGItem(Clone)/";
-        Assert.Equal("[[FFFFFF]]Monk", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Name"));
+        Assert.Equal("[FFFFFF]Monk", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Name"));
         Assert.Equal("40", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Lv"));
         Assert.Equal("1200", GameFixture.Label(Card + "OtherSideLineUpFollItem_Lbl_Blood"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));

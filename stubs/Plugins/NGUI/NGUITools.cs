@@ -68,13 +68,13 @@ public static class NGUITools
         Object.Destroy(obj);
     }
 
-    /// <summary>NGUI's colour prefix for label text: "[rrggbb]".</summary>
+    /// <summary>The hex digits of a colour, "RRGGBB"; the caller puts the brackets of a label's colour tag around them.</summary>
     public static string EncodeColor(Color c)
     {
         int r = Mathf.RoundToInt(Mathf.Clamp01(c.r) * 255f);
         int g = Mathf.RoundToInt(Mathf.Clamp01(c.g) * 255f);
         int b = Mathf.RoundToInt(Mathf.Clamp01(c.b) * 255f);
-        return "[" + r.ToString("X2") + g.ToString("X2") + b.ToString("X2") + "]";
+        return r.ToString("X2") + g.ToString("X2") + b.ToString("X2");
     }
 
     /// <summary>The first camera on an object of that layer (cameras have no culling mask here); else Camera.main, else any camera.</summary>
