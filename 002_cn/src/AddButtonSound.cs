@@ -198,9 +198,9 @@ public class AddButtonSound : MonoBehaviour
 
         foreach (var file in files)
         {
-            // Only a backslash separator is looked for. Example: "C:\\a\\Btn.prefab" gives index
-            // 4, length 10, name "Btn".
-            int index = file.LastIndexOf("\\");
+            // The last backslash or forward slash separator is used. Example: "C:\\a\\Btn.prefab"
+            // gives index 4, length 10, name "Btn".
+            int index = Math.Max(file.LastIndexOf("\\"), file.LastIndexOf("/"));
 
             int length = file.LastIndexOf(".");
 

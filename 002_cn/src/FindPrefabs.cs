@@ -106,9 +106,9 @@ public class FindPrefabNames : MonoBehaviour
         string[] prefabPathArray = Directory.GetFiles(path, "*.prefab", SearchOption.AllDirectories);
         foreach (string prefabPath in prefabPathArray)
         {
-            // The name is taken between the last backslash and the last dot, e.g.
+            // The name is taken between the last backslash or slash and the last dot, e.g.
             // "a\\b\\10023_x.prefab" gives "10023_x".
-            int index1 = prefabPath.LastIndexOf("\\");
+            int index1 = Math.Max(prefabPath.LastIndexOf("\\"), prefabPath.LastIndexOf("/"));
             int index2 = prefabPath.LastIndexOf(".");
             string prefabName = prefabPath.Substring(index1 + 1, index2 - index1 - 1);
             if (isFilter(prefabName))
