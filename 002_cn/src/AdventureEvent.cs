@@ -861,6 +861,7 @@ public class AdventureEvent : BaseEvent
     void GetLotteryRewardInfo()
     {
         adventureWnd.SetLotteryPanel();
+        lotteryIndex = -1;
     }
 
     void OnDeActiveObjClick()//点击反转物品item普通框显示对应提示与物品信息
