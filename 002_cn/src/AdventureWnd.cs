@@ -469,7 +469,7 @@ public class AdventureWnd : BaseWnd
 			}
 			else
 			{
-				string objName = "ReceiveLqListItem(Clone)" + Rename(i + 1);
+				string objName = "ReceiveLqListItem" + Rename(i + 1);
 				Transform t = tblLeverReward.transform.FindChild(objName);
 				if(t == null)
 				{
@@ -884,6 +884,7 @@ public class AdventureWnd : BaseWnd
 		UIImageButton btn_EnergyItem = GameTools.GetGameObject("Adventure_EnergySMItem_Btn", wndObject).GetComponent<UIImageButton>();
 		UIImageButton btn_MDSMItem = GameTools.GetGameObject("Adventure_MDSMItem_btn", wndObject).GetComponent<UIImageButton>();
 		UIImageButton btn_GradeSMItem = GameTools.GetGameObject("Adventure_GradeSMItem_btn", wndObject).GetComponent<UIImageButton>();
+		UIImageButton btn_LotterSMItem = GameTools.GetGameObject("Adventure_LotterySMItem_btn", wndObject).GetComponent<UIImageButton>();
 		UIImageButton Btn_TurnSoulSMItem = GameTools.GetGameObject("Adventure_TurnSoulSMItem_btn", wndObject).GetComponent<UIImageButton>();
 		UIImageButton Btn_JackPotSMItem = GameTools.GetGameObject("Adventure_JackPotSMItem_btn", wndObject).GetComponent<UIImageButton>();
 		UIImageButton Btn_shenmiSMItem = GameTools.GetGameObject("Adventure_MysteriousShop_btn", wndObject).GetComponent<UIImageButton>();
@@ -892,6 +893,7 @@ public class AdventureWnd : BaseWnd
 		btn_EnergyItem.collider.enabled = true;
 		btn_MDSMItem.collider.enabled = true;
 		btn_GradeSMItem.collider.enabled = true;
+		btn_LotterSMItem.collider.enabled = true;
 		Btn_TurnSoulSMItem.collider.enabled = true;
 		Btn_JackPotSMItem.collider.enabled = true;
 		Btn_shenmiSMItem.collider.enabled = true;
