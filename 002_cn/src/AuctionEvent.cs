@@ -313,6 +313,7 @@ public class AuctionEvent : BaseEvent {
                 Manager<AuctionMgr>.GetIns().MyBuyClear();
 
                 OnGetAuctionInfoDelegate();
+                SessionMgr.Instance().Auction();
             }
             else
             {
