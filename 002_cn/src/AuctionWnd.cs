@@ -327,6 +327,9 @@ public class AuctionWnd : BaseWnd
         GameObject Auction_up = GameTools.GetGameObject("Auction_obj_Auction", wndObject);
         Auction_up.gameObject.SetActive(true);
 
+        GameObject Record_up = GameTools.GetGameObject("Auction_obj_Record", wndObject);
+        Record_up.gameObject.SetActive(false);
+
         // Passing false keeps the current scroll position, for example when this list is redrawn
         // in place rather than opened fresh.
         if (isScroll)
@@ -624,14 +627,9 @@ public class AuctionWnd : BaseWnd
                             Gemslot3Back5.SetActive(false);
                         }
 
-                        // On the GetMixData path the price is written only for cType 4, 11, 12, 13
-                        // and 2. For other kinds the prefab's default amount stays.
-                        int cType = int.Parse(BaseData.GetInst().GetPropData(itemId)["cType"].ToString());
-                        if (cType == 4 || cType == 11 || cType == 12 || cType == 13 || cType == 2)
-                        {
-                            UILabel money = GameTools.GetComponent<UILabel>("Auction_text_equipgoldNumLb", inlay);
-                            money.text = page[i].worth.ToString();
-                        }
+                        // On the GetMixData path the price is written for every kind of item.
+                        UILabel money = GameTools.GetComponent<UILabel>("Auction_text_equipgoldNumLb", inlay);
+                        money.text = page[i].worth.ToString();
                         UISprite sp = GameTools.GetComponent<UISprite>("AuctionItem_Img_equipImg", inlay);
                         GameTools.SetEquipSMSprite(sp, itemId, 1f);
 
