@@ -55,8 +55,8 @@ public class BossFightRewardWnd : PopWndBase
 
 	public override void Show()
 	{
-		// Guards against building twice while already shown; only Close clears it, Hide and Toggle
-		// do not.
+		// Guards against building twice while already shown; Close, Hide and Toggle clear it
+		// when the rows are cleared.
 		if(isShow)
 		{
 			return;
@@ -106,6 +106,7 @@ public class BossFightRewardWnd : PopWndBase
 	{
 		GameTools.DestroyChildren(BossFightRewardTbl.transform);
 		isBossFightRewardLoad=false;
+		isShow = false;
 	}
 
 
