@@ -249,9 +249,9 @@ public class BossFightingEvent : BaseEvent
     {
         int totalBossBlood = Manager<CombatBossMgr>.GetIns().totalBossBlood;
         int curBossBlood = Manager<CombatBossMgr>.GetIns().bossBlood;
-        // Despite the name, this is the fraction of health lost: total 1000 with 400 left gives
-        // 0.6. A total of 0 makes the division undefined.
-        bossBloodPercent = (float)(totalBossBlood - curBossBlood) / (float)totalBossBlood;
+        // This is the fraction of health remaining: total 1000 with 400 left gives
+        // 0.4. A total of 0 makes the division undefined.
+        bossBloodPercent = (float)curBossBlood / (float)totalBossBlood;
 
 
         GDebug.Log5("bossBloodPercent:" + bossBloodPercent);

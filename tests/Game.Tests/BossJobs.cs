@@ -160,6 +160,9 @@ public partial class Jobs
         Assert.Equal("1  Tester", GameFixture.Label("BossFighting(Clone)/BossFighting_Player1Name"));
         Assert.Equal("总伤害  2500", GameFixture.Label("BossFighting(Clone)/BossFighting_Player1HuntBloodNum"));
         Assert.Equal(silver + 1000, PlayerInfo.GetIns().silver);
+        // The bar shows the blood left, 7500 of 10000: no chest opens yet.
+        Assert.Equal(0.75f, Device.Find("BossFighting(Clone)/BossFighting_Bar_HuntBossBlood").GetComponent<UISlider>().sliderValue, 3);
+        Assert.True(GameFixture.Shown("BossFighting(Clone)/BossFighting_Btn_MunBox") && !GameFixture.Shown("BossFighting(Clone)/BossFighting_Btn_MunBoxOpen"));
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click("BossFightReward(Clone)/BossFightReward_Btn_Close"));
         Assert.True(game.StepUntil(() => !GameFixture.Shown("BossFightReward(Clone)") && !WndMgr.Instance().GetShowing()));
