@@ -201,6 +201,17 @@ public class BossFightingWnd : SmallPopWndBase
             NGUITools.SetActive(YinBox.gameObject, true);
             NGUITools.SetActive(YinBoxOpen.gameObject, false);
         }
+
+        if (PlayerPrefs.GetInt("GlodBoxOpen") == 1)
+        {
+            NGUITools.SetActive(GlodBox.gameObject, false);
+            NGUITools.SetActive(GlodBoxOpen.gameObject, true);
+        }
+        else
+        {
+            NGUITools.SetActive(GlodBox.gameObject, true);
+            NGUITools.SetActive(GlodBoxOpen.gameObject, false);
+        }
     }
     public override void Show()
     {
