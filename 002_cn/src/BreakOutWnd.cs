@@ -151,6 +151,8 @@ public class BreakOutWnd : PopWndBase
             lblLever.text = follVo.flyUp.ToString() + "/10";
             if (breakOutDanId > 0)
             {
+                NGUITools.SetActive(breakOutDanName.gameObject, true);
+                NGUITools.SetActive(breakOutDanNeedNum.gameObject, true);
                 IDictionary dic = BaseData.GetInst().GetPropData(breakOutDanId);
                 int quality1 = int.Parse(dic["quality"].ToString());
                 breakOutDanName.text = GameTools.GetColorByQuality(quality1) + BaseData.GetInst().GetPropData(breakOutDanId)["name"].ToString();
@@ -161,9 +163,10 @@ public class BreakOutWnd : PopWndBase
                 else
                     breakOutDanNeedNum.text = GameTools.EncodeColor(Color.red) + Manager<PackageMgr>.GetIns().GetPropCount(71919) + "/" + Manager<FollowerMgr>.GetIns().BreakNeddBreakOutDan(follVo);
 
-                // SetFoll runs again after every break-out, so each call adds another UIData to
-                // the same button rather than reusing one.
-                cost = breakOutDanHighFrame.gameObject.AddComponent<UIData>();
+                // SetFoll runs again after every break-out; the button's one UIData is reused.
+                cost = breakOutDanHighFrame.gameObject.GetComponent<UIData>();
+                if (cost == null)
+                    cost = breakOutDanHighFrame.gameObject.AddComponent<UIData>();
                 cost.Data = breakOutDanId;
                 GameTools.EventClick(("BreakOuntDan_Btn_Hight"), wndObject, ("onClickBreakOutDanHighFrame"));
                 GameTools.SetQualityBtnSprite(breakOutDanHighFrame, quality1);
@@ -189,7 +192,9 @@ public class BreakOutWnd : PopWndBase
                 else
                     breakOutSoulNeedNum.text = GameTools.EncodeColor(Color.red) + Manager<FollowerMgr>.GetIns().GetSoulCount(breakOutSoulId) + "/" + Manager<FollowerMgr>.GetIns().BreakNeedSoul(follVo);
 
-                cost = breakOutSoulHighFrame.gameObject.AddComponent<UIData>();
+                cost = breakOutSoulHighFrame.gameObject.GetComponent<UIData>();
+                if (cost == null)
+                    cost = breakOutSoulHighFrame.gameObject.AddComponent<UIData>();
                 cost.Data = breakOutSoulId;
                 // A soul that is configured but needs zero copies is shown with the "not needed"
                 // panel, just like a card with no soul id.
@@ -239,7 +244,9 @@ public class BreakOutWnd : PopWndBase
                 {
                     breakOutPropNeedNum.text = GameTools.EncodeColor(Color.red) + "0/1";
                 }
-                cost = breakOutPropHighFrame.gameObject.AddComponent<UIData>();
+                cost = breakOutPropHighFrame.gameObject.GetComponent<UIData>();
+                if (cost == null)
+                    cost = breakOutPropHighFrame.gameObject.AddComponent<UIData>();
                 cost.Data = breakOutPropId;
                 GameTools.EventClick(breakOutPropHighFrame.gameObject, wndObject, ("OnClickBreakOutSkillHighFrame"));
                 GameTools.SetQualityBtnSprite(breakOutPropHighFrame, quality1);
