@@ -51,7 +51,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
     private bool isAdd = false;
     /// <summary>
     /// Last minute value seen by the tick. A change in it adds one minute's worth of hope to
-    /// growvalue.
+    /// growvalue (GetWashValue: the player's own hope when free, plus the captives' gain).
     /// </summary>
     private int oldMinutes = 0;
 
@@ -609,7 +609,7 @@ public class CatchSlaveLGLogic : MonoBehaviour
             if (minute != oldMinutes)               // 一分钟加一次愿望
             {
                 oldMinutes = minute;
-                Manager<SlaveMgr>.GetIns().growvalue += Manager<SlaveMgr>.GetIns().hope;
+                Manager<SlaveMgr>.GetIns().growvalue += GetWashValue();
                 GDebug.Log5("Slave grown : " + Manager<SlaveMgr>.GetIns().growvalue);
                 SetWishValue();
             }
