@@ -74,6 +74,7 @@ public class ChattingDialogEvent : BaseEvent
         }
         else
         {
+            sendBtnDown = false;
             GameTools.ShowTips("喇叭数量不足！");
         }
     }
