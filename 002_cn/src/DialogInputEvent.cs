@@ -241,7 +241,8 @@ public class DialogInputEvent : BaseEvent
 
             // A short tap is not stepped here. This only starts timing; the tap itself reaches the
             // OnXxxBtnClick handlers through the button message.
-            if (t.phase == TouchPhase.Began)
+            if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled && stateAddBtn == ButtonState.NONE && stateReduceBtn == ButtonState.NONE
+                && stateMultiAddBtn == ButtonState.NONE && stateMultiReduceBtn == ButtonState.NONE)
             {
                 //按下
                 if (IsButtonHover(objAddBtn))
@@ -406,6 +407,14 @@ public class DialogInputEvent : BaseEvent
                 }
             }
         }
+        else
+        {
+            //松开
+            stateAddBtn = ButtonState.NONE;
+            stateReduceBtn = ButtonState.NONE;
+            stateMultiAddBtn = ButtonState.NONE;
+            stateMultiReduceBtn = ButtonState.NONE;
+        }
     }
 
     /// <summary>
@@ -414,7 +423,8 @@ public class DialogInputEvent : BaseEvent
     /// </summary>
     void OnMouse()
     {
-        if (Input.GetMouseButtonDown(0))
+        if (Input.GetMouseButton(0) && stateAddBtn == ButtonState.NONE && stateReduceBtn == ButtonState.NONE
+            && stateMultiAddBtn == ButtonState.NONE && stateMultiReduceBtn == ButtonState.NONE)
         {
             //按下
             if (IsButtonHover(objAddBtn))
@@ -442,7 +452,7 @@ public class DialogInputEvent : BaseEvent
                 //do nothing...
             }
         }
-        else if (Input.GetMouseButtonUp(0))
+        else if (!Input.GetMouseButton(0))
         {
             //松开
             stateAddBtn = ButtonState.NONE;
