@@ -356,9 +356,9 @@ public class DialogInputWnd : SmallPopWndBase
         }
 
 
-        // The add buttons hide only on an exact match with the cap, so a count above the cap keeps
-        // them shown.
-        if (num == max_Add)
+        // The add buttons hide on an exact match with the cap, and in exchange mode also when the
+        // count is above the cap.
+        if (num == max_Add || (isChange && num > max_Add))
         {
             objAddBtn.SetActive(false);
             objMultiAddBtn.SetActive(false);
