@@ -34,8 +34,8 @@ public class DiscipleWnd : BaseWnd
     private DiscipleWnd.ShowType showType;              // 进入类型
     private bool isShow;                                // 是否显示成功
     /// <summary>
-    /// Rebuilt by InitPage on every full refresh, so follPage and soulPage may point past the last
-    /// page after items are removed; GetPage returning null then leaves the list empty.
+    /// Rebuilt by InitPage on every full refresh; after items are removed, follPage and soulPage
+    /// are brought back to the last page.
     /// </summary>
     private BaseVoPageMgr<FollowerVo> follPageMgr;
     private BaseVoPageMgr<FollowerVo> soulPageMgr;
@@ -838,6 +838,11 @@ public class DiscipleWnd : BaseWnd
         // the update handlers refresh one item only.
         ClearSoulList();
         InitPage();
+        if (soulPage > soulPageMgr.GetPageCount() - 1)
+        {
+            soulPage = Mathf.Max(0, soulPageMgr.GetPageCount() - 1);
+        }
+        bIsSoulLoaded = true;
         ShowSoulPanel();
     }
 
@@ -850,6 +855,7 @@ public class DiscipleWnd : BaseWnd
     {
         ClearFollList();
         InitPage();
+        bIsFollLoaded = true;
         ShowFollPanel();
     }
 
@@ -862,6 +868,11 @@ public class DiscipleWnd : BaseWnd
     {
         ClearFollList();
         InitPage();
+        if (follPage > follPageMgr.GetPageCount() - 1)
+        {
+            follPage = Mathf.Max(0, follPageMgr.GetPageCount() - 1);
+        }
+        bIsFollLoaded = true;
         ShowFollPanel();
     }
 
