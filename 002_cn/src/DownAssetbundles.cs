@@ -29,10 +29,15 @@ public class DownAssetbundles
 
             string filePath = Application.persistentDataPath + "/AssetUpdate";
             string fileName = "/"+fileInfo["name"];
+            if (!Path.GetFullPath(filePath + fileName).StartsWith(Path.GetFullPath(filePath) + Path.DirectorySeparatorChar))
+            {
+                errorCount++;
+                continue;
+            }
             blength = long.Parse(fileInfo["length"].ToString());
             if (File.Exists(filePath + fileName ))
             {
-                if (DateTime.Now.Day == File.GetCreationTime(filePath + fileName).Day)//当天更新的文件不需要更新
+                if (DateTime.Now.Date == File.GetCreationTime(filePath + fileName).Date)//当天更新的文件不需要更新
                 {
                     fileInfos.Remove(fileInfo);
                     Manager<UpdateVo>.GetIns().down = Manager<UpdateVo>.GetIns().down + blength;
