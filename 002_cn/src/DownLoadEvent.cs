@@ -162,9 +162,9 @@ public class DownLoadEvent : BaseEvent
             }
             if (File.Exists(filePath + fileName))
             {
-                // A local copy is reused only if it was created on the same day of the month as
-                // today. Any other copy is deleted and downloaded again.
-                if (DateTime.Now.Day == File.GetCreationTime(filePath + fileName).Day)
+                // A local copy is reused only if it was created today. Any other copy is deleted
+                // and downloaded again.
+                if (DateTime.Now.Date == File.GetCreationTime(filePath + fileName).Date)
                 {
                     fileInfos.Remove(fileInfo);
                     // Reused files still count toward the downloaded total, so the progress bar
@@ -229,7 +229,7 @@ public class DownLoadEvent : BaseEvent
                 }
                 if (File.Exists(filePath + fileName))
                 {
-                    if (DateTime.Now.Day == File.GetCreationTime(filePath + fileName).Day)
+                    if (DateTime.Now.Date == File.GetCreationTime(filePath + fileName).Date)
                     {
                         Manager<UpdateVo>.GetIns().down += blength;
                         isDownConfig=false;
