@@ -77,8 +77,8 @@ public class DragonNestInfoWnd : PopWndBase
     }
 
     /// <summary>
-    /// A null hv clears holeVo but leaves every label as the previous mine set it. Each call adds
-    /// eight more lineup rows without removing the old ones.
+    /// A null hv clears holeVo but leaves every label as the previous mine set it. Each call replaces
+    /// the old lineup rows with eight new ones.
     /// </summary>
     public void SetDragonNest(DragonHoleVo hv)
     {
@@ -97,8 +97,7 @@ public class DragonNestInfoWnd : PopWndBase
                 GameTools.SetQualitySprite(sprtFirstFollFrame, quality);
                 GameTools.SetIconSprite(sprtFirstFollImg, hv.ResID);
                 lblOccupant.text = hv.Occupant;
-                // The occupy/quit buttons are switched only here, so on a free mine they keep
-                // whatever state they had before.
+                // The occupy/quit buttons are switched here and in the free-mine branch below.
                 SetOccupy();
             }
             else
@@ -106,6 +105,7 @@ public class DragonNestInfoWnd : PopWndBase
                 GameTools.SetIconSprite(sprtFirstFollImg, 73431);
                 GameTools.SetQualitySprite(sprtFirstFollFrame, hv.Quality);
                 lblOccupant.text = "矿脉守卫";
+                SetOccupy();
             }
             // These read holeVo, so it must be assigned before they run.
             SetTimesRemain();
@@ -130,7 +130,13 @@ public class DragonNestInfoWnd : PopWndBase
         {
             return;
         }
-        // The guard branch returns before Reposition, so its rows stay wherever AddChild put them.
+        for (int i = tblLineUp.transform.childCount - 1; i >= 0; --i)
+        {
+            Transform old = tblLineUp.transform.GetChild(i);
+            old.parent = null;
+            GameObject.Destroy(old.gameObject);
+        }
+        // The guard branch repositions its rows before it returns.
         if (!holeVo.IsOccupy())
         {
             for(int i = 0; i < 8; i++)
@@ -146,6 +152,7 @@ public class DragonNestInfoWnd : PopWndBase
                 GameTools.SetIconSprite(follImg, 73431);
                 name.text = GameTools.GetColorByQuality(quality) + "矿脉守卫";
             }
+            tblLineUp.Reposition();
             return;
         }
         List<int> follHeadList = holeVo.FollHeadList;
