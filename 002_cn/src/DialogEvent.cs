@@ -187,6 +187,10 @@ public class DialogEvent : BaseEvent
         WndMgr.Instance().CloseWnd(90);
         WndMgr.Instance().CloseWnd(350);
 		MarketWnd wnd = (MarketWnd)WndMgr.Instance().ShowWnd(340);
+		if (wnd == null)
+		{
+			return;
+		}
 		wnd.marketOptType = MarketWnd.OptType.Prop;
 	}
 

@@ -137,6 +137,10 @@ public class DragonNestInfoEvent : BaseEvent
         if (Manager<DragonVeinMgr>.GetIns().IsSelfOccupy(vo.Quality))
         {
             DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
+            if (dialog == null)
+            {
+                return;
+            }
             dialog.SetTitle("矿脉提醒");
             dialog.SetTxt(BaseData.GetInst().GetTips((int)TIPS_CONFIG.OCCUPY_HAVE_ALREADY));
             dialog.SetOKBtnClickDelegate(gameObject, "OnOccupyOkBtnClick");
@@ -187,6 +191,10 @@ public class DragonNestInfoEvent : BaseEvent
     void OnQuitBtnClick()
     {
          DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
+         if (dialog == null)
+         {
+             return;
+         }
          dialog.SetTitle("矿脉提醒");
          dialog.SetTxt(BaseData.GetInst().GetTips((int)TIPS_CONFIG.OCCUPY_RESULT_OK));
          dialog.SetOKBtnClickDelegate(gameObject, "OnQuitOkBtnClick");

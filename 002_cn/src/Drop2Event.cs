@@ -56,6 +56,10 @@ public class Drop2Event : BaseEvent
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
         TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+        if (trainingWnd == null)
+        {
+            return;
+        }
         trainingWnd.firstItemType = TrainingWnd.ItemType.Residue;
 
     }

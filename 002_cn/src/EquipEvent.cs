@@ -146,6 +146,8 @@ public class EquipEvent : BaseEvent
         Messenger.RemoveListener<int>(10591, OnAddMaterial);
 
         Messenger.RemoveListener<int>(10592, OnDelMaterial);
+
+        Messenger.RemoveListener(10140, OnTransform);
         #endregion
 
         base.Close();        
@@ -1128,6 +1130,10 @@ public class EquipEvent : BaseEvent
             return;
         }
         EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+        if (equipInfoWnd == null)
+        {
+            return;
+        }
 
         equipInfoWnd.ShowInfo((EquipVo)ud.Data, 260, EquipInfoWnd.BtnShowType.UpGradeAndClose);
     }

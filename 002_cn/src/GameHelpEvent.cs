@@ -143,6 +143,10 @@ public class GameHelpEvent : BaseEvent
                 // Static flag read elsewhere to know the training window was opened from help.
                 gameHelpDown = true;
                 TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
+                if (trainingWnd == null)
+                {
+                    return;
+                }
                 trainingWnd.firstItemType = (TrainingWnd.ItemType)index2;
                 break;
             case WndID.Shop:
@@ -150,6 +154,10 @@ public class GameHelpEvent : BaseEvent
                 break;
             case 260:
                 EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIP);
+                if (equipWnd == null)
+                {
+                    return;
+                }
                 equipWnd.ShowOpt((EquipWnd.OptType)index2);
                 equipWnd.SetCurOptBtnNormal(true);
                 break;

@@ -52,6 +52,10 @@ public class GuideMovieWnd : BaseWnd
     internal static void ShowBeforeBattleMovie(OnBeforeBattleMovieFinished onFinished)
     {
         var wnd = (WndMgr.Instance().ShowWnd(WndID.WND_ID_GuideMovie) as GuideMovieWnd);
+        if (wnd == null)
+        {
+            return;
+        }
         // Callbacks are added with += and never removed here. Showing the same movie again stacks
         // handlers, and every earlier callback runs again.
         wnd.onBeforeBattleMovieFinishedFunc += onFinished;
@@ -64,6 +68,10 @@ public class GuideMovieWnd : BaseWnd
     internal static void ShowAfterBattleMovie(OnAfterBattleMovieFinished onFinished)
     {
         var wnd = (WndMgr.Instance().ShowWnd(WndID.WND_ID_GuideMovie) as GuideMovieWnd);
+        if (wnd == null)
+        {
+            return;
+        }
         wnd.onAfterBattleMovieFinishedFunc += onFinished;
 
         wnd.wndObject.SendMessage("playMovieByPrefabName", MovieType.AfterBattleMovie);

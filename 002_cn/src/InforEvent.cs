@@ -436,6 +436,10 @@ public class InforEvent : BaseEvent
             {
                 resid = 0;
                 LastBossFightRewardWnd wnd = (LastBossFightRewardWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LastBossFightReward);
+                if (wnd == null)
+                {
+                    return;
+                }
                 wnd.showBossRewardPanel(battle.resId);
             }
 
@@ -472,6 +476,10 @@ public class InforEvent : BaseEvent
         if (prop == PropType.Skill)
         {
             SkillInfoWnd skillInfoWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
+            if (skillInfoWnd == null)
+            {
+                return;
+            }
             skillInfoWnd.ShowInfo(-1, resid, -1, SkillInfoWnd.BtnShowType.CloseOnly,false,null);
         }
         else
@@ -480,16 +488,28 @@ public class InforEvent : BaseEvent
             if (prop == PropType.Follower)
             {
                 FollowerInfoWnd followerInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
+                if (followerInfoWnd == null)
+                {
+                    return;
+                }
                 followerInfoWnd.ShowInfo(resid, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
             }
             else if (prop == PropType.Weapon || prop == PropType.Clothes || prop == PropType.Belt || prop == PropType.Decoration)
             {
                 EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
+                if (equipInfoWnd == null)
+                {
+                    return;
+                }
                 equipInfoWnd.ShowInfo(resid, -1, EquipInfoWnd.BtnShowType.CloseOnly);
             }
             else
             {
                 PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
+                if (propInfoWnd == null)
+                {
+                    return;
+                }
                 propInfoWnd.SetProp(resid, -1);
             }
         }
@@ -554,30 +574,50 @@ public class InforEvent : BaseEvent
             inforFanJi = true;
             WndMgr.Instance().HideAllWnd();
             TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
+            if (wnd == null)
+            {
+                return;
+            }
             wnd.firstItemType = TrainingWnd.ItemType.Sword;
         }
         else if (messageVO.type == (int)SendMessageVo.HaveReward.BossAdvent)
         {        
             WndMgr.Instance().HideAllWnd();
             TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
+            if (wnd == null)
+            {
+                return;
+            }
             wnd.firstItemType = TrainingWnd.ItemType.Boss;
         }
         else if (messageVO.type == (int)SendMessageVo.HaveReward.DragVeinance)
         {
             WndMgr.Instance().HideAllWnd();
             TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
+            if (wnd == null)
+            {
+                return;
+            }
             wnd.firstItemType = TrainingWnd.ItemType.DragVein;
         }
         else if (messageVO.type == (int)SendMessageVo.HaveReward.Suppress)
         {
             WndMgr.Instance().HideAllWnd();
             TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
+            if (wnd == null)
+            {
+                return;
+            }
             wnd.firstItemType = TrainingWnd.ItemType.Suppress;
         }
         else if (messageVO.type == (int)SendMessageVo.HaveReward.Slave)
         {
             WndMgr.Instance().HideAllWnd();
             TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
+            if (wnd == null)
+            {
+                return;
+            }
             wnd.firstItemType = TrainingWnd.ItemType.Slave;
         }
     }
@@ -590,6 +630,10 @@ public class InforEvent : BaseEvent
         {
              WndMgr.Instance().HideAllWnd();
         TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
+        if (wnd == null)
+        {
+            return;
+        }
         wnd.firstItemType = TrainingWnd.ItemType.Slave;
         }
         else if (Manager<SlaveMgr>.GetIns().IsSlaveFull())
@@ -600,6 +644,10 @@ public class InforEvent : BaseEvent
         {
             WndMgr.Instance().HideAllWnd();
             TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
+            if (wnd == null)
+            {
+                return;
+            }
             wnd.firstItemType = TrainingWnd.ItemType.Slave;
         }
     }

@@ -4413,7 +4413,10 @@ public class InitBattle : MonoBehaviour
     {
         SuppressBattleResultWnd suppressWnd = (SuppressBattleResultWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SuppressBattleResult);
         TrainingWnd tw = (TrainingWnd)(WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING));
-        suppressWnd.ShowResultPanel(tw.curSuppressIndex);
+        if (suppressWnd != null)
+        {
+            suppressWnd.ShowResultPanel(tw.curSuppressIndex);
+        }
 
         GDebug.Log5(" 显示平乱战斗结果 ");
     }

@@ -65,8 +65,10 @@ public class OpenNewFunctionEvent : BaseEvent
                 curGuidTraining = true;
                 residueGuidTraining = true;
                 TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
-                // The training window result is used without a null check, unlike the other
-                // routes.
+                if (trainingWnd == null)
+                {
+                    return;
+                }
                 trainingWnd.firstItemType = TrainingWnd.ItemType.Residue;
                 break;
             case 300045://参悟
@@ -83,6 +85,10 @@ public class OpenNewFunctionEvent : BaseEvent
                 curGuidTraining = true;
                 swordFightGuidTraining = true;
                 TrainingWnd trainingWnd2 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+                if (trainingWnd2 == null)
+                {
+                    return;
+                }
                 trainingWnd2.firstItemType = TrainingWnd.ItemType.Sword;
                 break;
             case 300062://战俘
@@ -90,6 +96,10 @@ public class OpenNewFunctionEvent : BaseEvent
                 curGuidTraining = true;
                 slaveGuidTraining = true;
                 TrainingWnd trainingWnd3 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+                if (trainingWnd3 == null)
+                {
+                    return;
+                }
                 trainingWnd3.firstItemType = TrainingWnd.ItemType.Slave;
                 break;
             case 300067://boss战
@@ -97,6 +107,10 @@ public class OpenNewFunctionEvent : BaseEvent
                 bossGuidTraining = true;
                 curGuidTraining = true;
                 TrainingWnd trainingWnd4 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+                if (trainingWnd4 == null)
+                {
+                    return;
+                }
                 trainingWnd4.firstItemType = TrainingWnd.ItemType.Boss;
                 break;
         }

@@ -282,6 +282,7 @@ public class PackageEvent : BaseEvent
                             // window can see it was reached from the bag.
                             packageBtnDown = true;
                             TrainingWnd trainingWnd = WndMgr.Instance().ShowWnd(430) as TrainingWnd;
+                            if (trainingWnd == null) return;
                             trainingWnd.firstItemType = TrainingWnd.ItemType.Sword;
                         }
                         else if (vo.resId == 71904)//培养资格

@@ -26,6 +26,10 @@ public class SettingEvent : BaseEvent
     private void BackLogin()
     {
         PublicDialogWnd wnd = (PublicDialogWnd) WndMgr.Instance().ShowWnd(0x22b);
+        if (wnd == null)
+        {
+            return;
+        }
         wnd.SetDialogType(1);
         wnd.SetLeftBtnTitle("关闭");
         wnd.SetRightBtnTitle("返回登录");
@@ -88,6 +92,10 @@ public class SettingEvent : BaseEvent
     private void onShowQuitGameDialog()
     {
         PublicDialogWnd wnd = (PublicDialogWnd) WndMgr.Instance().ShowWnd(0x22b);
+        if (wnd == null)
+        {
+            return;
+        }
         wnd.SetDialogType(1);
         wnd.SetLeftBtnTitle("退出游戏");
         wnd.SetRightBtnTitle("返回游戏");

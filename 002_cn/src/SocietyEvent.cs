@@ -31,7 +31,6 @@ public class SocietyEvent:BaseEvent
 		Messenger.AddListener<int>(10300,OnEateDelegate);		//扫荡
 		Messenger.AddListener(9999,OnBattleEnd);		//战斗结束
 		Messenger.AddListener(10191,ShowFightingInfo);	//显示章节战斗结果
-		// Close never removes this 10500 listener, unlike every other one registered here.
 		Messenger.AddListener(10500,OpenNextToggle); //开启下一个章节菜单
 		Messenger.AddListener(70,UpdateGameDisconnect);	//网络连接断开
 	}
@@ -200,6 +199,7 @@ public class SocietyEvent:BaseEvent
 		Messenger.RemoveListener<int>(10300,OnEateDelegate);
 		Messenger.RemoveListener(9999,OnBattleEnd);
 		Messenger.RemoveListener(10191,ShowFightingInfo);
+		Messenger.RemoveListener(10500,OpenNextToggle);
 		Messenger.RemoveListener(70,			UpdateGameDisconnect);
 		
 		base.Close();
@@ -290,6 +290,8 @@ public class SocietyEvent:BaseEvent
 		// battleResult is set before the window opens so the info window reads it.
 		Manager<DropMgr>.GetIns().battleResult=1;
 		FightingInformationWnd infoWnd=(FightingInformationWnd)WndMgr.Instance().ShowWnd(514);
+		if(infoWnd==null)
+			return;
 		infoWnd.SetRepeated(true);
 	}
 	

@@ -1363,6 +1363,8 @@ public class TrainingEvent : BaseEvent
     public void getLunJianLooKInfo()
     {
         LunJiangLookDialogWnd wnd = (LunJiangLookDialogWnd)WndMgr.Instance().ShowWnd(515);
+        if (wnd == null)
+            return;
         wnd.ShowLunJianLookPanel();
     }
 
@@ -2996,7 +2998,10 @@ public class TrainingEvent : BaseEvent
         WndMgr.Instance().CloseWnd(430);
         WndMgr.Instance().CloseWnd(90);
         LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().ShowWnd(320);
-        wnd.ShowCertainLineUpByIndex(trainingWnd.curSuppressIndex);
+        if (wnd != null)
+        {
+            wnd.ShowCertainLineUpByIndex(trainingWnd.curSuppressIndex);
+        }
         Debug.Log(" 平乱提示该阵型不存在对话框的前往按钮响应函数 ");
     }
 
