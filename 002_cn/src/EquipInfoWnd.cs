@@ -106,6 +106,7 @@ public class EquipInfoWnd:PopWndBase{
     {
         iResID = resID;
         preUI = pre;
+        equipVo = null;
         //装备
         IDictionary info = BaseData.GetInst().GetPropData(resID);
         int qu = int.Parse(info["quality"].ToString());
