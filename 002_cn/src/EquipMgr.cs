@@ -335,7 +335,7 @@ public class EquipMgr : Manager<EquipMgr>
                 else if (netArmsStr != null && netArmsStr.Contains("\"instid\":" + _instId))
                 {
                     EquipUnPack(_typeIndex);
-                    return armsDic[_instId];
+                    return armsDic.ContainsKey(_instId) ? armsDic[_instId] : null;
                 }
                 break;
             case 2:
@@ -346,7 +346,7 @@ public class EquipMgr : Manager<EquipMgr>
                 else if (netBeltStr != null && netBeltStr.Contains("\"instid\":" + _instId))
                 {
                     EquipUnPack(_typeIndex);
-                    return beltDic[_instId];
+                    return beltDic.ContainsKey(_instId) ? beltDic[_instId] : null;
                 }
                 break;
             case 3:
@@ -357,7 +357,7 @@ public class EquipMgr : Manager<EquipMgr>
                 else if (netClothesStr != null && netClothesStr.Contains("\"instid\":" + _instId))
                 {
                     EquipUnPack(_typeIndex);
-                    return clothesDic[_instId];
+                    return clothesDic.ContainsKey(_instId) ? clothesDic[_instId] : null;
                 }
                 break;
             case 4:
@@ -368,7 +368,7 @@ public class EquipMgr : Manager<EquipMgr>
                 else if (netJewelryStr != null && netJewelryStr.Contains("\"instid\":" + _instId))
                 {
                     EquipUnPack(_typeIndex);
-                    return jewelryDic[_instId];
+                    return jewelryDic.ContainsKey(_instId) ? jewelryDic[_instId] : null;
                 }
                 break;
         }
