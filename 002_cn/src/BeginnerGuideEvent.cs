@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class BeginnerGuideEvent : BaseEvent
 {
@@ -579,7 +580,7 @@ public class BeginnerGuideEvent : BaseEvent
 		// "#" in the delaytime column means no delay; any other value must parse as a float.
 		if(temp != "#")
 		{
-			delayTime = float.Parse(temp);
+			delayTime = float.Parse(temp, CultureInfo.InvariantCulture);
 		}
 		else
 		{
@@ -951,7 +952,7 @@ public class BeginnerGuideEvent : BaseEvent
 						stepID = realStepID + 1;
 						// Unlike GetDelayTime, this parse has no "#" check, so the delaytime cell
 						// of steps 300092 and 300095 must hold a number.
-						delayTime = float.Parse(beginnerGuideWnd.GetData(stepID, "delaytime"));
+						delayTime = float.Parse(beginnerGuideWnd.GetData(stepID, "delaytime"), CultureInfo.InvariantCulture);
 						break;
 					default:
 						break;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System;
 using System.IO;
 
@@ -21,7 +22,7 @@ public class DownAssetbundles
         for (int i = fileInfos.Count - 1; i >= 0; i--)
         {
             var fileInfo = fileInfos[i];
-            if (float.Parse(fileInfo["version"]) <= float.Parse(LoadConfigData.GetInst().GetPath("version")))
+            if (float.Parse(fileInfo["version"], CultureInfo.InvariantCulture) <= float.Parse(LoadConfigData.GetInst().GetPath("version"), CultureInfo.InvariantCulture))
             {                
                 this.fileInfos.Remove(fileInfos[i]);
                 continue;

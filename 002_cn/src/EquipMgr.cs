@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System;
 
 /// <summary>
@@ -521,15 +522,15 @@ public class EquipMgr : Manager<EquipMgr>
         switch (equipQuality)
         {
             case 1:
-                return double.Parse(properInfoList[0]);
+                return double.Parse(properInfoList[0], CultureInfo.InvariantCulture);
             case 2:
-                return double.Parse(properInfoList[1]);
+                return double.Parse(properInfoList[1], CultureInfo.InvariantCulture);
             case 3:
-                return double.Parse(properInfoList[2]);
+                return double.Parse(properInfoList[2], CultureInfo.InvariantCulture);
             case 4:
-                return double.Parse(properInfoList[3]);
+                return double.Parse(properInfoList[3], CultureInfo.InvariantCulture);
             case 5:
-                return double.Parse(properInfoList[4]);
+                return double.Parse(properInfoList[4], CultureInfo.InvariantCulture);
         }
         return 0;
     }
@@ -554,13 +555,13 @@ public class EquipMgr : Manager<EquipMgr>
         switch (equipType)
         {
             case 4:
-                return double.Parse(typeList[0]);
+                return double.Parse(typeList[0], CultureInfo.InvariantCulture);
             case 11:
-                return double.Parse(typeList[1]);
+                return double.Parse(typeList[1], CultureInfo.InvariantCulture);
             case 12:
-                return double.Parse(typeList[2]);
+                return double.Parse(typeList[2], CultureInfo.InvariantCulture);
             case 13:
-                return double.Parse(typeList[3]);
+                return double.Parse(typeList[3], CultureInfo.InvariantCulture);
         }
         return 0;
     }
@@ -583,47 +584,47 @@ public class EquipMgr : Manager<EquipMgr>
         // Exactly 100 uses element 10. A negative value or one above 100 gives 0.
         if (uLevel >= 0 && uLevel < 10)
         {
-            return double.Parse(lvList[0]);
+            return double.Parse(lvList[0], CultureInfo.InvariantCulture);
         }
         if (uLevel >= 10 && uLevel < 20)
         {
-            return double.Parse(lvList[1]);
+            return double.Parse(lvList[1], CultureInfo.InvariantCulture);
         }
         if (uLevel >= 20 && uLevel < 30)
         {
-            return double.Parse(lvList[2]);
+            return double.Parse(lvList[2], CultureInfo.InvariantCulture);
         }
         if (uLevel >= 30 && uLevel < 40)
         {
-            return double.Parse(lvList[3]);
+            return double.Parse(lvList[3], CultureInfo.InvariantCulture);
         }
         if (uLevel >= 40 && uLevel < 50)
         {
-            return double.Parse(lvList[4]);
+            return double.Parse(lvList[4], CultureInfo.InvariantCulture);
         }
         if (uLevel >= 50 && uLevel < 60)
         {
-            return double.Parse(lvList[5]);
+            return double.Parse(lvList[5], CultureInfo.InvariantCulture);
         }
         if (uLevel >= 60 && uLevel < 70)
         {
-            return double.Parse(lvList[6]);
+            return double.Parse(lvList[6], CultureInfo.InvariantCulture);
         }
         if (uLevel >= 70 && uLevel < 80)
         {
-            return double.Parse(lvList[7]);
+            return double.Parse(lvList[7], CultureInfo.InvariantCulture);
         }
         if (uLevel >= 80 && uLevel < 90)
         {
-            return double.Parse(lvList[8]);
+            return double.Parse(lvList[8], CultureInfo.InvariantCulture);
         }
         if (uLevel >= 90 && uLevel < 100)
         {
-            return double.Parse(lvList[9]);
+            return double.Parse(lvList[9], CultureInfo.InvariantCulture);
         }
         if (uLevel == 100)
         {
-            return double.Parse(lvList[10]);
+            return double.Parse(lvList[10], CultureInfo.InvariantCulture);
         }
         return 0;
     }

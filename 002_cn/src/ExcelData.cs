@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// ExcelData holds every design table in memory, one dictionary per table keyed by row id. Row
@@ -558,13 +559,12 @@ ExcelData.Number2 = int.Parse(dictionary[strIdx][67]);
 ExcelData.Synthesis3 = int.Parse(dictionary[strIdx][68]);
 ExcelData.Number3 = int.Parse(dictionary[strIdx][69]);
 ExcelData.Product = int.Parse(dictionary[strIdx][70]);
-// float.Parse uses the current thread culture. Under a culture that writes decimals with a comma,
-// a cell such as "1.5" either fails to parse or reads as a different value. The same applies to
-// every float column in this file.
-ExcelData.forceGrowth = float.Parse(dictionary[strIdx][71]);
-ExcelData.defGrowth = float.Parse(dictionary[strIdx][72]);
-ExcelData.hpGrowth = float.Parse(dictionary[strIdx][73]);
-ExcelData.intGrowth = float.Parse(dictionary[strIdx][74]);
+// float.Parse is given the invariant culture, so a cell such as "1.5" reads the same under every
+// device culture. The same applies to every float column in this file.
+ExcelData.forceGrowth = float.Parse(dictionary[strIdx][71], CultureInfo.InvariantCulture);
+ExcelData.defGrowth = float.Parse(dictionary[strIdx][72], CultureInfo.InvariantCulture);
+ExcelData.hpGrowth = float.Parse(dictionary[strIdx][73], CultureInfo.InvariantCulture);
+ExcelData.intGrowth = float.Parse(dictionary[strIdx][74], CultureInfo.InvariantCulture);
 ExcelData.transid = int.Parse(dictionary[strIdx][75]);
 
                     key = int.Parse(strIdx);
@@ -780,7 +780,7 @@ ExcelData.Skillstatus = int.Parse(dictionary[strIdx][27]);
 
     /// <summary>
     /// Reads the Monster table. Rows need at least 28 cells (indices 0 to 27). Stats in cells 9 to
-    /// 19 and 21 are floats and depend on the current culture.
+    /// 19 and 21 are floats parsed with the invariant culture.
     /// </summary>
     public void ReadMonsterData()
     {
@@ -803,20 +803,20 @@ ExcelData.headID = dictionary[strIdx][5];
 ExcelData.bustID = dictionary[strIdx][6];
 ExcelData.effectID = int.Parse(dictionary[strIdx][7]);
 ExcelData.quality = int.Parse(dictionary[strIdx][8]);
-ExcelData.attack = float.Parse(dictionary[strIdx][9]);
-ExcelData.defense = float.Parse(dictionary[strIdx][10]);
-ExcelData.hp = float.Parse(dictionary[strIdx][11]);
-ExcelData.quick = float.Parse(dictionary[strIdx][12]);
-ExcelData.Hit = float.Parse(dictionary[strIdx][13]);
-ExcelData.miss = float.Parse(dictionary[strIdx][14]);
-ExcelData.critOdds = float.Parse(dictionary[strIdx][15]);
-ExcelData.crit = float.Parse(dictionary[strIdx][16]);
-ExcelData.Riot = float.Parse(dictionary[strIdx][17]);
-ExcelData.damageReduction = float.Parse(dictionary[strIdx][18]);
-ExcelData.Ignore = float.Parse(dictionary[strIdx][19]);
+ExcelData.attack = float.Parse(dictionary[strIdx][9], CultureInfo.InvariantCulture);
+ExcelData.defense = float.Parse(dictionary[strIdx][10], CultureInfo.InvariantCulture);
+ExcelData.hp = float.Parse(dictionary[strIdx][11], CultureInfo.InvariantCulture);
+ExcelData.quick = float.Parse(dictionary[strIdx][12], CultureInfo.InvariantCulture);
+ExcelData.Hit = float.Parse(dictionary[strIdx][13], CultureInfo.InvariantCulture);
+ExcelData.miss = float.Parse(dictionary[strIdx][14], CultureInfo.InvariantCulture);
+ExcelData.critOdds = float.Parse(dictionary[strIdx][15], CultureInfo.InvariantCulture);
+ExcelData.crit = float.Parse(dictionary[strIdx][16], CultureInfo.InvariantCulture);
+ExcelData.Riot = float.Parse(dictionary[strIdx][17], CultureInfo.InvariantCulture);
+ExcelData.damageReduction = float.Parse(dictionary[strIdx][18], CultureInfo.InvariantCulture);
+ExcelData.Ignore = float.Parse(dictionary[strIdx][19], CultureInfo.InvariantCulture);
 // Cell 20 is never read. linkage comes from cell 21, and the martial and later fields follow from
 // there.
-ExcelData.linkage = float.Parse(dictionary[strIdx][21]);
+ExcelData.linkage = float.Parse(dictionary[strIdx][21], CultureInfo.InvariantCulture);
 ExcelData.martial1 = int.Parse(dictionary[strIdx][22]);
 ExcelData.martial2 = int.Parse(dictionary[strIdx][23]);
 ExcelData.martial3 = int.Parse(dictionary[strIdx][24]);
@@ -910,8 +910,8 @@ ExcelData.istab = int.Parse(dictionary[strIdx][22]);
 ExcelData.btnfxname = dictionary[strIdx][23];
 // delaytime is kept as text, not parsed as a number. The two multiplier cells after it are floats.
 ExcelData.delaytime = dictionary[strIdx][24];
-ExcelData.btnfxname_multiple_x = float.Parse(dictionary[strIdx][25]);
-ExcelData.btnfxname_multiple_y = float.Parse(dictionary[strIdx][26]);
+ExcelData.btnfxname_multiple_x = float.Parse(dictionary[strIdx][25], CultureInfo.InvariantCulture);
+ExcelData.btnfxname_multiple_y = float.Parse(dictionary[strIdx][26], CultureInfo.InvariantCulture);
 
                     key = int.Parse(strIdx);
                     if(!m_NewPlacementData.ContainsKey(key)){
@@ -1222,15 +1222,15 @@ ExcelData.skillshow = int.Parse(dictionary[strIdx][11]);
 ExcelData.term1Id = dictionary[strIdx][13];
 ExcelData.term2Id = dictionary[strIdx][14];
 ExcelData.term3Id = dictionary[strIdx][15];
-// Trigger and skilltime (cell 22) are floats that depend on the current culture. The
+// Trigger and skilltime (cell 22) are floats parsed with the invariant culture. The
 // animation-related columns from cell 21 on stay as raw strings.
-ExcelData.Trigger = float.Parse(dictionary[strIdx][16]);
+ExcelData.Trigger = float.Parse(dictionary[strIdx][16], CultureInfo.InvariantCulture);
 ExcelData.skillType2 = int.Parse(dictionary[strIdx][17]);
 ExcelData.m_atk2 = dictionary[strIdx][18];
 ExcelData.skilltext = int.Parse(dictionary[strIdx][19]);
 ExcelData.skillAoe = int.Parse(dictionary[strIdx][20]);
 ExcelData.skillMove = dictionary[strIdx][21];
-ExcelData.skilltime = float.Parse(dictionary[strIdx][22]);
+ExcelData.skilltime = float.Parse(dictionary[strIdx][22], CultureInfo.InvariantCulture);
 ExcelData.skillName = dictionary[strIdx][23];
 ExcelData.skillChild = dictionary[strIdx][24];
 ExcelData.skillChildType_0 = dictionary[strIdx][25];
@@ -1542,9 +1542,9 @@ ExcelData.fight = int.Parse(dictionary[strIdx][3]);
 // 6 and 7, and combo1 and combo2 from cells 10 and 11.
 ExcelData.disciple = int.Parse(dictionary[strIdx][6]);
 ExcelData.moving = int.Parse(dictionary[strIdx][7]);
-// combo1 and combo2 are floats parsed with the current culture.
-ExcelData.combo1 = float.Parse(dictionary[strIdx][10]);
-ExcelData.combo2 = float.Parse(dictionary[strIdx][11]);
+// combo1 and combo2 are floats parsed with the invariant culture.
+ExcelData.combo1 = float.Parse(dictionary[strIdx][10], CultureInfo.InvariantCulture);
+ExcelData.combo2 = float.Parse(dictionary[strIdx][11], CultureInfo.InvariantCulture);
 ExcelData.consume = int.Parse(dictionary[strIdx][12]);
 ExcelData.Minconsume = int.Parse(dictionary[strIdx][13]);
 ExcelData.present1 = int.Parse(dictionary[strIdx][14]);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -2176,9 +2177,9 @@ public class InitBattle : MonoBehaviour
 
         if (fontMove.Length >= 4)
         {
-            float x_Offset = float.Parse(fontMove[1]);
-            float cardComeTime = float.Parse(fontMove[2]);
-            float cardStayTime = float.Parse(fontMove[3]);
+            float x_Offset = float.Parse(fontMove[1], CultureInfo.InvariantCulture);
+            float cardComeTime = float.Parse(fontMove[2], CultureInfo.InvariantCulture);
+            float cardStayTime = float.Parse(fontMove[3], CultureInfo.InvariantCulture);
 
             if ("1" == fontMove[0])
             {

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Holds one line-up list per LineUpType slot and rates each follower's combat value from config
@@ -626,11 +627,11 @@ public class LineUpMgr : Manager<LineUpMgr>
         string[] strs = str.Split(',');
         if (pos >= strs.Length)
         {
-            return float.Parse(strs[strs.Length - 1]);
+            return float.Parse(strs[strs.Length - 1], CultureInfo.InvariantCulture);
         }
         else
         {
-            return float.Parse(strs[pos]);
+            return float.Parse(strs[pos], CultureInfo.InvariantCulture);
         }
     }
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 // 场景资源加载器
@@ -869,8 +870,8 @@ public class Loader : MonoBehaviour
 
          // The table's "version" path must parse as a float, or this throws before the update
          // message is sent.
-         GDebug.Log5("Version: " + float.Parse(LoadConfigData.GetInst().GetPath("version")));
-         SessionMgr.Instance().SendReSourceUpdate(float.Parse(LoadConfigData.GetInst().GetPath("version")));
+         GDebug.Log5("Version: " + float.Parse(LoadConfigData.GetInst().GetPath("version"), CultureInfo.InvariantCulture));
+         SessionMgr.Instance().SendReSourceUpdate(float.Parse(LoadConfigData.GetInst().GetPath("version"), CultureInfo.InvariantCulture));
     }
     // 加载基础数据，静态数据
     public IEnumerator LoadExcelBaseData(GameObject go, string callBack)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class PatternMgr : Manager<PatternMgr>
 {
@@ -334,15 +335,15 @@ public class PatternMgr : Manager<PatternMgr>
         {
             case 1:
 
-                return double.Parse(patternRatioArr[0]);
+                return double.Parse(patternRatioArr[0], CultureInfo.InvariantCulture);
             case 2:
-                return double.Parse(patternRatioArr[1]);
+                return double.Parse(patternRatioArr[1], CultureInfo.InvariantCulture);
             case 3:
-                return double.Parse(patternRatioArr[2]);
+                return double.Parse(patternRatioArr[2], CultureInfo.InvariantCulture);
             case 4:
-                return double.Parse(patternRatioArr[3]);
+                return double.Parse(patternRatioArr[3], CultureInfo.InvariantCulture);
             case 5:
-                return double.Parse(patternRatioArr[4]);
+                return double.Parse(patternRatioArr[4], CultureInfo.InvariantCulture);
         }
         return 0;
     }
@@ -359,13 +360,13 @@ public class PatternMgr : Manager<PatternMgr>
         {
             case 4:
 
-                return double.Parse(patternTypeArr[0]);
+                return double.Parse(patternTypeArr[0], CultureInfo.InvariantCulture);
             case 11:
-                return double.Parse(patternTypeArr[1]);
+                return double.Parse(patternTypeArr[1], CultureInfo.InvariantCulture);
             case 12:
-                return double.Parse(patternTypeArr[2]);
+                return double.Parse(patternTypeArr[2], CultureInfo.InvariantCulture);
             case 13:
-                return double.Parse(patternTypeArr[3]);
+                return double.Parse(patternTypeArr[3], CultureInfo.InvariantCulture);
         }
         return 0;
     }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using MiniJSON;
 
 public partial class Session : MonoBehaviour
@@ -221,7 +222,7 @@ public partial class Session : MonoBehaviour
             for (int i = 0; i < paths.Count; i ++) {
                 string info = paths[i].ToString();
                 string[] temps = info.Split(new char[]{ '|'});
-                if(float.Parse(temps[1].ToString()) > float.Parse(LoadConfigData.GetInst().GetPath("version"))) {
+                if(float.Parse(temps[1].ToString(), CultureInfo.InvariantCulture) > float.Parse(LoadConfigData.GetInst().GetPath("version"), CultureInfo.InvariantCulture)) {
                     length = length + long.Parse(temps[2].ToString());
                     Dictionary<string, string> infoDic = new Dictionary<string, string>();
                     infoDic.Add("name", temps[0].ToString());

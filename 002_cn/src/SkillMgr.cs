@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class SkillMgr : Manager<SkillMgr> {
     /// <summary>
@@ -477,11 +478,11 @@ public class SkillMgr : Manager<SkillMgr> {
         string[] arrStr = str.Split(',');
         switch (int.Parse(BaseData.GetInst().GetPropData(resId)["quality"].ToString()))
         {
-            case 1: return double.Parse(arrStr[0]);
-            case 2: return double.Parse(arrStr[1]);
-            case 3: return double.Parse(arrStr[2]);
-            case 4: return double.Parse(arrStr[3]);
-            case 5: return double.Parse(arrStr[4]);
+            case 1: return double.Parse(arrStr[0], CultureInfo.InvariantCulture);
+            case 2: return double.Parse(arrStr[1], CultureInfo.InvariantCulture);
+            case 3: return double.Parse(arrStr[2], CultureInfo.InvariantCulture);
+            case 4: return double.Parse(arrStr[3], CultureInfo.InvariantCulture);
+            case 5: return double.Parse(arrStr[4], CultureInfo.InvariantCulture);
             default:
                 break;
         }

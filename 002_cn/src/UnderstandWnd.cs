@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -317,7 +318,7 @@ public class UnderstandWnd : PopWndBase
 		// as they are.
 		if (text.Contains("."))
 		{
-			text = ((int)(double.Parse(text) * 100.0)).ToString() + "%";
+			text = ((int)(double.Parse(text, CultureInfo.InvariantCulture) * 100.0)).ToString() + "%";
 		}
 		component3.text = "+ " + text;
 		GameObject gameObject = GameTools.GetGameObject("Understand_Obj_BfPro2", this.wndObject);
@@ -349,7 +350,7 @@ public class UnderstandWnd : PopWndBase
 		string text2 = this.jsdSkill["m_atk1"].ToString();
 		if (text2.Contains("."))
 		{
-			text2 = ((int)(double.Parse(text2) * 100.0)).ToString() + "%";
+			text2 = ((int)(double.Parse(text2, CultureInfo.InvariantCulture) * 100.0)).ToString() + "%";
 		}
 		component6.text = "+ " + text2;
 		GameObject gameObject2 = GameTools.GetGameObject("Understand_Obj_AfPro2", this.wndObject);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 /// <summary>
@@ -293,7 +294,7 @@ public  class parentSkill : MonoBehaviour {
             int skillType = int.Parse(date[i, 0]);
             int currentType = int.Parse(date[i, 1]);
             string compType = date[i, 2];
-            float skillTime = float.Parse(date[i, 3]);
+            float skillTime = float.Parse(date[i, 3], CultureInfo.InvariantCulture);
             // The last entry uses lastStageTime instead of its table time, so the final stage
             // always lines up with the total length given to InitData.
             if ((i + 1) == array) // 保存最后位置
@@ -313,7 +314,7 @@ public  class parentSkill : MonoBehaviour {
             int skillType = int.Parse(date[i, 0]);
             int currentType = int.Parse(date[i, 1]);
             string compType = date[i, 2];
-            float skillTime = float.Parse(date[i, 3]);
+            float skillTime = float.Parse(date[i, 3], CultureInfo.InvariantCulture);
             if ((i + 1) == array) // 保存最后位置
             {
                 StageShakePosition(skillType, currentType, compType, lastStageTime);
@@ -336,7 +337,7 @@ public  class parentSkill : MonoBehaviour {
             int skillType = int.Parse(date[i, 0]);
             int currentType = int.Parse(date[i, 1]);
             string compType = date[i, 2];
-            float skillTime = float.Parse(date[i, 3]);
+            float skillTime = float.Parse(date[i, 3], CultureInfo.InvariantCulture);
             if ((i + 1) == array) // 保存最后位置
             {
                 StageMoveTo(skillType, currentType, compType, lastStageTime);
@@ -598,13 +599,13 @@ public  class parentSkill : MonoBehaviour {
             // table angle is added to the attack angle. When attacking, the table angle is not
             // added and the attack angle alone is used.
             if (parData[0] == "angle") {
-                float angle = float.Parse(parData[1]);
+                float angle = float.Parse(parData[1], CultureInfo.InvariantCulture);
                 if(!isSelfAttack){
-                    angle = float.Parse(parData[1]);
+                    angle = float.Parse(parData[1], CultureInfo.InvariantCulture);
                     
                 }
                 else{
-                    angle = float.Parse(parData[2]);
+                    angle = float.Parse(parData[2], CultureInfo.InvariantCulture);
                 }
                 float skillAngle = FXPlayer.GetIns().RotateAngle(attacker, targets[0]);
                 if (!isSelfAttack)
@@ -621,10 +622,10 @@ public  class parentSkill : MonoBehaviour {
                 // defending and a when attacking.
                 float angle = 0f;
                 if(!isSelfAttack){
-                    angle = float.Parse(parData[2])* Mathf.Deg2Rad;                   
+                    angle = float.Parse(parData[2], CultureInfo.InvariantCulture)* Mathf.Deg2Rad;                   
                 }
                 else{
-                    angle = float.Parse(parData[1])* Mathf.Deg2Rad;
+                    angle = float.Parse(parData[1], CultureInfo.InvariantCulture)* Mathf.Deg2Rad;
                 }
                 objectSkill.GetComponent<ParticleSystem>().startRotation = angle;
             }
@@ -652,14 +653,14 @@ public  class parentSkill : MonoBehaviour {
           
             Vector3 atkTgPos = new Vector3();
             if(isSelfAttack){
-                atkTgPos.x = float.Parse( parData[6]);
-                atkTgPos.y = float.Parse( parData[7]);
-                atkTgPos.z = float.Parse( parData[8]);
+                atkTgPos.x = float.Parse( parData[6], CultureInfo.InvariantCulture);
+                atkTgPos.y = float.Parse( parData[7], CultureInfo.InvariantCulture);
+                atkTgPos.z = float.Parse( parData[8], CultureInfo.InvariantCulture);
             
             }else{
-                atkTgPos.x = float.Parse( parData[9]);
-                atkTgPos.y = float.Parse( parData[10]);
-                atkTgPos.z = float.Parse( parData[11]);
+                atkTgPos.x = float.Parse( parData[9], CultureInfo.InvariantCulture);
+                atkTgPos.y = float.Parse( parData[10], CultureInfo.InvariantCulture);
+                atkTgPos.z = float.Parse( parData[11], CultureInfo.InvariantCulture);
             }
             skillAngle = FXPlayer.GetIns().RotateAngle( attacker.transform.position, atkTgPos);
         
@@ -682,17 +683,17 @@ public  class parentSkill : MonoBehaviour {
                 // value instead. With an attack angle of 45, "30-angle" sets the axis to -15.
                 if(parData[numIndex].Length- 6 >= 0){
                     if(parData[numIndex].Substring(parData[numIndex].Length - 6 , 6 ).ToLower() == "-angle"){
-                        float reid = float.Parse(parData[numIndex].Substring(0, parData[numIndex].Length-6).ToLower());
+                        float reid = float.Parse(parData[numIndex].Substring(0, parData[numIndex].Length-6).ToLower(), CultureInfo.InvariantCulture);
                         rotaValues[i] = reid - skillAngle;
                         bRotas[i] = true;
                     }else if(parData[numIndex].Substring(parData[numIndex].Length - 6 , 6 ).ToLower() == "+angle"){
-                        float reid = float.Parse(parData[numIndex].Substring(0, parData[numIndex].Length-6).ToLower());
+                        float reid = float.Parse(parData[numIndex].Substring(0, parData[numIndex].Length-6).ToLower(), CultureInfo.InvariantCulture);
                         rotaValues[i] = reid + skillAngle;
                         bRotas[i] = true;
                     }
                     else
                     {
-                        float reid = float.Parse(parData[numIndex]);
+                        float reid = float.Parse(parData[numIndex], CultureInfo.InvariantCulture);
                         rotaValues[i] = reid ;
                         bRotas[i] = false ;
                     }
@@ -700,7 +701,7 @@ public  class parentSkill : MonoBehaviour {
                 }
                 else
                 {
-                    float reid = float.Parse(parData[numIndex]);
+                    float reid = float.Parse(parData[numIndex], CultureInfo.InvariantCulture);
                     rotaValues[i] = reid ;
                     bRotas[i] = false ;
                 }
@@ -865,13 +866,13 @@ public  class parentSkill : MonoBehaviour {
         for(int i = 0 ;i  < posZStringLen;i++){
             posTypeInts[i] = int.Parse(posZString[i * 2].ToString());
             string[] tempValue = posZString[i * 2 + 1].Split (';');
-            posVector3[i*2].x = float.Parse(tempValue[0].ToString());
-            posVector3[i*2].y = float.Parse(tempValue[1].ToString());
-            posVector3[i*2].z = float.Parse(tempValue[2].ToString());
+            posVector3[i*2].x = float.Parse(tempValue[0].ToString(), CultureInfo.InvariantCulture);
+            posVector3[i*2].y = float.Parse(tempValue[1].ToString(), CultureInfo.InvariantCulture);
+            posVector3[i*2].z = float.Parse(tempValue[2].ToString(), CultureInfo.InvariantCulture);
             
-            posVector3[i*2+1].x = float.Parse(tempValue[3].ToString());
-            posVector3[i*2+1].y = float.Parse(tempValue[4].ToString());
-            posVector3[i*2+1].z = float.Parse(tempValue[5].ToString());
+            posVector3[i*2+1].x = float.Parse(tempValue[3].ToString(), CultureInfo.InvariantCulture);
+            posVector3[i*2+1].y = float.Parse(tempValue[4].ToString(), CultureInfo.InvariantCulture);
+            posVector3[i*2+1].z = float.Parse(tempValue[5].ToString(), CultureInfo.InvariantCulture);
         }
         return posVector3;
     }
@@ -984,10 +985,10 @@ public  class parentSkill : MonoBehaviour {
         float retime = 0;
         switch (timeisspeen[0]){
         case "timeTrue":
-            retime = float.Parse(timeisspeen[1]) * speed;
+            retime = float.Parse(timeisspeen[1], CultureInfo.InvariantCulture) * speed;
             break;
         case "timeFalse":
-            retime = float.Parse(timeisspeen[1]) ;
+            retime = float.Parse(timeisspeen[1], CultureInfo.InvariantCulture) ;
             break;
         }
         return retime;
@@ -997,10 +998,10 @@ public  class parentSkill : MonoBehaviour {
         float redelay = 0;
         switch (delayisspeen[0]){
         case "delayTrue":
-            redelay = float.Parse(delayisspeen[1]) * speed;
+            redelay = float.Parse(delayisspeen[1], CultureInfo.InvariantCulture) * speed;
             break;
         case "delayFalse":
-            redelay = float.Parse(delayisspeen[1]) ;
+            redelay = float.Parse(delayisspeen[1], CultureInfo.InvariantCulture) ;
             break;
         // "delaySkillDuration" waits for the child's particle system duration, so the tween starts
         // after one emission cycle. It is not scaled by speed.
@@ -1021,11 +1022,11 @@ public  class parentSkill : MonoBehaviour {
         case "y":
         case "z":
             posString = posisspeen[0];
-            floatVet = float.Parse(posisspeen[1]) ;
+            floatVet = float.Parse(posisspeen[1], CultureInfo.InvariantCulture) ;
             // For x, y and z, a third field gives a separate value used when defending. Without
             // it, both sides use the second field.
             if(!isSelfAttack && posisspeen.Length >=3){
-                 floatVet = float.Parse(posisspeen[2]) ;
+                 floatVet = float.Parse(posisspeen[2], CultureInfo.InvariantCulture) ;
             }
             _hashtable.Add(posString,floatVet);
             break;
@@ -1050,9 +1051,9 @@ public  class parentSkill : MonoBehaviour {
         // For "pos", fields 1 to 3 are used when attacking and 4 to 6 when defending.
         case "pos":
             if (isSelfAttack) {
-                posVector = new Vector3(float.Parse(posisspeen[1]),float.Parse(posisspeen[2]),float.Parse(posisspeen[3]) );
+                posVector = new Vector3(float.Parse(posisspeen[1], CultureInfo.InvariantCulture),float.Parse(posisspeen[2], CultureInfo.InvariantCulture),float.Parse(posisspeen[3], CultureInfo.InvariantCulture) );
             } else {
-                posVector = new Vector3(float.Parse(posisspeen[4]),float.Parse(posisspeen[5]),float.Parse(posisspeen[6]) );
+                posVector = new Vector3(float.Parse(posisspeen[4], CultureInfo.InvariantCulture),float.Parse(posisspeen[5], CultureInfo.InvariantCulture),float.Parse(posisspeen[6], CultureInfo.InvariantCulture) );
             }
             _hashtable.Add("position",posVector);
             break;
@@ -1062,7 +1063,7 @@ public  class parentSkill : MonoBehaviour {
             _hashtable.Add("position",posVector);
             break;
         case "scale":
-            posVector = new Vector3(float.Parse(posisspeen[1]),float.Parse(posisspeen[2]),float.Parse(posisspeen[3]) );
+            posVector = new Vector3(float.Parse(posisspeen[1], CultureInfo.InvariantCulture),float.Parse(posisspeen[2], CultureInfo.InvariantCulture),float.Parse(posisspeen[3], CultureInfo.InvariantCulture) );
             _hashtable.Add("scale",posVector);
             break;
         case "scaleObj":
