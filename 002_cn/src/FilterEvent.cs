@@ -54,6 +54,6 @@ public class FilterEvent : BaseEvent
 
     void OnNextPageClick()
     {
-        wnd.PrePage();
+        wnd.NextPage();
     }
 }
