@@ -94,12 +94,12 @@ public class FollowerAchieveWnd : PopWndBase
                 {
                     nameColor = GameTools.EncodeColor(new Color32(128, 128, 128, 255));
                     // Removes bracketed segments, such as color codes, up to six passes. The loop
-                    // stops when no "[" is found or when "[" is at index 0. The first pass assumes
-                    // a "[" exists.
+                    // stops when no "[" is found or when "[" is at index 0. The first pass
+                    // runs only when a "[" exists.
                     int leftIndex = descriptionAndRate.IndexOf("[", 0);
-                    int rightIndex = descriptionAndRate.IndexOf("]", leftIndex);
+                    int rightIndex = leftIndex >= 0 ? descriptionAndRate.IndexOf("]", leftIndex) : -1;
                     int i2 = 0;
-                    while (true)
+                    while (leftIndex >= 0)
                     {
                         descriptionAndRate = descriptionAndRate.Replace(descriptionAndRate.Substring(leftIndex, rightIndex - leftIndex + 1), string.Empty);
                         leftIndex = descriptionAndRate.IndexOf("[", 0);
