@@ -64,10 +64,23 @@ public class FollowerMgr : Manager<FollowerMgr>
         FollUnPack();
         if (followerDic.ContainsKey(_instId))
         {
-            // The resource index entry is removed before the hero itself, because the resource id
-            // is read from the stored hero.
-            follResInstDic.Remove(followerDic[_instId].resId);
+            // The resource index entry, if it points at this hero, passes to another hero of the
+            // same resource id, or is removed when none is left.
+            int resId = followerDic[_instId].resId;
+            int idxInstId;
             followerDic.Remove(_instId);
+            if (follResInstDic.TryGetValue(resId, out idxInstId) && idxInstId == _instId)
+            {
+                follResInstDic.Remove(resId);
+                foreach (FollowerVo f in followerDic.Values)
+                {
+                    if (f.resId == resId)
+                    {
+                        follResInstDic[resId] = f.instId;
+                        break;
+                    }
+                }
+            }
         }
     }
 
@@ -180,6 +193,7 @@ public class FollowerMgr : Manager<FollowerMgr>
     //判断是否已有该武将
     public bool IsHaveFoll(FollowerVo follower)
     {
+        FollUnPack();
         int transId = GetTransId(follower.resId);
         // A hero counts as owned if either its own resource id or its transid is in the index.
         if (follResInstDic.ContainsKey(follower.resId) || follResInstDic.ContainsKey(transId))
@@ -222,6 +236,7 @@ public class FollowerMgr : Manager<FollowerMgr>
     public FollowerVo GetFoll(int _resId)
     {
         // The own resource id is checked first; the transid is only a fallback.
+        FollUnPack();
         int transId = GetTransId(_resId);
         if (follResInstDic.ContainsKey(_resId))
         {
