@@ -354,6 +354,7 @@ public class FormulasWnd : ListPopWndBase
 		{
 			jsdSkillData = BaseData.GetInst().GetMixData( skillVo.resId );
 			currSkillPoint = int.Parse( jsdSkillData["exp"].ToString());
+			if( skillVo.currExp < currSkillPoint ) break;
 			currSkillLv = int.Parse( jsdSkillData["lv"].ToString());
 			// A level of player level plus 9 is the last one allowed; exp beyond it is dropped to
 			// 0 after one step.
@@ -367,7 +368,9 @@ public class FormulasWnd : ListPopWndBase
 			else
 			{
 				skillVo.currExp -=  currSkillPoint;
-				skillVo.resId = int.Parse( jsdSkillData["nextid"].ToString());
+				int nextId = int.Parse( jsdSkillData["nextid"].ToString());
+				if( nextId == 0 ) { skillVo.currExp = currSkillPoint; break; }
+				skillVo.resId = nextId;
 			}
 		}
 		
@@ -414,6 +417,7 @@ public class FormulasWnd : ListPopWndBase
 			{
 				jsdSkillData = BaseData.GetInst().GetMixData( skillVo.resId );
 				currSkillPoint = int.Parse( jsdSkillData["exp"].ToString());
+				if( skillVo.currExp < currSkillPoint ) break;
 				currSkillLv = int.Parse( jsdSkillData["lv"].ToString());
 				if( currSkillLv == ( PlayerInfo.GetIns().lv + 10 - 1) )
 				{
@@ -425,7 +429,9 @@ public class FormulasWnd : ListPopWndBase
 				else
 				{
 					skillVo.currExp -=  currSkillPoint;
-					skillVo.resId = int.Parse( jsdSkillData["nextid"].ToString());
+					int nextId = int.Parse( jsdSkillData["nextid"].ToString());
+					if( nextId == 0 ) { skillVo.currExp = currSkillPoint; break; }
+					skillVo.resId = nextId;
 				}
 			}
 			
