@@ -198,10 +198,10 @@ public class GameHelpWnd:PopWndBase {
 	
 	
 		public void SetGameHelpTitle(){
-			//按钮父亲选中时进入
-			GameHelpTitleBtnOn(selectBtn);
 			//原先选中成员转出
 			GameHelpTitleBtnOff(curSelectBtn);	
+			//按钮父亲选中时进入
+			GameHelpTitleBtnOn(selectBtn);
 			curSelectBtn = selectBtn;
 			SetGameHelpListBtn(curSelectBtn);
 		}
@@ -288,8 +288,9 @@ public class GameHelpWnd:PopWndBase {
 			// only while the classify values in the table run 1..n in button order.
 			if(isAddHelpInfo[curSelectBtn-1][int.Parse(infoClassify) - 1] == 1)
 			{
-				// The content was built on an earlier open, so only a table relayout is needed.
+				// The content was built on an earlier open, so the section is only reopened and the table relaid out.
 				// Without this early return the items would be added a second time.
+				sender.gameObject.GetComponent<UIButtonMessage>().OpenAction();
 				childGrid.repositionNow = true;
 				return;
 			}
