@@ -53,11 +53,11 @@ public class HJ_HTTP : MonoBehaviour
             nCurConnent++;
 
             yield return new WaitForSeconds(1.5f);
-            nIndex++;
+            nIndex = nCurConnent % m_HTTPIPs.Length;
 
             if (nIndex < m_HTTPIPs.Length)
             {
-                if (nCurConnent <= 3)
+                if (nCurConnent < 3)
                 {
                     StartCoroutine(GET(m_HTTPIPs[nIndex] + m_Plat.ToString()));
                 }

@@ -24,11 +24,12 @@ public class StartTests
     {
         using (PlayerProcess player = new PlayerProcess("http://127.0.0.1:" + ClosedPort() + "/gate_address?channel="))
         {
-            // The code's own retries: failed requests 1.5 s apart, then its no-connection path opens the window.
+            // The code's own retries: three failed requests 1.5 s apart, then its no-connection path opens the window.
             Assert.True(player.WaitFor("\nReconnection(Clone)"));
+            Thread.Sleep(4000);
             Assert.Equal(0, player.Quit());
+            Assert.Equal(3, player.Log.Split("/gate_address?channel=1104 failed").Length - 1);
             Assert.Contains("BaseData/LoadConfig.assetbundle loaded", player.Log);
-            Assert.Contains("/gate_address?channel=1104 failed", player.Log);
         }
     }
 
