@@ -8,6 +8,7 @@ using System.Collections.Generic;
 public class HuntEvent : BaseEvent
 {
     string lastName = string.Empty;
+    bool rolling = false;
     List<UISlicedSprite> frameList;
 
 	void Start ()
@@ -30,7 +31,17 @@ public class HuntEvent : BaseEvent
 
     public void OnHuntBtnClick()
     {
+        if (rolling)
+        {
+            return;
+        }
+        rolling = true;
         StartCoroutine(Roll());
+    }
+
+    void OnDisable()
+    {
+        rolling = false;
     }
 
     /// <summary>
@@ -50,6 +61,7 @@ public class HuntEvent : BaseEvent
             CancelHighLight(frameList[i]);
             if (i == end)
             {
+                rolling = false;
                 break;
             }
             i++;
@@ -58,8 +70,7 @@ public class HuntEvent : BaseEvent
     }
 
     /// <summary>
-    /// Only one highlight is remembered at a time, so rolls that overlap can restore the wrong
-    /// sprite names.
+    /// Only one highlight is remembered at a time; OnHuntBtnClick starts no roll while one runs.
     /// </summary>
     void ShowHighLight(UISlicedSprite uisp)
     {
