@@ -1109,7 +1109,7 @@ public class InitBattle : MonoBehaviour
 
                         if (int.Parse(skillInfo["itemid"].ToString()) == 71045)
                         {
-                            delayTime += (XLFDTime(i - 1, _guardIndex) + 0.8f) * speed;
+                            delayTime += (XLFDTime(index, _guardIndex) + 0.8f) * speed;
                         }
                         else
                         {
@@ -1924,8 +1924,8 @@ public class InitBattle : MonoBehaviour
             }
             else if (this.formation == 0)
             {
-                // In formation 0 the enemy card array index is used as the slot in both branches.
-                // When the enemy side attacks, that index also picks the own FX slot.
+                // In formation 0 the enemy card array index is used as the slot for enemy targets.
+                // When the enemy side attacks, own slots come from each own card's position.
                 if (battleOrders[0] == 0)
                 {
                     for (int i = 0; i < count; i++)
@@ -1939,8 +1939,8 @@ public class InitBattle : MonoBehaviour
                 {
                     for (int i = 0; i < count; i++)
                     {
-                        int re_attackerPosIndex = GetIndex(false, indexObjBattleList[i]);
-                        fxPos_dfns[i] = vec3_selfFXPosition[re_attackerPosIndex];
+                        int re_attackerPosIndex = GetIndex(true, indexObjBattleList[i]);
+                        fxPos_dfns[i] = SetSelfFXPosLV(arr_selfPosIndex[re_attackerPosIndex] - 1);
                     }
                 }
             }
@@ -2776,14 +2776,16 @@ public class InitBattle : MonoBehaviour
             DisplayDigits(arr_enemyCard[0], (30 + (curRoundNum * 5)), -45, 3, 100);
         }
 
-        // DisplayDigits writes at most three slots here, so the shifts use slots 0 to 2 without
-        // range checks.
-        this.go_Number[2].transform.localPosition = new Vector3(this.go_Number[2].transform.localPosition.x + 12f, -15f, -4f);
+        // DisplayDigits writes two or three slots here, so slot 2 is only used when three digits
+        // were drawn.
+        if ((30 + curRoundNum * 5) >= 100)
+            this.go_Number[2].transform.localPosition = new Vector3(this.go_Number[2].transform.localPosition.x + 12f, -15f, -4f);
         this.go_Number[1].transform.localPosition = new Vector3(this.go_Number[1].transform.localPosition.x + 12f, -15f, -4f);
         this.go_Number[0].transform.localPosition = new Vector3(this.go_Number[0].transform.localPosition.x + 12f, -15f, -4f);
 
 
-        NewTypeMethod(this.go_Number[2], this.fadeTime, this.startFadeDelayTime, "FadeOut");
+        if ((30 + curRoundNum * 5) >= 100)
+            NewTypeMethod(this.go_Number[2], this.fadeTime, this.startFadeDelayTime, "FadeOut");
         NewTypeMethod(this.go_Number[1], this.fadeTime, this.startFadeDelayTime, "FadeOut");
         NewTypeMethod(this.go_Number[0], this.fadeTime, this.startFadeDelayTime, "FadeOut");
 
@@ -4088,9 +4090,9 @@ public class InitBattle : MonoBehaviour
     }
 
     /// <summary>
-    /// Bar step used for heals. It adds damageValue to current HP and shrinks the bar by its share
-    /// of 80 units. For example, 200 out of 1000 takes a bar at 80 to 64. It always subtracts, even
-    /// for a heal, and the value is clamped to 0.001 to 81.
+    /// Bar step used for heals. It adds damageValue to current HP and moves the bar by its share
+    /// of 80 units, up for a heal and down for damage. For example, -200 out of 1000 takes a bar
+    /// at 80 to 64. The value is clamped to 0.001 to 81.
     /// </summary>
     void DisplayBloodChange(GameObject obj, int damageValue)
     {
@@ -4131,7 +4133,7 @@ public class InitBattle : MonoBehaviour
         float blood = bloodSlider.transform.localScale.x;
 
         #region DisplayBloodChange
-        blood -= 80f * (Mathf.Abs(damageValue) * 1.0f) / (arr_totalHP[index] * 1.0f);
+        blood += 80f * (damageValue * 1.0f) / (arr_totalHP[index] * 1.0f);
         if (blood <= 1f)
         {
             blood = 0.001f;
