@@ -245,12 +245,12 @@ public class LastBossFightingWnd : PopWndBase
 
 
     /// <summary>
-    /// Returns the child index whose UIData equals data, or -1. The search starts at index 1, so
-    /// child 0 is never matched.
+    /// Returns the child index whose UIData equals data, or -1. The search starts at index 0, so
+    /// every child can be matched.
     /// </summary>
     public int GetOtherSideLineUpIndexByData(System.Object data)
     {
-        for (int i = 1; i < playerHuntBossInfo.transform.childCount; i++)
+        for (int i = 0; i < playerHuntBossInfo.transform.childCount; i++)
         {
             if (playerHuntBossInfo.transform.GetChild(i).GetComponent<UIData>().Data.Equals(data))
             {
