@@ -84,9 +84,13 @@ public class LineUpMgr : Manager<LineUpMgr>
         {
             ClearList(i);
         }
-        // After this the list is empty, so every type lookup returns null until the manager is
-        // rebuilt; the per-type clear must run first while entries still exist.
+        // The per-type clear must run first while entries still exist; the list is then refilled
+        // with fresh entries so every type lookup keeps working.
         lstLineUp.Clear();
+        for (int i = 0; i < MAXLINEUPNUM; i++)
+        {
+            lstLineUp.Add(new LineUpListVo(i));
+        }
     }
     /// <summary>
     /// 是什么类型
@@ -254,10 +258,9 @@ public class LineUpMgr : Manager<LineUpMgr>
         {
             return 2;
         }
-        else if (PlayerInfo.GetIns().lv >= 4 && PlayerInfo.GetIns().lv < 8)
+        else if (PlayerInfo.GetIns().lv >= 4 && PlayerInfo.GetIns().lv <= 8)
         {
-            // This band stops below 8, so level 8 falls through every branch and gives 0, and
-            // level 100 also gives 0 here.
+            // This band includes level 8; level 100 gives 0 here.
             return 3;
         }
         else if (PlayerInfo.GetIns().lv >= 9 && PlayerInfo.GetIns().lv < 11)
