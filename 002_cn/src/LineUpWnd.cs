@@ -145,6 +145,8 @@ public class LineUpWnd : BaseWnd
         else
         {
             HideMainLineUp();
+            DestroyAssistLineUp();
+            objLineUpViewAssist = null;
             ShowAssitLineUp(lineUpType);
         }
     }
@@ -400,8 +402,8 @@ public class LineUpWnd : BaseWnd
     public bool isEquip;
 
     /// <summary>
-    /// Refreshes every follower card from the managers. Child 0 is the slot view, so child i shows
-    /// slot i-1.
+    /// Refreshes every follower card of the main lineup from the managers. Child 0 is the slot
+    /// view, so child i shows slot i-1.
     /// </summary>
     void updateAllOnLineFollowerInfo()
     {
@@ -414,7 +416,7 @@ public class LineUpWnd : BaseWnd
             Transform tf = grdInfor.transform.GetChild(i);
             if (tf != null)
             {
-                FollowerOnLineVo vo = Manager<LineUpMgr>.GetIns().GetFollowerByPos(i - 1, (int)curLineUpType);
+                FollowerOnLineVo vo = Manager<LineUpMgr>.GetIns().GetFollowerByPos(i - 1, 0);
                 if (vo != null)
                 {
                     FollowerVo fv = Manager<FollowerMgr>.GetIns().GetFollower(vo.InsID, true);
@@ -619,7 +621,7 @@ public class LineUpWnd : BaseWnd
         lstFoll = Manager<LineUpMgr>.GetIns().GetList(0);
         for (int i = 0; i < gridNum; i++)
         {
-            FollowerOnLineVo tmpFoll = Manager<LineUpMgr>.GetIns().GetFollowerByPos(i, (int)curLineUpType);
+            FollowerOnLineVo tmpFoll = Manager<LineUpMgr>.GetIns().GetFollowerByPos(i, 0);
             if (tmpFoll == null)
             {
                 continue;
@@ -1942,8 +1944,8 @@ public class LineUpWnd : BaseWnd
     }
 
     /// <summary>
-    /// Shows only the transfer button for the slot. The isActive argument is not read, so callers
-    /// passing false still get the button.
+    /// Shows only the transfer button for the slot. Callers passing false for isActive get the
+    /// button panel hidden instead.
     /// </summary>
     public void ShowTransPostionBtnActive(int index, bool isActive = true)
     {
@@ -1958,11 +1960,11 @@ public class LineUpWnd : BaseWnd
         Transform tsfReplace = GameTools.GetTransform("LineUpViewItem_Btn_FollReplace" + (index + 1), lineupView);
         Transform tsfMove = GameTools.GetTransform("LineUpViewItem_Btn_FollMove" + (index + 1), lineupView);
         Transform tsfUnLoad = GameTools.GetTransform("LineUpViewItem_Btn_FollUnLoad" + (index + 1), lineupView);
-        objBtnPanel.SetActive(true);
+        objBtnPanel.SetActive(isActive);
         tsfReplace.gameObject.SetActive(false);
         tsfMove.gameObject.SetActive(false);
         tsfUnLoad.gameObject.SetActive(false);
-        tsfTrans.gameObject.SetActive(true);
+        tsfTrans.gameObject.SetActive(isActive);
         tsfTrans.localPosition = new Vector3(0, 0, 0);
         objFoll.collider.enabled = false;
         UIImageButton btnTrans = tsfTrans.GetComponent<UIImageButton>();
