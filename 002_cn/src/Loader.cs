@@ -1363,12 +1363,13 @@ public class Loader : MonoBehaviour
                 }
                 else
                 {
-                    // A request that only waited keeps asset null, so its sprites are cleared even
-                    // though the other request finished the load.
+                    // A request that only waited takes the bundle from the shared download once
+                    // the other request has finished it.
                     WWW www = lstLoading[path] as WWW;
                     if (www != null)
                     {
                         yield return www;
+                        asset = www.assetBundle;
                     }
                 }
             }
