@@ -434,11 +434,12 @@ public class Main : MonoBehaviour
 
     /// <summary>
     /// Most errors become plain tips. Inventory and sale-props errors open a dialog with a sale or
-    /// skill button instead of OK. Dirty word and dust errors are never shown here.
+    /// skill button instead of OK. A create-id error reopens the platform login. Dirty word and
+    /// dust errors are never shown here.
     /// </summary>
     private void OnError(int error)
     {
-        if (error != DisplayId.DIRTY_WORD_ERROR && error != DisplayId.AUTO_ASSIGN_DICTIONARY_FULL_NOT_ENOUGH_DUST && error != DisplayId.NOT_ENOUGH_INVENTORY && error != DisplayId.CANNOT_BUY_SALE_PROPS)
+        if (error != DisplayId.DIRTY_WORD_ERROR && error != DisplayId.AUTO_ASSIGN_DICTIONARY_FULL_NOT_ENOUGH_DUST && error != DisplayId.NOT_ENOUGH_INVENTORY && error != DisplayId.CANNOT_BUY_SALE_PROPS && error != DisplayId.AUTO_ASSIGN_DICTIONARY_FULL_NOT_ENOUGH && error != DisplayId.CREATE_ID_ERROR)
         {
             ShowTips(error);
         }
