@@ -38,8 +38,8 @@ public class MapEvent : BaseEvent
     {
         if (isLoadMap == true && wnd.isCanLoadFollInfo == true && wnd.follGrid.gameObject.transform.childCount > 0)
         {
-            // Stops lazy loading when the grid holds all keys or is one short of them.
-            if (wnd.follGrid.gameObject.transform.childCount + 1 >= wnd.discipleListKey.Count)
+            // Stops lazy loading when the grid holds all keys.
+            if (wnd.follGrid.gameObject.transform.childCount >= wnd.discipleListKey.Count)
             {
                 wnd.isCanLoadFollInfo = false;
             }
