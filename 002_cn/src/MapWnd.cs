@@ -207,9 +207,8 @@ public class MapWnd : BaseWnd
         IDictionary follData = dicFollPro[(int)discipleListKey[i]];
         int number0 = int.Parse(follData["collection"].ToString());
         // An id is recorded in follListkey even when its item is skipped, so a later call with the
-        // same index never builds it; the list is not cleared by ClearDiscipleList, so after a
-        // close and reopen every id already seen is skipped and the grid stays empty for those
-        // entries.
+        // same index never builds it; ClearDiscipleList empties the list, so after a close and
+        // reopen the entries are built again.
         if (!follListkey.Contains(discipleListKey[i]) && number0 > 0)
         {
             GameObject map_Disciple_Item = NGUITools.AddChild(follGrid.gameObject, PrefabMgr.Instance().GetPrefab("Map_Disciple_Item"));
@@ -421,6 +420,7 @@ public class MapWnd : BaseWnd
         {
             GameTools.DestroyChildren(follGrid.transform);
         }
+        follListkey.Clear();
         isDiscipleLoaded = false;
     }
 
