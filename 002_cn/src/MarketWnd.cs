@@ -757,6 +757,7 @@ public class MarketWnd: BaseWnd
         NGUITools.SetActive(daoJuTips.gameObject, false);
         
         GameTools.DestroyChildren(propsTable.transform);
+        dicPropIdName.Clear();
         
         isPropsUpdate = false;
     }
