@@ -37,10 +37,12 @@ public class MaterialMgr : Manager<MaterialMgr>
     /// <param name="_type">道具类型 0 - 替代式,1 宝石 2 丝绸 3 玄铁 4 能力</param>
     public void Addmaterial(MaterialVo _material, int _type = 0)
     {
-        // A type of 0 means look it up in the prop table; any explicit type is switched on the
-        // same cType values, so passing 1 to 4 here sends the item to the gem dictionary.
+        // A type of 0 means look it up in the prop table; an explicit type 2 to 4 is mapped to
+        // the matching cType value (14 to 16), and type 1 goes to the gem dictionary.
         if (_type == 0)
             _type = int.Parse(BaseData.GetInst().GetPropData(_material.resId)["cType"].ToString());
+        else if (_type >= 2 && _type <= 4)
+            _type = _type + 12;
         switch (_type)
         {
             case 14:
@@ -173,6 +175,11 @@ public class MaterialMgr : Manager<MaterialMgr>
     {
         int count = 0;
         List<MaterialVo> list = null;
+        if (_type == 0)
+        {
+            int cType = int.Parse(BaseData.GetInst().GetPropData(resId)["cType"].ToString());
+            _type = cType == 14 ? 2 : cType == 15 ? 3 : cType == 16 ? 4 : 1;
+        }
         switch (_type)
         {
             case 1:
@@ -188,13 +195,13 @@ public class MaterialMgr : Manager<MaterialMgr>
                 list = new List<MaterialVo>(powerDic.Values);
                 break;
         }
-        // Each dictionary holds at most one entry per resId, so this count is only ever 0 or 1.
+        // Each dictionary holds at most one entry per resId, so this adds that entry's stored count.
         for (int i = 0; i < list.Count; i++) 
         {
             GDebug.Log5(list[i].resId.ToString());
             if (list[i].resId == resId)
             {
-                count++;
+                count += list[i].count;
             }
         }
         return count;
