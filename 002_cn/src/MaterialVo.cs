@@ -38,8 +38,8 @@ public class MaterialVo : IComparer<MaterialVo>
 			return -1;
 		} else {
 			// At equal uLevel cType 7 goes last, then higher cType first; e.g. 16 before 14.
-			if (xM == 7) return 1;
-			if (yM == 7) return -1;
+			if (xM == 7 && yM != 7) return 1;
+			if (yM == 7 && xM != 7) return -1;
 				 				
 			if (xM < yM) {
 					return 1;
