@@ -29,6 +29,12 @@ public class Music : MonoBehaviour {
         //机器音量 init之后才有值
         private float _machineVolume;
 
+        //最近一次淡出所用时间
+        private float _bgMusicFadeOutTime = _bgMusicFadeDefaultTime;
+
+        //背景音乐播放序号 每次请求淡入新背景音乐时递增
+        private int _bgMusicPlayId = 0;
+
         //父物体挂载该脚本的名称 必须有预设的背景脚本名字
         public static Music getInit()
         {
@@ -134,6 +140,7 @@ public class Music : MonoBehaviour {
             if (!IsPlayBGMusic(name))
             {
                 _bgMusicName = name;
+                _bgMusicPlayId++;
                 //淡出
                 if (aus.isPlaying)
                 {
@@ -189,6 +196,7 @@ public class Music : MonoBehaviour {
                                "time", time)
                                );
 
+                _bgMusicFadeOutTime = time;
                 StartCoroutine(onStop_fadeOutBGMusic(aus, isStop));
             }
         }
@@ -196,11 +204,13 @@ public class Music : MonoBehaviour {
         IEnumerator onStop_fadeOutBGMusic(AudioSource aus, bool isStop)
         {
             string name = aus.clip.name;
+            float waitTime = _bgMusicFadeOutTime;
+            int playId = _bgMusicPlayId;
 
-            yield return new WaitForSeconds(_bgMusicFadeDefaultTime);
+            yield return new WaitForSeconds(waitTime);
 
             PrefabMgr.Instance().DelAudioPrefab(name);
-            if (isStop)
+            if (isStop && playId == _bgMusicPlayId)
             {
                 aus.Stop();
                 aus.clip = null;
