@@ -72,8 +72,8 @@ public class OneSingleFileTransformClass
 	
 
 	/// <summary>
-	/// Every write deletes and recreates strPath, not m_ResPath, as a row count, a column count,
-	/// then each row's cells followed by a "???" marker.
+	/// Every write deletes and recreates strPath, not m_ResPath, as a file-name string, a row count,
+	/// a column count, then each row's cells.
 	/// </summary>
 	public bool Modify(string strID, string[] strOneRow){
 		if(AllData.ContainsKey(strID))
@@ -88,6 +88,7 @@ public class OneSingleFileTransformClass
 			File.Delete(strPath);
 			fs = new FileStream(strPath,FileMode.CreateNew, FileAccess.Write);
 			binWriter = new BinaryWriter(fs, encoding);
+            binWriter.Write(Path.GetFileName(strPath));
             binWriter.Write(nRows);
 			binWriter.Write(nColumns);
 
@@ -97,7 +98,6 @@ public class OneSingleFileTransformClass
                 {
                     binWriter.Write(AllData[kvp.Key][nIndex]);
                 }
-                binWriter.Write("???");
             }
 			binWriter.Close();
 			fs.Close();
@@ -110,6 +110,7 @@ public class OneSingleFileTransformClass
 			fs = new FileStream(strPath,FileMode.CreateNew, FileAccess.Write);
 			binWriter = new BinaryWriter(fs, encoding);
 			// The row count is raised before it is written so the header matches the added row.
+			binWriter.Write(Path.GetFileName(strPath));
 			binWriter.Write(++nRows);
 			binWriter.Write(nColumns);
             foreach (KeyValuePair<string, string[]> kvp in AllData)
@@ -118,7 +119,6 @@ public class OneSingleFileTransformClass
                 {
                     binWriter.Write(AllData[kvp.Key][nIndex]);
                 }
-                binWriter.Write("???");
             }
 			binWriter.Close();
 			fs.Close();
@@ -135,6 +135,7 @@ public class OneSingleFileTransformClass
 			File.Delete(strPath);
 			fs = new FileStream(strPath,FileMode.CreateNew, FileAccess.Write);
 			binWriter = new BinaryWriter(fs, encoding);
+            binWriter.Write(Path.GetFileName(strPath));
             binWriter.Write(-- nRows);
 			binWriter.Write(nColumns);
              foreach (KeyValuePair<string, string[]> kvp in AllData)
@@ -143,7 +144,6 @@ public class OneSingleFileTransformClass
                  {
                      binWriter.Write(AllData[kvp.Key][nIndex]);
                  }
-                 binWriter.Write("???");
              }
 			binWriter.Close();
 			fs.Close();
