@@ -380,10 +380,9 @@ public class OtherSideLineUpWnd : PopWndBase
     public void ClearOtherSideLineUpList()
     {
         GameTools.DestroyChildren(grdInfor.transform);
-        // Only the children of the last small icon created are destroyed here, not the table's own
-        // children.
-        if (otherSideLineUpSm != null)
-            GameTools.DestroyChildren(otherSideLineUpSm.transform);
+        // The small icons are the table's own children and are destroyed with it.
+        if (tableSm != null)
+            GameTools.DestroyChildren(tableSm.transform);
 
         Manager<FriendsMgr>.GetIns().GetlistOtherPlayers().Clear();
         isOtherSideLineUpLoad = false;//需要重新加载布阵
