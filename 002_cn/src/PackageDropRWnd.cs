@@ -99,6 +99,7 @@ public class PackageDropRWnd : PopWndBase
                         GameTools.SetQualitySprite(qSprite, qua);
                     }
                 }
+                tblFoll.Reposition();
                 return;
             }
             // The flag is cleared here so the preview request is sent once per set. The rows
