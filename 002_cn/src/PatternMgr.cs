@@ -316,9 +316,9 @@ public class PatternMgr : Manager<PatternMgr>
     /// <returns></returns>
     public int GetEquipMaterial(int pattern)
     {
-        // Returns the dataId7 field of the mix entry, which Forge treats as a material resId, not
-        // a count.
-        return int.Parse(BaseData.GetInst().GetMixData(pattern)["dataId7"].ToString());
+        // Returns the quantityId7 field of the mix entry, the count Forge pairs with the dataId7
+        // material.
+        return int.Parse(BaseData.GetInst().GetMixData(pattern)["quantityId7"].ToString());
 
     }
 
