@@ -133,9 +133,14 @@ class PrefabMgr
         {
             string pfbName = (string)list[i];
             DelPrefab(pfbName);
-            // Passes the prefabMap key to the audio map; clips are removed only where the same
-            // name exists in both maps.
+            // Passes the prefabMap key to the audio map; remaining clips are removed in the loop
+            // below.
             DelAudioPrefab(pfbName);
+        }
+        ArrayList audioList = new ArrayList(audioClipMap.Keys);
+        for (int i = 0; i < audioList.Count; i++)
+        {
+            DelAudioPrefab((string)audioList[i]);
         }
     }
 
@@ -204,9 +209,9 @@ class PrefabMgr
             return;
         }
         if (audioClipMap[pfbName] == null) { return; }
-        if (audioClipMap[pfbName].GetType().Equals(typeof(GameObject)) == true)
+        if (audioClipMap[pfbName] is AudioClip)
         {
-            GameObject obj = (GameObject)audioClipMap[pfbName];
+            AudioClip obj = (AudioClip)audioClipMap[pfbName];
             audioClipMap.Remove(pfbName);
             obj = null;
         }
@@ -494,9 +499,8 @@ class PrefabMgr
     /// </summary>
     private void ListObjectPath(string path, string name)
     {
-        // Expects backslash separators. With only '/' separators, index1 is -1 and the full path
-        // is compared with the name.
-        int index1 = path.LastIndexOf("\\");
+        // Accepts either '\' or '/' as the separator before the file name.
+        int index1 = Math.Max(path.LastIndexOf("\\"), path.LastIndexOf("/"));
         int endIndex = path.LastIndexOf(".");
         string fileName = path.Substring(index1 + 1, endIndex - index1 - 1);// 文件名
         if (fileName.Equals(name))//查找指定的文件名
