@@ -24,6 +24,7 @@ public class ReceiveAwardWnd : SmallPopWndBase
 	VipPrivilegeWnd		vipWnd=null;	//vip句柄
 	//列表记录各奖励图标的itemId	
 	public List<int>listIconId=null;
+	List<GameObject> listAwardItem = new List<GameObject>();	//已创建的奖励物品
 	public Dictionary<int,int>skillDic = null;
 	
 	/// <summary>
@@ -76,6 +77,7 @@ public class ReceiveAwardWnd : SmallPopWndBase
 	UILabel labelTopStreng=null;
 	UILabel labelBottomJinbi=null;
 	UILabel labelBottomYuanbao=null;
+	string strTopLV, strTopFollower, strTopFollowerLv, strTopSilverCeiling, strTopStreng;
 
 	public override void InitEvent ()
 	{	
@@ -123,6 +125,11 @@ public class ReceiveAwardWnd : SmallPopWndBase
 		labelTopStreng=GameTools.GetComponent<UILabel>("MF_TopLableStreng", this.wndObject);
 		labelBottomJinbi=GameTools.GetComponent<UILabel>("MF_BottomLableJinbi", this.wndObject);
 		labelBottomYuanbao=GameTools.GetComponent<UILabel>("MF_BottomLableYuanbao", this.wndObject);
+		strTopLV=labelTopLV.text;
+		strTopFollower=labelTopFollower.text;
+		strTopFollowerLv=labelTopFollowerLv.text;
+		strTopSilverCeiling=labelTopSilverCeiling.text;
+		strTopStreng=labelTopStreng.text;
 
 		if (objMfLvGameObject)
 		{			
@@ -145,8 +152,8 @@ public class ReceiveAwardWnd : SmallPopWndBase
 	}
 	public override void Show ()
 	{
-		// Show runs ResetReceiveAwardData every time, adding new award items to the table. Close
-		// clears only the id lists, not the created items.
+		// Show runs ResetReceiveAwardData every time; it first removes the items an earlier Show
+		// added.
 		Show (GameTools.GetGameObject ("TopPanel", this.wndObject), GameTools.GetGameObject ("ReceiveAward_Mask", this.wndObject));
 		ResetReceiveAwardData ();
 	}
@@ -323,6 +330,7 @@ public class ReceiveAwardWnd : SmallPopWndBase
 		go.GetComponent<UIButtonMessage> ().target = this.wndObject;
 		UIData d = (UIData)go.AddComponent ("UIData");
 		d.Data = nIndex;
+		listAwardItem.Add (go);
 		return go;
 	}
 
@@ -338,11 +346,16 @@ public class ReceiveAwardWnd : SmallPopWndBase
 		for (int i = 0; i < 3; i++)
 		{
 			// Keys are read from 3 down to 1, so item3 is shown first. A null result from
-			// SetItemStrings makes SetAwardItem throw on awardDictionary[1].
+			// SetItemStrings means the slot has no reward and is skipped.
 			keyName[0] = "item" + (3 - i) + "Num";
 			keyName[1] = "obtainItem" + (3 - i);
 			//排序
-			SetAwardItem (AddAwardItem (i), i, SetItemStrings (keyName, societyJsonData));
+			string[] awardStrings = SetItemStrings (keyName, societyJsonData);
+			if (awardStrings == null)
+			{
+				continue;
+			}
+			SetAwardItem (AddAwardItem (i), i, awardStrings);
 		}
 	}
 
@@ -428,7 +441,12 @@ public class ReceiveAwardWnd : SmallPopWndBase
 			// first.
 			keyName[1] = list[list.Count-i-1].id.ToString();	//id
 			keyName[0] = list[list.Count-i-1].num.ToString();	//num
-			SetAwardItem (AddAwardItem (i), i, SetItemStrings (keyName));
+			string[] awardStrings = SetItemStrings (keyName);
+			if (awardStrings == null)
+			{
+				continue;
+			}
+			SetAwardItem (AddAwardItem (i), i, awardStrings);
 		}
 	}
 
@@ -450,18 +468,27 @@ public class ReceiveAwardWnd : SmallPopWndBase
     {
         SetMFupReceiveActive(false); 
 
-		// Values are appended to the labels' current text, so showing the level-up panel twice
-		// repeats the numbers.
-		labelTopLV.text=labelTopLV.text+PlayerInfo.GetIns().level+"级！";
-		labelTopFollower.text=labelTopFollower.text+PlayerInfo.GetIns().fightFollowerNum;
-		labelTopFollowerLv.text=labelTopFollowerLv.text+PlayerInfo.GetIns().followerMaxLevel;
-		labelTopSilverCeiling.text=labelTopSilverCeiling.text+PlayerInfo.GetIns().swordMaxSilver;
-		labelTopStreng.text=labelTopStreng.text+PlayerInfo.GetIns().equipMax;
+		// Values are appended to the labels' original text, saved in InitEvent.
+		labelTopLV.text=strTopLV+PlayerInfo.GetIns().level+"级！";
+		labelTopFollower.text=strTopFollower+PlayerInfo.GetIns().fightFollowerNum;
+		labelTopFollowerLv.text=strTopFollowerLv+PlayerInfo.GetIns().followerMaxLevel;
+		labelTopSilverCeiling.text=strTopSilverCeiling+PlayerInfo.GetIns().swordMaxSilver;
+		labelTopStreng.text=strTopStreng+PlayerInfo.GetIns().equipMax;
 		labelBottomJinbi.text=PlayerInfo.GetIns().silverss.ToString();
 		labelBottomYuanbao.text=PlayerInfo.GetIns().golds.ToString();
     }
 	public void ResetReceiveAwardData()
 	{
+		// Items from an earlier Show of this window are removed before the new ones are added.
+		foreach (GameObject item in listAwardItem)
+		{
+			if (item != null)
+			{
+				NGUITools.Destroy (item);
+			}
+		}
+		listAwardItem.Clear ();
+		listIconId.Clear ();
 		switch (Manager<ReceiveAwardMgr>.GetIns().GetRaclass ())
 		{
 		case ReceiveAwardMgr.RACLASS.RA_SLAVE:
@@ -500,8 +527,8 @@ public class ReceiveAwardWnd : SmallPopWndBase
 	}
 	
 	/// <summary>
-	/// Only the id list and the skill map are cleared here. The item GameObjects stay under the
-	/// table.
+	/// Only the id list and the skill map are cleared here. The item GameObjects go with the
+	/// window, which is destroyed after the close.
 	/// </summary>
 	public override void Close ()	//退出窗口时清空数据
 	{
