@@ -113,9 +113,9 @@ public class RechargeEvent : BaseEvent
         Messenger.RemoveListener(14029, new Callback(this.OpenRechargeView));
         Messenger.RemoveListener(14002, new Callback(this.wnd.AddAwardItem));
         Messenger.RemoveListener(14059, new Callback(this.wnd.AddRechargeItem));
-        // The 10490 removal names UpdateAwardItem, while Start registered GetVipPrivilegeAward for
-        // that event.
-        Messenger.RemoveListener(10490, new Callback(this.wnd.UpdateAwardItem));
+        // The 10490 removal names GetVipPrivilegeAward, the method Start registered for that
+        // event.
+        Messenger.RemoveListener(10490, new Callback(this.wnd.GetVipPrivilegeAward));
         Messenger.RemoveListener(10500, new Callback(this.wnd.UpdateRechargeWnd));
     }
 
