@@ -301,8 +301,11 @@ public partial class Session : MonoBehaviour
 		for (int i = 0; i < list.Count; i++)
 		{
 			packageVo.resid.Add(int.Parse(list[i].ToString()));
-			// One PackageVo gathers every resid, and the same instance is added to the mall once
-			// per element. An empty list adds nothing.
+		}
+		// One PackageVo gathers every resid and is added to the mall once. An empty list adds
+		// nothing.
+		if (list.Count > 0)
+		{
 			Manager<MallMgr>.GetIns().AddMall(packageVo);
 		}
 		Messenger.Broadcast(11);
