@@ -290,7 +290,7 @@ public partial class Session : MonoBehaviour
         {
             // This check runs once after the whole list has been processed, whatever kinds of
             // items it contained.
-            if (PlayerInfo.GetIns().lv >= 16 && wndt.IsTriggered(TriggerGuideIndex.EquipCompose))
+            if (PlayerInfo.GetIns().lv >= 16 && !wndt.IsTriggered(TriggerGuideIndex.EquipCompose))
             {
                 wndt.BroadcastTriggerGuide_Compose();
             }
