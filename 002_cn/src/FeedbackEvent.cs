@@ -22,7 +22,7 @@ public class FeedbackEvent : BaseEvent
     {
         if (input.text != null && input.text != string.Empty && input.text != input.defaultText)
         {
-            SessionMgr.Instance().SendBugSubmit("\"" + input.text + "\"");
+            SessionMgr.Instance().SendBugSubmit("\"" + input.text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"");
             GameTools.ShowTips(201116);
 
             WndMgr.Instance().CloseWnd(WndID.WND_ID_FEEDBACK);

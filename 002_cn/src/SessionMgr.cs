@@ -497,9 +497,9 @@ public class SessionMgr
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
         sb.Append("{\"cmd\":" + 10045 + ",\"condition\":\"");
 
-		// condition is placed between literal quotes, so it is sent as a JSON string. A quote
-		// inside it is not escaped.
-		sb.Append(condition);
+		// condition is placed between literal quotes, so it is sent as a JSON string. Quotes and
+		// backslashes inside it are escaped.
+		sb.Append(condition == null ? null : condition.Replace("\\", "\\\\").Replace("\"", "\\\""));
 		sb.Append("\"}");
 		jfsocket.SendMessage(sb.ToString(), JFConst.EX);
 	}
@@ -1617,10 +1617,10 @@ public class SessionMgr
 		System.Text.StringBuilder sb = new System.Text.StringBuilder();
 		sb.Append("{\"cmd\":" + 12005 + ",\"content\":" );
 		// The quotes are written with a space on each side, so the content value reaching the chat
-		// server is the text with one space before and one space after it. Information is not
-		// escaped, so a quote or backslash inside it ends or changes the string.
+		// server is the text with one space before and one space after it. Quotes and backslashes
+		// in Information are escaped so they stay part of the string.
 		sb.Append(" \" ");
-		sb.Append(Information);
+		sb.Append(Information == null ? null : Information.Replace("\\", "\\\\").Replace("\"", "\\\""));
 		sb.Append(" \" ");
 		sb.Append("}");
 		// Chat text travels on the CHAT connection.
