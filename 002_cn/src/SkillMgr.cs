@@ -124,12 +124,12 @@ public class SkillMgr : Manager<SkillMgr> {
             return skillDic[_instId];
         }
         // Without unpacking everything, a substring search checks whether the pending payload
-        // mentions this instId. If the unpacked data still lacks that key, the indexer throws
-        // KeyNotFoundException.
+        // mentions this instId. If the unpacked data still lacks that key, null is returned.
         if (null != netSkillStr && netSkillStr.Contains("\"instid\":" + _instId))
         {
             SkillUnPack();
-            return skillDic[_instId];
+            SkillVo skill;
+            return skillDic.TryGetValue(_instId, out skill) ? skill : null;
         }
         return null;
     }
