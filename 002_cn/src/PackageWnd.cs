@@ -49,6 +49,10 @@ public class PackageWnd : BaseWnd
 	{
 		List<PackageVo> list = Manager<PackageMgr>.GetIns().GetList();
 		this.packagePageMgr = new BaseVoPageMgr<PackageVo>(list);
+		if (this.packagePage >= this.packagePageMgr.GetPageCount())
+		{
+			this.packagePage = Mathf.Max(0, this.packagePageMgr.GetPageCount() - 1);
+		}
 	}
 
 	private void ScrollPackageListToOrigin()

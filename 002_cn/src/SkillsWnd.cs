@@ -690,6 +690,8 @@ public class SkillsWnd : BaseWnd
     {
         ClearSkillList();
         InitPage();
+        if (skillPage >= skillPageMgr.GetPageCount())
+            skillPage = Mathf.Max(0, skillPageMgr.GetPageCount() - 1);
         ShowSkillPanel(false, false);
     }
 
