@@ -43,9 +43,8 @@ public class BaseVoPage<T>
         {
             return ChapterState.Full;
         }
-        // The index is checked against MAXSIZE, not Count, so an index past Count (but under 50)
-        // makes Insert throw ArgumentOutOfRangeException.
-        if (index < 0 || index >= MAXSIZE)
+        // An index past Count is refused, as Insert could not place it.
+        if (index < 0 || index >= MAXSIZE || index > lstChapter.Count)
         {
             return ChapterState.Error;
         }

@@ -159,7 +159,7 @@ public class SlaveMgr : Manager<SlaveMgr> {
                 return;
             }
         // Insert also needs index <= Count, or List.Insert throws ArgumentOutOfRangeException.
-        if (index >= MAXSLAVECOUNT || index < 0)
+        if (index >= MAXSLAVECOUNT || index < 0 || index > lstSlaveCatch.Count)
         {
             return;
         }
@@ -298,7 +298,7 @@ public class SlaveMgr : Manager<SlaveMgr> {
             return new TimeSpan();
         }        
         TimeSpan costTime = DateTime.Now.Subtract(recordTime);
-        costTime = hopeTime.Subtract(new TimeSpan((int)costTime.TotalHours,costTime.Hours,costTime.Minutes,costTime.Seconds));
+        costTime = hopeTime.Subtract(new TimeSpan(costTime.Days,costTime.Hours,costTime.Minutes,costTime.Seconds));
         return costTime;
     }
 

@@ -56,6 +56,11 @@ public partial class Jobs
         Assert.True(game.StepUntil(() => GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Wish") && !GameFixture.Shown(Hunt + "CatchSlaveLG_Btn_Start")));
         Assert.False(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Get"));
         Assert.True(game.StepUntil(() => GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_HopeValue").StartsWith("03:59:")));
+        // An hour on, three hours are left and the rewards wait.
+        Manager<SlaveMgr>.GetIns().recordTime = Manager<SlaveMgr>.GetIns().recordTime.AddHours(-1);
+        Assert.True(game.StepUntil(() => GameFixture.Label(Hunt + "CatchSlaveLG_Lbl_HopeValue").StartsWith("02:59:")));
+        Assert.False(GameFixture.Shown(Hunt + "CatchSlaveLG_Obj_Get"));
+        Manager<SlaveMgr>.GetIns().recordTime = Manager<SlaveMgr>.GetIns().recordTime.AddHours(1);
 
         // The first slot: the players to hunt (10310), one chosen (10311), the fight confirmed (10320).
         Assert.True(GameFixture.Click(Hunt + "CatchSlaveLG_Obj_Slave_Btn1"));
