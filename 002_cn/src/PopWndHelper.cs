@@ -19,10 +19,10 @@ public class PopWndHelper
 			"easeInQuad"
 		});
 		// Pairs are read two at a time; an odd trailing element is ignored. A key that is already
-		// present makes Hashtable.Add throw.
+		// present is overridden.
 		for (int i = 0; i < args.Length - 1; i += 2)
 		{
-			hashtable.Add(args[i], args[i + 1]);
+			hashtable[args[i]] = args[i + 1];
 		}
 		// The panel is moved 4 units up and then tweened back to the y saved in the hash, which is
 		// why the hash is built before the move.
@@ -48,7 +48,7 @@ public class PopWndHelper
 		});
 		for (int i = 0; i < args.Length - 1; i += 2)
 		{
-			hashtable.Add(args[i], args[i + 1]);
+			hashtable[args[i]] = args[i + 1];
 		}
 		// Same scheme as the top-in animation, but the panel starts 4 units below its target.
 		panel.transform.position = new Vector3(panel.transform.position.x, panel.transform.position.y - 4f, panel.transform.position.z);
@@ -77,7 +77,7 @@ public class PopWndHelper
 			});
 			for (int i = 0; i < args.Length - 1; i += 2)
 			{
-				hashtable.Add(args[i], args[i + 1]);
+				hashtable[args[i]] = args[i + 1];
 			}
 			iTween.MoveTo(panel, hashtable);
 		}

@@ -63,10 +63,10 @@ public class SmallPopWndBase : BaseWnd
                                       "easetype", "easeOutCubic");
 
         // args are read as key/value pairs that override or extend the iTween hash. An odd
-        // trailing item is ignored, and a duplicate key throws from Hashtable.Add.
+        // trailing item is ignored, and a repeated key replaces the earlier value.
         for (int i = 0; i < args.Length - 1; i += 2)
         {
-            table.Add(args[i], args[i + 1]);
+            table[args[i]] = args[i + 1];
         }
 
         iTween.ScaleFrom(panel, table);
