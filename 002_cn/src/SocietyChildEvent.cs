@@ -456,7 +456,7 @@ public class SocietyChildEvent : BaseEvent
 			{
 				int index = tv.times;
 
-				string s0 = BaseData.GetInst().GetMixData(index + 1)["Hurdles"].ToString();
+				string s0 = BaseData.GetInst().GetMixData(index + 1)["SpendIngot"].ToString();
 				
                 string s1;
                 if (int.Parse(s0) > PlayerInfo.GetIns().gold)
