@@ -64,6 +64,8 @@ public class TrainingEvent : BaseEvent
     private int _lastAddSkillId;
     private bool _playSuiPianDongHua = false;
     private int boxNum = 0;
+    private int boxRewardShowIndx = 0;
+    private bool isCountDownRequested = false;
 
     public override void Show()
     {
@@ -77,6 +79,7 @@ public class TrainingEvent : BaseEvent
         // Waits 0.6 s for the other windows before sliding the panels in.
         Invoke("WaitOtherWnd", 0.6f);
         Music.getInit().FadeInBGMusic("TrainingBM", 2.5f, 2.5f, true);
+        isCountDownRequested = false;
         ListenMsg();
     }
     #region 装载方式
@@ -932,15 +935,20 @@ public class TrainingEvent : BaseEvent
         TimeSpan timespan1 = GameTools.GetTimeDelta(countDownBetweenTime);
         TimeSpan timespan2 = GameTools.GetTimeDelta(countDownBetweenTime2);
 
-        // When the start countdown has ended, the label switches to the end countdown once and the
-        // server is asked again; the label check stops this from repeating on every 0.1 s tick.
+        // When the start countdown has ended, the label switches to the end countdown and the
+        // server is asked again; the request flag stops this from repeating on every 0.1 s tick
+        // until the reply arrives.
         if (timespan1.TotalMinutes <= 0)
         {
             if (trainingWnd.countingDownLabel != null && trainingWnd.countingDownLabel.text != "结束倒计时")
             {
                 trainingWnd.countingDownLabel.text = "结束倒计时";
                 //重新请求
-                SessionMgr.Instance().SendSuppressCountDown();
+                if (!isCountDownRequested)
+                {
+                    isCountDownRequested = true;
+                    SessionMgr.Instance().SendSuppressCountDown();
+                }
             }
         }
         if (timespan2.TotalMilliseconds <= 0)
@@ -1844,10 +1852,8 @@ public class TrainingEvent : BaseEvent
             {
                 if (trainingWnd.transforms[i] != null)
                 {
-                    // curBlock must already be set by an earlier click; it is the clicked block's
-                    // type, not each shaken block's type, that decides the effect played for every
-                    // block.
-                    UILabel blockType = getBlockType(curBlock);
+                    // Each shaken block's own type decides the effect played for it.
+                    UILabel blockType = getBlockType(trainingWnd.transforms[i].gameObject);
                     int type = int.Parse(blockType.text.Substring(0, 1));
                     delayTime = 0.05f * i + 0.1f;
                     object[] param = new object[] { trainingWnd.transforms[i].gameObject, type };
@@ -1993,8 +1999,8 @@ public class TrainingEvent : BaseEvent
             if (trainingWnd.boxID != 0)
             {
                 // boxRewardIndx is passed by value and advanced here, after the display call has
-                // been scheduled. DisPlayRewardItem runs 0.5 s later and reads the field, so it
-                // sees the already advanced offset.
+                // been scheduled. DisplayBoxReward keeps the passed offset for DisPlayRewardItem,
+                // which runs 0.5 s later.
                 DisplayBoxReward(trainingWnd.boxID, boxNum, boxRewardIndx);
                 boxRewardIndx += boxNum;
             }
@@ -2196,19 +2202,24 @@ public class TrainingEvent : BaseEvent
             rewardItemList.Add(rewardItem);
             int itemId = 0;
             int itemNum = 0;
-            // boxRewardIndx is the running offset into the shared reward list across successive
-            // box landings. CheckBoxOnGround advances it by boxNum, and it is reset to 0 when a
-            // new fight or brick-destroy reply arrives.
-            if ((boxRewardIndx + i) < boxRewardVOList.Count)
+            // boxRewardShowIndx is the offset of this landing, kept by DisplayBoxReward from the
+            // running offset boxRewardIndx. CheckBoxOnGround advances that by boxNum, and it is
+            // reset to 0 when a new fight or brick-destroy reply arrives.
+            if ((boxRewardShowIndx + i) < boxRewardVOList.Count)
             {
-                itemId = boxRewardVOList[boxRewardIndx + i].id;
-                itemNum = boxRewardVOList[boxRewardIndx + i].num;
+                itemId = boxRewardVOList[boxRewardShowIndx + i].id;
+                itemNum = boxRewardVOList[boxRewardShowIndx + i].num;
             }
             else
             {
                 GDebug.Log5(" boxRewardIndx + i 超出 DestroysMgr.GetIns().GetRewardList().Count ");
-                // Running past the end stops the loop before the last item, so the trailing Invoke
-                // calls that re-enable input checks and detect completion are not scheduled.
+                // Running past the end stops the loop before the last item; input release and the
+                // completion check are still scheduled after the items already shown.
+                Invoke("SetBackSceneColliderFalse", 0.2f + 0.4f * i + 1.5f);
+                if (trainingWnd.isBreakArrayFinished == false)
+                {
+                    Invoke("OnDisplayBoxRewardTweenFinish", 0.2f + 0.4f * i + 1.5f);
+                }
                 return;
             }
             IDictionary table = BaseData.GetInst().GetPropData(itemId);
@@ -2252,6 +2263,7 @@ public class TrainingEvent : BaseEvent
     {
         GDebug.Log5(" boxNum = " + boxNum);
         GDebug.Log5(" boxRewardIndx = " + boxRewardIndx);
+        boxRewardShowIndx = boxRewardIndx;
         trainingWnd.breakArrayCollider.enabled = true;
         DisPlayBoxOpenFX();
         Invoke("DisPlayRewardItem", 0.5f);
@@ -2859,6 +2871,7 @@ public class TrainingEvent : BaseEvent
 
     void GetSuppressCountDownCallback()
     {
+        isCountDownRequested = false;
         StartcountDownTime = Manager<SuppressMgr>.GetIns().StartCountDown;
         EndcountDownTime = Manager<SuppressMgr>.GetIns().EndCountDown;
         countDownBetweenTime = GameTools.GetTimeStamp(DateTime.Now.AddMilliseconds(StartcountDownTime));

@@ -115,10 +115,9 @@ public class StartTests
         }
     }
 
-    /// <summary>Issue 22: a tap whose script throws (a fresh Broken Array board's refresh reads the block tapped last, none
-    /// yet) is logged, as the engine does, and the Player goes on.</summary>
+    /// <summary>A fresh Broken Array board is refreshed before any block is tapped: each block shakes by its own type.</summary>
     [Fact]
-    public void ATapWhoseScriptThrowsIsLoggedAndThePlayerGoesOn()
+    public void AFreshBrokenArrayBoardIsRefreshedBeforeAnyBlockIsTapped()
     {
         using (GameServerStandIn server = new GameServerStandIn { Log = s => { } })
         {
@@ -137,9 +136,9 @@ public class StartTests
                 Assert.True(player.WaitFor(A + "Blocks/3\n"));
                 int at = player.Log.Length;
                 player.Type("click " + A + "Btn_RefreshOpponent");
-                Assert.True(player.WaitFor("\nTraining(Clone)", at));
-                Assert.Contains("at TrainingEvent.OnRefreshBtnClick()", player.Log.Substring(at));
-                Assert.Equal(0, player.Quit("at TrainingEvent.OnRefreshBtnClick()"));
+                Assert.True(player.WaitFor(A + "Blocks/4\n", at));
+                Assert.Single(server.ReceivedOf(10200));
+                Assert.Equal(0, player.Quit());
             }
         }
     }
