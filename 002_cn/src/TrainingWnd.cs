@@ -269,6 +269,7 @@ public class TrainingWnd : BaseWnd
 
     public override void InitEvent()
     {
+		trainingWnd = this;
 		pnlSM = GameTools.GetComponent<UIPanel>("trainingSMList", wndObject);
 		trainingLGGrid = GameTools.GetComponent<UIGrid>("trainingLGGrid", wndObject);		
 		trainingLGGrid_Draggable = GameTools.GetComponent<UIDraggableCamera>("trainingLGGrid_Draggable", wndObject);
@@ -641,7 +642,9 @@ public class TrainingWnd : BaseWnd
 				NGUITools.SetActive (SpriteSha,false);
             }
 			
-            UIData BossInfo = (UIData)ThroughBtn.gameObject.AddComponent("UIData");
+            UIData BossInfo = ThroughBtn.gameObject.GetComponent<UIData>();
+            if (BossInfo == null)
+                BossInfo = (UIData)ThroughBtn.gameObject.AddComponent("UIData");
             BossInfo.Data = id;
             GameTools.EventClick("Training_Btn_Through", trainingBossLg,wndObject, "onThroughBtn");
             GameTools.EventClick("Training_Goods1_Frame", trainingBossLg, wndObject, "OnGoodsClick");
@@ -678,6 +681,17 @@ public class TrainingWnd : BaseWnd
 		GameTools.SetImgBtn(battleListbtn7,"BXJG_AtlasAdventure", "jiangci_37", "jiangci_37", "jiangci_37", "jiangci_37", true);		
 	}
 
+    private void ClearBossListData()
+    {
+        UIImageButton[] btns = { battleListbtn1, battleListbtn2, battleListbtn3, battleListbtn4, battleListbtn5, battleListbtn6, battleListbtn7 };
+        foreach (UIImageButton b in btns)
+        {
+            if (b == null) continue;
+            foreach (UIData d in b.gameObject.GetComponents<UIData>())
+                UnityEngine.Object.DestroyImmediate(d);
+        }
+    }
+
     public void IsFightBoss()
     {
 		int PointsSequencxe = Manager<CombatBossMgr> .GetIns().PointsSequence ;	
@@ -687,6 +701,7 @@ public class TrainingWnd : BaseWnd
 		// battleList the body never runs, and resid keeps its earlier value.
 		for( int i =0 ;i <battleList.Count ;i ++)
 		{
+		ClearBossListData();
 		switch (PointsSequencxe) {
 		case 1:
 			// PointsSequence from 1 to 10 selects the current boss. battleList must hold at least
@@ -2808,7 +2823,7 @@ public class TrainingWnd : BaseWnd
 
             typeLbl.text = "宝箱";
 			
-            rewardLbl.text = "星币";
+            rewardLbl.text = rewardDesStr;
             introLbl.text = introDesStr;
 			// More than three reward names do not fit in the default layout, so both labels are
 			// moved by RewardPosOffset, and isRewardPosChanged records the move.
