@@ -158,18 +158,21 @@ public class UpgradeEvent : BaseEvent
         if (state == EquipMgr.EquipState.CanNotUpGrade) 
         {
             EnabelUpGradeBtn();
+            isAutomaticUpGrade = false;
             GameTools.ShowTips(BaseData.GetInst().GetMixData(201025)["des"].ToString());
             return;
         }
         else if (state == EquipMgr.EquipState.MaxLever) 
         {
             EnabelUpGradeBtn();
+            isAutomaticUpGrade = false;
             GameTools.ShowTips(BaseData.GetInst().GetMixData(201025)["des"].ToString());
             return;
         }
         else if (state == EquipMgr.EquipState.SilverLack) 
         {
             EnabelUpGradeBtn();
+            isAutomaticUpGrade = false;
             GameTools.ShowTips(BaseData.GetInst().GetMixData(201026)["des"].ToString());
             return;
         }
