@@ -260,8 +260,9 @@ public static class Utility
         }
 
         string re = str.Substring(0, tIndex + 1);
-        netData[_netIndex] = new byte[temp.Length - key_indexs[_netIndex] - 1];
-        Array.Copy(temp, key_indexs[_netIndex] + 1, netData[_netIndex], 0, temp.Length - key_indexs[_netIndex] - 1);
+        int cut = Encoding.UTF8.GetByteCount(Encoding.UTF8.GetString(temp, 0, temp.Length).Substring(0, key_indexs[_netIndex] + 1));
+        netData[_netIndex] = new byte[temp.Length - cut];
+        Array.Copy(temp, cut, netData[_netIndex], 0, temp.Length - cut);
         return re;
     }
 
