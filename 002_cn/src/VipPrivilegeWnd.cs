@@ -106,6 +106,12 @@ public class VipPrivilegeWnd : PopWndBase {
         string key = "item" + i + "Name";
 
         GameObject gridObject = GameTools.GetGameObject("VipRechargeAwardUITable", wndObject);
+        for (int c = gridObject.transform.childCount - 1; c >= 0; c--)
+        {
+            Transform child = gridObject.transform.GetChild(c);
+            child.parent = null;
+            GameObject.Destroy(child.gameObject);
+        }
         // Adds reward icons for item1, item2, ... until a key is absent or its name is "0", which
         // marks the end of the list.
         while (true)
@@ -147,9 +153,9 @@ public class VipPrivilegeWnd : PopWndBase {
             IDictionary skilldatap = BaseData.GetInst().GetMixData(id);
             int itemID = int.Parse(skilldatap["itemid"].ToString());
             str[2] = itemID.ToString();
-            // Add throws if this item id is already a key, so two first-recharge rewards mapping
-            // to the same item would fail here; the VIP path checks first.
-            skillDic.Add(itemID, id);
+            // The indexer overwrites a key that is already there, so showing the rewards again
+            // does not throw.
+            skillDic[itemID] = id;
         }
 
         return str;
