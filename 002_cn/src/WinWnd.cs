@@ -16,7 +16,7 @@ public class WinWnd : BaseWnd
     }
 
     /// <summary>
-    /// Fills the content on every Show, so repeated opens append five more item rows to the table.
+    /// Fills the content on every Show, replacing the item rows in the table.
     /// </summary>
     public override void Show()
     {
@@ -28,6 +28,10 @@ public class WinWnd : BaseWnd
     void DisplayDiscipleWinItem()
     {
         GameObject grid = wndObject.transform.FindChild("Anchor/Panel/Center/DiscipleTable").gameObject;
+        for(int c = grid.transform.childCount - 1; c >= 0; c--)
+        {
+            GameObject.Destroy(grid.transform.GetChild(c).gameObject);
+        }
         // Always five entries, each showing the same frame and portrait sprite.
         for(int i = 0; i < 5; i++)
         {
