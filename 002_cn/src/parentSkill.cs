@@ -709,9 +709,9 @@ public  class parentSkill : MonoBehaviour {
             }
             
            
-            Vector3 quVet = new Vector3(objectSkill.transform.localRotation.x,
-                                        objectSkill.transform.localRotation.y, 
-                                        objectSkill.transform.localRotation.z);
+            Vector3 quVet = new Vector3(objectSkill.transform.localEulerAngles.x,
+                                        objectSkill.transform.localEulerAngles.y, 
+                                        objectSkill.transform.localEulerAngles.z);
             // A flag of true overwrites the axis, and a flag of false adds to it.
             quVet.x = SetRotationValer(bRotas[0],quVet.x,rotaValues[0]);
             quVet.y = SetRotationValer(bRotas[1],quVet.y,rotaValues[1]);
@@ -902,7 +902,7 @@ public  class parentSkill : MonoBehaviour {
 
     //分析，XYZ坐标 ，每调用一次，输出一个坐标
     private Vector3 DropDownPos(Vector3[] pos ,int indexId = 0  ,int nAoeNum = 0){
-        if(indexId < pos.Length) {
+        if(indexId < posTypeInts.Length && indexId * 2 + 1 < pos.Length) {
             int postype = posTypeInts[indexId];
             if (isSelfAttack )
             {
@@ -1205,7 +1205,7 @@ public  class parentSkill : MonoBehaviour {
                     // the flight time. The zero-time rotate is only there to get the delayed
                     // callback.
                     iTween.RotateTo(this.gameObject, iTween.Hash(
-                            "z", this.gameObject.transform.rotation.z,
+                            "z", this.gameObject.transform.eulerAngles.z,
                             "time", 0,
                             "delay", (delayTime + knifeFlyTime),
                             "oncomplete", "DamageValue",
