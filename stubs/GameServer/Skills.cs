@@ -1,4 +1,4 @@
-// Part of the stand-in for the game's servers (plain, local): the unique skills (issue 12). The skill list (10033,
+// Part of the stand-in for the game's servers (plain, local): the unique skills. The skill list (10033,
 // "uniqueSkills") carries the account's unique skills (resid, curexp) as "uniqueskilllist". Training one (10180,
 // "uniqueSkillUp") eats the spare followers (srcfollowerlist: instids, none in the lineup) and souls (srcsoullist:
 // resid x count) named for replies.json "uniqueSkills" points (a follower's card or one soul, the client's GetPiontFoll /

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 15: the adventure window (the bottom bar's Encounter): the God of Wealth, the level awards, the meals,
+/// <summary>The adventure window (the bottom bar's Encounter): the God of Wealth, the level awards, the meals,
 /// the lottery wheel, the jackpot, the soul sale and the mysterious shop.</summary>
 public partial class Jobs
 {

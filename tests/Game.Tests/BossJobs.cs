@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 14 (second half): the training hub's slave hunt, world boss, suppress and dragon nest.</summary>
+/// <summary>The training hub's slave hunt, world boss, suppress and dragon nest.</summary>
 public partial class Jobs
 {
     const string Hub = "Training(Clone)/";

@@ -6,7 +6,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 17: world chat and its ticker, CD keys, feedback, settings, recharge and VIP gifts, music.</summary>
+/// <summary>World chat and its ticker, CD keys, feedback, settings, recharge and VIP gifts, music.</summary>
 public partial class Jobs
 {
     const string Chat = "Chatting(Clone)/";

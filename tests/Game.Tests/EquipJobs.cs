@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 12: equipment, forge, inlay, upgrade, skills.</summary>
+/// <summary>Equipment, forge, inlay, upgrade, skills.</summary>
 public partial class Jobs
 {
     /// <summary>Back to the home page from the bottom bar, once the window has gone.</summary>

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 10: the home page and its top bar, the daily card flip.</summary>
+/// <summary>The home page and its top bar, the daily card flip.</summary>
 public partial class Jobs
 {
     const string Bar = "PlayerInfo(Clone)/";
@@ -75,7 +75,7 @@ public partial class Jobs
     }
 }
 
-/// <summary>Issue 10: the landing awards (sign-in, open-server gift, rebate).</summary>
+/// <summary>The landing awards (sign-in, open-server gift, rebate).</summary>
 public partial class Jobs
 {
     const string Land = "LandingAward(Clone)/";

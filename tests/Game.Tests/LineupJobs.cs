@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of issue 11: lineup, disciples, breakthrough, training, inheritance, leader info.</summary>
+/// <summary>The lineup, disciples, breakthrough, training, inheritance, leader info.</summary>
 public partial class Jobs
 {
     const string View = "LineUp(Clone)/LineUp_Grid_Infor/0LineUpViewLG(Clone)/";

@@ -6,8 +6,8 @@ using Xunit;
 public class GameCollection : ICollectionFixture<GameFixture> { }
 
 /// <summary>
-/// The jobs on one started game, in the order of their names (one class in several files, one file an
-/// issue): first the start, sign-in, the account windows and entering the game.
+/// The jobs on one started game, in the order of their names (one class in several files, one file a part
+/// of the game): first the start, sign-in, the account windows and entering the game.
 /// </summary>
 [Collection("Game")]
 [TestCaseOrderer("ByName", "Game.Tests")]

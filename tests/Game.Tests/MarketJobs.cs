@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 16: the market, hero recruit, the bag, mail.</summary>
+/// <summary>The market, hero recruit, the bag, mail.</summary>
 public partial class Jobs
 {
     const string Mkt = "Market(Clone)/";
@@ -214,7 +214,7 @@ public partial class Jobs
     }
 }
 
-/// <summary>Issue 16: mail (letters of each kind, attachments claimed, friend invites answered).</summary>
+/// <summary>Mail (letters of each kind, attachments claimed, friend invites answered).</summary>
 public partial class Jobs
 {
     const string Mail = "Infor(Clone)/";
@@ -305,7 +305,7 @@ public partial class Jobs
     }
 }
 
-/// <summary>Issue 16: the glory auction and the silver-for-glory exchange.</summary>
+/// <summary>The glory auction and the silver-for-glory exchange.</summary>
 public partial class Jobs
 {
     const string Auc = "Auction(Clone)/";
@@ -363,7 +363,7 @@ public partial class Jobs
     }
 }
 
-/// <summary>Issue 16: the collection map.</summary>
+/// <summary>The collection map.</summary>
 public partial class Jobs
 {
     const string Map = "Map(Clone)/";
@@ -388,7 +388,7 @@ public partial class Jobs
             Assert.Equal(had.Exists(f => f.resId == resid) ? 255 : 168, (int)Math.Round(c.r * 255));
         }
 
-        // The equipment tab: a piece shows its icon once the player holds one (the Steel Sword is forged in issue 12).
+        // The equipment tab: a piece shows its icon once the player holds one (the Steel Sword is forged in EquipJobs).
         Assert.True(game.StepUntil(() => !WndMgr.Instance().GetShowing()));
         Assert.True(GameFixture.Click(Map + "Map_equipBtn_Normal"));
         string sword = Map + "Map_equipGrid/Map_Equip_Item(Clone)001/";

@@ -143,7 +143,7 @@ public class StartTests
         }
     }
 
-    /// <summary>Issue 17: the account entering the game on a second phone logs the first one out (push 11200).</summary>
+    /// <summary>The account entering the game on a second phone logs the first one out (push 11200).</summary>
     [Fact]
     public void EnteringOnASecondPhoneForcesTheFirstOfflineAndBackToTheLogin()
     {
@@ -169,7 +169,7 @@ public class StartTests
         }
     }
 
-    /// <summary>Issue 26: an update a replies file offers is downloaded (DownLoad window) and the game starts on it.</summary>
+    /// <summary>An update a replies file offers is downloaded (DownLoad window) and the game starts on it.</summary>
     [Fact]
     public void AnOfferedUpdateIsDownloadedAndTheGameStartsOnIt()
     {
@@ -193,7 +193,7 @@ public class StartTests
         }
     }
 
-    /// <summary>Issue 26: the point of energy the top bar counts back after the login's countdown (10 s) stays when
+    /// <summary>The point of energy the top bar counts back after the login's countdown (10 s) stays when
     /// the server tells the player again (energy bought: 10500).</summary>
     [Fact]
     public void EnergyCountedBackStaysWhenTheServerTellsThePlayerAgain()
@@ -216,7 +216,7 @@ public class StartTests
         }
     }
 
-    /// <summary>Issue 24: the first rename tap after login waits for the bag it asks for (10035), then renames.</summary>
+    /// <summary>The first rename tap after login waits for the bag it asks for (10035), then renames.</summary>
     [Fact]
     public void TheFirstRenameTapAfterLoginRenames()
     {
@@ -240,7 +240,7 @@ public class StartTests
         }
     }
 
-    /// <summary>Issue 17: the settings lead back to the login (asked in PublicDialog 555) and quit the game.</summary>
+    /// <summary>The settings lead back to the login (asked in PublicDialog 555) and quit the game.</summary>
     [Fact]
     public void TheSettingsGoBackToTheLoginAndQuitTheGame()
     {

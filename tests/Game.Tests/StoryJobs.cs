@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 13: story stages (Society, SocietyChild), a stage battle played to its result (FightingInformation), a sweep, energy and fights of the day bought, the chapter's reward.</summary>
+/// <summary>Story stages (Society, SocietyChild), a stage battle played to its result (FightingInformation), a sweep, energy and fights of the day bought, the chapter's reward.</summary>
 public partial class Jobs
 {
     const string Story = "Society(Clone)/Society_Tbl_SubLevers/";

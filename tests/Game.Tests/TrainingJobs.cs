@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 14 (first half): the training hub's Broken Array tower, residue chapters and Sword Tomb ranking.</summary>
+/// <summary>The training hub's Broken Array tower, residue chapters and Sword Tomb ranking.</summary>
 public partial class Jobs
 {
     const string Trn = "Training(Clone)/";
