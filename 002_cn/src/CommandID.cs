@@ -1,5 +1,5 @@
 /// <summary>
-/// Login-server message codes, as Session.7.cs keys fnMap with them: each value is the cmd number the reply carries.
+/// Login-server message codes, as Session.MessageMap.cs keys fnMap with them: each value is the cmd number the reply carries.
 /// </summary>
 namespace LoginServerProto
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Game-server message codes, as Session.7.cs keys fnMap with them: each value is the cmd number the reply
+/// Game-server message codes, as Session.MessageMap.cs keys fnMap with them: each value is the cmd number the reply
 /// carries (the cmd of its request; the same number as the CMD name of that reply).
 /// </summary>
 namespace GameServerProto
