@@ -105,7 +105,7 @@ public class AdventureEvent : BaseEvent
     {
         // Looked up again at the end of Start, and again in OnMoneyGoldItemSMClick, in case the
         // window instance has changed.
-        adventureWnd = WndMgr.Instance().GetWnd(533) as AdventureWnd;
+        adventureWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure) as AdventureWnd;
         //Model Message
         Messenger.AddListener(11110, showList);
         Messenger.AddListener(10500, showList);
@@ -124,7 +124,7 @@ public class AdventureEvent : BaseEvent
 
         upgrade_particle_prefab = PrefabMgr.Instance().GetPrefab("ju_bao_pen");
         AdventureTable = GameTools.GetComponent<UITable>("AdventureLGGrid", gameObject);
-        adventureWnd = WndMgr.Instance().GetWnd(533) as AdventureWnd;
+        adventureWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure) as AdventureWnd;
         // Ticks once a second for the gold reward countdown. GetDataCircle and Countdown itself
         // cancel it.
         InvokeRepeating("Countdown", 0f, 1f);
@@ -293,7 +293,7 @@ public class AdventureEvent : BaseEvent
     {
         // Waits 1.5 s so the last reward animation can play before the dialog covers it.
         yield return new WaitForSeconds(1.5f);
-        DialogWnd dialogtWnd = WndMgr.Instance().ShowWnd(90) as DialogWnd;
+        DialogWnd dialogtWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG) as DialogWnd;
         if (dialogtWnd != null)
         {
             dialogtWnd.SetTitle("功能关闭提醒");
@@ -394,7 +394,7 @@ public class AdventureEvent : BaseEvent
         // When the gold cost is above the player's gold, window 490 opens and no request is sent.
         if (Manager<GodOfWealthVo>.GetIns().needmoney > PlayerInfo.GetIns().gold)
         {
-            WndMgr.Instance().ShowWnd(490);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
         }
         else
         {
@@ -542,7 +542,7 @@ public class AdventureEvent : BaseEvent
     /// 财神聚宝
     public void OnMoneyGoldItemSMClick()
     {
-        adventureWnd = WndMgr.Instance().GetWnd(533) as AdventureWnd;
+        adventureWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure) as AdventureWnd;
         if (adventureWnd == null)
         {
             return;
@@ -596,7 +596,7 @@ public class AdventureEvent : BaseEvent
 
     void Effect()
     {
-        AdventureWnd info = WndMgr.Instance().GetWnd(533) as AdventureWnd;
+        AdventureWnd info = WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure) as AdventureWnd;
         // 71907 is the prop id whose icon and name are shown, with the gold amount from GradeMgr.
         DisplayRewardItem(gameObject, 71907, Manager<GradeMgr>.GetIns().gold);
 
@@ -660,7 +660,7 @@ public class AdventureEvent : BaseEvent
             else
             {
                 Manager<GodOfWealthVo>.GetIns().timetamp -= 1;
-                AdventureWnd panel = (WndMgr.Instance().GetWnd(533) as AdventureWnd);
+                AdventureWnd panel = (WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure) as AdventureWnd);
                 if (panel != null)
                 {
                     panel.SurplusTime.text = parseTimeSeconds(Manager<GodOfWealthVo>.GetIns().timetamp, 0);
@@ -675,7 +675,7 @@ public class AdventureEvent : BaseEvent
             else
             {
                 Manager<GodOfWealthVo>.GetIns().nextObtain -= 1;
-                AdventureWnd panel = (WndMgr.Instance().GetWnd(533) as AdventureWnd);
+                AdventureWnd panel = (WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure) as AdventureWnd);
                 if (panel != null)
                 {
                     // Built from seconds, so 125 s gives Minutes 2 and Seconds 5. The label then
@@ -731,7 +731,7 @@ public class AdventureEvent : BaseEvent
         else
         {
             GameTools.ShowTips(201296, Manager<GodOfWealthVo>.GetIns().gold.ToString());
-            AdventureWnd info = WndMgr.Instance().GetWnd(533) as AdventureWnd;
+            AdventureWnd info = WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure) as AdventureWnd;
             info.UpdateMoneyGold();
         }
 
@@ -872,7 +872,7 @@ public class AdventureEvent : BaseEvent
         // UIData must hold a boxed int, or the cast throws.
         if (resId > 73000)
         {
-            FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(130) as FollowerInfoWnd;
+            FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO) as FollowerInfoWnd;
             if (followerInfoWnd == null)
             {
                 return;
@@ -881,7 +881,7 @@ public class AdventureEvent : BaseEvent
         }
         else
         {
-            PropInfoWnd propInfoWnd = WndMgr.Instance().ShowWnd(470) as PropInfoWnd;
+            PropInfoWnd propInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO) as PropInfoWnd;
             if (propInfoWnd == null)
             {
                 return;
@@ -1070,7 +1070,7 @@ public class AdventureEvent : BaseEvent
     /// 转化至尊宝后台的高级橙框
     public void OnClickHighFrame()
     {
-        FilterWnd filterWnd = WndMgr.Instance().ShowWnd(120) as FilterWnd;
+        FilterWnd filterWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER) as FilterWnd;
         if (filterWnd == null)
         {
             return;
@@ -1102,7 +1102,7 @@ public class AdventureEvent : BaseEvent
     {
         
         clickNullHighFrame = true;
-        FilterWnd filterWnd = WndMgr.Instance().ShowWnd(120) as FilterWnd;
+        FilterWnd filterWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER) as FilterWnd;
         if (filterWnd == null)
         {
             return;
@@ -1132,7 +1132,7 @@ public class AdventureEvent : BaseEvent
 
     public void OnFilterOkBtnClick_Foll()
     {
-        FilterWnd filterWnd = WndMgr.Instance().GetWnd(120) as FilterWnd;
+        FilterWnd filterWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER) as FilterWnd;
         List<Transform> selectList = filterWnd.GetSelectItemList();
         // Only the first selected item is used.
         if (selectList.Count > 0)
@@ -1140,14 +1140,14 @@ public class AdventureEvent : BaseEvent
             selectVo = selectList[0].GetComponent<UIData>().Data;
             adventureWnd.SetTurnSoulInfo((FollowerVo)selectVo);
         }
-        WndMgr.Instance().CloseWnd(120);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
     }
 
     //查看神将信息  此时是高级时装
     private void AddFollList()
     {
 
-        FilterWnd filterWnd = WndMgr.Instance().GetWnd(120) as FilterWnd;
+        FilterWnd filterWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER) as FilterWnd;
         if (filterWnd != null)
         {
             UITable table = filterWnd.FilterTable();
@@ -1211,7 +1211,7 @@ public class AdventureEvent : BaseEvent
         {
             FollowerVo followerVo = (FollowerVo)iData.Data;
             FollowerInfoWnd followerInfoWnd =
-            WndMgr.Instance().ShowWnd(130) as FollowerInfoWnd;
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO) as FollowerInfoWnd;
             if (followerInfoWnd == null)
             {
                 return;
@@ -1231,7 +1231,7 @@ public class AdventureEvent : BaseEvent
             // open prop info.
             if (resId < 70001)
             {
-                SkillInfoWnd skillInfoWnd = WndMgr.Instance().ShowWnd(160) as SkillInfoWnd;
+                SkillInfoWnd skillInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO) as SkillInfoWnd;
                 if (skillInfoWnd == null)
                 {
                     return;
@@ -1240,7 +1240,7 @@ public class AdventureEvent : BaseEvent
             }
             else if (resId > 73000)
             {
-                FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(130) as FollowerInfoWnd;
+                FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO) as FollowerInfoWnd;
                 if (followerInfoWnd == null)
                 {
                     return;
@@ -1249,7 +1249,7 @@ public class AdventureEvent : BaseEvent
             }
             else
             {
-                PropInfoWnd propInfoWnd = WndMgr.Instance().ShowWnd(470) as PropInfoWnd;
+                PropInfoWnd propInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO) as PropInfoWnd;
                 if (propInfoWnd == null)
                 {
                     return;
@@ -1270,7 +1270,7 @@ public class AdventureEvent : BaseEvent
     //转化至尊宝物品点击下一页前一页
     void OnPreSoulPageClick()
     {
-        FilterWnd filterWnd = WndMgr.Instance().GetWnd(120) as FilterWnd;
+        FilterWnd filterWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER) as FilterWnd;
         if (filterWnd != null)
         {
             page--;
@@ -1280,7 +1280,7 @@ public class AdventureEvent : BaseEvent
     }
     void OnNextSoulPageClick()
     {
-        FilterWnd filterWnd = WndMgr.Instance().GetWnd(120) as FilterWnd;
+        FilterWnd filterWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER) as FilterWnd;
 
         if (filterWnd != null)
         {
@@ -1366,7 +1366,7 @@ public class AdventureEvent : BaseEvent
     {
         NGUITools.SetActive(adventureWnd.createFollowerObj, false);
         NGUITools.SetActive(adventureWnd.cretaeFollowerObjNull, true);
-        FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(130) as FollowerInfoWnd;
+        FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO) as FollowerInfoWnd;
         if (followerInfoWnd == null)
         {
             return;
@@ -1391,7 +1391,7 @@ public class AdventureEvent : BaseEvent
         int resId = (int)butObject.transform.GetComponent<UIData>().Data;
         if (resId > 0)
         {
-            FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(130) as FollowerInfoWnd;
+            FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO) as FollowerInfoWnd;
             if (followerInfoWnd == null)
             {
                 return;
@@ -1436,7 +1436,7 @@ public class AdventureEvent : BaseEvent
         // Betting opens only from 08:00 until before 13:00 server time, that is hours 8 to 12.
         if (serverTime.Hour >= 8 && serverTime.Hour < 13)//投注 8~ 12 
         {
-            WndMgr.Instance().ShowWnd(566);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_ChoosePackPotDialogWnd);
         }
         else
         {
@@ -1446,7 +1446,7 @@ public class AdventureEvent : BaseEvent
 
     void OnChangeBetBtnClick()
     {
-        WndMgr.Instance().ShowWnd(566);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_ChoosePackPotDialogWnd);
     }
 
     /// <summary>
@@ -1574,7 +1574,7 @@ public class AdventureEvent : BaseEvent
     /// 灵力榜
     void OnClickTopThreeBtn()
     {
-        WndMgr.Instance().ShowWnd(558);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_JackPotTopThree);
     }
 
 
@@ -1600,7 +1600,7 @@ public class AdventureEvent : BaseEvent
         UIData data = selectObj.GetComponent<UIData>();
         // Sets the upper limit of the input dialog to the fragment count on this row.
         int count = ((FollowerVo)data.Data).soulCount;
-        DialogInputWnd dialogtWnd = WndMgr.Instance().ShowWnd(100) as DialogInputWnd;
+        DialogInputWnd dialogtWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT) as DialogInputWnd;
         if (dialogtWnd == null)
         {
             return;
@@ -1635,7 +1635,7 @@ public class AdventureEvent : BaseEvent
         {
             return;
         }
-        FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(130) as FollowerInfoWnd;
+        FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO) as FollowerInfoWnd;
         if (followerInfoWnd == null)
         {
             return;
@@ -1649,7 +1649,7 @@ public class AdventureEvent : BaseEvent
     /// </summary>
     public void OnInputDialogOkBtnClick()
     {
-        DialogInputWnd dialog = WndMgr.Instance().GetWnd(100) as DialogInputWnd;
+        DialogInputWnd dialog = WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT) as DialogInputWnd;
         // int.Parse throws if the input is empty or not a number.
         int num = int.Parse(dialog.GetInputText());
 
@@ -1764,7 +1764,7 @@ public class AdventureEvent : BaseEvent
         }
         else if(PlayerInfo.GetIns().gold < 20)
         {
-            WndMgr.Instance().ShowWnd(490);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
         }
         else
         {
@@ -1795,7 +1795,7 @@ public class AdventureEvent : BaseEvent
             }
             else
             {
-                DialogWnd dialogWnd = WndMgr.Instance().ShowWnd(90) as DialogWnd;
+                DialogWnd dialogWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG) as DialogWnd;
                 if (dialogWnd == null)
                 {
                     return;
@@ -1863,7 +1863,7 @@ public class AdventureEvent : BaseEvent
             MysteriousShopVo mysteriousVo = (MysteriousShopVo)data.Data;
             if (mysteriousVo.resid > 73000)
             {
-                FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(130) as FollowerInfoWnd;
+                FollowerInfoWnd followerInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO) as FollowerInfoWnd;
                 if (followerInfoWnd == null)
                 {
                     return;
@@ -1872,7 +1872,7 @@ public class AdventureEvent : BaseEvent
             }
             else
             {
-                PropInfoWnd propInfoWnd = WndMgr.Instance().ShowWnd(470) as PropInfoWnd;
+                PropInfoWnd propInfoWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO) as PropInfoWnd;
                 if (propInfoWnd == null)
                 {
                     return;

@@ -7,16 +7,16 @@ public class AttentionDialogEvent : BaseEvent{
     /// </summary>
     public void OnCancelAttentionBtnClick()
     {
-        WndMgr.Instance().CloseWnd(462);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ATTENTIONDIALOG);
     }
 
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd(462);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ATTENTIONDIALOG);
     }
 
     public void OnLeaveMsgBtnClick()
     {
-        WndMgr.Instance().CloseWnd(462);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ATTENTIONDIALOG);
     }
 }

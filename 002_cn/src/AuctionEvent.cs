@@ -87,7 +87,7 @@ public class AuctionEvent : BaseEvent {
         //微件部分
         Time = GameTools.GetComponent<UILabel>("Auction_text_Time",gameObject);
         //拿到界面控制
-        wnd = (AuctionWnd)WndMgr.Instance().GetWnd(60);
+        wnd = (AuctionWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_AUCTION);
 		
         CheckTime();
 
@@ -280,7 +280,7 @@ public class AuctionEvent : BaseEvent {
         if (span.TotalSeconds <= 0 && ex)
         {
             ex = false;
-            WndMgr.Instance().CloseWnd(100);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
             SessionMgr.Instance().Auction();
         }
     }
@@ -336,7 +336,7 @@ public class AuctionEvent : BaseEvent {
 			return;
 		}
         
-        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(100);
+        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
         if (wnd == null)
             return;
         wnd.SetTitle("荣誉换取");
@@ -350,11 +350,11 @@ public class AuctionEvent : BaseEvent {
 
     private void HonorExchange()
     {
-        DialogInputWnd wnd = (DialogInputWnd) WndMgr.Instance().GetWnd(100);
+        DialogInputWnd wnd = (DialogInputWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
 
         // Input text is parsed straight to int; HonorExchange is the OK callback registered above.
         SessionMgr.Instance().SendGloryExchange(int.Parse(wnd.GetInputText()));
-        WndMgr.Instance().CloseWnd(100);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
     }
     GameObject selObj = null;
     private void Bid()
@@ -423,7 +423,7 @@ public class AuctionEvent : BaseEvent {
         }
         else
         {
-            DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(100);
+            DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
             if (wnd == null)
                 return;
 
@@ -468,7 +468,7 @@ public class AuctionEvent : BaseEvent {
         if (goods.resid < 70001)
         {
             int itemId = int.Parse(BaseData.GetInst().GetMixData(goods.resid)["itemid"].ToString());
-            SkillInfoWnd wnd1 = (SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
+            SkillInfoWnd wnd1 = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
             if (wnd1 == null)
                 return;
             wnd1.ShowInfo(goods.instId, goods.resid, -1, SkillInfoWnd.BtnShowType.CloseOnly);
@@ -481,21 +481,21 @@ public class AuctionEvent : BaseEvent {
                 curType == (int)PropType.Decoration ||
                 curType == (int)PropType.Belt)
             {
-                EquipInfoWnd wnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+                EquipInfoWnd wnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
                 if (wnd == null)
                     return;
                 wnd.ShowInfo(goods.resid, -1, EquipInfoWnd.BtnShowType.CloseOnly);
             }
             else if (curType == (int)PropType.Follower)
             {
-                FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(130);
+                FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
                 if (wnd == null)
                     return;
                 wnd.ShowInfo(goods.resid, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
             }
             else
             {
-                PropInfoWnd tmpwnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+                PropInfoWnd tmpwnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
                 if (tmpwnd == null)
                     return;
                 tmpwnd.SetProp(goods.resid, -1);
@@ -504,7 +504,7 @@ public class AuctionEvent : BaseEvent {
     }
     private void SendAuctions()
     {
-        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(100);
+        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
         // Reads the lot chosen in the last Bid; selObj is null until Bid has run.
         UIData ui = selObj.GetComponent<UIData>();
         if (ui == null)
@@ -512,7 +512,7 @@ public class AuctionEvent : BaseEvent {
         AuctionVo goods = (AuctionVo)ui.Data;
 
         SessionMgr.Instance().SendAuction(goods.instId,int.Parse(wnd.GetInputText()));
-        WndMgr.Instance().CloseWnd(100);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
     }
 
     public void OnGetAuctionInfoDelegate()

@@ -7,7 +7,7 @@ public class AuctionInfoBriefEvent : BaseEvent {
 	/// Start instead of Show, so the listener is added on first activation.
 	/// </summary>
 	void Start () {
-        wnd = (AuctionInfoBriefWnd)WndMgr.Instance().GetWnd(517);
+        wnd = (AuctionInfoBriefWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_AuctionInfoBrief);
         UpdateInfor();
         Messenger.AddListener(10500, UpdateInfor);
 	}
@@ -26,11 +26,11 @@ public class AuctionInfoBriefEvent : BaseEvent {
 
     void OnBtnClick()
     {
-        WndMgr.Instance().ShowWnd(150);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_LEADERINFO);
     }
 
     void OnVipBtnClick()
     {
-        WndMgr.Instance().ShowWnd(481);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_VIP_PRIVILEGE);
     }
 }

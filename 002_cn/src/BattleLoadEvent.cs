@@ -16,7 +16,7 @@ public class BattleLoadEvent : BaseEvent {
         base.Show();
         WndMgr.Instance().SetShowing(true);
 
-        wnd = (BattleLoadWnd)WndMgr.Instance().GetWnd(510);
+        wnd = (BattleLoadWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BATTLE_LOAD);
         loader = GameTools.GetMain().GetComponent<Loader>();
         Messenger.AddListener(54, Destory1Wait);
         
@@ -41,7 +41,7 @@ public class BattleLoadEvent : BaseEvent {
     }
     void CloseMe()
     {
-        WndMgr.Instance().CloseWnd(510);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
     }
 
 }

@@ -88,7 +88,7 @@ public class BattleStart : MonoBehaviour
     {
         Utility.GetRoot().SendMessage("fadeIn");
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().CloseWnd(510);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
         BattleMgr.GetIns().StartBattle();
     }
 }

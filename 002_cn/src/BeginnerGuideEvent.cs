@@ -69,13 +69,13 @@ public class BeginnerGuideEvent : BaseEvent
 	private void Init()
 	{
 		transform.localPosition = Vector3.zero;
-		FirstLoginWnd temp = (FirstLoginWnd)WndMgr.Instance().GetWnd(41); if(temp != null)
+		FirstLoginWnd temp = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN); if(temp != null)
 		{
 			firstLogin = temp.GetWndGameObject();
 		}else{firstLogin = null;}
 
 		isComicFinished      = false;
-		beginnerGuideWnd     = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(536);
+		beginnerGuideWnd     = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
 
 
 		List<string> btnList = FunctionMgr.GetIns().GetShownBtnList();
@@ -365,7 +365,7 @@ public class BeginnerGuideEvent : BaseEvent
 				   (guideVOList[i].StepID == 300062 && lv == 11) || (guideVOList[i].StepID == 300067 && lv == 12))
 				{
 					WndMgr.Instance().SetShowing(false);
-					OpenNewFunctionWnd wnd = (OpenNewFunctionWnd)WndMgr.Instance().ShowWnd(540);
+					OpenNewFunctionWnd wnd = (OpenNewFunctionWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_OpenNewFunction);
 					if(wnd != null){wnd.SetNewFunctionText(guideVOList[i].StepID);}
 
 					beginnerGuideWnd.guideMask.collider.enabled = true;
@@ -508,7 +508,7 @@ public class BeginnerGuideEvent : BaseEvent
 					{
 						if(stepIDList[i] == 300073 || stepIDList[i] == 300074)
 						{
-							LineUpWnd lineUpWnd = (LineUpWnd)WndMgr.Instance().GetWnd(320);
+							LineUpWnd lineUpWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
 							if(lineUpWnd == null)
 							{
 								continue;
@@ -840,7 +840,7 @@ public class BeginnerGuideEvent : BaseEvent
 				if(realStepID == 300017)
 				{
 					float delayTime = 0;
-					if(WndMgr.Instance().GetWnd(310) != null)
+					if(WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE) != null)
 					{
 						delayTime = 0.2f;
 					}
@@ -906,7 +906,7 @@ public class BeginnerGuideEvent : BaseEvent
 				if(realStepID == 300030 || realStepID == 300034 || realStepID == 300038 || realStepID == 300044 || 
 				   realStepID == 300051 || realStepID == 300057 || realStepID == 300061 || realStepID == 300066)
 				{
-					OpenNewFunctionWnd wnd = (OpenNewFunctionWnd)WndMgr.Instance().ShowWnd(540);
+					OpenNewFunctionWnd wnd = (OpenNewFunctionWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_OpenNewFunction);
 					if(wnd != null){wnd.SetNewFunctionText(realStepID + 1);}
 				}
 				

@@ -294,7 +294,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		
 		if( StepID == 300018 )
 		{
-			HomePageWnd  homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd( (int)WndID.WND_ID_HOMEPAGE );
+			HomePageWnd  homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd( WndID.WND_ID_HOMEPAGE );
 			if( homePageWnd != null ) {
 				homePageWnd.allowGuideClick = true;
 			}
@@ -357,8 +357,8 @@ public class BeginnerGuideWnd : BaseWnd {
 	// 引导时根据阶段显示对应的按钮
 	private void SetBtnHide( int stepID )
 	{
-		HomePageWnd  homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd( (int)WndID.WND_ID_HOMEPAGE );
-		HomeCommonWnd homeCommonWnd = (HomeCommonWnd)WndMgr.Instance().GetWnd( (int)WndID.WND_ID_HOMECOMMON );
+		HomePageWnd  homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd( WndID.WND_ID_HOMEPAGE );
+		HomeCommonWnd homeCommonWnd = (HomeCommonWnd)WndMgr.Instance().GetWnd( WndID.WND_ID_HOMECOMMON );
 
 		string btnName = "\"\"";
 		switch( stepID )
@@ -1325,7 +1325,7 @@ public class BeginnerGuideWnd : BaseWnd {
 		if( StepID == ( int ) GuideStep.s26 )
 		{
 			GameObject gift = null;
-			Drop2Wnd drop2Wnd = WndMgr.Instance().GetWnd( 452 ) as Drop2Wnd;
+			Drop2Wnd drop2Wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_Drop2) as Drop2Wnd;
 			if( drop2Wnd != null ) {
 				gift = GameTools.GetGameObject( "Drop2_Btn_SoulList", drop2Wnd.GetWndGameObject() );
 			}

@@ -30,7 +30,7 @@ public class CDKeyDialogEvent : BaseEvent
     private void OnExchange()
     {
         GameTools.GetMain().GetComponent<Main>().ShowTips(201114);
-        WndMgr.Instance().CloseWnd(363);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_CDKeyDialogWnd);
     }
     /// <summary>
     /// 兑换按钮点击
@@ -51,6 +51,6 @@ public class CDKeyDialogEvent : BaseEvent
     /// </summary>
     private void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd(363);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_CDKeyDialogWnd);
     }
 }

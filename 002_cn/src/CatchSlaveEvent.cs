@@ -7,7 +7,7 @@ public class CatchSlaveEvent : BaseEvent
 	// Use this for initialization
 	void Start ()
 	{
-		wnd = (CatchSlaveWnd)WndMgr.Instance().GetWnd(220);
+		wnd = (CatchSlaveWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_CATCH_SLAVE);
 		
 		Messenger.AddListener(10320, OnHuntSlaveRush);
 		Messenger.AddListener(10500, OnUserUpdate);
@@ -47,12 +47,12 @@ public class CatchSlaveEvent : BaseEvent
 		if(type == 0)
 		{
 			BattleMgr.GetIns().ToggleID = -2;
-			WndMgr.Instance().ShowWnd(510);
+			WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
 			SessionMgr.Instance().SendHuntSlaveRush((uint)wnd.SlaveIndex, selectPosition);
 		}
 		else
 		{
-			DialogWnd dialogWnd = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+			DialogWnd dialogWnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (null == dialogWnd) { return; }
 			dialogWnd.SetTitle("抓战俘");
 			dialogWnd.SetTxt(BaseData.GetInst().GetTips(201014,name));		//消耗XXX0银币进行战斗，战斗必须胜利，是否确定抓捕{0}
@@ -64,7 +64,7 @@ public class CatchSlaveEvent : BaseEvent
 	private void OnOkBtnClick()
 	{
 		BattleMgr.GetIns().ToggleID = -2;
-		WndMgr.Instance().ShowWnd(510);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
 		SessionMgr.Instance().SendHuntSlaveRush((uint)wnd.SlaveIndex, selectPosition);
 	}
 	/// <summary>
@@ -113,7 +113,7 @@ public class CatchSlaveEvent : BaseEvent
 	/// </summary>
 	private void OnBackBtnClick()
 	{
-		WndMgr.Instance().CloseWnd(220);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_CATCH_SLAVE);
         
 	}
 }

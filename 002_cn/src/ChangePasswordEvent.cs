@@ -49,15 +49,15 @@ public class ChangePasswordEvent : BaseEvent
 		GlobalData.password = newPW.text;
 		GlobalData.isIgnoreLogined = true;
         GameTools.ShowTips(201246);
-		WndMgr.Instance().CloseWnd(10);
-        FirstLoginWnd wnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(41);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_CHANGEPASSWORD);
+        FirstLoginWnd wnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN);
         if (wnd != null)
         {
             wnd.SetFirstLoginActive(true);
         }
         else
         {
-            WndMgr.Instance().ShowWnd(41);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_FIRSTLOGIN);
         }
 	}
 	
@@ -72,8 +72,8 @@ public class ChangePasswordEvent : BaseEvent
 	private void OnReturnBtnClick()
 	{
 		
-		WndMgr.Instance().CloseWnd(10);
-		WndMgr.Instance().ShowWnd(537);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_CHANGEPASSWORD);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_UserLoginWnd);
 
 	}
 	
@@ -144,7 +144,7 @@ public class ChangePasswordEvent : BaseEvent
     {
             if (wnd_Login == null)
             {
-                wnd_Login = (FirstLoginWnd)WndMgr.Instance().GetWnd(41);
+                wnd_Login = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN);
             }
         
         if (IsOpen)

@@ -10,7 +10,7 @@ public class ChattingDialogEvent : BaseEvent
     void Start()
     {
         inputChatContent = GameTools.GetComponent<UIInput>("ChattingDialog_Input", this.gameObject);
-        wnd = (ChattingWnd)WndMgr.Instance().GetWnd(70);
+        wnd = (ChattingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_CHATTING);
         Messenger.AddListener<ChatVo>(12003, GetCheckHornInfo);		//监听检查喇叭数量返回
         Messenger.AddListener(12005, GetChatContentInfo);		//监听发送聊天内容返回
     }
@@ -32,7 +32,7 @@ public class ChattingDialogEvent : BaseEvent
     /// </summary>
     public void OnClickCloseBtn()
     {
-        WndMgr.Instance().CloseWnd(534);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ChattingDialogWnd);
         SetShowText();
     }
     private void SetShowText()
@@ -88,6 +88,6 @@ public class ChattingDialogEvent : BaseEvent
         }
         wnd.ClearChatPanelList();
         wnd.ShowChattingPanel();
-        WndMgr.Instance().CloseWnd(534);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ChattingDialogWnd);
     }
 }

@@ -12,8 +12,8 @@ public class ChattingEvent : BaseEvent
     // Use this for initialization
     void Start()
     {
-        wnd = (ChattingWnd)WndMgr.Instance().GetWnd(70);
-        propWnd = (PropInfoWnd)WndMgr.Instance().GetWnd(470);
+        wnd = (ChattingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_CHATTING);
+        propWnd = (PropInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_PROPINFO);
         Messenger.AddListener<ChatVo>(12001, GetRequestHornInfo);
         Messenger.AddListener(12002, GetChatBroadcastInfo);
         Messenger.AddListener<int>(404, chatError);
@@ -90,7 +90,7 @@ public class ChattingEvent : BaseEvent
         }
         else
         {
-            WndMgr.Instance().ShowWnd(534);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_ChattingDialogWnd);
         }
     }
 
@@ -128,7 +128,7 @@ public class ChattingEvent : BaseEvent
 
     public void OnChattingBtnOnclick()
     {
-        PropInfoWnd myInfownd = (PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+        PropInfoWnd myInfownd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
         if (null == myInfownd) { return; }
         myInfownd.SetProp(71901, -1);
         myInfownd.showBuyBtn();
@@ -162,7 +162,7 @@ public class ChattingEvent : BaseEvent
     {
         yield return new WaitForSeconds(1.5f);
         //显示2次提示框
-        DialogWnd dialogtWnd = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+        DialogWnd dialogtWnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
         if (null != dialogtWnd)
         {
             dialogtWnd.SetTitle("提醒");
@@ -176,7 +176,7 @@ public class ChattingEvent : BaseEvent
     }
     private void OnDialogOkBtnClick()//被事件调用 实现功能 购买喇叭
     {
-        DialogInputWnd dialogWnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(100);
+        DialogInputWnd dialogWnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
         if (null == dialogWnd) { return; }
 
         dialogWnd.SetDialogType(1, 0, 9, PropType.Gold, true, false, 0);	//后面四个参数（0是固定的）
@@ -188,7 +188,7 @@ public class ChattingEvent : BaseEvent
     }
     public void OnInputDialogOkBtnClick()
     {
-        DialogInputWnd dialogWnd = (DialogInputWnd)WndMgr.Instance().GetWnd(100);
+        DialogInputWnd dialogWnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
         int shopnums = int.Parse(dialogWnd.GetInputText());
         PlayerPrefs.SetInt("propCount", shopnums);
         SessionMgr.Instance().SendShopBuy(71901, 1, shopnums);
@@ -243,7 +243,7 @@ public class ChattingEvent : BaseEvent
             if (nv.type == 3 && id >= 60001 && id <= 70000)
             {
                 Debug.Log("wu gong ");
-                SkillInfoWnd skillInfoWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
+                SkillInfoWnd skillInfoWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
                 if (null == skillInfoWnd) { return; }
                 skillInfoWnd.ShowInfo(id, id, -1, SkillInfoWnd.BtnShowType.CloseOnly, false, null);
             }
@@ -253,13 +253,13 @@ public class ChattingEvent : BaseEvent
                 if (i == 1)//从道具表中取出类型，类型为1代表是弟子
                 {
                     Debug.Log("di zi");
-                    FollowerInfoWnd FollowerInfownd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(130);
+                    FollowerInfoWnd FollowerInfownd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
                     if (null == FollowerInfownd) { return; }
                     FollowerInfownd.ShowInfo(id, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
                 }
                 else if (i == 4 || i == 11 || i == 12||i == 13||i == 17||i == 18||i == 19||i == 20||i == 3)			//现有道具类型中为4、17、18，19为道具
                 {
-                    PropInfoWnd myInfownd = (PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+                    PropInfoWnd myInfownd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
                     if (null == myInfownd) { return; }
                     myInfownd.SetProp(id, -1);
                 }

@@ -135,10 +135,10 @@ public class ChooseFollwerEvent : BaseEvent
 		// to show guide window
 		if(PlayerInfo. GetIns().lv <= 12)
 		{
-			BeginnerGuideWnd wnd = (BeginnerGuideWnd) WndMgr.Instance().GetWnd(536);
+			BeginnerGuideWnd wnd = (BeginnerGuideWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
 			if(wnd == null)
 			{
-				GameTools.GetAsyncLoadEvent().ShowWnd(536);
+				GameTools.GetAsyncLoadEvent().ShowWnd(WndID.WND_ID_BeginnerGuide);
 			}
 			else 
 			{
@@ -159,12 +159,12 @@ public class ChooseFollwerEvent : BaseEvent
 	private void showHome()
 	{
 		Utility.firstShowLineUp = true;
-            WndMgr.Instance().CloseWnd(502);		//关闭扫荡弹窗
-            WndMgr.Instance().ShowWnd(140);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_ChooseFollwer);		//关闭扫荡弹窗
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_HOMECOMMON);
             WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(320);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_LINEUP);
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(310);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_HOMEPAGE);
 		PrefabMgr.Instance().DelAsset("DownLoad",true);
 		PrefabMgr.Instance().DelAsset("LoadDown",true);
 	}

@@ -34,7 +34,7 @@ public class ChoosePackPotDialogEvent : BaseEvent
 
 		iTween.ScaleFrom(dialog_panel, iTween.Hash("scale", new Vector3(0.001f, 0.001f, 0.001f), "time", 0.5f, "easetype", "easeOutCubic"));
 		Invoke("ScaleEnd", 0.5f);
-		wnd = (ChoosePackPotDialogWnd)WndMgr.Instance().GetWnd(566);
+		wnd = (ChoosePackPotDialogWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_ChoosePackPotDialogWnd);
         // Paired with the RemoveListener in Close; the reply to the sign-in request is handled
         // only while this dialog is open.
         Messenger.AddListener(14039, GetPoolSingInfo);
@@ -88,13 +88,13 @@ public class ChoosePackPotDialogEvent : BaseEvent
         }
         // The dialog closes after every reply, including when singType matched no branch and no
         // tip was shown.
-        WndMgr.Instance().CloseWnd(566);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ChoosePackPotDialogWnd);
     }
 
     IEnumerator closeWnd()
     {
         yield return new WaitForSeconds(0.2f);
-        WndMgr.Instance().CloseWnd(566);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ChoosePackPotDialogWnd);
     }
 
     private void ScaleEnd()
@@ -105,7 +105,7 @@ public class ChoosePackPotDialogEvent : BaseEvent
 
     private void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd(566);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ChoosePackPotDialogWnd);
     }
 
     /// <summary>

@@ -14,8 +14,8 @@ public class ChooseServerEvent : BaseEvent
 
 	void Start ()
 	{
-		wnd = (ChooseServerWnd)WndMgr.Instance().GetWnd(20);
-		firstLoginWnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(41);
+		wnd = (ChooseServerWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_CHOOSESERVER);
+		firstLoginWnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN);
 	}
 
 	public override void Close ()
@@ -25,7 +25,7 @@ public class ChooseServerEvent : BaseEvent
 
 	public void OnChooseServerClick()
 	{
-		WndMgr.Instance().CloseWnd(20);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_CHOOSESERVER);
 		firstLoginWnd.SetLoginActive();
 
 		// Finds the pressed entry via NGUI's current touch, so this only works when called from a

@@ -352,7 +352,7 @@ public class ClientServer : MonoBehaviour
     /// </summary>
     public void GameRerConnect()
     {
-        var lineUp = (LineUpWnd)WndMgr.Instance().GetWnd(320);
+        var lineUp = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
         if (lineUp != null)
         {
             if (InternetReachability())
@@ -536,7 +536,7 @@ public class ClientServer : MonoBehaviour
     private void CloseWaitAndLoad()
     {
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().CloseWnd(510);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
         Messenger.Broadcast(54);
         GameTools.CloseWaitAll();
         GameTools.CloseWaitEffectClick();
@@ -545,7 +545,7 @@ public class ClientServer : MonoBehaviour
     private void ReconnectConnectFailure()
     {
         CloseWaitAndLoad();
-        var reconnectionWnd = (ReconnectionWnd)WndMgr.Instance().GetWnd(544);
+        var reconnectionWnd = (ReconnectionWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_Reconnection);
         if (reconnectionWnd != null)
         {
             Utility.enablePageMove = false;
@@ -556,7 +556,7 @@ public class ClientServer : MonoBehaviour
         else
         {
             Utility.enablePageMove = false;
-            WndMgr.Instance().ShowWnd(544);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_Reconnection);
         }
     }
 
@@ -570,7 +570,7 @@ public class ClientServer : MonoBehaviour
         // This stops every timer on this component, including all keep-alives, before the
         // reconnect window shows.
         CancelInvoke();
-        var reconnectionWnd = (ReconnectionWnd)WndMgr.Instance().GetWnd(544);
+        var reconnectionWnd = (ReconnectionWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_Reconnection);
         if (reconnectionWnd != null)
         {
             reconnectionWnd.SetBtnEnabled(true);
@@ -594,7 +594,7 @@ public class ClientServer : MonoBehaviour
             return;
         }
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd(544);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_Reconnection);
         Utility.ChearNetBytes();
     }
 
@@ -655,7 +655,7 @@ public class ClientServer : MonoBehaviour
 
     private void HideConnectTips()
     {
-        var reconnectionWnd = (ReconnectionWnd)WndMgr.Instance().GetWnd(544);
+        var reconnectionWnd = (ReconnectionWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_Reconnection);
         if (reconnectionWnd != null)
         {
             reconnectionWnd.HideTips();
@@ -675,7 +675,7 @@ public class ClientServer : MonoBehaviour
         // Starts the chat reconnect on the next frame.
         WaitForCmdChat(0f);
         SessionMgr.Instance().SendGetPowerInfoRQ();
-        var boss = (BossFightingWnd)WndMgr.Instance().GetWnd(432);
+        var boss = (BossFightingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BOSS_FIGHTING);
         if (boss != null)
         {
             SessionMgr.Instance().SendEnterBattleField();
@@ -702,11 +702,11 @@ public class ClientServer : MonoBehaviour
     public void CloseBossFighting()
     {
         GameTools.CloseWaitEffectClick();
-        BossFightingWnd boss = (BossFightingWnd)WndMgr.Instance().GetWnd(432);
+        BossFightingWnd boss = (BossFightingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BOSS_FIGHTING);
         if (boss != null)
         {
             CloseBossServer();
-            WndMgr.Instance().CloseWnd(432);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_BOSS_FIGHTING);
         }
     }
 

@@ -185,8 +185,8 @@ public class CreateUserNameEvent : BaseEvent
 
 	private void showChooseFollower()
 	{
-		WndMgr.Instance().CloseWnd(501);
-		WndMgr.Instance().ShowWnd(502);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_CreateUserName);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_ChooseFollwer);
 
 		Utility.GetRoot().SendMessage("fadeIn");
 	}

@@ -11,7 +11,7 @@ public class CustomServiceDialogEvent : BaseEvent
 	/// </summary>
 	void OnBackBtnClick()
 	{
-		WndMgr.Instance().CloseWnd(364);
-		WndMgr.Instance().ShowWnd(360);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_CustomServiceDialogWnd);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_SETTING);
 	}
 }

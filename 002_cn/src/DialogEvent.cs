@@ -17,8 +17,8 @@ public class DialogEvent : BaseEvent
 
 	void Start()
 	{
-		wnd = (DialogWnd)WndMgr.Instance().GetWnd(90);
-		trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(430);
+		wnd = (DialogWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG);
+		trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
 	}
     /// <summary>
     /// canPress is reset on every Show; each button works once per showing so a double tap can't
@@ -63,7 +63,7 @@ public class DialogEvent : BaseEvent
 			t_c.SendMessage(cb_c);
 		}
 
-		WndMgr.Instance().CloseWnd(90);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
 	}
 
 	public void OnExitBtnClick()
@@ -76,7 +76,7 @@ public class DialogEvent : BaseEvent
 		{
 			t_e.SendMessage(cb_e);
 		}
-		WndMgr.Instance().CloseWnd(90);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
 	}
 
 	public void OnOkBtnClick()
@@ -84,7 +84,7 @@ public class DialogEvent : BaseEvent
 		// The dialog closes before the canPress check, so a repeat tap still closes it but does
 		// nothing else.
 		WndMgr.Instance().SetShowing(false);
-		WndMgr.Instance().CloseWnd(90);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
 
 		if (!canPress)
 		{
@@ -95,7 +95,7 @@ public class DialogEvent : BaseEvent
 		// When the player's gold is below Price, window 490 opens and the OK callback is not sent.
 		if (wnd.Price > PlayerInfo.GetIns().gold)
 		{
-            WndMgr.Instance().ShowWnd(490);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
 		}
 		else
 		{
@@ -119,7 +119,7 @@ public class DialogEvent : BaseEvent
 		}
 		canPress = false;
 
-		WndMgr.Instance().CloseWnd(90);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
 
 		// Asks the server for VIP reward status only if it isn't loaded yet, then opens the VIP
 		// window either way.
@@ -127,7 +127,7 @@ public class DialogEvent : BaseEvent
 		{
 			SessionMgr.Instance().SendIsGotVipPrivilegeAward();
 		}
-        WndMgr.Instance().ShowWnd(481);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_VIP_PRIVILEGE);
 	}
 
 	public void OnClickNingLianBtn()
@@ -138,8 +138,8 @@ public class DialogEvent : BaseEvent
 		}
 		canPress = false;
 
-		WndMgr.Instance().CloseWnd(90);
-		AdventureWnd adventureWnd = (AdventureWnd)WndMgr.Instance().GetWnd(533);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
+		AdventureWnd adventureWnd = (AdventureWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure);
 		adventureWnd.isListener = false;
 		adventureWnd.ShowCondensePanel();
 	}
@@ -152,10 +152,10 @@ public class DialogEvent : BaseEvent
 		}
 		canPress = false;
 
-		WndMgr.Instance().CloseWnd(90);
-		WndMgr.Instance().CloseWnd(430);
-		LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().GetWnd(320);
-		WndMgr.Instance().ShowWnd(320);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_TRAINING);
+		LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_LINEUP);
         // Index 1 to 4 picks White, Green, Blue, Purple; any other value opens the line-up window
         // with no set selected.
         if (trainingWnd.curSuppressIndex == 4)
@@ -184,9 +184,9 @@ public class DialogEvent : BaseEvent
 		}
 		canPress = false;
 
-        WndMgr.Instance().CloseWnd(90);
-        WndMgr.Instance().CloseWnd(350);
-		MarketWnd wnd = (MarketWnd)WndMgr.Instance().ShowWnd(340);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PACKAGE);
+		MarketWnd wnd = (MarketWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_MARKET);
 		if (wnd == null)
 		{
 			return;
@@ -205,7 +205,7 @@ public class DialogEvent : BaseEvent
 		// All windows are hidden first so the target screen opens alone.
 		WndMgr.Instance().HideAllWnd();
 
-		EquipWnd wnd = (EquipWnd)WndMgr.Instance().ShowWnd(260);
+		EquipWnd wnd = (EquipWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIP);
 		if (wnd != null)
 		{
 			wnd.ShowCertainPanel(EquipWnd.OptType.Sell);
@@ -222,7 +222,7 @@ public class DialogEvent : BaseEvent
 
 		WndMgr.Instance().HideAllWnd();
 
-		SkillsWnd wnd = (SkillsWnd)WndMgr.Instance().ShowWnd(400);
+		SkillsWnd wnd = (SkillsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLS);
 		if (wnd != null)
 		{
 			wnd.ShowCertainPanel(SkillsWnd.OptType.Skill);

@@ -148,7 +148,7 @@ public class DiscipleEvent : BaseEvent
     {
         if (this.isEnterTransfer)
         {
-            TransferWnd wnd = (TransferWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRANSFER);
+            TransferWnd wnd = (TransferWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRANSFER);
             if (wnd != null)
             {
                 wnd.SetFoll(this.selectFoll);

@@ -107,7 +107,7 @@ public class DownLoadEvent : BaseEvent
 	private void fadeOut()
 	{
 		Utility.GetRoot().SendMessage("fadeOut");
-         WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DOWNLOAD );
+         WndMgr.Instance().CloseWnd(WndID.WND_ID_DOWNLOAD );
 	}
     /// <summary>
     /// Polled every 0.1 s. Once progress reaches 1, polling stops and Load_CallBack is called

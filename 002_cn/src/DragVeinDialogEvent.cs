@@ -4,7 +4,7 @@ public class DragVeinDialogEvent : BaseEvent
     DragVeinDialogWnd wnd;
     void Start()
     {
-        wnd = (DragVeinDialogWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DragVeinDialog);
+        wnd = (DragVeinDialogWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DragVeinDialog);
     }
 
     /// <summary>
@@ -25,13 +25,13 @@ public class DragVeinDialogEvent : BaseEvent
 
     void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragVeinDialog);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DragVeinDialog);
     }
     void OnGoBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragVeinDialog);
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_TRAINING);
-        LineUpWnd lineupWnd = (LineUpWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LINEUP);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DragVeinDialog);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_TRAINING);
+        LineUpWnd lineupWnd = (LineUpWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LINEUP);
         if (lineupWnd != null)
         {
             // Opens the lineup that matches the nest, using its Quality cast directly to a lineup

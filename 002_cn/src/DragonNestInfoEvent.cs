@@ -10,7 +10,7 @@ public class DragonNestInfoEvent : BaseEvent
     // Use this for initialization
     void Start()
     {
-        wnd = (DragonNestInfoWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DragonNestInfo);
+        wnd = (DragonNestInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DragonNestInfo);
         lblTime = GameTools.GetComponent<UILabel>("DragonNestInfo_Lbl_Time", gameObject);
         animationParent = GameTools.GetTransform("DragonNestInfo_panel", gameObject).FindChild("StretchAnchor").gameObject;
         StartCutDown();
@@ -55,11 +55,11 @@ public class DragonNestInfoEvent : BaseEvent
     void DelayClose()
     {
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragonNestInfo);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DragonNestInfo);
     }
     void OnError(int error)
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_BATTLE_LOAD);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
     }
 
     void StartCutDown()
@@ -98,7 +98,7 @@ public class DragonNestInfoEvent : BaseEvent
         // Blocks repeated presses once closing has started. Nothing in this class sets canPress
         // back to true.
         canPress = false;
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragonNestInfo);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DragonNestInfo);
     }
 
 
@@ -117,8 +117,8 @@ public class DragonNestInfoEvent : BaseEvent
             {
                 if (PlayerInfo.GetIns().gold < 10)
                 {
-                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
-                    WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragonNestInfo);
+                    WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
+                    WndMgr.Instance().CloseWnd(WndID.WND_ID_DragonNestInfo);
                     return;
                 }
                 OccupyJudge();
@@ -136,7 +136,7 @@ public class DragonNestInfoEvent : BaseEvent
         // the request is sent from OnOccupyOkBtnClick.
         if (Manager<DragonVeinMgr>.GetIns().IsSelfOccupy(vo.Quality))
         {
-            DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
+            DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (dialog == null)
             {
                 return;
@@ -151,7 +151,7 @@ public class DragonNestInfoEvent : BaseEvent
             // before the occupy request goes out.
             BattleMgr.GetIns().ToggleID = -5; //专用于检测龙穴战斗 标识
             BattleMgr.GetIns().CanSkip = false;
-            WndMgr.Instance().ShowWnd((int)WndID.WND_ID_BATTLE_LOAD);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
             SessionMgr.Instance().SendOccupyDragonArea(vo.Quality, vo.Position);
             // The spend effect plays only when RemainTime is exactly zero, while the gold check
             // above also covers negative values.
@@ -171,9 +171,9 @@ public class DragonNestInfoEvent : BaseEvent
     {
         DragonHoleVo vo = wnd.GetDragNest();
         BattleMgr.GetIns().ToggleID = -5; //专用于检测龙穴战斗 标识
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DIALOG);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
         BattleMgr.GetIns().CanSkip = false;
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_BATTLE_LOAD);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
         SessionMgr.Instance().SendOccupyDragonArea(vo.Quality, vo.Position);
         Debug.Log("RemainTime : " + vo.RemainTime);
         if (vo.RemainTime == 0)
@@ -190,7 +190,7 @@ public class DragonNestInfoEvent : BaseEvent
 
     void OnQuitBtnClick()
     {
-         DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
+         DialogWnd dialog = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
          if (dialog == null)
          {
              return;
@@ -212,7 +212,7 @@ public class DragonNestInfoEvent : BaseEvent
     // 放弃矿脉后 的回调
     void OnGiveUpDragonArea()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DIALOG);
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DragonNestInfo);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DragonNestInfo);
     }
 }

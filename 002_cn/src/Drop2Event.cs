@@ -11,7 +11,7 @@ public class Drop2Event : BaseEvent
     public void OnSoulListBtnClick()
     {
         //添加一步弱引导
-        BeginnerGuideWnd beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_BeginnerGuide);
+        BeginnerGuideWnd beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (beginnerGuideWnd != null)
         {
             beginnerGuideWnd.isFromGuide = true;
@@ -31,7 +31,7 @@ public class Drop2Event : BaseEvent
 
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DISCILE);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE);
         // Waits 1 s before switching the disciple window to the soul panel, so the window has
         // finished opening.
         Invoke("delaySet1", 1f);
@@ -39,7 +39,7 @@ public class Drop2Event : BaseEvent
 
     void delaySet1()
     {
-        DiscipleWnd  discipleWnd = (DiscipleWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DISCILE);
+        DiscipleWnd  discipleWnd = (DiscipleWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DISCILE);
             if (discipleWnd != null)
             {
                 discipleWnd.ShowCertainPanel(DiscipleWnd.ShowType.Soul);
@@ -55,7 +55,7 @@ public class Drop2Event : BaseEvent
         residueBtnDown = true;
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
         if (trainingWnd == null)
         {
             return;
@@ -70,7 +70,7 @@ public class Drop2Event : BaseEvent
     {
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIP);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIP);
         Invoke("delaySet", 1f);
     }
 
@@ -79,13 +79,13 @@ public class Drop2Event : BaseEvent
     /// </summary>
     void delaySet()
     {
-        EquipWnd euipWnd = (EquipWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_EQUIP);
+        EquipWnd euipWnd = (EquipWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_EQUIP);
         euipWnd.GetWndGameObject().SendMessage("OnComposeSilkBtnClick");
     }
 
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop2);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_Drop2);
         Messenger.Broadcast((int)EventID.RESIDUE_CLEAR_COMPLETED);
     }
 }

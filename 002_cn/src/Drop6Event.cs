@@ -6,7 +6,7 @@ public class Drop6Event : BaseEvent
     {
         base.Show();
         WndMgr.Instance().SetShowing(true);
-        wnd = (Drop6Wnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_Drop6);
+        wnd = (Drop6Wnd)WndMgr.Instance().GetWnd(WndID.WND_ID_Drop6);
         Invoke("ScaleEnd", 0.5f);
     }
     void ScaleEnd()
@@ -19,13 +19,13 @@ public class Drop6Event : BaseEvent
     /// </summary>
     public void OnConfirmBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop6);
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop2);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_Drop6);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_Drop2);
     }
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop6);
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_Drop2);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_Drop6);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_Drop2);
     }
     /// <summary>
     /// Ids below 70001 come from mix data and open as skills. Other ids are looked up in prop data
@@ -38,7 +38,7 @@ public class Drop6Event : BaseEvent
         {
             //技能
             int type = int.Parse(BaseData.GetInst().GetMixData(wnd.ID)["itemid"].ToString());
-            SkillInfoWnd SkillInfownd = (SkillInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SKILLINFO);
+            SkillInfoWnd SkillInfownd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
             if (SkillInfownd == null)
             {
                 return;
@@ -52,7 +52,7 @@ public class Drop6Event : BaseEvent
             if (type == (int)PropType.Weapon || type == (int)PropType.Clothes || type == (int)PropType.Belt || type == (int)PropType.Decoration)
             {
                 //装备
-                EquipInfoWnd EquipInfownd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIPMENTINFO);
+                EquipInfoWnd EquipInfownd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
                 if (EquipInfownd == null)
                 {
                     return;
@@ -62,7 +62,7 @@ public class Drop6Event : BaseEvent
             else if (type == (int)PropType.Follower)
             {
                 //武将
-                FollowerInfoWnd FollowerInfownd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_FOLLOWINFO);
+                FollowerInfoWnd FollowerInfownd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
                 if (FollowerInfownd == null)
                 {
                     return;
@@ -71,7 +71,7 @@ public class Drop6Event : BaseEvent
             }
             else
             {
-                PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_PROPINFO);
+                PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
                 if (propInfoWnd == null)
                 {
                     return;

@@ -7,8 +7,8 @@ public class EncouterRewardEvent : BaseEvent
     /// </summary>
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENCOUTER_REWARD);
-        WndMgr.Instance().ShowWnd((int)WndID.Award7Wnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ENCOUTER_REWARD);
+        WndMgr.Instance().ShowWnd(WndID.Award7Wnd);
     }
     #endregion
 }

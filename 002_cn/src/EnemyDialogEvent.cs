@@ -8,18 +8,18 @@ public class EnemyDialogEvent : BaseEvent
 
     public void OnAttackBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENEMYDIALOG);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ENEMYDIALOG);
     }
     public void OnAttentionBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENEMYDIALOG);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ENEMYDIALOG);
     }
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENEMYDIALOG);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ENEMYDIALOG);
     }
     public void OnLeaveMsgBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ENEMYDIALOG);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ENEMYDIALOG);
     }
 }

@@ -49,7 +49,7 @@ public class EquipEvent : BaseEvent
     {
         #region 获取Wnd
 
-        wnd = (EquipWnd)WndMgr.Instance().GetWnd(260);
+        wnd = (EquipWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_EQUIP);
 
         #endregion
 
@@ -897,7 +897,7 @@ public class EquipEvent : BaseEvent
 
         // ShowWnd can return null here, so the handler stops. The local wnd hides the EquipWnd
         // field for the rest of this method.
-        UpgradeWnd wnd = (UpgradeWnd)WndMgr.Instance().ShowWnd(290);
+        UpgradeWnd wnd = (UpgradeWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_UPGRADE);
         //关闭装备wnd时，会把所有界面stack里清空，也会把点击
         if (wnd == null)
         {
@@ -919,7 +919,7 @@ public class EquipEvent : BaseEvent
         {
             return;
         }
-        EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+        EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
         //关闭装备wnd时，会把所有界面stack里清空，也会把点击
         if (equipInfoWnd == null)
         {
@@ -939,7 +939,7 @@ public class EquipEvent : BaseEvent
         // selectData is stored before the window opens, and SetEquip then reads it back.
         selectData = ud.Data;
 
-        InlayWnd wnd = (InlayWnd)WndMgr.Instance().ShowWnd(280);
+        InlayWnd wnd = (InlayWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_INLAY);
         //关闭装备wnd时，会把所有界面stack里清空，也会把点击
         if (wnd == null)
         {
@@ -960,7 +960,7 @@ public class EquipEvent : BaseEvent
         {
             return;
         }
-        EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+        EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
         //关闭装备wnd时，会把所有界面stack里清空，也会把点击
         if (equipInfoWnd == null)
         {
@@ -986,7 +986,7 @@ public class EquipEvent : BaseEvent
 
         //合成，只合成
         int gemCnt = Manager<MaterialMgr>.GetIns().GemSynthetize((MaterialVo)selectData);//使用属性
-        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(100);
+        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
         if (wnd == null)
         {
             return;
@@ -1015,7 +1015,7 @@ public class EquipEvent : BaseEvent
             return;
         }
 
-        PropInfoWnd wnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+        PropInfoWnd wnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
         if (wnd == null)
         {
             return;
@@ -1030,7 +1030,7 @@ public class EquipEvent : BaseEvent
         UIData ud = sender.transform.parent.GetComponent<UIData>();
         selectData = ud.Data;
 
-        ForgeWnd wnd = (ForgeWnd)WndMgr.Instance().ShowWnd(270);
+        ForgeWnd wnd = (ForgeWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FORGE);
         if (wnd == null)
         {
             return;
@@ -1052,7 +1052,7 @@ public class EquipEvent : BaseEvent
             return;
         }
 
-        PropInfoWnd wnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+        PropInfoWnd wnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
         if (wnd == null)
         {
             return;
@@ -1102,7 +1102,7 @@ public class EquipEvent : BaseEvent
         else
         {
             //提示是否出售
-            DialogWnd dlg = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+            DialogWnd dlg = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (dlg == null)
             {
                 return;
@@ -1129,7 +1129,7 @@ public class EquipEvent : BaseEvent
         {
             return;
         }
-        EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+        EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
         if (equipInfoWnd == null)
         {
             return;
@@ -1143,7 +1143,7 @@ public class EquipEvent : BaseEvent
     /// </summary>
     void OnInputDialogOkBtnClick()
     {
-        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(100);
+        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
         // The input text is parsed as an int. Its allowed range was set by SetDialogType when the
         // dialog opened.
         int count = int.Parse(wnd.GetInputText());
@@ -1152,7 +1152,7 @@ public class EquipEvent : BaseEvent
         // arrives.
         SessionMgr.Instance().SendEquipTransform((uint)((MaterialVo)selectData).resId, (uint)count);
 
-        WndMgr.Instance().CloseWnd(100);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
     }
 
     void OnTransform()
@@ -1195,7 +1195,7 @@ public class EquipEvent : BaseEvent
         wnd.readySells[eVo.instId] = SellObject;
         GameTools.GetGameObject("SelCheckmark", SellObject).SetActive(true);
         wnd.SetSellOkBtnImg();
-        WndMgr.Instance().CloseWnd(90);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
     }
 
     /// <summary>
@@ -1203,14 +1203,14 @@ public class EquipEvent : BaseEvent
     /// </summary>
     void OnInputSellDialogOkBtnClick()
     {
-        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(100);
+        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
         // A pattern sale uses selectData as a PatternVo and keeps the count in sellCount_Pattern.
         sellCount_Pattern = int.Parse(wnd.GetInputText());
 
         PatternVo pVo = (PatternVo)selectData;
 
         SessionMgr.Instance().SendPaperSale((uint)pVo.resId, (uint)sellCount_Pattern);
-        WndMgr.Instance().CloseWnd(100);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
     }
 
     public void ScrollPanel(EquipWnd.OptType type1, EquipWnd.OptType type2)
@@ -1526,10 +1526,10 @@ public class EquipEvent : BaseEvent
     void OnGoToSocietyBtnClick()
     {
         // The equipment window and window 145 are closed before the next window opens.
-        WndMgr.Instance().CloseWnd(260);
-        WndMgr.Instance().CloseWnd(145);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_EQUIP);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PLAYERINFO);
 
-        WndMgr.Instance().ShowWnd(420);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_SOCIETY);
     }
 
     /// <summary>
@@ -1543,10 +1543,10 @@ public class EquipEvent : BaseEvent
             GameTools.ShowTips(201149);
             return;
         }
-        WndMgr.Instance().CloseWnd(260);
-        WndMgr.Instance().CloseWnd(145);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_EQUIP);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PLAYERINFO);
 
-        WndMgr.Instance().ShowWnd(60);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_AUCTION);
 
         // The auction request is sent after window 60 has opened.
         SessionMgr.Instance().Auction();

@@ -3013,7 +3013,7 @@ public static class GameTools
 
         // Window id 41 is cast to FirstLoginWnd. The input field is updated only when that window
         // exists.
-        FirstLoginWnd wnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(41);
+        FirstLoginWnd wnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN);
 
         if (wnd != null)
         {
@@ -3082,9 +3082,9 @@ public static class GameTools
     /// </summary>
     public static void GetPlayerInfoNotGongGao()
     {
-        WndMgr.Instance().ShowWnd(145);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_PLAYERINFO);
 
-        PlayerInfoWnd playerInfoWnd = (PlayerInfoWnd)WndMgr.Instance().GetWnd(145);
+        PlayerInfoWnd playerInfoWnd = (PlayerInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_PLAYERINFO);
 
         // The window is shown before its parts are hidden, because the lookups need its
         // GameObject.

@@ -51,7 +51,7 @@ public class HomePageEvent : BaseEvent
     /// </summary>
     public override void Show()
     { 
-        WndMgr.Instance().ShowWnd(145);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_PLAYERINFO);
         base.Show();
         WndMgr.Instance().SetShowing(true);
         // Each listener added here must be removed in Close with the same signature, or it keeps
@@ -141,7 +141,7 @@ public class HomePageEvent : BaseEvent
             {
                 // Swiping is blocked until the strong beginner guide is finished; with no guide
                 // window, swiping is allowed.
-                BeginnerGuideWnd guideWnd=(BeginnerGuideWnd)WndMgr.Instance().GetWnd(536);
+                BeginnerGuideWnd guideWnd=(BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
                 if(guideWnd!=null && !guideWnd.isStrongGuideFinished){
                     return;
                 }

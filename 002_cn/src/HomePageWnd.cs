@@ -152,7 +152,7 @@ public class HomePageWnd : BaseWnd
         iCardNum = Manager<LineUpMgr>.GetIns().GetLineUpNum();
         UpdateLineUp();
 
-        BeginnerGuideWnd beginWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(536);
+        BeginnerGuideWnd beginWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (beginWnd != null)
         {
             beginWnd.SetOtherBtnFalse();

@@ -19,14 +19,14 @@ public class HuntEvent : BaseEvent
 
     public void OnExitBtnClick()
     {
-        WndMgr.Instance().ToggleWnd(250);
-        WndMgr.Instance().ShowWnd(230);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_HUNT);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_Encounter);
     }
 
     public void OnPackageBtnClick()
     {
-        WndMgr.Instance().ToggleWnd(250);
-        WndMgr.Instance().ShowWnd(240);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_HUNT);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_ENCOUTER_REWARD);
     }
 
     public void OnHuntBtnClick()

@@ -780,7 +780,7 @@ public class InitBattle : MonoBehaviour
 
         ShowFollowUpInfo(0.5f);
 
-        TrainingWnd tw = (TrainingWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING);
+        TrainingWnd tw = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
         // Only battles that use formation 0 tell the training window that skip was pressed.
         if (this.formation == 0 && tw != null)
             tw.isSkipBtnClicked = true;
@@ -4311,7 +4311,7 @@ public class InitBattle : MonoBehaviour
             Invoke("DestoryBattleAsset", 1f);
         }
 
-        BeginnerGuideWnd comicBattleWindow = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_BeginnerGuide);
+        BeginnerGuideWnd comicBattleWindow = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         GameObject comicBattle = comicBattleWindow.GetWndGameObject();
 
         iTween.ShakePosition(comicBattle, iTween.Hash(
@@ -4322,7 +4322,7 @@ public class InitBattle : MonoBehaviour
 
     private void SetBattleRunningFalse()
     {
-        BeginnerGuideWnd window = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_BeginnerGuide);
+        BeginnerGuideWnd window = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (window != null)
         {
             window.isBattleRunning = false;
@@ -4378,7 +4378,7 @@ public class InitBattle : MonoBehaviour
     void ShowFightingInfo()
     {
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_FightingInformation);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_FightingInformation);
 
     }
 
@@ -4398,12 +4398,12 @@ public class InitBattle : MonoBehaviour
             {
                 if (Manager<CombatBossMgr>.GetIns().IsTopTen)
                 {
-                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_BossFightRewardTen);
+                    WndMgr.Instance().ShowWnd(WndID.WND_ID_BossFightRewardTen);
                 }
             }
             else
             {
-                WndMgr.Instance().ShowWnd((int)WndID.WND_ID_BossFightReward);
+                WndMgr.Instance().ShowWnd(WndID.WND_ID_BossFightReward);
             }
         }
         else
@@ -4414,8 +4414,8 @@ public class InitBattle : MonoBehaviour
 
     void ShowSuppressBattleInfo()
     {
-        SuppressBattleResultWnd suppressWnd = (SuppressBattleResultWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SuppressBattleResult);
-        TrainingWnd tw = (TrainingWnd)(WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING));
+        SuppressBattleResultWnd suppressWnd = (SuppressBattleResultWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SuppressBattleResult);
+        TrainingWnd tw = (TrainingWnd)(WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING));
         if (suppressWnd != null)
         {
             suppressWnd.ShowResultPanel(tw.curSuppressIndex);
@@ -4542,12 +4542,12 @@ public class InitBattle : MonoBehaviour
 
         Music.getInit().StopAudio();
 
-        if (WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING) != null ||
-                WndMgr.Instance().GetWnd((int)WndID.WND_ID_BossFightReward) != null)
+        if (WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING) != null ||
+                WndMgr.Instance().GetWnd(WndID.WND_ID_BossFightReward) != null)
         {
             Music.getInit().FadeInBGMusic("TrainingBM", 2.5f, 2.5f, true);
         }
-        else if (WndMgr.Instance().GetWnd((int)WndID.WND_ID_SOCIETY) != null)
+        else if (WndMgr.Instance().GetWnd(WndID.WND_ID_SOCIETY) != null)
         {
             Music.getInit().FadeInBGMusic("SocietyMusic", 2.5f, 2.5f, true);
         }
@@ -4580,12 +4580,12 @@ public class InitBattle : MonoBehaviour
             Messenger.Broadcast(9999);
         }
 
-        if (WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING) != null ||
-                WndMgr.Instance().GetWnd((int)WndID.WND_ID_BossFightReward) != null)
+        if (WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING) != null ||
+                WndMgr.Instance().GetWnd(WndID.WND_ID_BossFightReward) != null)
         {
             Music.getInit().FadeInBGMusic("TrainingBM", 2.5f, 2.5f, true);
         }
-        else if (WndMgr.Instance().GetWnd((int)WndID.WND_ID_SOCIETY) != null)
+        else if (WndMgr.Instance().GetWnd(WndID.WND_ID_SOCIETY) != null)
         {
             Music.getInit().FadeInBGMusic("SocietyMusic", 2.5f, 2.5f, true);
         }

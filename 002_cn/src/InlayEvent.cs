@@ -38,7 +38,7 @@ public class InlayEvent : BaseEvent
     {
         // Listeners are added here and removed in Close, so each pair must stay matched or a stale
         // handler keeps firing.
-        wnd = (InlayWnd)WndMgr.Instance().GetWnd(280);
+        wnd = (InlayWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_INLAY);
          effectFlyPar = GameTools.GetTransform ("inlay_panel",gameObject).FindChild ("Bottom").gameObject;
         Messenger.AddListener(10120, OnInlay);
         Messenger.AddListener<int>(10590, OnUpdateEquip);
@@ -238,7 +238,7 @@ public class InlayEvent : BaseEvent
     //完成☆
     public void OnQuitBtnClick()
     {
-        WndMgr.Instance().CloseWnd(280);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_INLAY);
     }
 
     /// <summary>
@@ -292,7 +292,7 @@ public class InlayEvent : BaseEvent
             string _t2 = BaseData.GetInst().GetTips(201317, "　　　");
             string _t3 = money.ToString();
 
-            DialogWnd dia = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+            DialogWnd dia = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (dia == null)
                 return;
 
@@ -308,7 +308,7 @@ public class InlayEvent : BaseEvent
             wnd.CancelInlay(iSelectIndex);
         }
 
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
         if (filterWnd == null)
             return;
 
@@ -358,18 +358,18 @@ public class InlayEvent : BaseEvent
             return;}
         // Captures the removed chip's ID for SplitFly when the update message arrives.
         splitGemID = wnd.GetEquip().hole[iSelectIndex];
-        WndMgr.Instance().CloseWnd(90);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
     }
 
     private void OnFilterOkBtnClick()
     {
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         List<Transform> selectedList = filterWnd.GetSelectItemList();
         // An empty selection passes resource ID 0 to InLay.
         int resId = selectedList.Count == 0 ? 0 : ((MaterialVo)selectedList[0].GetComponent<UIData>().Data).resId;
         wnd.InLay(resId, iSelectIndex);
        
-        WndMgr.Instance().CloseWnd(120);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
     }
 
     private void OnFilterOrderBtnClick()
@@ -384,7 +384,7 @@ public class InlayEvent : BaseEvent
     /// </summary>
     private void ResetFilterOrder(List<MaterialVo> lst)
     {
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         filterWnd.SetOrder(bIsAscending);
         if (bIsAscending)
         {
@@ -402,7 +402,7 @@ public class InlayEvent : BaseEvent
     //显示芯片列表
     public void ShowGemList(List<MaterialVo> list)
     {
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 
         UITable filterTable = filterWnd.FilterTable();
 

@@ -10,7 +10,7 @@ public class JackPotTopThreeEvent : BaseEvent
 
     private void Start()
     {
-        jackPotThreeWnd = (JackPotTopThreeWnd)WndMgr.Instance().GetWnd(558);
+        jackPotThreeWnd = (JackPotTopThreeWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_JackPotTopThree);
         // The listener is added before the request is sent, so the reply cannot arrive unheard.
         Messenger.AddListener(14038, getPoolRankInfo);
         SessionMgr.Instance().SendGetPoolRankInfo();
@@ -37,7 +37,7 @@ public class JackPotTopThreeEvent : BaseEvent
     /// </summary>
     public void OnClickCloseBtn()
     {
-        WndMgr.Instance().CloseWnd(558);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_JackPotTopThree);
     }
 
 }

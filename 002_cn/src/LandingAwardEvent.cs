@@ -19,7 +19,7 @@ public class LandingAwardEvent : BaseEvent
 
     public override void Show()
     {
-        law = (LandingAwardWnd)WndMgr.Instance().GetWnd(570);
+        law = (LandingAwardWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LandingAward);
         Messenger.AddListener<int[]>(14104, ListenerLaningAwardClick);
         Messenger.AddListener(14108, ListenerSignAwardClick);
         Messenger.AddListener<int>(10227, ListenerGoldAwardClick);
@@ -107,7 +107,7 @@ public class LandingAwardEvent : BaseEvent
     /// </summary>
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd(570);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LandingAward);
     }
 
     /// <summary>
@@ -131,7 +131,7 @@ public class LandingAwardEvent : BaseEvent
         {
             //跟随者
             case PropType.Follower:
-                FollowerInfoWnd follower = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(130);
+                FollowerInfoWnd follower = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
                 if (follower == null)
                     return;
 
@@ -140,7 +140,7 @@ public class LandingAwardEvent : BaseEvent
 
             //装备
             case PropType.equip:
-                EquipInfoWnd equip = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+                EquipInfoWnd equip = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
                 if (equip == null)
                     return;
 
@@ -149,14 +149,14 @@ public class LandingAwardEvent : BaseEvent
 
             //技能
             case PropType.Skill:
-                SkillInfoWnd skillInfo = (SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
+                SkillInfoWnd skillInfo = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
                 if (skillInfo == null)
                     return;
                 skillInfo.ShowInfo(0, _resID, -1, SkillInfoWnd.BtnShowType.CloseOnly);
                 break;
 
             default:
-                PropInfoWnd propInfo = (PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+                PropInfoWnd propInfo = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
                 if (propInfo == null)
                     return;
 
@@ -197,7 +197,7 @@ public class LandingAwardEvent : BaseEvent
         // Day 30 or later also hides the open award marker on the player info window.
         if (_sr[1] >= 30)
         {
-            PlayerInfoWnd playeInfoWnd = (PlayerInfoWnd)WndMgr.Instance().GetWnd(145);
+            PlayerInfoWnd playeInfoWnd = (PlayerInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_PLAYERINFO);
             if (playeInfoWnd != null)
             {
                 playeInfoWnd.HideOpenAward();
@@ -207,10 +207,10 @@ public class LandingAwardEvent : BaseEvent
 
         int resId = 400600 + _sr[1];
         IDictionary data = BaseData.GetInst().GetMixData(resId);
-        GetUpShowWnd gus = (GetUpShowWnd)WndMgr.Instance().GetWnd(571);
+        GetUpShowWnd gus = (GetUpShowWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_GetUpShow);
         if (gus == null)
         {
-            gus = (GetUpShowWnd)WndMgr.Instance().ShowWnd(571);
+            gus = (GetUpShowWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_GetUpShow);
         }
         if (gus != null)
         {
@@ -250,7 +250,7 @@ public class LandingAwardEvent : BaseEvent
             // Too little gold opens window 490 instead of sending.
             if (sr[0] == 2 && PlayerInfo.GetIns().gold < Manager<LandingAwardMgr>.GetIns().GetNeedCountList()[sr[1] - 1])
             {
-                WndMgr.Instance().ShowWnd(490);
+                WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
                 return;
             }
 
@@ -274,10 +274,10 @@ public class LandingAwardEvent : BaseEvent
         SessionMgr.Instance().SendRebateIsOpen();
         // Disables the button's collider so the same sign-in cannot be sent twice.
         GameTools.GetGameObject("LandingSign_Btn_get", clickGet).collider.enabled = false;
-        GetUpShowWnd gus = (GetUpShowWnd)WndMgr.Instance().GetWnd(571);
+        GetUpShowWnd gus = (GetUpShowWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_GetUpShow);
         if (gus == null)
         {
-            gus = (GetUpShowWnd)WndMgr.Instance().ShowWnd(571);
+            gus = (GetUpShowWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_GetUpShow);
         }
         if (gus != null)
         {
@@ -312,10 +312,10 @@ public class LandingAwardEvent : BaseEvent
         NGUITools.SetActive(GameTools.GetGameObject("LandingAwardGold_Btn_Have", clickGet), true);
         NGUITools.SetActive(GameTools.GetGameObject("LandingAwardGold_Btn_get", clickGet), false);
 
-        GetUpShowWnd gus = (GetUpShowWnd)WndMgr.Instance().GetWnd(571);
+        GetUpShowWnd gus = (GetUpShowWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_GetUpShow);
         if (gus == null)
         {
-            gus = (GetUpShowWnd)WndMgr.Instance().ShowWnd(571);
+            gus = (GetUpShowWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_GetUpShow);
         }
         if (gus != null)
         {

@@ -11,12 +11,12 @@ public class LastBossFightRewardEvent : BaseEvent
     /// </summary>
     private void Start()
     {
-        wnd = (LastBossFightRewardWnd)WndMgr.Instance().GetWnd(526);
+        wnd = (LastBossFightRewardWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LastBossFightReward);
     }
 
     public void OnClickClose()
     {
-        WndMgr.Instance().CloseWnd(526);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LastBossFightReward);
     }
 
     public override void Show()

@@ -19,14 +19,14 @@ public class LastBossFightingEvent : BaseEvent
     public override void Show()
     {
         base.Show();
-        lastBossWnd = (LastBossFightingWnd)WndMgr.Instance().GetWnd(511);
-        lastBossRewardWnd = (LastBossFightRewardWnd)WndMgr.Instance().GetWnd(526);
+        lastBossWnd = (LastBossFightingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LastBOSS_FIGHTING);
+        lastBossRewardWnd = (LastBossFightRewardWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LastBossFightReward);
         Messenger.AddListener(10251, GetBossCaseInfo);
         // The lineup reply opens window 525.
         Messenger.AddListener(10253, getBossTenLineUp);
         Invoke("WaitOtherWnd", 0.1f);
 
-        TrainingWnd trainWnd= (TrainingWnd)WndMgr.Instance().GetWnd(430);
+        TrainingWnd trainWnd= (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
         // Hides the training window's player object while this screen is open.
         if (trainWnd != null)
         {
@@ -57,7 +57,7 @@ public class LastBossFightingEvent : BaseEvent
     /// </summary>
     public void OnClickClose()
     {
-        WndMgr.Instance().CloseWnd(511);//关闭本地窗口
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LastBOSS_FIGHTING);//关闭本地窗口
     }
 
     /// <summary>
@@ -65,7 +65,7 @@ public class LastBossFightingEvent : BaseEvent
     /// </summary>
     public void getBossTenLineUp()
     {
-        WndMgr.Instance().ShowWnd(525);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_OtherSideLineUp);
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ public class LastBossFightingEvent : BaseEvent
         // The chosen box ID is passed to the reward window through PlayerPrefs, so it must be set
         // before that window opens.
         PlayerPrefs.SetInt("LastBossFightBoxId", _lastBossID);
-        LastBossFightRewardWnd lastBossRewardWnd = (LastBossFightRewardWnd)WndMgr.Instance().ShowWnd(526);//打开本地窗口
+        LastBossFightRewardWnd lastBossRewardWnd = (LastBossFightRewardWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LastBossFightReward);//打开本地窗口
         if (lastBossRewardWnd != null)
         {
             StartCoroutine(ShowSignAward(lastBossRewardWnd));
@@ -122,7 +122,7 @@ public class LastBossFightingEvent : BaseEvent
         {
             CombatBossVo _data = (CombatBossVo)data.Data;
             PlayerPrefs.SetInt("LastBossFightBoxId",_data.boxId);
-            LastBossFightRewardWnd lastBossRewardWnd = (LastBossFightRewardWnd)WndMgr.Instance().ShowWnd(526);//打开本地窗口
+            LastBossFightRewardWnd lastBossRewardWnd = (LastBossFightRewardWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LastBossFightReward);//打开本地窗口
             if (lastBossRewardWnd != null)
             {
                 StartCoroutine(ShowSignAward(lastBossRewardWnd));

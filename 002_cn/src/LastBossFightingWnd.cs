@@ -68,7 +68,7 @@ public class LastBossFightingWnd : PopWndBase
 
     public override void Close()
     {
-        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_TRAINING);
+        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
         if (trainingWnd != null)
         {
             trainingWnd.setPlayerObject(true);

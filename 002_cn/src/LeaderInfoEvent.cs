@@ -28,7 +28,7 @@ public class LeaderInfoEvent : BaseEvent
     {
         // Window 150 must already exist here; every listener below and the countdown dereference
         // wnd.
-        wnd = (LeaderInfoWnd)WndMgr.Instance().GetWnd(150);
+        wnd = (LeaderInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LEADERINFO);
 
         Messenger.AddListener(10500, wnd.ShowInfo);
         Messenger.AddListener(14007, UpdatePower);
@@ -89,17 +89,17 @@ public class LeaderInfoEvent : BaseEvent
 
 	public void OnCloseBtnClick()
 	{
-        WndMgr.Instance().CloseWnd(150);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LEADERINFO);
 	}
 
     public void OnRechargeBtnClick()
     {
-        WndMgr.Instance().ShowWnd(480);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGE);
     }
 
     public void OnReNameBtnClick()
     {
-        WndMgr.Instance().ShowWnd(562);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_ReNameDialog);
     }
 
 	public void OnExchangeBtnClick()
@@ -178,7 +178,7 @@ public class LeaderInfoEvent : BaseEvent
     {
         int onceMax = 10;
 
-        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(100);
+        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
         if (wnd == null)
         {
             return;
@@ -195,10 +195,10 @@ public class LeaderInfoEvent : BaseEvent
 
     private void HonorExchange()
     {
-        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(100);
+        DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
         // int.Parse throws on empty or non-numeric input text.
         SessionMgr.Instance().SendGloryExchange(int.Parse(wnd.GetInputText()));
-        WndMgr.Instance().CloseWnd(100);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
     }
 
     /// <summary>
@@ -240,7 +240,7 @@ public class LeaderInfoEvent : BaseEvent
             string strTips = BaseData.GetInst().GetTips(201238, (timesVit + 1).ToString(), "    " + costIngot.ToString());
             float topX = 0f;
             topX = -275f;
-            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (wnd == null)
             {
                 return;
@@ -307,7 +307,7 @@ public class LeaderInfoEvent : BaseEvent
         int timesVit = PlayerInfo.GetIns().timesBuyEnergy;
         int costIngot = int.Parse(BaseData.GetInst().GetMixData(timesVit + 1)["SpendIngot"].ToString());
         string strTips = BaseData.GetInst().GetTips(201238, (timesVit + 1).ToString(), costIngot.ToString());
-        DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+        DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
         if (wnd == null)
         {
             return;
@@ -328,7 +328,7 @@ public class LeaderInfoEvent : BaseEvent
         // request.
         if (costIngot > PlayerInfo.GetIns().gold)
         {
-            WndMgr.Instance().ShowWnd(490);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
         }
         else
         {
@@ -352,7 +352,7 @@ public class LeaderInfoEvent : BaseEvent
 
     private void OnVipBtnClick()
     {
-        WndMgr.Instance().ShowWnd(481);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_VIP_PRIVILEGE);
     }
 
     /// <summary>

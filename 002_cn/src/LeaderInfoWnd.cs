@@ -41,7 +41,7 @@ public class LeaderInfoWnd : PopWndBase {
     public override void Show()
     {
         Show(GameTools.GetGameObject("leader_info_panel", wndObject), GameTools.GetGameObject("leader_info_mask", wndObject));
-        HomePageWnd hpw = (HomePageWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_HOMEPAGE);
+        HomePageWnd hpw = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         if (hpw != null)
         {
             Utility.enablePageMove = false;
@@ -54,7 +54,7 @@ public class LeaderInfoWnd : PopWndBase {
         // Swiping is restored under the same home page check used in Show.
         delayClose();
 
-        HomePageWnd hpw = (HomePageWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_HOMEPAGE);
+        HomePageWnd hpw = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         if (hpw != null)
         {
             Utility.enablePageMove = true;

@@ -13,8 +13,8 @@ public class LeaveMsgEvent : BaseEvent
     /// </summary>
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd(460);
-        WndMgr.Instance().ShowWnd(300);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LEAVEMSG);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_GRUDGE);
     }
 
     /// <summary>

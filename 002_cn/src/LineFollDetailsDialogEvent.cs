@@ -15,6 +15,6 @@ public class LineFollDetailsDialogEvent : BaseEvent
     /// </summary>
     void onCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd(565);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LineFollDetailsDialogWnd);
     }
 }

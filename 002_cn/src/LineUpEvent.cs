@@ -41,7 +41,7 @@ public class LineUpEvent : BaseEvent
 
     private void Start()
     {
-        wnd = (LineUpWnd)WndMgr.Instance().GetWnd(320);
+        wnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
 
         lineup_panel = GameTools.GetGameObject("lineup_panel", gameObject);
         disciplePanel = GameTools.GetGameObject("lineup_disciple_panel", gameObject);
@@ -82,7 +82,7 @@ public class LineUpEvent : BaseEvent
         Invoke("BeginMove", 0.8f);
         canOp = true;
 
-        wnd = (LineUpWnd)WndMgr.Instance().GetWnd(320);
+        wnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
         wnd.SetCurOperation(LineUpWnd.OptType.None);
     }
 
@@ -192,7 +192,7 @@ public class LineUpEvent : BaseEvent
         }
         if (data.Data.GetType().Equals(typeof(FollowerVo)))
         {
-            LineFollDetailsDialogWnd wnd = (LineFollDetailsDialogWnd)WndMgr.Instance().ShowWnd(565);
+            LineFollDetailsDialogWnd wnd = (LineFollDetailsDialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LineFollDetailsDialogWnd);
             if (wnd == null)
             {
                 return;
@@ -570,7 +570,7 @@ public class LineUpEvent : BaseEvent
         }
         int thisInsID = ((FollowerVo)(thisData.Data)).instId;
 
-        UpgradeWnd upGradeWnd = (UpgradeWnd)WndMgr.Instance().GetWnd(290);
+        UpgradeWnd upGradeWnd = (UpgradeWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_UPGRADE);
         // 在窗体打开 且 弟子的ID是同一个的时候才播放动画
         if (wnd.IsShow && insID == thisInsID && upGradeWnd == null)
         {
@@ -799,7 +799,7 @@ public class LineUpEvent : BaseEvent
         }
         if (data.Data.GetType().Equals(typeof(FollowerVo)))
         {
-            FollowerValueWnd wnd = (FollowerValueWnd)WndMgr.Instance().ShowWnd(521);
+            FollowerValueWnd wnd = (FollowerValueWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FollowerValue);
             if (wnd == null)
             {
                 return;
@@ -850,7 +850,7 @@ public class LineUpEvent : BaseEvent
         }
         if (data.Data.GetType().Equals(typeof(FollowerVo)))
         {
-            FollowerAchieveWnd wnd = (FollowerAchieveWnd)WndMgr.Instance().ShowWnd(519);
+            FollowerAchieveWnd wnd = (FollowerAchieveWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FollowerAchieve);
             if (wnd == null)
             {
                 return;
@@ -901,7 +901,7 @@ public class LineUpEvent : BaseEvent
         iCurIndex = int.Parse(objCurInfor.name.Substring(0, 1)) - 1;
         if (data.Data.GetType().Equals(typeof(FollowerVo)))
         {
-            FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(130);
+            FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
             if (wnd == null)
             {
                 return;
@@ -912,7 +912,7 @@ public class LineUpEvent : BaseEvent
         else if (data.Data.Equals("empty"))
         {
             bIsAscending = false;
-            FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+            FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
             if (filterWnd == null)
             {
                 return;
@@ -981,7 +981,7 @@ public class LineUpEvent : BaseEvent
         objCurInfor = thisTransform.gameObject;
         iCurIndex = int.Parse(objCurInfor.name.Substring(0, 1)) - 1;
         bIsAscending = false;
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
         if (filterWnd == null)
         {
             return;
@@ -1076,7 +1076,7 @@ public class LineUpEvent : BaseEvent
         // window opens.
         if (!data.Data.Equals(0))
         {
-            SkillInfoWnd wnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
+            SkillInfoWnd wnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
             if (wnd == null)
             {
                 return;
@@ -1137,7 +1137,7 @@ public class LineUpEvent : BaseEvent
             // isReplace records whether the slot already holds a skill. AddSkillList reads it to
             // decide which gest slot to exclude.
             isReplace = true;
-            SkillInfoWnd wnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
+            SkillInfoWnd wnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
             if (wnd == null)
             {
                 return;
@@ -1149,7 +1149,7 @@ public class LineUpEvent : BaseEvent
     public void SelectSkill()
     {
         bIsAscending = false;
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
         if (filterWnd == null)
         {
             return;
@@ -1193,7 +1193,7 @@ public class LineUpEvent : BaseEvent
     public void AddSkillList()
     {
 
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (filterWnd != null)
         {
             UITable mTable = filterWnd.FilterTable();
@@ -1303,7 +1303,7 @@ public class LineUpEvent : BaseEvent
 
     private void OnPreSkillPageClick()
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (wnd != null)
         {
             page--;
@@ -1314,7 +1314,7 @@ public class LineUpEvent : BaseEvent
 
     private void OnNextSkillPageClick()
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (wnd != null)
         {
             page++;
@@ -1333,7 +1333,7 @@ public class LineUpEvent : BaseEvent
         if (data != null)
         {
             SkillVo skill = (SkillVo)data.Data;
-            SkillInfoWnd wnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
+            SkillInfoWnd wnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
             if (wnd == null)
             {
                 return;
@@ -1371,7 +1371,7 @@ public class LineUpEvent : BaseEvent
 
     private void OnFilterOkBtnClick_Skill()
     {
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         List<Transform> lstSelect = filterWnd.GetSelectItemList();
         if (lstSelect.Count > 0)
         {
@@ -1385,8 +1385,8 @@ public class LineUpEvent : BaseEvent
             }
         }
         // This sends the request, then closes the picker and toggles window 146 back.
-        WndMgr.Instance().CloseWnd(120);
-        WndMgr.Instance().ToggleWnd(146);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
     }
 
     private void OnFilterOrderBtnClick_Skill()
@@ -1397,7 +1397,7 @@ public class LineUpEvent : BaseEvent
 
     private void ResettFilterOrder_Skill(List<SkillVo> list)
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         wnd.SetOrder(bIsAscending);
         List<SkillVo> temp = new List<SkillVo>();
         if (bIsAscending)
@@ -1481,7 +1481,7 @@ public class LineUpEvent : BaseEvent
         }
         else
         {
-            EquipInfoWnd wnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+            EquipInfoWnd wnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
             if (wnd == null)
             {
                 return;
@@ -1493,7 +1493,7 @@ public class LineUpEvent : BaseEvent
     public void SelectEquip()
     {
         bIsAscending = false;
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
         if (filterWnd == null)
         {
             return;
@@ -1546,7 +1546,7 @@ public class LineUpEvent : BaseEvent
     public void AddEquipList()
     {
 
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (filterWnd != null)
         {
             UITable mTable = filterWnd.FilterTable();
@@ -1634,7 +1634,7 @@ public class LineUpEvent : BaseEvent
 
     private void OnPreEquipPageClick()
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (wnd != null)
         {
             page--;
@@ -1645,7 +1645,7 @@ public class LineUpEvent : BaseEvent
 
     private void OnNextEquipPageClick()
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (wnd != null)
         {
             page++;
@@ -1661,7 +1661,7 @@ public class LineUpEvent : BaseEvent
         if (data != null)
         {
             EquipVo e = (EquipVo)data.Data;
-            EquipInfoWnd wnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+            EquipInfoWnd wnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
             if (wnd == null)
             {
                 return;
@@ -1710,7 +1710,7 @@ public class LineUpEvent : BaseEvent
 
     private void OnFilterOkBtnClick_Equip()
     {
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         List<Transform> lstSelect = filterWnd.GetSelectItemList();
         if (lstSelect.Count > 0)
         {
@@ -1722,8 +1722,8 @@ public class LineUpEvent : BaseEvent
                 SessionMgr.Instance().SendFollowerChangeEquip((uint)((FollowerVo)uiData.Data).instId, (uint)((EquipVo)selectVo).instId, (uint)iCurIndex);
             }
         }
-        WndMgr.Instance().CloseWnd(120);
-        WndMgr.Instance().ToggleWnd(146);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
     }
 
     private void OnFilterOrderBtnClick_Equip()
@@ -1734,7 +1734,7 @@ public class LineUpEvent : BaseEvent
 
     private void ResettFilterOrder_Equip(List<EquipVo> lst)
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         wnd.SetOrder(bIsAscending);
         List<EquipVo> temp = new List<EquipVo>();
         if (bIsAscending)
@@ -1807,7 +1807,7 @@ public class LineUpEvent : BaseEvent
         else if (data.Data.Equals("empty"))
         {
             bIsAscending = false;
-            FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+            FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
             if (filterWnd == null)
             {
                 return;
@@ -1852,7 +1852,7 @@ public class LineUpEvent : BaseEvent
     /// </summary>
     private void AddFollList()
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (wnd != null)
         {
             UITable mTable = wnd.FilterTable();
@@ -1906,7 +1906,7 @@ public class LineUpEvent : BaseEvent
 
     private void OnPreFollPageClick()
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (wnd != null)
         {
             page--;
@@ -1917,7 +1917,7 @@ public class LineUpEvent : BaseEvent
 
     private void OnNextFollPageClick()
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         if (wnd != null)
         {
             page++;
@@ -1933,7 +1933,7 @@ public class LineUpEvent : BaseEvent
         if (data != null)
         {
             FollowerVo fv = (FollowerVo)data.Data;
-            FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(130);
+            FollowerInfoWnd wnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
             if (wnd == null)
             {
                 return;
@@ -1944,7 +1944,7 @@ public class LineUpEvent : BaseEvent
 
     public void OnFilterOkBtnClick_Foll()
     {
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         List<Transform> lstSelect = filterWnd.GetSelectItemList();
         if (lstSelect.Count > 0)
         {
@@ -1967,7 +1967,7 @@ public class LineUpEvent : BaseEvent
                 }
                 else
                 {
-                    DialogWnd noticeWnd = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+                    DialogWnd noticeWnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
                     if (noticeWnd == null)
                     {
                         return;
@@ -1985,8 +1985,8 @@ public class LineUpEvent : BaseEvent
         // Closing the picker always clears the showing state and toggles window 146 back, whether
         // or not anything was selected.
         WndMgr.Instance().SetShowing(false);
-        WndMgr.Instance().CloseWnd(120);
-        WndMgr.Instance().ToggleWnd(146);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_PLAYERINFO_BRIEF);
     }
 
     private void OnRePlaceFollOKBtnClick()
@@ -2006,7 +2006,7 @@ public class LineUpEvent : BaseEvent
             return;
         }
         SessionMgr.Instance().SendFollowerReplace((uint)((FollowerVo)data.Data).instId, (uint)((FollowerVo)selectVo).instId, (uint)wnd.GetCurLineUpType(), (uint)iCurIndex);
-        WndMgr.Instance().CloseWnd(90);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
     }
 
     private void OnFilterOrderBtnClick_Foll()
@@ -2017,7 +2017,7 @@ public class LineUpEvent : BaseEvent
 
     private void ResettFilterOrder_Foll(List<FollowerVo> lst)
     {
-        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+        FilterWnd wnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
         wnd.SetOrder(bIsAscending);
         if (bIsAscending)
         {
@@ -2064,7 +2064,7 @@ public class LineUpEvent : BaseEvent
         iCurIndex = int.Parse(((GameObject)objCurInfor).name.Substring(((GameObject)objCurInfor).name.Length - 1, 1)) - 1;
         wnd.CancelLineUpOpt(false);
         bIsAscending = false;
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
         if (filterWnd == null)
         {
             return;
@@ -2106,7 +2106,7 @@ public class LineUpEvent : BaseEvent
     public void SelectFoll()
     {
         bIsAscending = false;
-        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+        FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
         if (filterWnd == null)
         {
             return;
@@ -2235,7 +2235,7 @@ public class LineUpEvent : BaseEvent
             }
             else
             {
-                DialogWnd dlg = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+                DialogWnd dlg = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
                 if (dlg == null)
                 {
                     return;
@@ -2261,7 +2261,7 @@ public class LineUpEvent : BaseEvent
         wnd.CancelLineUpOpt();
         canOp = true;
         wnd.SetCurOperation(LineUpWnd.OptType.None);
-        WndMgr.Instance().CloseWnd(90);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
     }
 
     private void OnMoveFollOKBtnClick()
@@ -2277,7 +2277,7 @@ public class LineUpEvent : BaseEvent
             chooseId = (uint)((FollowerVo)chooseVo).instId;
         }
         SessionMgr.Instance().SendFollowerExchange((uint)moveFollVo.instId, chooseId, (uint)wnd.GetCurLineUpType(), (uint)indexChoose);
-        WndMgr.Instance().CloseWnd(90);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
     }
 
     private void OnUnloadBtnClick()

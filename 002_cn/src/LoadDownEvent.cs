@@ -129,9 +129,9 @@ public class LoadDownEvent : BaseEvent
         {
             Destroy(GameObject.Find("GameLogo"));
         }
-        WndMgr.Instance().CloseWnd(56);
-        WndMgr.Instance().ShowWnd(545);
-        WndMgr.Instance().ShowWnd(41);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LOAD_DOWNLOAD);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_UpdateInfoWnd);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_FIRSTLOGIN);
         Utility.GetRoot().GetComponent<Main>().RegisterLocalNotify();
     }
 

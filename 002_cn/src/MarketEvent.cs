@@ -63,7 +63,7 @@ public class MarketEvent : BaseEvent
     void Start()
     {
         // Cached once in Start; every handler below dereferences wnd without a null check.
-        wnd = (MarketWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_MARKET);
+        wnd = (MarketWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_MARKET);
 
         //游戏数据监听
         Messenger.AddListener((int)EventID.SHOP_UPDATE, getShopInfo);
@@ -245,12 +245,12 @@ public class MarketEvent : BaseEvent
             // opens.
             if (follower != null)
             {
-                RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECRUIT); //召唤信息界面
+                RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_RECRUIT); //召唤信息界面
                 if (recruitWnd == null)
                 {
                     return;
                 }
-                recruitWnd.ShowWnd(follower, (int)WndID.WND_ID_MARKET);
+                recruitWnd.ShowWnd(follower, WndID.WND_ID_MARKET);
 
                 recruitWnd.setRecruitGameObject();   //显示三个门派图片
                 recruitWnd.SetGridButton(follower.resId, true);
@@ -258,12 +258,12 @@ public class MarketEvent : BaseEvent
         }
         if (Manager<MallMgr>.GetIns().type == 2)
         {
-            RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECRUIT); //召唤信息界面
+            RecruitWnd recruitWnd = (RecruitWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_RECRUIT); //召唤信息界面
             if (recruitWnd == null)
             {
                 return;
             }
-            recruitWnd.showSoulWnd(Manager<MallMgr>.GetIns().soulid, (int)WndID.WND_ID_MARKET);
+            recruitWnd.showSoulWnd(Manager<MallMgr>.GetIns().soulid, WndID.WND_ID_MARKET);
 
             recruitWnd.setRecruitGameObject();
             recruitWnd.showSoulBtn();
@@ -274,7 +274,7 @@ public class MarketEvent : BaseEvent
     public void getShopSeriesRecruitInfo()
     {
         wnd.isFirstRecruit();
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SeriesRecruit);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_SeriesRecruit);
     }
 
     public void getBagInfo()
@@ -388,7 +388,7 @@ public class MarketEvent : BaseEvent
 
     private void OnRechargeOptBtnClick()
     {
-        RechargeWnd recharge = (RechargeWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGE);
+        RechargeWnd recharge = (RechargeWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGE);
         if (recharge == null)
         {
             return;
@@ -417,7 +417,7 @@ public class MarketEvent : BaseEvent
                 recruitType = 0;
                 if (PlayerInfo.GetIns().gold < 1800)
                 {
-                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+                    WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
                 }
                 else
                 {
@@ -429,7 +429,7 @@ public class MarketEvent : BaseEvent
                 recruitType = 1;
                 if (PlayerInfo.GetIns().gold < 900)
                 {
-                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+                    WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
                 }
                 else
                 {
@@ -441,7 +441,7 @@ public class MarketEvent : BaseEvent
                 recruitType = 2;
                 if (PlayerInfo.GetIns().gold < 90)
                 {
-                    WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+                    WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
                 }
                 else
                 {
@@ -475,7 +475,7 @@ public class MarketEvent : BaseEvent
                         {
                             if (PlayerInfo.GetIns().gold < 10)
                             {
-                                WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+                                WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
                             }
                             else
                             {
@@ -491,7 +491,7 @@ public class MarketEvent : BaseEvent
                 {
                     if (PlayerInfo.GetIns().gold < 10)
                     {
-                        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+                        WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
                     }
                     else
                     {
@@ -513,7 +513,7 @@ public class MarketEvent : BaseEvent
                 {
                     if (PlayerInfo.GetIns().gold < 100)
                     {
-                        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+                        WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
                     }
                     else
                     {
@@ -537,7 +537,7 @@ public class MarketEvent : BaseEvent
                 {
                     if (PlayerInfo.GetIns().gold < 200)
                     {
-                        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+                        WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
                     }
                     else
                     {
@@ -579,11 +579,11 @@ public class MarketEvent : BaseEvent
         string name = curData["name"].ToString();
         if (PlayerInfo.GetIns().gold < cost)
         {
-            WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
         }
         else
         {
-            DialogInputWnd dialog = (DialogInputWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG_INPUT);
+            DialogInputWnd dialog = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
             if (dialog == null)
             {
                 return;
@@ -599,7 +599,7 @@ public class MarketEvent : BaseEvent
 
     public void OnInputDialogOkBtnClick()
     {
-        DialogInputWnd dialogInput = (DialogInputWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DIALOG_INPUT);
+        DialogInputWnd dialogInput = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
         if (dialogInput != null)
         {
             // int.Parse throws if the dialog text is not a whole number.
@@ -634,7 +634,7 @@ public class MarketEvent : BaseEvent
         // The VIP gate is checked before gold, so a player short on both only sees the VIP dialog.
         if (PlayerInfo.GetIns().viplv < int.Parse(curData["vip"].ToString()))
         {
-            DialogWnd dlg = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
+            DialogWnd dlg = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (dlg == null)
             {
                 return;
@@ -653,7 +653,7 @@ public class MarketEvent : BaseEvent
         {
             if (PlayerInfo.GetIns().gold < cost)
             {
-                WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+                WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
             }
             else
             {
@@ -688,7 +688,7 @@ public class MarketEvent : BaseEvent
 
         PlayerPrefs.SetString("libaoBoxId", gateWayId);
 
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_PackageDropRWnd);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_PackageDropRWnd);
     }
 
     private void OnDaoJuHighFrame()
@@ -698,7 +698,7 @@ public class MarketEvent : BaseEvent
         if (curBtnData != null)
         {
             PackageVo curPackage = (PackageVo)curBtnData.Data;
-            PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_PROPINFO);
+            PropInfoWnd propInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
             if (propInfoWnd == null)
             {
                 return;

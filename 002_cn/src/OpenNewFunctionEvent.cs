@@ -22,7 +22,7 @@ public class OpenNewFunctionEvent : BaseEvent
         base.Show();
         // A small negative z draws this window in front of others at z = 0.
         transform.localPosition = new Vector3(0, 0, -0.2f);
-        openNewFunctionWnd = (OpenNewFunctionWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_OpenNewFunction);
+        openNewFunctionWnd = (OpenNewFunctionWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_OpenNewFunction);
     }
     public override void Close()
     {
@@ -31,12 +31,12 @@ public class OpenNewFunctionEvent : BaseEvent
 
     void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_OpenNewFunction);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_OpenNewFunction);
     }
 
     void GoToNewFunction()
     {
-        BeginnerGuideWnd beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_BeginnerGuide);
+        BeginnerGuideWnd beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
         if (beginnerGuideWnd != null)
         {
             beginnerGuideWnd.isFromGuide = true;
@@ -64,7 +64,7 @@ public class OpenNewFunctionEvent : BaseEvent
                 GDebug.Log5(" 残章 ");
                 curGuidTraining = true;
                 residueGuidTraining = true;
-                TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+                TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
                 if (trainingWnd == null)
                 {
                     return;
@@ -84,7 +84,7 @@ public class OpenNewFunctionEvent : BaseEvent
                 GDebug.Log5(" 论剑 ");
                 curGuidTraining = true;
                 swordFightGuidTraining = true;
-                TrainingWnd trainingWnd2 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+                TrainingWnd trainingWnd2 = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
                 if (trainingWnd2 == null)
                 {
                     return;
@@ -95,7 +95,7 @@ public class OpenNewFunctionEvent : BaseEvent
                 GDebug.Log5(" 战俘 ");
                 curGuidTraining = true;
                 slaveGuidTraining = true;
-                TrainingWnd trainingWnd3 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+                TrainingWnd trainingWnd3 = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
                 if (trainingWnd3 == null)
                 {
                     return;
@@ -106,7 +106,7 @@ public class OpenNewFunctionEvent : BaseEvent
                 GDebug.Log5(" Boss 战 ");
                 bossGuidTraining = true;
                 curGuidTraining = true;
-                TrainingWnd trainingWnd4 = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+                TrainingWnd trainingWnd4 = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
                 if (trainingWnd4 == null)
                 {
                     return;
@@ -119,7 +119,7 @@ public class OpenNewFunctionEvent : BaseEvent
 
     void GoToEquip()
     {
-        EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIP);
+        EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIP);
         if (equipWnd != null)
         {
             equipWnd.ShowCertainPanel(EquipWnd.OptType.UpGrade);
@@ -128,12 +128,12 @@ public class OpenNewFunctionEvent : BaseEvent
 
     void GoToTraining()
     {
-        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_TRAINING);
+        TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING);
     }
 
     void GoToFormulas()
     {
-        SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SKILLS);
+        SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLS);
         if (skillsWnd != null)
         {
             skillsWnd.ShowCertainPanel(SkillsWnd.OptType.Formulas);
@@ -141,7 +141,7 @@ public class OpenNewFunctionEvent : BaseEvent
     }
     void GoToUnderstand()
     {
-        SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SKILLS);
+        SkillsWnd skillsWnd = (SkillsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLS);
         if (skillsWnd != null)
         {
             skillsWnd.ShowCertainPanel(SkillsWnd.OptType.Skill);
@@ -150,7 +150,7 @@ public class OpenNewFunctionEvent : BaseEvent
 
     void GoToMoneyGod()
     {
-        AdventureWnd adventureWnd = (AdventureWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_Adventure);
+        AdventureWnd adventureWnd = (AdventureWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_Adventure);
         if (adventureWnd != null)
         {
             adventureWnd.firstItemType = AdventureWnd.ItemType.MoneyGold;

@@ -6,7 +6,7 @@ public class OtherSideLineUpEvent : BaseEvent
     // Use this for initialization
     void Start()
     {
-        otherSideLineUpWnd = (OtherSideLineUpWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_OtherSideLineUp);
+        otherSideLineUpWnd = (OtherSideLineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_OtherSideLineUp);
     }
 
     public override void Close()
@@ -39,7 +39,7 @@ public class OtherSideLineUpEvent : BaseEvent
 
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_OtherSideLineUp);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_OtherSideLineUp);
     }
 
 }

@@ -49,7 +49,7 @@ public class OtherSideLineUpWnd : PopWndBase
     {
         // Window 430 is cast to TrainingWnd. Its suppressed objects are turned off while this
         // window shows and turned back on in Close.
-        TrainingWnd traingWnd = (TrainingWnd)(WndMgr.Instance().GetWnd(430));
+        TrainingWnd traingWnd = (TrainingWnd)(WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING));
         if (traingWnd != null)
         {
             traingWnd.SetSuppressObjectShowAndHide(false);
@@ -80,7 +80,7 @@ public class OtherSideLineUpWnd : PopWndBase
 	}
     public override void Close()
     {
-        TrainingWnd traingWnd = (TrainingWnd)(WndMgr.Instance().GetWnd(430));
+        TrainingWnd traingWnd = (TrainingWnd)(WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING));
         if (traingWnd != null)
         {
             traingWnd.SetSuppressObjectShowAndHide(true);

@@ -15,7 +15,7 @@ public class PackageDropREvent : BaseEvent {
 		WndMgr.Instance().SetShowing(true);
         // Fetched by id 523 after base.Show; Delay and moveEnd both dereference wnd, so it must be
         // set before they run.
-        wnd = WndMgr.Instance().GetWnd(523) as PackageDropRWnd;
+        wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_PackageDropRWnd) as PackageDropRWnd;
 		StartCoroutine(Delay());
 		// Busy flag stays on for 0.5s; the panel clip reset at 0.3s lands inside that window.
 		Invoke("moveEnd", 0.5f);
@@ -32,7 +32,7 @@ public class PackageDropREvent : BaseEvent {
         // Clearing the series-open list before closing means the next bulk open starts from an
         // empty result set.
         Manager<PackageMgr>.GetIns().GetSeriesOpenList().Clear();
-        WndMgr.Instance().CloseWnd(523);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PackageDropRWnd);
     }
 
 	IEnumerator Delay()

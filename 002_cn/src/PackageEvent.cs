@@ -31,7 +31,7 @@ public class PackageEvent : BaseEvent
 		Messenger.AddListener(10640, DelGetShowBaglist);
 		Messenger.AddListener(10630, ADDGetShowBaglist);
 		
-        packwnd = WndMgr.Instance().GetWnd(350) as PackageWnd;
+        packwnd = WndMgr.Instance().GetWnd(WndID.WND_ID_PACKAGE) as PackageWnd;
         Messenger.AddListener(10491, Open);
         StartCoroutine(Delay());
         Messenger.AddListener(10035, ShowList);
@@ -85,11 +85,11 @@ public class PackageEvent : BaseEvent
     {
         if (Manager<PackageMgr>.GetIns().type == 1)
         {
-            WndMgr.Instance().ShowWnd(456);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_Drop6);
         }
         else if (Manager<PackageMgr>.GetIns().type == 2)
         {
-            WndMgr.Instance().ShowWnd(523);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_PackageDropRWnd);
         }
         else if (Manager<PackageMgr>.GetIns().type == 3)
         {
@@ -165,7 +165,7 @@ public class PackageEvent : BaseEvent
                 {
                     WndMgr.Instance().HideAllWnd();
                     WndMgr.Instance().SetShowing(false);
-                    WndMgr.Instance().ShowWnd(70);
+                    WndMgr.Instance().ShowWnd(WndID.WND_ID_CHATTING);
 					
 				}
                 else if (bagItem_Lb_Label.text == "开启")
@@ -221,7 +221,7 @@ public class PackageEvent : BaseEvent
                 {
                     WndMgr.Instance().HideAllWnd();
                     WndMgr.Instance().SetShowing(false);
-                    DiscipleWnd discipleWnd = WndMgr.Instance().ShowWnd(180) as DiscipleWnd;
+                    DiscipleWnd discipleWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE) as DiscipleWnd;
                     if (discipleWnd != null)
                     {
                         discipleWnd.ShowCertainPanel(DiscipleWnd.ShowType.Follower);
@@ -240,7 +240,7 @@ public class PackageEvent : BaseEvent
                         {
                             WndMgr.Instance().HideAllWnd();
                             WndMgr.Instance().SetShowing(false);
-                            DiscipleWnd discipleWnd = WndMgr.Instance().ShowWnd(180) as DiscipleWnd;
+                            DiscipleWnd discipleWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE) as DiscipleWnd;
                             if (discipleWnd != null)
                             {
                                 discipleWnd.ShowCertainPanel(DiscipleWnd.ShowType.Follower);
@@ -250,7 +250,7 @@ public class PackageEvent : BaseEvent
                         {
                             WndMgr.Instance().HideAllWnd();
                             WndMgr.Instance().SetShowing(false);
-                            DiscipleWnd discipleWnd = WndMgr.Instance().ShowWnd(180) as DiscipleWnd;
+                            DiscipleWnd discipleWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE) as DiscipleWnd;
                             if (discipleWnd != null)
                             {
                                 discipleWnd.ShowCertainPanel(DiscipleWnd.ShowType.Follower);
@@ -261,7 +261,7 @@ public class PackageEvent : BaseEvent
                         {
                             WndMgr.Instance().HideAllWnd();
                             WndMgr.Instance().SetShowing(false);
-                            AdventureWnd advWnd = WndMgr.Instance().ShowWnd(533) as AdventureWnd;
+                            AdventureWnd advWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_Adventure) as AdventureWnd;
                             if (advWnd != null)
                             {
                                 advWnd.firstItemType = AdventureWnd.ItemType.TurnSoul;
@@ -272,7 +272,7 @@ public class PackageEvent : BaseEvent
                         {
                             WndMgr.Instance().HideAllWnd();
                             WndMgr.Instance().SetShowing(false);
-                            AdventureWnd advWnd = WndMgr.Instance().ShowWnd(562) as AdventureWnd;
+                            AdventureWnd advWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_ReNameDialog) as AdventureWnd;
                         }
                         else if (vo.resId == 71924)//金柔剑印
                         {
@@ -281,7 +281,7 @@ public class PackageEvent : BaseEvent
                             // packageBtnDown is a static flag set before window 430 opens, so that
                             // window can see it was reached from the bag.
                             packageBtnDown = true;
-                            TrainingWnd trainingWnd = WndMgr.Instance().ShowWnd(430) as TrainingWnd;
+                            TrainingWnd trainingWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_TRAINING) as TrainingWnd;
                             if (trainingWnd == null) return;
                             trainingWnd.firstItemType = TrainingWnd.ItemType.Sword;
                         }
@@ -289,7 +289,7 @@ public class PackageEvent : BaseEvent
                         {
                             WndMgr.Instance().HideAllWnd();
                             WndMgr.Instance().SetShowing(false);
-                            DiscipleWnd discipleWnd = WndMgr.Instance().ShowWnd(180) as DiscipleWnd;
+                            DiscipleWnd discipleWnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE) as DiscipleWnd;
                             if (discipleWnd != null)
                             {
                                 discipleWnd.ShowCertainPanel(DiscipleWnd.ShowType.Follower);
@@ -448,7 +448,7 @@ public class PackageEvent : BaseEvent
    /// </summary>
    private void showDialogWnd()
     {
-        DialogWnd wnd = WndMgr.Instance().ShowWnd(90) as DialogWnd;
+        DialogWnd wnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG) as DialogWnd;
         if (wnd == null) return;
 
         NGUITools.SetActive(wnd.lblTitle.gameObject, false);
@@ -462,7 +462,7 @@ public class PackageEvent : BaseEvent
    private void seriesOpenBox()
    {
        GDebug.Log5("seriesOpenBox");
-       WndMgr.Instance().ShowWnd(523);
+       WndMgr.Instance().ShowWnd(WndID.WND_ID_PackageDropRWnd);
    }
     //删除有道具的格子
 	public void DelGetShowBaglist()
@@ -567,7 +567,7 @@ public class PackageEvent : BaseEvent
         // window.
         if (int.Parse(BaseData.GetInst().GetPropData(vo.resId)["cType"].ToString())!=5)
         {
-            PropInfoWnd wnd = WndMgr.Instance().ShowWnd(470) as PropInfoWnd;
+            PropInfoWnd wnd = WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO) as PropInfoWnd;
             if (wnd == null) return;
             wnd.SetProp(vo.resId, -1);
         }
@@ -583,7 +583,7 @@ public class PackageEvent : BaseEvent
             // The gift box id is passed to window 523 through PlayerPrefs under "libaoBoxId", so
             // it persists between sessions.
             PlayerPrefs.SetString("libaoBoxId", libaoBoxId);
-            WndMgr.Instance().ShowWnd(523);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_PackageDropRWnd);
       
         }
     }

@@ -9,7 +9,7 @@ public class PlayerInfoBriefEvent : BaseEvent
 	/// either message arrives.
 	/// </summary>
 	private void Start(){
-		wnd = WndMgr.Instance().GetWnd(146) as PlayerInfoBriefWnd;
+		wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_PLAYERINFO_BRIEF) as PlayerInfoBriefWnd;
 
         Messenger.AddListener(10500, UpdateInfor);
         Messenger.AddListener(14007, UpdatePower);
@@ -47,13 +47,13 @@ public class PlayerInfoBriefEvent : BaseEvent
     private void OnBtnClick()
     {
         
-        WndMgr.Instance().ShowWnd(150);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_LEADERINFO);
     }
 
     private void OnVipBtnClick()
     {
         
-        WndMgr.Instance().ShowWnd(481);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_VIP_PRIVILEGE);
     }
     #endregion
 }

@@ -27,7 +27,7 @@ public class PlayerInfoEvent : BaseEvent
 
     void Start()
     {
-        wnd = (PlayerInfoWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_PLAYERINFO);
+        wnd = (PlayerInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_PLAYERINFO);
         //Actor_Info
         Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfor);
         Messenger.AddListener(EventID.CLIENT_Power, UpdatePower);
@@ -204,18 +204,18 @@ public class PlayerInfoEvent : BaseEvent
 
     void OnBtnClick()
     {
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LEADERINFO);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_LEADERINFO);
     }
 
     void OnSystemBtnClick()
     {
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SETTING);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_SETTING);
     }
 
     void OnVipBtnClick()
     {
         Debug.Log("Call OnVipBtnClick");
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_VIP_PRIVILEGE);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_VIP_PRIVILEGE);
     }
 
     #region 公告控制
@@ -405,7 +405,7 @@ public class PlayerInfoEvent : BaseEvent
 
     void ListenerOpenAwardClick(int[] sr)
     {
-        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LandingAward);
+        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LandingAward);
         if (wnd != null)
         {
             wnd.LD = LandingAwardWnd.LANDDIALOG.LAND_Award;
@@ -424,10 +424,10 @@ public class PlayerInfoEvent : BaseEvent
     /// </summary>
     void ListenerSignAwardClick()
     {
-        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_LandingAward);
+        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LandingAward);
         if (wnd == null)
         {
-            wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LandingAward);
+            wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LandingAward);
             if (wnd != null)
                 wnd.LD = LandingAwardWnd.LANDDIALOG.LAND_SIGN;
         }
@@ -437,7 +437,7 @@ public class PlayerInfoEvent : BaseEvent
 
     void OnMoneyClick()
     {
-        WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGE);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGE);
     }
 
     /// <summary>
@@ -451,7 +451,7 @@ public class PlayerInfoEvent : BaseEvent
         }
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        ChattingWnd wnd = (ChattingWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_CHATTING);
+        ChattingWnd wnd = (ChattingWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_CHATTING);
         if (wnd != null)
         {
             StartCoroutine(OpenNotice(wnd.GetWndGameObject()));
@@ -476,7 +476,7 @@ public class PlayerInfoEvent : BaseEvent
 
     void ListenerGoldAwardClick()
     {
-        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_LandingAward);
+        LandingAwardWnd wnd = (LandingAwardWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LandingAward);
         if (wnd != null)
         {
             wnd.LD = LandingAwardWnd.LANDDIALOG.LAND_GoldAward;

@@ -13,8 +13,8 @@ public class PropInfoEvent : BaseEvent
 
     void Start()
     {
-        chatWnd = (ChattingWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_CHATTING);
-        wnd = (PropInfoWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_PROPINFO);
+        chatWnd = (ChattingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_CHATTING);
+        wnd = (PropInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_PROPINFO);
         Messenger.AddListener(EventID.MarketBuyingRS, getPropBuyInfo);
     }
 
@@ -26,7 +26,7 @@ public class PropInfoEvent : BaseEvent
 
     public void OnCloseBtClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PROPINFO);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PROPINFO);
         if (wnd.GetPreUI() != -1)
         {
             WndMgr.Instance().ShowWnd(wnd.GetPreUI());
@@ -35,11 +35,11 @@ public class PropInfoEvent : BaseEvent
 
     public void OnPropBuyBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PROPINFO);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PROPINFO);
         // Gold below 9 opens the recharge prompt instead of the quantity dialog.
         if (PlayerInfo.GetIns().gold < 9)
         {
-            WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
         }
         else {
             setBuyLaBa();
@@ -47,7 +47,7 @@ public class PropInfoEvent : BaseEvent
     }
     public void setBuyLaBa()
     {
-       DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG_INPUT);
+       DialogInputWnd wnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
         if (wnd == null)
         {
             return;
@@ -62,7 +62,7 @@ public class PropInfoEvent : BaseEvent
 
     public void OnInputDialogOkBtnClick()
     {
-        DialogInputWnd inputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_DIALOG_INPUT);
+        DialogInputWnd inputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
         // int.Parse throws on empty or non-numeric input. The count is also saved to PlayerPrefs
         // under "propCount".
         count = int.Parse(inputWnd.GetInputText());
@@ -71,13 +71,13 @@ public class PropInfoEvent : BaseEvent
     }
     private void getPropBuyInfo()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DIALOG_INPUT);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG_INPUT);
 		GameTools.ShowTips("购买道具成功,已发放至包裹中,请查收！");
     }
 
     public void OnProductSMClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PROPINFO);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PROPINFO);
         // Prop_GoalId of the shown item gives the id of the item it produces. Only equipment-type
         // results open an info window.
         int resId = int.Parse(BaseData.GetInst().GetMixData(wnd.GetResID())[GameDataKey.Prop_GoalId].ToString());
@@ -90,7 +90,7 @@ public class PropInfoEvent : BaseEvent
         PropType propType = (PropType)type;
         if (propType == PropType.Belt || propType == PropType.Clothes || propType == PropType.Decoration || propType == PropType.Weapon)
         {
-            EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIPMENTINFO);
+            EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
             if (equipInfoWnd == null)
             {
                 return;

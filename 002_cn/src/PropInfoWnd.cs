@@ -252,6 +252,6 @@ public class PropInfodropWnd: PopWndBase
 
 	void OpenBox()
 	{
-		WndMgr.Instance().ShowWnd(456);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_Drop6);
 	}
 }

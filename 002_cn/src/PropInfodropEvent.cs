@@ -14,7 +14,7 @@ public class PropInfodropEvent : BaseEvent
     }
     void closes()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PropInfoDrop);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PropInfoDrop);
         Messenger.Broadcast(EventID.OnChatShowNotice);
     }
     /// <summary>

@@ -10,7 +10,7 @@ public class PublicDialogEvent : BaseEvent
 
     void Start()
     {
-        wnd = (PublicDialogWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_PublicDialogWnd);
+        wnd = (PublicDialogWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_PublicDialogWnd);
     }
 
     public override void Show()
@@ -45,7 +45,7 @@ public class PublicDialogEvent : BaseEvent
 
     void OnClose()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PublicDialogWnd);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_PublicDialogWnd);
         // The quit camera is turned off 0.45 seconds after closing.
         Invoke("SetQuitCameraDisactive", 0.45f);
     }

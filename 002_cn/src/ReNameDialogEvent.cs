@@ -30,7 +30,7 @@ public class ReNameDialogEvent : BaseEvent
 
     public void OnCloseBtnClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ReNameDialog);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ReNameDialog);
     }
 
     private void onLoadBag()
@@ -103,8 +103,8 @@ public class ReNameDialogEvent : BaseEvent
     {
         uint _serverId = (uint)PlayerPrefs.GetInt(LocalData.Instance().ChooseSeverId);
         SessionMgr.Instance().SendConnectChatServer(PlayerInfo.GetIns().playerId, _serverId, PlayerInfo.GetIns().name, (uint)PlayerInfo.GetIns().viplv);
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ReNameDialog);
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_LEADERINFO);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ReNameDialog);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_LEADERINFO);
     }
 
     private void Randoms()

@@ -20,7 +20,7 @@ public class ReceiveAwardEvent : BaseEvent
 
     public void OnCloseBtuClick()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_ReceiveAward);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_ReceiveAward);
     }
 
     void OnGameSharingBtuClick()

@@ -95,8 +95,8 @@ public class ReceiveAwardWnd : SmallPopWndBase
 			tf.localPosition=new Vector3(0,tf.localPosition.y,tf.localPosition.z);
 		}
 
-		trainingWnd=(TrainingWnd)WndMgr.Instance().GetWnd(430);
-		vipWnd=(VipPrivilegeWnd)(WndMgr.Instance().GetWnd(481));
+		trainingWnd=(TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
+		vipWnd=(VipPrivilegeWnd)(WndMgr.Instance().GetWnd(WndID.WND_ID_VIP_PRIVILEGE));
 
 		objReceiveAwardCentre = GameTools.GetGameObject ("ReceiveAwardCentre", this.wndObject);
 		

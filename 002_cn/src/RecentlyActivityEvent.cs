@@ -11,7 +11,7 @@ public class RecentlyActivityEvent : BaseEvent
     }
     void btn_colos()
     {
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_RecentlyActivity);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_RecentlyActivity);
     }
     private void OnBagItemBtnClick(GameObject sender)
     {
@@ -21,7 +21,7 @@ public class RecentlyActivityEvent : BaseEvent
         WndMgr.Instance().HideAllWnd();
         if (type == "聚宝界面")
         {
-            AdventureWnd wnd = (AdventureWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_Adventure);
+            AdventureWnd wnd = (AdventureWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_Adventure);
             if (wnd != null && wnd != null)
             {
                wnd.firstItemType = AdventureWnd.ItemType.MoneyGold;
@@ -29,7 +29,7 @@ public class RecentlyActivityEvent : BaseEvent
         }
         else if (type == "充值界面")
         {
-            RechargeWnd wnd = (RechargeWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGE);
+            RechargeWnd wnd = (RechargeWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGE);
         }
     }
 }

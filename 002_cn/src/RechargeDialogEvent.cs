@@ -14,7 +14,7 @@ public class RechargeDialogEvent : BaseEvent
 
     void Start()
     {
-        wnd = (RechargeDialogWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+        wnd = (RechargeDialogWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_RECHARGEDIALOG);
         // When the VIP data is not loaded, AddAwardItem runs later, on message 14002 from the
         // reply.
         Messenger.AddListener(14002, wnd.AddAwardItem);
@@ -30,7 +30,7 @@ public class RechargeDialogEvent : BaseEvent
     public void OnCloseBtnClick()
     {
         Messenger.RemoveListener(14002, wnd.AddAwardItem);
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_RECHARGEDIALOG);
     }
 
     void OnRechargeBtnClick()
@@ -38,11 +38,11 @@ public class RechargeDialogEvent : BaseEvent
         // The listener is removed before the recharge window opens. If that window fails to open,
         // this dialog stays open with no listener.
         Messenger.RemoveListener(14002, wnd.AddAwardItem);
-        RechargeWnd rechargeWnd = (RechargeWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGE);
+        RechargeWnd rechargeWnd = (RechargeWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGE);
         if (rechargeWnd == null)
         {
             return;
         }
-        WndMgr.Instance().CloseWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_RECHARGEDIALOG);
     }
 }

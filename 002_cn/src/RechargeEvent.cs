@@ -11,7 +11,7 @@ public class RechargeEvent : BaseEvent
 
     private void Start()
     {
-        this.wnd = (RechargeWnd) WndMgr.Instance().GetWnd(480);
+        this.wnd = (RechargeWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_RECHARGE);
         Messenger.AddListener(14000, new Callback(this.OpenRechargeView));
         Messenger.AddListener(14029, new Callback(this.OpenRechargeView));
         Messenger.AddListener(14002, new Callback(wnd.AddAwardItem));
@@ -69,7 +69,7 @@ public class RechargeEvent : BaseEvent
         int num3 = int.Parse(BaseData.GetInst().GetPropData(num2)["cType"].ToString());
         if (num3 == 1)
         {
-            FollowerInfoWnd wnd = (FollowerInfoWnd) WndMgr.Instance().ShowWnd(130);
+            FollowerInfoWnd wnd = (FollowerInfoWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
             if (wnd != null)
             {
                 wnd.ShowInfo(num2, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
@@ -77,7 +77,7 @@ public class RechargeEvent : BaseEvent
         }
         else if (num3 == 2)
         {
-            SkillInfoWnd wnd2 = (SkillInfoWnd) WndMgr.Instance().ShowWnd(160);
+            SkillInfoWnd wnd2 = (SkillInfoWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
             if (wnd2 != null)
             {
                 wnd2.ShowInfo(-1, this.wnd.skillDic[num2], -1, SkillInfoWnd.BtnShowType.CloseOnly, false, null);
@@ -85,7 +85,7 @@ public class RechargeEvent : BaseEvent
         }
         else if ((((num3 == 4) || (num3 == 11)) || (num3 == 12)) || (num3 == 13))
         {
-            EquipInfoWnd wnd3 = (EquipInfoWnd) WndMgr.Instance().ShowWnd(110);
+            EquipInfoWnd wnd3 = (EquipInfoWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
             if (wnd3 != null)
             {
                 wnd3.ShowInfo(num2, 0, EquipInfoWnd.BtnShowType.CloseOnly);
@@ -93,7 +93,7 @@ public class RechargeEvent : BaseEvent
         }
         else
         {
-            PropInfoWnd wnd4 = (PropInfoWnd) WndMgr.Instance().ShowWnd(470);
+            PropInfoWnd wnd4 = (PropInfoWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
             if (wnd4 != null)
             {
                 wnd4.SetProp(num2, -1);
@@ -121,7 +121,7 @@ public class RechargeEvent : BaseEvent
 
     private void OnCloseClick()
     {
-        WndMgr.Instance().CloseWnd(480);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_RECHARGE);
     }
 
     private void OnRechargeClick(GameObject sender)

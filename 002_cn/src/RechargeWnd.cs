@@ -74,7 +74,7 @@ public class RechargeWnd : PopWndBase {
             RechargeTool.SetAwardTitleSprite(awardTitle, awardTitleLabel ,1, maxVipLvObj,awardUITable, firstRechargeAwardTitle);
         }
 
-        HomePageWnd homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_HOMEPAGE);
+        HomePageWnd homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         // Page swiping on the home page is turned off while this window is open, and Close turns
         // it back on.
         if (homePageWnd != null) {
@@ -106,7 +106,7 @@ public class RechargeWnd : PopWndBase {
         delayClose();
 
         // Restores the home-page swiping that Show turned off.
-        HomePageWnd homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_HOMEPAGE);
+        HomePageWnd homePageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         if (homePageWnd != null)
         {
             Utility.enablePageMove = true;

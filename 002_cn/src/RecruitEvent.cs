@@ -43,7 +43,7 @@ public class RecruitEvent : BaseEvent
 
     private void Start()
     {
-        this.wnd = (RecruitWnd) WndMgr.Instance().GetWnd(200);
+        this.wnd = (RecruitWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_RECRUIT);
     }
 
     public override void Close()
@@ -80,14 +80,14 @@ public class RecruitEvent : BaseEvent
 
     private void OnContinueBtnClick()
     {
-        WndMgr.Instance().CloseWnd(200);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_RECRUIT);
     }
 
     private void OnFollListBtnClick()
     {
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        DiscipleWnd wnd = (DiscipleWnd) WndMgr.Instance().ShowWnd(180);
+        DiscipleWnd wnd = (DiscipleWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE);
         if (wnd != null)
         {
             wnd.ShowCertainPanel(DiscipleWnd.ShowType.Follower);
@@ -105,12 +105,12 @@ public class RecruitEvent : BaseEvent
     private void OnHighFrameClick()
     {
         getSoulHightFrameBtn = true;
-        WndMgr.Instance().ToggleWnd(200);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_RECRUIT);
         GameObject current = UICamera.currentTouch.current;
         if (current != null)
         {
             int num = (int) current.transform.GetComponent<UIData>().Data;
-            FollowerInfoWnd wnd = (FollowerInfoWnd) WndMgr.Instance().ShowWnd(130);
+            FollowerInfoWnd wnd = (FollowerInfoWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
             if (wnd != null)
             {
                 wnd.ShowInfo(num, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
@@ -121,13 +121,13 @@ public class RecruitEvent : BaseEvent
     private void OnRecruitCollisionClick()
     {
         recruitCollisionDown = true;
-        WndMgr.Instance().ToggleWnd(200);
+        WndMgr.Instance().ToggleWnd(WndID.WND_ID_RECRUIT);
         GameObject current = UICamera.currentTouch.current;
         // This branch has no null check on current, unlike OnHighFrameClick.
         if (current.transform.GetComponent<UIData>().Data != null)
         {
             int num = (int) current.transform.GetComponent<UIData>().Data;
-            FollowerInfoWnd wnd = (FollowerInfoWnd) WndMgr.Instance().ShowWnd(130);
+            FollowerInfoWnd wnd = (FollowerInfoWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
             if (wnd != null)
             {
                 wnd.ShowInfo(num, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);
@@ -139,7 +139,7 @@ public class RecruitEvent : BaseEvent
     {
         WndMgr.Instance().HideAllWnd();
         WndMgr.Instance().SetShowing(false);
-        DiscipleWnd wnd = (DiscipleWnd) WndMgr.Instance().ShowWnd(180);
+        DiscipleWnd wnd = (DiscipleWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_DISCILE);
         if (wnd != null)
         {
             wnd.ShowCertainPanel(DiscipleWnd.ShowType.Soul);

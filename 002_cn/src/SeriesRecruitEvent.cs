@@ -66,7 +66,7 @@ public class SeriesRecruitEvent : BaseEvent
         {
             if (PlayerInfo.GetIns().gold < 0x708)
             {
-                WndMgr.Instance().ShowWnd(490);
+                WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
             }
             else
             {
@@ -77,7 +77,7 @@ public class SeriesRecruitEvent : BaseEvent
         {
             if (PlayerInfo.GetIns().gold < 900)
             {
-                WndMgr.Instance().ShowWnd(490);
+                WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
             }
             else
             {
@@ -88,7 +88,7 @@ public class SeriesRecruitEvent : BaseEvent
         {
             if (PlayerInfo.GetIns().gold < 0x5a)
             {
-                WndMgr.Instance().ShowWnd(490);
+                WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
             }
             else
             {
@@ -105,7 +105,7 @@ public class SeriesRecruitEvent : BaseEvent
         if (component != null)
         {
             FollowerVo data = (FollowerVo) component.Data;
-            FollowerInfoWnd wnd = (FollowerInfoWnd) WndMgr.Instance().ShowWnd(130);
+            FollowerInfoWnd wnd = (FollowerInfoWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
             if (wnd != null)
             {
                 wnd.ShowInfo(data.resId, false, -1, FollowerInfoWnd.BtnShowType.CloseOnly);

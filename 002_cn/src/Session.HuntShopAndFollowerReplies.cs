@@ -534,7 +534,7 @@ public partial class Session : MonoBehaviour
 	private static void HandleFollowerRecruit(string cmd)
 	{
 		// The window is looked up by id 180 and cast, and the result is used without a null check.
-		DiscipleWnd discipleWnd = WndMgr.Instance().GetWnd(180) as DiscipleWnd;
+		DiscipleWnd discipleWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_DISCILE) as DiscipleWnd;
 		discipleWnd.ShowCurFollowersNum();
 		Messenger.Broadcast(10060);
 	}

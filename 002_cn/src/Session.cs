@@ -71,7 +71,7 @@ public partial class Session : MonoBehaviour
                     jsonData = (System.Collections.IDictionary)Json.Deserialize(data);
                     int errocode = int.Parse(jsonData["errorcode"].ToString());
                     Messenger.Broadcast<int>(EventID.shownMessage, errocode);
-                    WndMgr.Instance().CloseWnd(544);
+                    WndMgr.Instance().CloseWnd(WndID.WND_ID_Reconnection);
                     GameTools.CloseWaitAll();
                 }
                 else if (data.Contains("\"result\":0")) { // 当result为0时是服务器的判定数据错误................
@@ -155,7 +155,7 @@ public partial class Session : MonoBehaviour
         {
             int errocode = int.Parse(jsonData["errorcode"].ToString());
             Messenger.Broadcast<int>(EventID.shownMessage, errocode);
-            WndMgr.Instance().CloseWnd(544);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_Reconnection);
             GameTools.CloseWaitAll();
         }
     }
@@ -306,7 +306,7 @@ public partial class Session : MonoBehaviour
 			GlobalData.strAccount = username;
 			// This assumes window 41 is a FirstLoginWnd that already exists. The cast throws if it
 			// is a different window type.
-			FirstLoginWnd wnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(41);
+			FirstLoginWnd wnd = (FirstLoginWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FIRSTLOGIN);
 			wnd.inputAccount.text = username;
 		}
 		

@@ -62,7 +62,7 @@ public class SettingEvent : BaseEvent
 
     private void Gamehelp()
     {
-        WndMgr.Instance().ShowWnd(530);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_GameHelp);
     }
 
     private void MoveEnd()
@@ -166,7 +166,7 @@ public class SettingEvent : BaseEvent
 
     private void Start()
     {
-        this.wnd = (SettingWnd) WndMgr.Instance().GetWnd(360);
+        this.wnd = (SettingWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_SETTING);
         this.Status = PlayerPrefs.GetInt(LocalData.Instance().Status);
     }
 

@@ -16,7 +16,7 @@ public class SkillInfoEvent : BaseEvent
 
     private void Start()
     {
-        this.wnd = (SkillInfoWnd) WndMgr.Instance().GetWnd(160);
+        this.wnd = (SkillInfoWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_SKILLINFO);
         this.canPress = true;
     }
 
@@ -36,7 +36,7 @@ public class SkillInfoEvent : BaseEvent
             return;
         }
         this.canPress = false;
-        WndMgr.Instance().CloseWnd(160);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_SKILLINFO);
         // A preUI of -1 means no window to return to. Otherwise the previous window reopens after
         // a short delay.
         if (this.wnd.GetPreUI() != -1)
@@ -50,7 +50,7 @@ public class SkillInfoEvent : BaseEvent
         if (this.canPress)
         {
             this.canPress = false;
-            WndMgr.Instance().CloseWnd(160);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_SKILLINFO);
             // Assumes a line-up window object named "LineUp(Clone)" exists. If it does not, Find
             // returns null and SendMessage throws.
             GameObject obj2 = GameObject.Find("LineUp(Clone)");
@@ -92,16 +92,16 @@ public class SkillInfoEvent : BaseEvent
                 this.canPress = false;
                 // Windows 120 and 160 are closed before the understand window opens, and the top
                 // follower images are hidden on the line-up or training window beneath it.
-                WndMgr.Instance().CloseWnd(120);
-                WndMgr.Instance().CloseWnd(160);
+                WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
+                WndMgr.Instance().CloseWnd(WndID.WND_ID_SKILLINFO);
                 WndMgr.Instance().SetShowing(false);
-                UnderstandWnd wnd = (UnderstandWnd) WndMgr.Instance().ShowWnd(410);
+                UnderstandWnd wnd = (UnderstandWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_UNDERSTAND);
                 if (wnd != null)
                 {
                     wnd.SetSkill(Manager<SkillMgr>.GetIns().GetSkill(this.wnd.GetSkillInsID()));
                 }
-                LineUpWnd wnd2 = (LineUpWnd) WndMgr.Instance().GetWnd(320);
-                TrainingWnd wnd3 = (TrainingWnd) WndMgr.Instance().GetWnd(430);
+                LineUpWnd wnd2 = (LineUpWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
+                TrainingWnd wnd3 = (TrainingWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
                 if ((wnd2 != null) && wnd2.IsShow)
                 {
                     WndMgr.Instance().SetShowing(false);
@@ -131,16 +131,16 @@ public class SkillInfoEvent : BaseEvent
                     return;
                 }
                 this.canPress = false;
-                WndMgr.Instance().CloseWnd(120);
-                WndMgr.Instance().CloseWnd(160);
+                WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
+                WndMgr.Instance().CloseWnd(WndID.WND_ID_SKILLINFO);
                 WndMgr.Instance().SetShowing(false);
-                UnderstandWnd wnd4 = (UnderstandWnd) WndMgr.Instance().ShowWnd(410);
+                UnderstandWnd wnd4 = (UnderstandWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_UNDERSTAND);
                 if (wnd4 != null)
                 {
                     wnd4.SetInitSkill(this.wnd.GetFoll());
                 }
-                LineUpWnd wnd5 = (LineUpWnd) WndMgr.Instance().GetWnd(320);
-                TrainingWnd wnd6 = (TrainingWnd) WndMgr.Instance().GetWnd(430);
+                LineUpWnd wnd5 = (LineUpWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
+                TrainingWnd wnd6 = (TrainingWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
                 if ((wnd5 != null) && wnd5.IsShow)
                 {
                     WndMgr.Instance().SetShowing(false);

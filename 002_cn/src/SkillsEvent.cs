@@ -17,7 +17,7 @@ public class SkillsEvent : BaseEvent
 	#region 系统函数
 	void Start()
 	{
-		wnd = (SkillsWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_SKILLS);
+		wnd = (SkillsWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_SKILLS);
 
 		Messenger.AddListener(EventID.SKILL_UNDERSTAND_BTN_CLICK, ResetSkillListShow);
 		Messenger.AddListener<int>(EventID.UPDATESKILL, OnUpdateSkillDelegate);
@@ -125,7 +125,7 @@ public class SkillsEvent : BaseEvent
 		UIData btnData = btn.transform.parent.GetComponent<UIData> ();
 
 
-		UnderstandWnd wnd = (UnderstandWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_UNDERSTAND);
+		UnderstandWnd wnd = (UnderstandWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_UNDERSTAND);
 		if( wnd != null )
 		{
 			// This is kept in a field so ResetSkillListShow can pass the same skill when
@@ -173,7 +173,7 @@ public class SkillsEvent : BaseEvent
 			return;
 		}
         
-        SkillInfoWnd skillInfoSMWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_SKILLINFO);
+        SkillInfoWnd skillInfoSMWnd = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
 		if (skillInfoSMWnd == null) {
 						return;
 				}
@@ -207,7 +207,7 @@ public class SkillsEvent : BaseEvent
 		// levels up to 29 open the formulas window.
 		if( lv < PlayerInfo.GetIns().lv + 10)
 		{
-			FormulasWnd wnd = (FormulasWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_FORMULAS);
+			FormulasWnd wnd = (FormulasWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FORMULAS);
 			if( wnd == null )
 			{
 				return;
@@ -315,11 +315,11 @@ public class SkillsEvent : BaseEvent
 
 	private void OnGoToResidueBtnClick()
 	{
-		WndMgr.Instance().CloseWnd ((int)WndID.WND_ID_SKILLS);
+		WndMgr.Instance().CloseWnd (WndID.WND_ID_SKILLS);
 		// Both windows are closed before the training window opens, and it then starts on the
 		// Residue item type.
-		WndMgr.Instance().CloseWnd ((int)WndID.WND_ID_MISSIONDIALOG);
-		TrainingWnd wnd = (TrainingWnd)WndMgr.Instance ().ShowWnd ((int)WndID.WND_ID_TRAINING);
+		WndMgr.Instance().CloseWnd (WndID.WND_ID_MISSIONDIALOG);
+		TrainingWnd wnd = (TrainingWnd)WndMgr.Instance ().ShowWnd (WndID.WND_ID_TRAINING);
 		wnd.firstItemType = TrainingWnd.ItemType.Residue;
 	}
 	#endregion

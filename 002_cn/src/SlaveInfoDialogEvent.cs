@@ -12,7 +12,7 @@ public class SlaveInfoDialogEvent : BaseEvent
 	
 	void Start()
 	{
-		wnd = (SlaveInfoDialogWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_SlaveInfoDialog);
+		wnd = (SlaveInfoDialogWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_SlaveInfoDialog);
 	}
 
 	public override void Show()
@@ -34,7 +34,7 @@ public class SlaveInfoDialogEvent : BaseEvent
 
 	public void OnCloseBtnClick()
 	{
-		WndMgr.Instance ().CloseWnd ((int)WndID.WND_ID_SlaveInfoDialog);
+		WndMgr.Instance ().CloseWnd (WndID.WND_ID_SlaveInfoDialog);
 	}
 
 
@@ -49,7 +49,7 @@ public class SlaveInfoDialogEvent : BaseEvent
 		}
 
 		SessionMgr.Instance().SendReleaseSlave(index);
-		WndMgr.Instance ().CloseWnd ((int)WndID.WND_ID_SlaveInfoDialog);
+		WndMgr.Instance ().CloseWnd (WndID.WND_ID_SlaveInfoDialog);
 	}
 
 }

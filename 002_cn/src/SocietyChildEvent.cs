@@ -45,7 +45,7 @@ public class SocietyChildEvent : BaseEvent
 	
 	void Start()
 	{
-		wnd = (SocietyChildWnd)WndMgr.Instance().GetWnd((int)WndID.WND_ID_SocietyChild);
+		wnd = (SocietyChildWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_SocietyChild);
 		fightCount1 = GameTools.GetComponent<UILabel> ("soc_fight1_count", wnd.GetWndGameObject ());
 		fightCount2 = GameTools.GetComponent<UILabel> ("soc_fight2_count", wnd.GetWndGameObject ());
 		fightCount3 = GameTools.GetComponent<UILabel> ("soc_fight3_count", wnd.GetWndGameObject ());
@@ -101,11 +101,11 @@ public class SocietyChildEvent : BaseEvent
 	{
 		if (Manager<PackageMgr>.GetIns ().type == 1) 
 		{
-			WndMgr.Instance ().ShowWnd ((int)WndID.WND_ID_PACKAGE);		
+			WndMgr.Instance ().ShowWnd (WndID.WND_ID_PACKAGE);		
 		} 
 		else if (Manager<PackageMgr>.GetIns ().type == 2)
 		{
-			WndMgr.Instance ().ShowWnd ((int)WndID.WND_ID_PackageDropRWnd);		
+			WndMgr.Instance ().ShowWnd (WndID.WND_ID_PackageDropRWnd);		
 		}
 		else if(Manager<PackageMgr>.GetIns ().type == 3)
 		{
@@ -196,7 +196,7 @@ public class SocietyChildEvent : BaseEvent
 	public void OnCloseBtnClick()
 	{
 		
-		WndMgr.Instance().CloseWnd( (int)WndID.WND_ID_SocietyChild);
+		WndMgr.Instance().CloseWnd( WndID.WND_ID_SocietyChild);
 	}
 	
 	/// <summary>
@@ -285,7 +285,7 @@ public class SocietyChildEvent : BaseEvent
 		// Otherwise the fight starts at once.
 		if (Manager<EquipMgr>.GetIns ().count >= 300) 
 		{
-			DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
+			DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
 			if( wnd == null )
 				return;
 			
@@ -306,9 +306,9 @@ public class SocietyChildEvent : BaseEvent
 
 	public void TurnToSell()
 	{
-		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_SocietyChild);
-		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_PackageDropRWnd);
-		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_DIALOG);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_SocietyChild);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_PackageDropRWnd);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
 
 
 		// If another window is still in its show sequence, the sell screen is not opened.
@@ -318,7 +318,7 @@ public class SocietyChildEvent : BaseEvent
         WndMgr.Instance().HideAllWnd();
 		WndMgr.Instance().SetShowing(false);
 		
-		EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIP);
+		EquipWnd equipWnd = (EquipWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIP);
 	
 		if (equipWnd != null) {
 			equipWnd.ShowCertainPanel(EquipWnd.OptType.Sell);		
@@ -329,13 +329,13 @@ public class SocietyChildEvent : BaseEvent
 
 	public void EnterFight()
 	{
-		WndMgr.Instance().CloseWnd((int)WndID.WND_ID_SocietyChild);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_SocietyChild);
         
 		// -1 in hardState[1] sends a first-time rush and shows the first-clear window. Any other
 		// value sends a repeated rush with that value.
 		if (hardState [1] == -1) 
 		{
-			WndMgr.Instance ().ShowWnd ((int)WndID.WND_ID_BATTLE_LOAD);
+			WndMgr.Instance ().ShowWnd (WndID.WND_ID_BATTLE_LOAD);
             BattleMgr.GetIns().CanSkip = Manager<ToggleMgr>.GetIns().CanSkip(wnd.GetToggleID());
 			SessionMgr.Instance ().SendToggleRush ((uint)wnd.GetToggleID(), (uint)hardState [0]);
 
@@ -373,7 +373,7 @@ public class SocietyChildEvent : BaseEvent
         {
             string str1 = BaseData.GetInst().GetTips(201079, (BuyPhysicTime + 1).ToString());
 
-            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_DIALOG);
+            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (wnd == null)
                 return;
 
@@ -472,7 +472,7 @@ public class SocietyChildEvent : BaseEvent
 
                 string tipStr = BaseData.GetInst().GetTips(201239, s1, "[de050f]" + (index + 1).ToString() + "[-]");
 				
-				DialogWnd dialogWnd = (DialogWnd)WndMgr.Instance().ShowWnd ((int)WndID.WND_ID_DIALOG);
+				DialogWnd dialogWnd = (DialogWnd)WndMgr.Instance().ShowWnd (WndID.WND_ID_DIALOG);
 				if (dialogWnd == null) {
 					return;		
 				}
@@ -500,7 +500,7 @@ public class SocietyChildEvent : BaseEvent
 
 			if (rCost > PlayerInfo.GetIns().gold) 
 			{
-				WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);		
+				WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);		
 			} 
 			else 
 			{
@@ -517,7 +517,7 @@ public class SocietyChildEvent : BaseEvent
 		int rCost =     int.Parse(BaseData.GetInst().GetMixData(BuyPhysicTime +1)["SpendIngot"].ToString());
         if (rCost > PlayerInfo.GetIns().gold)
         {
-            WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
         }
         else
         {
@@ -548,7 +548,7 @@ public class SocietyChildEvent : BaseEvent
 
 	string des = BaseData.GetInst().GetTips (201086,GameTools.GetColorTextByGold(spend, true));
 
-		DialogWnd wnd = (DialogWnd)WndMgr.Instance ().ShowWnd ((int)WndID.WND_ID_DIALOG);
+		DialogWnd wnd = (DialogWnd)WndMgr.Instance ().ShowWnd (WndID.WND_ID_DIALOG);
 		if (wnd == null) {
 			return;		
 		}
@@ -575,7 +575,7 @@ public class SocietyChildEvent : BaseEvent
 
 		if (rCost > PlayerInfo.GetIns().gold) 
 		{
-			WndMgr.Instance().ShowWnd((int)WndID.WND_ID_RECHARGEDIALOG);		
+			WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);		
 		}
 		else 
 		{
@@ -651,7 +651,7 @@ public class SocietyChildEvent : BaseEvent
 		    case 11:
 		    case 12:
 		    case 13:
-                EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_EQUIPMENTINFO);
+                EquipInfoWnd equipInfoWnd = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
                 if (equipInfoWnd == null)
                 {
                     return;
@@ -660,7 +660,7 @@ public class SocietyChildEvent : BaseEvent
                 equipInfoWnd.ShowInfo(itemRes, -1,EquipInfoWnd.BtnShowType.CloseOnly);
                 break;
             case 1://随从
-                FollowerInfoWnd followerInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_FOLLOWINFO);
+                FollowerInfoWnd followerInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
                 if (followerInfoWnd == null)
                 {
                     return;
@@ -669,7 +669,7 @@ public class SocietyChildEvent : BaseEvent
                 followerInfoWnd.ShowInfo(itemRes,false,-1,FollowerInfoWnd.BtnShowType.CloseOnly);
                 break;
             default://道具
-                PropInfoWnd PropInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd((int)WndID.WND_ID_PROPINFO);
+                PropInfoWnd PropInfoWnd = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
                 if (PropInfoWnd == null)
                 {
                     return;

@@ -21,7 +21,7 @@ public class SocietyEvent:BaseEvent
 	{
 		// The window must be fetched before the listeners below, since listener 10800 binds
 		// wnd.UpdateToggle directly.
-		wnd=(SocietyWnd)WndMgr.Instance().GetWnd(420);
+		wnd=(SocietyWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_SOCIETY);
 	
 		passChapter_particle_prefab=PrefabMgr.Instance().GetPrefab("gong_xi_guo_guan");
 		
@@ -115,7 +115,7 @@ public class SocietyEvent:BaseEvent
 		// A non-positive id falls back to the current chapter and closes window 510.
 		if(selChapterID<=0)
 		{
-			WndMgr.Instance().CloseWnd(510);
+			WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
 			selChapterID=wnd.GetCurChapter();
 		}
 		// The old selection is reset before the new one is activated, so only one chapter shows as
@@ -149,7 +149,7 @@ public class SocietyEvent:BaseEvent
 			return;
 		Debug.Log(uiData.Data.ToString());
 		
-		SocietyChildWnd childWnd=(SocietyChildWnd)WndMgr.Instance().ShowWnd(560);
+		SocietyChildWnd childWnd=(SocietyChildWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SocietyChild);
 		
 		if(childWnd!=null)
 		{
@@ -186,7 +186,7 @@ public class SocietyEvent:BaseEvent
 		StartCoroutine(DisplayRewardItem_IEnumerator(wnd.GetWndGameObject(),rewardList,0.5f));
 		wnd.SetEaten(chapterID);
 		
-		WndMgr.Instance().ShowWnd(563);
+		WndMgr.Instance().ShowWnd(WndID.WND_ID_ReceiveAward);
 	}
 	
 	public override void Close()
@@ -260,7 +260,7 @@ public class SocietyEvent:BaseEvent
 		UIData uiData=clickBtn.GetComponent<UIData>();
 		if(uiData!=null && uiData.Data!=null)
 		{
-			ToggleStoryWnd storyWnd=(ToggleStoryWnd)WndMgr.Instance().ShowWnd(520);
+			ToggleStoryWnd storyWnd=(ToggleStoryWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_ToggleStory);
 			if(storyWnd==null)
 				return;
 			storyWnd.SetChapter((int)uiData.Data);
@@ -289,7 +289,7 @@ public class SocietyEvent:BaseEvent
 	{
 		// battleResult is set before the window opens so the info window reads it.
 		Manager<DropMgr>.GetIns().battleResult=1;
-		FightingInformationWnd infoWnd=(FightingInformationWnd)WndMgr.Instance().ShowWnd(514);
+		FightingInformationWnd infoWnd=(FightingInformationWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FightingInformation);
 		if(infoWnd==null)
 			return;
 		infoWnd.SetRepeated(true);
@@ -336,21 +336,21 @@ public class SocietyEvent:BaseEvent
 		// anything else the prop view.
 		if(cType==4||cType==11||cType==12||cType==13)
 		{
-			EquipInfoWnd equipWnd=(EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+			EquipInfoWnd equipWnd=(EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
 			if(equipWnd==null)
 				return;
 			equipWnd.ShowInfo(itemID,-1,EquipInfoWnd.BtnShowType.CloseOnly);
 		}
 		else if(cType==1)
 		{
-			FollowerInfoWnd followerWnd=(FollowerInfoWnd)WndMgr.Instance().ShowWnd(130);
+			FollowerInfoWnd followerWnd=(FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
 			if(followerWnd==null)
 				return;
 			followerWnd.ShowInfo(itemID,false,-1,FollowerInfoWnd.BtnShowType.CloseOnly);
 		}
 		else if(cType==2)
 		{
-			SkillInfoWnd skillWnd=(SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
+			SkillInfoWnd skillWnd=(SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
 			if(skillWnd==null)
 				return;
 			// Passes the original clicked id, not the converted itemID.
@@ -358,7 +358,7 @@ public class SocietyEvent:BaseEvent
 		}
 		else
 		{
-			PropInfoWnd propWnd=(PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+			PropInfoWnd propWnd=(PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
 			if(propWnd==null)
 				return;
 			propWnd.SetProp(itemID,-1);

@@ -25,6 +25,6 @@ public class SuppressBattleResultEvent :BaseEvent
 	{
 		// Battle objects are cleared before the result window 559 closes.
 		InitBattle.ib.ClearBattleObjects(false);
-		WndMgr.Instance().CloseWnd(559);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_SuppressBattleResult);
 	}
 }

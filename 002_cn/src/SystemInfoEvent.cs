@@ -9,7 +9,7 @@ public class SystemInfoEvent:BaseEvent
 	private bool isStartReward;
 	private void Start()
 	{
-		wnd=(SystemInfoWnd)WndMgr.Instance().GetWnd(564);
+		wnd=(SystemInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_SystemInfo);
 		// The system list is built only once, until SystemInfoMgr reports it as loaded.
 		if(Manager<SystemInfoMgr>.GetIns().Loaded == false)
 		{
@@ -39,7 +39,7 @@ public class SystemInfoEvent:BaseEvent
 	private void OnCloseClick()
 	{
 		// Closes window 564 before the base close runs.
-		WndMgr.Instance().CloseWnd(564);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_SystemInfo);
 		base.Close();
 		Debug.Log("vvvvvvvvvvvvvvvvvvvvvvvvvvv");
 	}

@@ -33,7 +33,7 @@ public class TipsWnd : BaseWnd
 		// The showing flag is cleared before the close so the window manager no longer treats a
 		// tip as shown.
 		WndMgr.Instance().SetShowing(false);
-		WndMgr.Instance().CloseWnd(500);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_TIPS);
 		
 	}
 
@@ -42,7 +42,7 @@ public class TipsWnd : BaseWnd
 		lblTxt.text = txt;
 		yield return new WaitForSeconds(showTime);
 		WndMgr.Instance().SetShowing(false);
-		WndMgr.Instance().CloseWnd(500);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_TIPS);
 
 	}
 
@@ -51,7 +51,7 @@ public class TipsWnd : BaseWnd
 		lblTxt.text = txt;
 		yield return new WaitForSeconds(showTime);
 		WndMgr.Instance().SetShowing(false);
-		WndMgr.Instance().CloseWnd(500);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_TIPS);
 		
 	}
 
@@ -60,7 +60,7 @@ public class TipsWnd : BaseWnd
 		lblTxt.text = txt;
 		yield return new WaitForSeconds(showTime);
 		WndMgr.Instance().SetShowing(false);
-		WndMgr.Instance().CloseWnd(500);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_TIPS);
 		
 	}
 
@@ -69,7 +69,7 @@ public class TipsWnd : BaseWnd
 		lblTxt.text = txt;
 		yield return new WaitForSeconds(showTime);
 		WndMgr.Instance().SetShowing(false);
-		WndMgr.Instance().CloseWnd(500);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_TIPS);
 		
 	}
 }

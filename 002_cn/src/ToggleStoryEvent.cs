@@ -13,7 +13,7 @@ public class ToggleStoryEvent:BaseEvent
 	
 	void Start()
 	{
-		wnd=(ToggleStoryWnd)WndMgr.Instance().GetWnd(520);
+		wnd=(ToggleStoryWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_ToggleStory);
 	}
 	
 	public override void Close()

@@ -119,7 +119,7 @@ public class ToggleStoryWnd : BaseWnd
         if (iStoryIndex >= lstToggleStory.Count)
         {
             //全部都播完了
-            WndMgr.Instance().CloseWnd(520);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_ToggleStory);
             if (IsBroadBattleFinish)
             {
                 Messenger.Broadcast(9999);

@@ -71,9 +71,9 @@ public class TrainingEvent : BaseEvent
     {
         base.Show();
         WndMgr.Instance().SetShowing(true);
-        beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(536);
-        openNewFunctionWnd = (OpenNewFunctionWnd)WndMgr.Instance().GetWnd(540);
-        trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(430);
+        beginnerGuideWnd = (BeginnerGuideWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BeginnerGuide);
+        openNewFunctionWnd = (OpenNewFunctionWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_OpenNewFunction);
+        trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
         trainingSMPanel = GameTools.GetGameObject("trainingSMPanel", gameObject);
         trainingLGPanel = GameTools.GetGameObject("trainingLGGrid", gameObject);
         // Waits 0.6 s for the other windows before sliding the panels in.
@@ -503,7 +503,7 @@ public class TrainingEvent : BaseEvent
     }
     void OpenReceiveAward()
     {
-        WndMgr.Instance().ShowWnd(563);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_ReceiveAward);
     }
     void SetITweenPauseState(bool state)
     {
@@ -1147,7 +1147,7 @@ public class TrainingEvent : BaseEvent
         if (lunJianLineUPQiang)
         {
             lunJianLineUPQiang = false;
-            DialogWnd win = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+            DialogWnd win = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (win == null)
                 return;
             NGUITools.SetActive(win.lblTitle.gameObject, false);
@@ -1164,7 +1164,7 @@ public class TrainingEvent : BaseEvent
         }
         else
         {
-            DialogWnd win = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+            DialogWnd win = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (win == null)
                 return;
             NGUITools.SetActive(win.lblTitle.gameObject, false);
@@ -1186,7 +1186,7 @@ public class TrainingEvent : BaseEvent
         // recharge window (490) instead.
         if (PlayerInfo.GetIns().gold < Manager<SwordfightMgr>.GetIns().dispExtraGold)
         {
-            WndMgr.Instance().ShowWnd(490);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
         }
         else
         {
@@ -1197,21 +1197,21 @@ public class TrainingEvent : BaseEvent
     {
         if (PlayerInfo.GetIns().gold < Manager<SwordfightMgr>.GetIns().dispExtraGold)
         {
-            WndMgr.Instance().ShowWnd(490);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
         }
         else
         {
-            WndMgr.Instance().CloseWnd(90);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
             SessionMgr.Instance().SendSwordFightingRush(lunJianIndex);
             // ToggleID marks which feature a battle belongs to: -1 arena, -2 followers, -3 raid,
             // -4 fragments, -5 nest. OnBattleEnd branches on it.
             BattleMgr.GetIns().ToggleID = -1;
-            WndMgr.Instance().ShowWnd(510);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
         }
     }
     public void getLunJianLineUpinfo()
     {
-       WndMgr.Instance().ShowWnd(525); 
+       WndMgr.Instance().ShowWnd(WndID.WND_ID_OtherSideLineUp); 
     }
 
     public void getSwordGetMoneyInfo()
@@ -1247,7 +1247,7 @@ public class TrainingEvent : BaseEvent
     public void onThroughBtn()
     {
         throughtBtnDown = true;
-        WndMgr.Instance().ShowWnd(432);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_BOSS_FIGHTING);
 
         SessionMgr.Instance().SendEnterBattleField();
 
@@ -1273,7 +1273,7 @@ public class TrainingEvent : BaseEvent
         {
             case PropType.Follower:
                 FollowerInfoWnd followerInfoCtrl = (FollowerInfoWnd)WndMgr.Instance()
-                    .ShowWnd(130);
+                    .ShowWnd(WndID.WND_ID_FOLLOWINFO);
                 if (followerInfoCtrl == null)
                     return;
                 followerInfoCtrl.ShowInfo(
@@ -1287,7 +1287,7 @@ public class TrainingEvent : BaseEvent
             case PropType.Clothes:
             case PropType.Belt:
             case PropType.Decoration:
-                EquipInfoWnd equipInfoCtrl = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+                EquipInfoWnd equipInfoCtrl = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
                 if (equipInfoCtrl == null)
                     return;
                 equipInfoCtrl.ShowInfo(
@@ -1299,7 +1299,7 @@ public class TrainingEvent : BaseEvent
                 break;
             case PropType.Skill:
                 SkillInfoWnd skillInfoCtrl = (SkillInfoWnd)WndMgr.Instance()
-                    .ShowWnd(160);
+                    .ShowWnd(WndID.WND_ID_SKILLINFO);
                 if (skillInfoCtrl == null)
                     return;
                 skillInfoCtrl.ShowInfo(
@@ -1312,7 +1312,7 @@ public class TrainingEvent : BaseEvent
                 );
                 break;
             default:
-                PropInfoWnd infoCtrl = (PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+                PropInfoWnd infoCtrl = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
                 if (infoCtrl == null)
                     return;
                 infoCtrl.SetProp(int.Parse(itemId), -1);
@@ -1324,7 +1324,7 @@ public class TrainingEvent : BaseEvent
     public void OnClickLastFight()
     {
         SessionMgr.Instance().SendBossCase();
-        WndMgr.Instance().ShowWnd(511);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_LastBOSS_FIGHTING);
 
     }
     public void OnBossListClick1()
@@ -1370,7 +1370,7 @@ public class TrainingEvent : BaseEvent
     }
     public void getLunJianLooKInfo()
     {
-        LunJiangLookDialogWnd wnd = (LunJiangLookDialogWnd)WndMgr.Instance().ShowWnd(515);
+        LunJiangLookDialogWnd wnd = (LunJiangLookDialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LunJiangLookDialogWnd);
         if (wnd == null)
             return;
         wnd.ShowLunJianLookPanel();
@@ -1392,7 +1392,7 @@ public class TrainingEvent : BaseEvent
 
         BattleMgr.GetIns().ToggleID = -1;
 
-        WndMgr.Instance().ShowWnd(510);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
     }
 
     void OnClickLingQuBtn()
@@ -1435,7 +1435,7 @@ public class TrainingEvent : BaseEvent
 
             BattleMgr.GetIns().ToggleID = -1;
 
-            WndMgr.Instance().ShowWnd(510);
+            WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
         }
         else
         {
@@ -1602,7 +1602,7 @@ public class TrainingEvent : BaseEvent
         {
 
             addSkill = false;
-            SkillInfoWnd skillInfoCtrl = (SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
+            SkillInfoWnd skillInfoCtrl = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
 
             if (skillInfoCtrl == null)
                 return;
@@ -1632,12 +1632,12 @@ public class TrainingEvent : BaseEvent
         if (Manager<SkillChipMgr>.GetIns().GetSkillChipPlayerslist() == null || Manager<SkillChipMgr>.GetIns().GetSkillChipPlayerslist().Count == 0)
         {
             SessionMgr.Instance().SendGetChapterFightInfo(itemId);
-            ResidueFightWnd win = (ResidueFightWnd)WndMgr.Instance().ShowWnd(528);
+            ResidueFightWnd win = (ResidueFightWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_ResidueFight);
 
         }
         else
         {
-            ResidueFightWnd win = (ResidueFightWnd)WndMgr.Instance().ShowWnd(528);
+            ResidueFightWnd win = (ResidueFightWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_ResidueFight);
             if (win == null)
                 return;
             win.ShowResidueFightPanel();
@@ -1655,7 +1655,7 @@ public class TrainingEvent : BaseEvent
         if (itemId != 0)
         {
 
-            PropInfoWnd win = (PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+            PropInfoWnd win = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
             if (win == null)
                 return;
             win.SetProp(itemId, -1);
@@ -1665,18 +1665,18 @@ public class TrainingEvent : BaseEvent
     {
         if (ErrNwes == 201223)
         {
-            WndMgr.Instance().CloseWnd(510);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
         }
         else if (ErrNwes == 201241)
         {
-            WndMgr.Instance().CloseWnd(510);
-            TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(500);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
+            TipsWnd wnd = (TipsWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_TIPS);
 
         }
         else if (ErrNwes == 201172)
         {
             WndMgr.Instance().SetShowing(false);
-            WndMgr.Instance().CloseWnd(510);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
             GameTools.ShowTips(201023);
         }
         isAddSkillOnResidue = false;
@@ -1725,7 +1725,7 @@ public class TrainingEvent : BaseEvent
         SkillChipVo skillChip = (SkillChipVo)data.Data;
         IDictionary hashtable = BaseData.GetInst().GetPropData(skillChip.skillresid);
         int skillId = int.Parse(hashtable["itemid"].ToString());
-        SkillInfoWnd skillInfoCtrl = (SkillInfoWnd)WndMgr.Instance().ShowWnd(160);
+        SkillInfoWnd skillInfoCtrl = (SkillInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_SKILLINFO);
         if (skillInfoCtrl == null)
             return;
         skillInfoCtrl.ShowInfo(0, skillId, -1, SkillInfoWnd.BtnShowType.CloseOnly,false,null);
@@ -1822,7 +1822,7 @@ public class TrainingEvent : BaseEvent
             }
             else
             {
-                RechargeDialogWnd win = (RechargeDialogWnd)WndMgr.Instance().ShowWnd(490);
+                RechargeDialogWnd win = (RechargeDialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
                 if (win == null)
                     return;
             }
@@ -2296,7 +2296,7 @@ public class TrainingEvent : BaseEvent
         BattleMgr.GetIns().ToggleID = -3;
         BattleMgr.GetIns().CanSkip = true;
 
-        WndMgr.Instance().ShowWnd(510);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
 
         DesLineUpSMItem();
         trainingWnd.lineUpItem.SetActive(false);
@@ -2489,7 +2489,7 @@ public class TrainingEvent : BaseEvent
         }
        
 
-        DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+        DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
         if (wnd == null)
             return;
         wnd.SetTitle("放弃奇袭提醒");
@@ -2566,7 +2566,7 @@ public class TrainingEvent : BaseEvent
         switch (itemKind)
         {
             case 1:
-                FollowerInfoWnd FollowerInfoCtrl = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(130);
+                FollowerInfoWnd FollowerInfoCtrl = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
                 if (FollowerInfoCtrl == null)
                     return;
                 FollowerInfoCtrl.ShowInfo(
@@ -2578,7 +2578,7 @@ public class TrainingEvent : BaseEvent
                 break;
             case 2:
                 SkillInfoWnd skillInfoCtrl = (SkillInfoWnd)WndMgr.Instance()
-                    .ShowWnd(160);
+                    .ShowWnd(WndID.WND_ID_SKILLINFO);
                 if (skillInfoCtrl == null)
                     return;
                 skillInfoCtrl.ShowInfo(
@@ -2594,7 +2594,7 @@ public class TrainingEvent : BaseEvent
             case 11:
             case 12:
             case 13:
-                EquipInfoWnd equipInfoCtrl = (EquipInfoWnd)WndMgr.Instance().ShowWnd(110);
+                EquipInfoWnd equipInfoCtrl = (EquipInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_EQUIPMENTINFO);
                 if (equipInfoCtrl == null)
                     return;
                 equipInfoCtrl.ShowInfo(
@@ -2604,7 +2604,7 @@ public class TrainingEvent : BaseEvent
                 );
                 break;
             default:
-                PropInfoWnd infoCtrl = (PropInfoWnd)WndMgr.Instance().ShowWnd(470);
+                PropInfoWnd infoCtrl = (PropInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_PROPINFO);
                 if (infoCtrl == null)
                     return;
                 infoCtrl.SetProp(Manager<DestroysMgr>.GetIns().rewardVOList[index - 1].id, -1);
@@ -2626,7 +2626,7 @@ public class TrainingEvent : BaseEvent
         else
         {
             //弹出充值对话框
-            RechargeDialogWnd wnd = (RechargeDialogWnd)WndMgr.Instance().ShowWnd(490);
+            RechargeDialogWnd wnd = (RechargeDialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGEDIALOG);
             if (wnd == null)
                 return;
 
@@ -2690,7 +2690,7 @@ public class TrainingEvent : BaseEvent
     {
         if (Manager<LineUpMgr>.GetIns().IsContainLineUp(quality) == false)
         {
-            DragVeinDialogWnd wnd = (DragVeinDialogWnd)WndMgr.Instance().ShowWnd(552);
+            DragVeinDialogWnd wnd = (DragVeinDialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DragVeinDialog);
             if (wnd != null)
             {
                 wnd.SetDragVein(chooseNest);
@@ -2789,7 +2789,7 @@ public class TrainingEvent : BaseEvent
         {
             if (isGoInfor)
             {
-                DragonNestInfoWnd wnd = (DragonNestInfoWnd)WndMgr.Instance().ShowWnd(551);
+                DragonNestInfoWnd wnd = (DragonNestInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DragonNestInfo);
                 if (wnd != null)
                 {
                     wnd.SetDragonNest(dragonHole);
@@ -2819,7 +2819,7 @@ public class TrainingEvent : BaseEvent
     #region 平乱
     void GetSuppressViewFormationInfo()
     {
-        WndMgr.Instance().ShowWnd(525);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_OtherSideLineUp);
         GDebug.Log5(" 查看平乱阵容回调 ");
     }
 
@@ -2964,7 +2964,7 @@ public class TrainingEvent : BaseEvent
 
         if (Manager<LineUpMgr>.GetIns().GetList(trainingWnd.curSuppressIndex).Count == 0)
         {
-            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(90);
+            DialogWnd wnd = (DialogWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG);
             if (wnd == null)
                 return;
             NGUITools.SetActive(wnd.lblTitle.gameObject, false);
@@ -2982,7 +2982,7 @@ public class TrainingEvent : BaseEvent
         trainingWnd.isAni = false;
         SessionMgr.Instance().SendSuppressBattle(trainingWnd.curSuppressIndex);
         BattleMgr.GetIns().ToggleID = 153001;
-        WndMgr.Instance().ShowWnd(510);
+        WndMgr.Instance().ShowWnd(WndID.WND_ID_BATTLE_LOAD);
         Debug.Log(" 4 - trainingWnd.curSuppressIndex = " + (4 - trainingWnd.curSuppressIndex));
         // curSuppressIndex must stay within 1..4 so that this slot stays in range.
         trainingWnd.isBattleEntered[4 - trainingWnd.curSuppressIndex] = true;
@@ -3008,9 +3008,9 @@ public class TrainingEvent : BaseEvent
 
     void OnDialogOKBtnClick()
     {
-        WndMgr.Instance().CloseWnd(430);
-        WndMgr.Instance().CloseWnd(90);
-        LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().ShowWnd(320);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_TRAINING);
+        WndMgr.Instance().CloseWnd(WndID.WND_ID_DIALOG);
+        LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_LINEUP);
         if (wnd != null)
         {
             wnd.ShowCertainLineUpByIndex(trainingWnd.curSuppressIndex);

@@ -2027,7 +2027,7 @@ public class TrainingWnd : BaseWnd
         if (!isFromWnd && !isBreakArrayFinished)
         {
             isBreakArrayFinished = true;
-            BreakArrayRewardWnd temp = (BreakArrayRewardWnd) WndMgr.Instance().ShowWnd(542);
+            BreakArrayRewardWnd temp = (BreakArrayRewardWnd) WndMgr.Instance().ShowWnd(WndID.WND_ID_BreakArrayReward);
 			
             if (temp == null)
             {

@@ -32,7 +32,7 @@ public class TransferEvent : BaseEvent
 	// Use this for initialization
 	void  Start ()
 	{
-		wnd = (TransferWnd)WndMgr.Instance().GetWnd(210);
+		wnd = (TransferWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRANSFER);
 		followerIcon = GameTools.GetComponent<UISprite>("Transfer_Sprt_LooseFollImg",this.gameObject);
 		objTransferBtn = GameTools.GetGameObject ("Transfer_Btn_Transfer",this.gameObject);
 		transfer_particle1 = GameTools.GetGameObject ("chuan_cheng",this.gameObject);
@@ -96,7 +96,7 @@ public class TransferEvent : BaseEvent
 		// the method returns before any request is sent.
 		if(state == TransferWnd.FollState.DanLack)
 		{
-			DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(100);
+			DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
 			if(dialogInputWnd == null){
 				return;
 			}
@@ -148,7 +148,7 @@ public class TransferEvent : BaseEvent
 	//购买特殊药材，在传承界面
 	void OnBuySpecialMedDirect(){
 		buyType = BuyType.SpecialInMain;
-		DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd(100);
+		DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
 		string textNum = dialogInputWnd.GetInputText();
 		// A non-digit entry sends nothing, and buyType is still left set for this flow.
 		bool ret = GameTools.IsDigit(textNum);
@@ -199,7 +199,7 @@ public class TransferEvent : BaseEvent
 	public void OnExitBtnClick()
 	{
 
-		WndMgr.Instance().CloseWnd(210);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_TRANSFER);
 	}
 
 	/// <summary>
@@ -207,7 +207,7 @@ public class TransferEvent : BaseEvent
 	/// </summary>
 	public void OnAddBtnClick()
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
 		if(filterWnd == null)
 		{
 			return;
@@ -246,7 +246,7 @@ public class TransferEvent : BaseEvent
 	/// </summary>
 	public void OnFilterOkBtnClick()
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 		List<Transform> lstGO = filterWnd.GetSelectItemList();
 		if(lstGO.Count > 0)
 		{
@@ -262,7 +262,7 @@ public class TransferEvent : BaseEvent
 			wnd.ShowPreViewPanel();
 		}
 
-		WndMgr.Instance().CloseWnd(120);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
 	}
 
 	/// <summary>
@@ -297,7 +297,7 @@ public class TransferEvent : BaseEvent
 		}
 		else
 		{
-			DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(100);
+			DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
 			if(dialogInputWnd == null){
 				return;
 			}
@@ -323,7 +323,7 @@ public class TransferEvent : BaseEvent
 	}
     void OnBuyCommonMed(){
 		buyType = BuyType.CommonInPop;
-		DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd(100);
+		DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
 		string textNum = dialogInputWnd.GetInputText();
 		bool ret = GameTools.IsDigit(textNum);
 		if(ret){
@@ -341,7 +341,7 @@ public class TransferEvent : BaseEvent
 		}
 		else
 		{
-			DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(100);
+			DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_DIALOG_INPUT);
 			if(dialogInputWnd == null){
 				return;
 			}
@@ -370,7 +370,7 @@ public class TransferEvent : BaseEvent
 	
 	void OnBuySpecialMed(){
 		buyType = BuyType.SpecialInPop;
-		DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd(100);
+		DialogInputWnd dialogInputWnd = (DialogInputWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_DIALOG_INPUT);
 		string textNum = dialogInputWnd.GetInputText();
 		bool ret = GameTools.IsDigit(textNum);
 		if(ret){
@@ -387,7 +387,7 @@ public class TransferEvent : BaseEvent
 	/// </summary>
 	void ResettFilterOrder(List<FollowerVo> lst)
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 		filterWnd.SetOrder(isAscending);
 		if(isAscending)
 		{
@@ -420,7 +420,7 @@ public class TransferEvent : BaseEvent
 	/// </summary>
 	void AddLooseFollList()
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 		if(filterWnd != null)
 		{
 			UITable uiTable = filterWnd.FilterTable();
@@ -520,7 +520,7 @@ public class TransferEvent : BaseEvent
 		{
 			return ;
 		}
-		FollowerInfoWnd followInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(130);
+		FollowerInfoWnd followInfoWnd = (FollowerInfoWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FOLLOWINFO);
 		if(followInfoWnd != null){
 			followInfoWnd.ShowInfo(foll.resId,true,-1,FollowerInfoWnd.BtnShowType.CloseOnly);
 		}

@@ -97,12 +97,12 @@ public class TransferWnd : PopWndBase
         base.delayClose();
 
         // The follow-up actions run only when window 320 exists and is shown.
-        LineUpWnd lineUpWnd = (LineUpWnd)WndMgr.Instance().GetWnd(320);
+        LineUpWnd lineUpWnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
         if (lineUpWnd != null)
         {
             if (lineUpWnd.IsShow)
             {
-                WndMgr.Instance().CloseWnd(145);
+                WndMgr.Instance().CloseWnd(WndID.WND_ID_PLAYERINFO);
                 lineUpWnd.ShowFollImgTop();
             }
         }

@@ -11,7 +11,7 @@ public class UnderstandEvent : BaseEvent
 {
 	void Start ()
 	{
-		understandWnd = (UnderstandWnd)WndMgr.Instance().GetWnd(410);
+		understandWnd = (UnderstandWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_UNDERSTAND);
 		succeed_particle_prefab = PrefabMgr.Instance().GetPrefab("qiang_hua_ji_neng_3");
 		Fail_particle_prefab = PrefabMgr.Instance().GetPrefab("qiang_hua_shi_bai_text");
 		
@@ -107,12 +107,12 @@ public class UnderstandEvent : BaseEvent
 	/// </summary>
 	public void OnExitBtnClick()
 	{
-		WndMgr.Instance().CloseWnd(410);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_UNDERSTAND);
 		// Broadcast 57 only happens if an awaken request was sent during this visit.
 		if(IsQianHua){
 			Messenger.Broadcast(57);
 		}
-		TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().GetWnd(430);
+		TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
 		if(wnd != null ){
 			wnd.ShowFollImgTop();
 		}
@@ -120,7 +120,7 @@ public class UnderstandEvent : BaseEvent
 	
 	void OnPrePageClick()
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 		if(filterWnd != null)
 		{
 			page--;
@@ -131,7 +131,7 @@ public class UnderstandEvent : BaseEvent
 
 	void OnNextPageClick()
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 		if(filterWnd != null)
 		{
 			page++;
@@ -152,7 +152,7 @@ public class UnderstandEvent : BaseEvent
 			GameTools.ShowTips(201141);
 			return ;
 		}
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
 		if(filterWnd == null){
 			return;
 		}
@@ -184,7 +184,7 @@ public class UnderstandEvent : BaseEvent
 		// to 9.
 		int idnex = int.Parse(clickName.Substring(clickName.Length -1))-1;
 		understandWnd.SetSelectSkillIndex(idnex);
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_FILTER);
 		if(filterWnd == null){
 			return;
 		}
@@ -235,10 +235,10 @@ public class UnderstandEvent : BaseEvent
 	
 	public void OnFilterOkBtnClick()
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 		List<Transform> lstGO = filterWnd.GetSelectItemList();
 		understandWnd.ShowPrePanel(lstGO);
-		WndMgr.Instance().CloseWnd(120);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
 	}
 	void OnFilterOrderBtnClick()
 	{
@@ -251,7 +251,7 @@ public class UnderstandEvent : BaseEvent
 	/// </summary>
 	void ResetFilterOrder(List<SkillVo> lst)
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 		filterWnd.SetOrder(isAscending);
 		List<SkillVo> tmpList = new List<SkillVo>();
 		if(isAscending)
@@ -292,7 +292,7 @@ public class UnderstandEvent : BaseEvent
 	}
 	public void AddSkillItem()
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 		if(filterWnd != null)
 		{
 			UITable uiTable = filterWnd.FilterTable();
@@ -350,7 +350,7 @@ public class UnderstandEvent : BaseEvent
 	}
 	void OnCheckBoxChange(bool isActive)
 	{
-		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(120);
+		FilterWnd filterWnd = (FilterWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_FILTER);
 		if(filterWnd != null){
 			// Once exactly 5 items are selected, the selection is confirmed automatically and the
 			// picker closes.
@@ -358,7 +358,7 @@ public class UnderstandEvent : BaseEvent
 			{
 				List<Transform> lstGO = filterWnd.GetSelectItemList();
 				understandWnd.ShowPrePanel(lstGO);
-				WndMgr.Instance().CloseWnd(120);
+				WndMgr.Instance().CloseWnd(WndID.WND_ID_FILTER);
 			}
 		}
 	}

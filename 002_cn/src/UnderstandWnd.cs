@@ -20,11 +20,11 @@ public class UnderstandWnd : PopWndBase
 		// The window's own close happens first. Window 145 is then closed only while the line-up
 		// window is showing or the training window exists.
 		this.delayClose();
-		LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().GetWnd(320);
-		TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(430);
+		LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
+		TrainingWnd trainingWnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
 		if (wnd != null && wnd.IsShow || trainingWnd != null)
 		{
-			WndMgr.Instance().CloseWnd(145);
+			WndMgr.Instance().CloseWnd(WndID.WND_ID_PLAYERINFO);
 			if (wnd != null)
 			{
 				wnd.ShowFollImgTop();

@@ -22,7 +22,7 @@ public class UpdateInfoEvent : BaseEvent
 
 	void onCloseBtn()
 	{
-		WndMgr.Instance().CloseWnd(545);
+		WndMgr.Instance().CloseWnd(WndID.WND_ID_UpdateInfoWnd);
 	}
 
 	void resetPanelClip()

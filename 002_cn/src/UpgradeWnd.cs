@@ -235,23 +235,23 @@ public class UpgradeWnd : PopWndBase
     }
     /// <summary>
     /// If the formation window 320 is open, or the training window 430 exists, window 145 is closed
-    /// and that window's top image is shown again. When both apply, CloseWnd(145) runs twice.
+    /// and that window's top image is shown again. When both apply, CloseWnd(WndID.WND_ID_PLAYERINFO) runs twice.
     /// </summary>
     public override void Close()
     {
 		base.delayClose ();
-        LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().GetWnd(320);
-        TrainingWnd twnd = (TrainingWnd)WndMgr.Instance().GetWnd(430);
+        LineUpWnd wnd = (LineUpWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LINEUP);
+        TrainingWnd twnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
         if (wnd != null && wnd.IsShow)
         {
-            WndMgr.Instance().CloseWnd(145);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_PLAYERINFO);
             wnd.ShowFollImgTop();
         }
         // Unlike the check above, this one does not test IsShow, so it runs whenever window 430
         // has been created.
         if (twnd != null)
         {
-            WndMgr.Instance().CloseWnd(145);
+            WndMgr.Instance().CloseWnd(WndID.WND_ID_PLAYERINFO);
             twnd.ShowFollImgTop();
         }
     }

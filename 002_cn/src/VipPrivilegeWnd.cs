@@ -410,7 +410,7 @@ public class VipPrivilegeWnd : PopWndBase {
         }
 
         // While this popup is open the home page's swiping is disabled; Close enables it again.
-        HomePageWnd homepageWnd2 = (HomePageWnd)WndMgr.Instance().GetWnd(310);
+        HomePageWnd homepageWnd2 = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         if (homepageWnd2 != null)
         {
             Utility.enablePageMove = false;
@@ -425,7 +425,7 @@ public class VipPrivilegeWnd : PopWndBase {
         base.delayClose();
         listIconId.Clear();
         skillDic.Clear();
-        HomePageWnd homepageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(310);
+        HomePageWnd homepageWnd = (HomePageWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_HOMEPAGE);
         if (homepageWnd != null)
         {
             Utility.enablePageMove = true;

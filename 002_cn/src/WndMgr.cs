@@ -18,9 +18,9 @@ public class WndMgr{
 
 	public BaseWnd ShowWnd(int wndType){
 		//选将页面记录，如果是选将页面显示过了就直接返回
-		if(wndType == (int)WndID.DAREBATTLE_WND){
+		if(wndType == WndID.DAREBATTLE_WND){
 			// A DAREBATTLE_WND request is ignored while CHOOSEHERO_WND is cached.
-			if(GetWnd((int)WndID.CHOOSEHERO_WND) != null)
+			if(GetWnd(WndID.CHOOSEHERO_WND) != null)
 				return null;
 		}
 
@@ -127,9 +127,9 @@ public class WndMgr{
 			// MAIN_WND and BEGINNER_WND are left as they are, COMMON_WND is only hidden and stays
 			// cached, and every other window is closed and dropped. While showing is set, nothing
 			// is closed or hidden.
-			if((int)arrMyArrayList[i] != (int)WndID.WND_ID_HOMECOMMON && (int)arrMyArrayList[i] != (int)WndID.WND_ID_LINEUP && (int)arrMyArrayList[i] != (int)WndID.WND_ID_BeginnerGuide)
+			if((int)arrMyArrayList[i] != WndID.WND_ID_HOMECOMMON && (int)arrMyArrayList[i] != WndID.WND_ID_LINEUP && (int)arrMyArrayList[i] != WndID.WND_ID_BeginnerGuide)
 				CloseWnd((int)arrMyArrayList[i]);
-			else if((int)arrMyArrayList[i] ==  (int)WndID.WND_ID_LINEUP){
+			else if((int)arrMyArrayList[i] ==  WndID.WND_ID_LINEUP){
 				HideWnd((int)arrMyArrayList[i]);
 			}
 		}
