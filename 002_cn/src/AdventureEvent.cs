@@ -107,20 +107,20 @@ public class AdventureEvent : BaseEvent
         // window instance has changed.
         adventureWnd = WndMgr.Instance().GetWnd(WndID.WND_ID_Adventure) as AdventureWnd;
         //Model Message
-        Messenger.AddListener(11110, showList);
-        Messenger.AddListener(10500, showList);
-        Messenger.AddListener(11120, Refresh);
-        Messenger.AddListener(11210, Receivelist);
-        Messenger.AddListener(11220, Effect);
-        Messenger.AddListener(10035, getBagInfo);
-        Messenger.AddListener(10302, OnGetForceInfo);
-        Messenger.AddListener(10301, OnGetForce);
-        Messenger.AddListener(12008, GetLotteryInfo);
-        Messenger.AddListener(12009, GetLotteryRewardInfo);
-        Messenger.AddListener(12100, AdventureType);
+        Messenger.AddListener(EventID.SESSION_GODOFWEALTH_INFO, showList);
+        Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, showList);
+        Messenger.AddListener(EventID.SESSION_GODOFWEALTH, Refresh);
+        Messenger.AddListener(EventID.SESSION_GET_SYS_GRADE_INFO, Receivelist);
+        Messenger.AddListener(EventID.THREE_ELITE_GAINACTIVITYIFNO, Effect);
+        Messenger.AddListener(EventID.NetBagData, getBagInfo);
+        Messenger.AddListener(EventID.SESSION_GET_FORCE_INFO, OnGetForceInfo);
+        Messenger.AddListener(EventID.SESSION_GET_FORCE, OnGetForce);
+        Messenger.AddListener(EventID.LUCK_DROW_UPDATE, GetLotteryInfo);
+        Messenger.AddListener(EventID.SESSION_GET_GETLUCKDROW, GetLotteryRewardInfo);
+        Messenger.AddListener(EventID.SESSION_ADVENTURE, AdventureType);
         Messenger.AddListener<int>(14053, RefreshSoulValue);
-        Messenger.AddListener<int>(10530, UpdateSoulObj);
-        Messenger.AddListener<int>(10520, UpdateSoulObj);
+        Messenger.AddListener<int>(EventID.UPDATESOUL, UpdateSoulObj);
+        Messenger.AddListener<int>(EventID.DELSOUL, UpdateSoulObj);
 
         upgrade_particle_prefab = PrefabMgr.Instance().GetPrefab("ju_bao_pen");
         AdventureTable = GameTools.GetComponent<UITable>("AdventureLGGrid", gameObject);
@@ -137,7 +137,7 @@ public class AdventureEvent : BaseEvent
         Messenger.AddListener(14056, UpdateMysteriousShopInfo);
         Messenger.AddListener(14057, successExchangeInfo);
         Messenger.AddListener<int>(14058, updateMysteriousShopEvent);
-        Messenger.AddListener(70, UpdateGameDisconnect);
+        Messenger.AddListener(EventID.GameDisconnection, UpdateGameDisconnect);
 
         // Polls every 0.1 s. It runs until the component is destroyed, since Close does not cancel
         // it.
@@ -561,30 +561,30 @@ public class AdventureEvent : BaseEvent
     public override void Close()
     {
         //Model Message
-        Messenger.RemoveListener(11110, showList);
-        Messenger.RemoveListener(11120, Refresh);
-        Messenger.RemoveListener(10500, showList);
+        Messenger.RemoveListener(EventID.SESSION_GODOFWEALTH_INFO, showList);
+        Messenger.RemoveListener(EventID.SESSION_GODOFWEALTH, Refresh);
+        Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, showList);
 
-        Messenger.RemoveListener(11220, Effect);
-        Messenger.RemoveListener(11210, Receivelist);
-        Messenger.RemoveListener(10301, OnGetForce);
-        Messenger.RemoveListener(12008, GetLotteryInfo);
-        Messenger.RemoveListener(12009, GetLotteryRewardInfo);
-        Messenger.RemoveListener(12100, AdventureType);
-        Messenger.RemoveListener(10302, OnGetForceInfo);
+        Messenger.RemoveListener(EventID.THREE_ELITE_GAINACTIVITYIFNO, Effect);
+        Messenger.RemoveListener(EventID.SESSION_GET_SYS_GRADE_INFO, Receivelist);
+        Messenger.RemoveListener(EventID.SESSION_GET_FORCE, OnGetForce);
+        Messenger.RemoveListener(EventID.LUCK_DROW_UPDATE, GetLotteryInfo);
+        Messenger.RemoveListener(EventID.SESSION_GET_GETLUCKDROW, GetLotteryRewardInfo);
+        Messenger.RemoveListener(EventID.SESSION_ADVENTURE, AdventureType);
+        Messenger.RemoveListener(EventID.SESSION_GET_FORCE_INFO, OnGetForceInfo);
 
         Messenger.RemoveListener(14016, GetFollowerAdvancedInfo);
-        Messenger.RemoveListener(10035, getBagInfo);
+        Messenger.RemoveListener(EventID.NetBagData, getBagInfo);
         Messenger.RemoveListener(14037, GetPoolInfo);
         Messenger.RemoveListener(14039, GetPoolSingInfo);
         Messenger.RemoveListener<int>(14053, RefreshSoulValue);
-        Messenger.RemoveListener<int>(10530, UpdateSoulObj);
-        Messenger.RemoveListener<int>(10520, UpdateSoulObj);
+        Messenger.RemoveListener<int>(EventID.UPDATESOUL, UpdateSoulObj);
+        Messenger.RemoveListener<int>(EventID.DELSOUL, UpdateSoulObj);
         Messenger.RemoveListener(14054, GetMysteriousShopInfo);
         Messenger.RemoveListener(14056, UpdateMysteriousShopInfo);
         Messenger.RemoveListener(14057, successExchangeInfo);
         Messenger.RemoveListener<int>(14058, updateMysteriousShopEvent);
-        Messenger.RemoveListener(70, UpdateGameDisconnect);
+        Messenger.RemoveListener(EventID.GameDisconnection, UpdateGameDisconnect);
 
 
         // Destroys effects this screen spawned, so they do not outlive it.

@@ -97,10 +97,10 @@ public class AuctionEvent : BaseEvent {
 
         // Every listener added here is removed in Close; keep the two lists matched or a closed
         // window keeps receiving messages.
-        Messenger.AddListener(10680, UpdatesOne);
-        Messenger.AddListener(10681, showRecord);
+        Messenger.AddListener(EventID.GETAUCTION, UpdatesOne);
+        Messenger.AddListener(EventID.GETAUCTIONRECORD, showRecord);
         Messenger.AddListener(10048, OnGetAuctionInfoDelegates);
-        Messenger.AddListener(10047, OnGetAuctionInfoDelegate);
+        Messenger.AddListener(EventID.GET_ACUTIONINFO, OnGetAuctionInfoDelegate);
 
         wnd.InitAutionPage(Manager<AuctionMgr>.GetIns().GetAuctionlist(true));
         wnd.ShowupGradeBtn(true);
@@ -114,10 +114,10 @@ public class AuctionEvent : BaseEvent {
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(10047, OnGetAuctionInfoDelegate);
-        Messenger.RemoveListener(10680, UpdatesOne);
+        Messenger.RemoveListener(EventID.GET_ACUTIONINFO, OnGetAuctionInfoDelegate);
+        Messenger.RemoveListener(EventID.GETAUCTION, UpdatesOne);
         Messenger.RemoveListener(10048, OnGetAuctionInfoDelegates);
-        Messenger.RemoveListener(10681, showRecord);
+        Messenger.RemoveListener(EventID.GETAUCTIONRECORD, showRecord);
         
         //删除导入的asset
         DeleteAuctionAsset(Manager<AuctionMgr>.GetIns().GetAuctionlist(false));

@@ -9,13 +9,13 @@ public class AuctionInfoBriefEvent : BaseEvent {
 	void Start () {
         wnd = (AuctionInfoBriefWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_AuctionInfoBrief);
         UpdateInfor();
-        Messenger.AddListener(10500, UpdateInfor);
+        Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfor);
 	}
 
     public override void Close()
     {
         // Removed before base.Close destroys the object.
-        Messenger.RemoveListener(10500, UpdateInfor);
+        Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfor);
         base.Close();
     }
 

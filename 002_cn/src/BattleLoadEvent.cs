@@ -18,7 +18,7 @@ public class BattleLoadEvent : BaseEvent {
 
         wnd = (BattleLoadWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_BATTLE_LOAD);
         loader = GameTools.GetMain().GetComponent<Loader>();
-        Messenger.AddListener(54, Destory1Wait);
+        Messenger.AddListener(EventID.AddListDisap, Destory1Wait);
         
         // The wait animation becomes a child so it is destroyed with this window; message 54
         // removes it early.
@@ -33,7 +33,7 @@ public class BattleLoadEvent : BaseEvent {
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(54, Destory1Wait);
+        Messenger.RemoveListener(EventID.AddListDisap, Destory1Wait);
     }
     void Destory1Wait()
     {

@@ -17,12 +17,12 @@ public class CDKeyDialogEvent : BaseEvent
     public override void Show()
     {
         base.Show();
-        Messenger.AddListener(10480, this.OnExchange);
+        Messenger.AddListener(EventID.SESSION_CDKEY_EXCHANGE, this.OnExchange);
     }
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(10480, this.OnExchange);
+        Messenger.RemoveListener(EventID.SESSION_CDKEY_EXCHANGE, this.OnExchange);
     }
     /// <summary>
     /// 激活码兑换返回

@@ -10,7 +10,7 @@ public class CatchSlaveEvent : BaseEvent
 		wnd = (CatchSlaveWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_CATCH_SLAVE);
 		
 		Messenger.AddListener(10320, OnHuntSlaveRush);
-		Messenger.AddListener(10500, OnUserUpdate);
+		Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, OnUserUpdate);
 		Messenger.AddListener<int, string>(10311, OnHuntSlaveJudge);
 
 		Messenger.AddListener(EventID.ShowIconList, OnGoToBattle);
@@ -19,7 +19,7 @@ public class CatchSlaveEvent : BaseEvent
 	public override void Close()
 	{
 		Messenger.RemoveListener(10320, OnHuntSlaveRush);
-		Messenger.RemoveListener(10500, OnUserUpdate);
+		Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, OnUserUpdate);
 		Messenger.RemoveListener<int, string>(10311, OnHuntSlaveJudge);
 
 		Messenger.RemoveListener(EventID.ShowIconList, OnGoToBattle);

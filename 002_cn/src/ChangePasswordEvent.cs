@@ -34,13 +34,13 @@ public class ChangePasswordEvent : BaseEvent
 	public override void Show()
 	{
 		base.Show();
-		Messenger.AddListener(10023 ,OnModifyPWDelegate);
+		Messenger.AddListener(EventID.ModifyPW ,OnModifyPWDelegate);
 	}
 	
 	public override void Close()
 	{
 		base.Close();
-		Messenger.RemoveListener(10023 ,OnModifyPWDelegate);
+		Messenger.RemoveListener(EventID.ModifyPW ,OnModifyPWDelegate);
 	}
 	
 	private void OnModifyPWDelegate( )

@@ -11,8 +11,8 @@ public class ChattingDialogEvent : BaseEvent
     {
         inputChatContent = GameTools.GetComponent<UIInput>("ChattingDialog_Input", this.gameObject);
         wnd = (ChattingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_CHATTING);
-        Messenger.AddListener<ChatVo>(12003, GetCheckHornInfo);		//监听检查喇叭数量返回
-        Messenger.AddListener(12005, GetChatContentInfo);		//监听发送聊天内容返回
+        Messenger.AddListener<ChatVo>(EventID.SESSION_CHECK_HORN, GetCheckHornInfo);		//监听检查喇叭数量返回
+        Messenger.AddListener(EventID.SESSION_CHAT_CONTENT, GetChatContentInfo);		//监听发送聊天内容返回
     }
 
     public override void Show()
@@ -23,8 +23,8 @@ public class ChattingDialogEvent : BaseEvent
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener<ChatVo>(12003, GetCheckHornInfo);
-        Messenger.RemoveListener(12005, GetChatContentInfo);
+        Messenger.RemoveListener<ChatVo>(EventID.SESSION_CHECK_HORN, GetCheckHornInfo);
+        Messenger.RemoveListener(EventID.SESSION_CHAT_CONTENT, GetChatContentInfo);
     }
 
     /// <summary>

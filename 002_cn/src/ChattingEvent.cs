@@ -14,12 +14,12 @@ public class ChattingEvent : BaseEvent
     {
         wnd = (ChattingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_CHATTING);
         propWnd = (PropInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_PROPINFO);
-        Messenger.AddListener<ChatVo>(12001, GetRequestHornInfo);
-        Messenger.AddListener(12002, GetChatBroadcastInfo);
+        Messenger.AddListener<ChatVo>(EventID.SESSION_REQUEST_HORN, GetRequestHornInfo);
+        Messenger.AddListener(EventID.SESSION_MSG_BROADCAST, GetChatBroadcastInfo);
         Messenger.AddListener<int>(404, chatError);
-        Messenger.AddListener(10650, UpdatePropsLaBa);
-        Messenger.AddListener(10630, AddPropInfo);
-        Messenger.AddListener(10500, SetShowText);
+        Messenger.AddListener(EventID.MODPROP, UpdatePropsLaBa);
+        Messenger.AddListener(EventID.ADDPROP, AddPropInfo);
+        Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, SetShowText);
         SessionMgr.Instance().SendREquestHorn();
         if (Manager<ChatMgr>.GetIns().GetList() != null && Manager<ChatMgr>.GetIns().GetList().Count != 0)
         {
@@ -72,12 +72,12 @@ public class ChattingEvent : BaseEvent
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener<ChatVo>(12001, GetRequestHornInfo);
-        Messenger.RemoveListener(12002, GetChatBroadcastInfo);
+        Messenger.RemoveListener<ChatVo>(EventID.SESSION_REQUEST_HORN, GetRequestHornInfo);
+        Messenger.RemoveListener(EventID.SESSION_MSG_BROADCAST, GetChatBroadcastInfo);
         Messenger.RemoveListener<int>(404, chatError);
-        Messenger.RemoveListener(10650, UpdatePropsLaBa);
-        Messenger.RemoveListener(10630, AddPropInfo);
-        Messenger.RemoveListener(10500, SetShowText);
+        Messenger.RemoveListener(EventID.MODPROP, UpdatePropsLaBa);
+        Messenger.RemoveListener(EventID.ADDPROP, AddPropInfo);
+        Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, SetShowText);
     }
     /// <summary>
     /// 显示发送喇叭界面

@@ -96,15 +96,15 @@ public class ChooseFollwerEvent : BaseEvent
 	public override void Show()
 	{
 		base.Show();
-		Messenger.AddListener(10030,OnGetPlayerInfoDelegate);
-		Messenger.AddListener(11150,getFollwer);
+		Messenger.AddListener(EventID.OnJoinGameSucceedEvent,OnGetPlayerInfoDelegate);
+		Messenger.AddListener(EventID.SESSION_OBTAIN_FOLLOWER,getFollwer);
 	}
 	
 	public override void Close()
 	{
 		base.Close();
-		Messenger.RemoveListener(10030,OnGetPlayerInfoDelegate);
-		Messenger.RemoveListener(11150,getFollwer);
+		Messenger.RemoveListener(EventID.OnJoinGameSucceedEvent,OnGetPlayerInfoDelegate);
+		Messenger.RemoveListener(EventID.SESSION_OBTAIN_FOLLOWER,getFollwer);
 	}
 	
 	/// <summary>

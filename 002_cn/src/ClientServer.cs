@@ -537,7 +537,7 @@ public class ClientServer : MonoBehaviour
     {
         WndMgr.Instance().SetShowing(false);
         WndMgr.Instance().CloseWnd(WndID.WND_ID_BATTLE_LOAD);
-        Messenger.Broadcast(54);
+        Messenger.Broadcast(EventID.AddListDisap);
         GameTools.CloseWaitAll();
         GameTools.CloseWaitEffectClick();
     }
@@ -685,7 +685,7 @@ public class ClientServer : MonoBehaviour
 
     public void OpenInterface()
     {
-        Messenger.Broadcast(70);
+        Messenger.Broadcast(EventID.GameDisconnection);
     }
 
     public void UpdataGameTime()

@@ -17,7 +17,7 @@ public class CreateUserNameEvent : BaseEvent
 	/// </summary>
 	void Start ()
 	{
-		Messenger.AddListener(11140, Jump);
+		Messenger.AddListener(EventID.SESSION_REGISTERNICKNAME, Jump);
 
 		Name = GameTools.GetComponent<UILabel>("BG_input_lb", gameObject);
 		btnRandom = GameTools.GetGameObject("CreateUserName_Btn_Random", gameObject);
@@ -69,7 +69,7 @@ public class CreateUserNameEvent : BaseEvent
 	public override void Close ()
 	{
 		base.Close();
-		Messenger.RemoveListener(11140, Jump);
+		Messenger.RemoveListener(EventID.SESSION_REGISTERNICKNAME, Jump);
 	}
 
 	/// <summary>

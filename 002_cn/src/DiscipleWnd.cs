@@ -85,7 +85,7 @@ public class DiscipleWnd : BaseWnd
         }
         // Listener 10035 re-runs ShowCertainPanel once bag data arrives; Close removes it, so Show
         // and Close must stay paired or the callback fires twice.
-        Messenger.AddListener(10035, getBagInfo);
+        Messenger.AddListener(EventID.NetBagData, getBagInfo);
         disciplePanel = GameTools.GetGameObject("disciple_panel",wndObject);
         // Kept hidden here; Close moves the same panel down with iTween, so it must be fetched
         // before Close runs.
@@ -106,7 +106,7 @@ public class DiscipleWnd : BaseWnd
 
     public override void Close()
     {
-        Messenger.RemoveListener(10035, getBagInfo);
+        Messenger.RemoveListener(EventID.NetBagData, getBagInfo);
 
         // The move is half a second long and delayClose follows at once, so the window is expected
         // to wait for the animation before hiding.

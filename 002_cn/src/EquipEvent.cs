@@ -59,25 +59,25 @@ public class EquipEvent : BaseEvent
 
         #region 添加消息监听
         //装备更新
-        Messenger.AddListener<int>(10590, OnUpdateEquip);
+        Messenger.AddListener<int>(EventID.MODEQUIP, OnUpdateEquip);
 
         //出售
         Messenger.AddListener(10160, OnSellDelegate);
 
         //宝石更新
-        Messenger.AddListener<int>(10593, OnUpdateMaterial);
+        Messenger.AddListener<int>(EventID.MODCOUNT, OnUpdateMaterial);
 
         //图纸更新
-        Messenger.AddListener<int>(10596, OnUpdatePattern);
+        Messenger.AddListener<int>(EventID.UPPATTERN, OnUpdatePattern);
 
         //新增装备
-        Messenger.AddListener<int>(10570, OnAddEquip);
+        Messenger.AddListener<int>(EventID.ADDEQUIP, OnAddEquip);
 
         //新增宝石
-        Messenger.AddListener<int>(10591, OnAddMaterial);
+        Messenger.AddListener<int>(EventID.ADDMATERIAL, OnAddMaterial);
 
         //删除宝石
-        Messenger.AddListener<int>(10592, OnDelMaterial);
+        Messenger.AddListener<int>(EventID.DELMATERIAL, OnDelMaterial);
 
         //转移
         Messenger.AddListener(10140, OnTransform);
@@ -133,19 +133,19 @@ public class EquipEvent : BaseEvent
     {
 
         #region 事件移除
-        Messenger.RemoveListener<int>(10590, OnUpdateEquip);
+        Messenger.RemoveListener<int>(EventID.MODEQUIP, OnUpdateEquip);
 
         Messenger.RemoveListener(10160, OnSellDelegate);
 
-        Messenger.RemoveListener<int>(10593, OnUpdateMaterial);
+        Messenger.RemoveListener<int>(EventID.MODCOUNT, OnUpdateMaterial);
 
-        Messenger.RemoveListener<int>(10596, OnUpdatePattern);
+        Messenger.RemoveListener<int>(EventID.UPPATTERN, OnUpdatePattern);
 
-        Messenger.RemoveListener<int>(10570, OnAddEquip);
+        Messenger.RemoveListener<int>(EventID.ADDEQUIP, OnAddEquip);
 
-        Messenger.RemoveListener<int>(10591, OnAddMaterial);
+        Messenger.RemoveListener<int>(EventID.ADDMATERIAL, OnAddMaterial);
 
-        Messenger.RemoveListener<int>(10592, OnDelMaterial);
+        Messenger.RemoveListener<int>(EventID.DELMATERIAL, OnDelMaterial);
 
         Messenger.RemoveListener(10140, OnTransform);
         #endregion

@@ -521,7 +521,7 @@ public class EquipWnd : BaseWnd
         base.Show();
         // The listener is removed in Close, so a window that is shown and closed repeatedly does
         // not build up handlers.
-        Messenger.AddListener(10032, OnGetEquipInfoDelegate);
+        Messenger.AddListener(EventID.NetEquipData, OnGetEquipInfoDelegate);
         equipment_panel = GameTools.GetGameObject("equipment_panel", wndObject);
         equipment_panel.SetActive(false);
     }
@@ -551,7 +551,7 @@ public class EquipWnd : BaseWnd
     {
         // Unsubscribed before the close animation so late equipment replies do not rebuild a
         // closing window.
-        Messenger.RemoveListener(10032, OnGetEquipInfoDelegate);
+        Messenger.RemoveListener(EventID.NetEquipData, OnGetEquipInfoDelegate);
         base.delayClose();
         // The panel slides down over 0.5 seconds while delayClose waits to finish closing.
         iTween.MoveTo(equipment_panel, iTween.Hash("y", -2.5f, "time", 0.5f, "easetype", "easeInCubic"));

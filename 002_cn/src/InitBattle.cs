@@ -320,9 +320,9 @@ public class InitBattle : MonoBehaviour
     {
         // The numeric ids are message codes shared with the networking side. Only 11200 is removed
         // in ClearBattleObjects, so the other two stay registered on the Messenger.
-        Messenger.AddListener(10252, getBattleBossTimeOverInfo);
+        Messenger.AddListener(EventID.BOSSOVER, getBattleBossTimeOverInfo);
         Messenger.AddListener(10241, getBattleBossTenInfo);
-        Messenger.AddListener(11200, enforceOffLine);
+        Messenger.AddListener(EventID.ID_OFFLINE, enforceOffLine);
         speed = 1.0f;
         ib = this;
         // Polls keys and rescales particles every 0.1 s for the life of the object. It uses
@@ -4538,7 +4538,7 @@ public class InitBattle : MonoBehaviour
 
         Messenger.Broadcast(9999);
 
-        Messenger.RemoveListener(11200, enforceOffLine);
+        Messenger.RemoveListener(EventID.ID_OFFLINE, enforceOffLine);
 
         Music.getInit().StopAudio();
 

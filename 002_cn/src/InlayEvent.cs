@@ -41,12 +41,12 @@ public class InlayEvent : BaseEvent
         wnd = (InlayWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_INLAY);
          effectFlyPar = GameTools.GetTransform ("inlay_panel",gameObject).FindChild ("Bottom").gameObject;
         Messenger.AddListener(10120, OnInlay);
-        Messenger.AddListener<int>(10590, OnUpdateEquip);
+        Messenger.AddListener<int>(EventID.MODEQUIP, OnUpdateEquip);
     }
     public override void Close()
     {
         Messenger.RemoveListener(10120, OnInlay);
-        Messenger.RemoveListener<int>(10590, OnUpdateEquip);
+        Messenger.RemoveListener<int>(EventID.MODEQUIP, OnUpdateEquip);
         ClearParticle();
         base.Close();
     }

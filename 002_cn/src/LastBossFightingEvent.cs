@@ -21,9 +21,9 @@ public class LastBossFightingEvent : BaseEvent
         base.Show();
         lastBossWnd = (LastBossFightingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LastBOSS_FIGHTING);
         lastBossRewardWnd = (LastBossFightRewardWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LastBossFightReward);
-        Messenger.AddListener(10251, GetBossCaseInfo);
+        Messenger.AddListener(EventID.BOSSINFO_UPDATE, GetBossCaseInfo);
         // The lineup reply opens window 525.
-        Messenger.AddListener(10253, getBossTenLineUp);
+        Messenger.AddListener(EventID.COMBAT_VIEW_OTHER_INFO, getBossTenLineUp);
         Invoke("WaitOtherWnd", 0.1f);
 
         TrainingWnd trainWnd= (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
@@ -42,8 +42,8 @@ public class LastBossFightingEvent : BaseEvent
     public override void Close()
     {
         base.Close();
-        Messenger.RemoveListener(10251, GetBossCaseInfo);
-        Messenger.RemoveListener(10253, getBossTenLineUp);
+        Messenger.RemoveListener(EventID.BOSSINFO_UPDATE, GetBossCaseInfo);
+        Messenger.RemoveListener(EventID.COMBAT_VIEW_OTHER_INFO, getBossTenLineUp);
     }
 
     // 首次发送协议后 回调的界面刷新操作

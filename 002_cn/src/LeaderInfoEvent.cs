@@ -30,11 +30,11 @@ public class LeaderInfoEvent : BaseEvent
         // wnd.
         wnd = (LeaderInfoWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_LEADERINFO);
 
-        Messenger.AddListener(10500, wnd.ShowInfo);
-        Messenger.AddListener(14007, UpdatePower);
+        Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, wnd.ShowInfo);
+        Messenger.AddListener(EventID.CLIENT_Power, UpdatePower);
 
-        Messenger.AddListener(14002, ShowVipAnimation);
-        Messenger.AddListener(10491, Open);
+        Messenger.AddListener(EventID.ONeventRequestvipMessage, ShowVipAnimation);
+        Messenger.AddListener(EventID.SESSION_USEPROP, Open);
 
         curVipLv = PlayerInfo.GetIns().viplv;
         vip_particle_prefab = PrefabMgr.Instance().GetPrefab("VIP_fx_2");
@@ -124,11 +124,11 @@ public class LeaderInfoEvent : BaseEvent
         base.Close();
         // Listeners are removed with the same delegates added in Start, otherwise a closed window
         // would keep receiving these messages.
-        Messenger.RemoveListener(10500, wnd.ShowInfo);
-        Messenger.RemoveListener(14007, UpdatePower);
+        Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, wnd.ShowInfo);
+        Messenger.RemoveListener(EventID.CLIENT_Power, UpdatePower);
 
-        Messenger.RemoveListener(14002, ShowVipAnimation);
-        Messenger.RemoveListener(10491, Open);
+        Messenger.RemoveListener(EventID.ONeventRequestvipMessage, ShowVipAnimation);
+        Messenger.RemoveListener(EventID.SESSION_USEPROP, Open);
     }
 
     /// <summary>
@@ -207,7 +207,7 @@ public class LeaderInfoEvent : BaseEvent
     /// </summary>
     private void onLoadBag()
     {
-        Messenger.RemoveListener(10035, onLoadBag);
+        Messenger.RemoveListener(EventID.NetBagData, onLoadBag);
         OnBuyPhysicBtnClick();
     }
 
@@ -218,7 +218,7 @@ public class LeaderInfoEvent : BaseEvent
         // onLoadBag.
         if (!Manager<PackageMgr>.GetIns().Loaded)
         {
-            Messenger.AddListener(10035, onLoadBag);
+            Messenger.AddListener(EventID.NetBagData, onLoadBag);
             SessionMgr.Instance().SendGetBagInfoRQ();
             return;
         }

@@ -64,9 +64,9 @@ public class LineUpEvent : BaseEvent
 
         Messenger.RemoveListener(10101, OnChangeEquip);
         Messenger.RemoveListener(10102, OnChangeSkill);
-        Messenger.RemoveListener<int>(10560, OnUpdateFollower);
-        Messenger.RemoveListener<int>(10590, OnEquipUpdate);
-        Messenger.RemoveListener<int>(10620, OnSkillUpdate);
+        Messenger.RemoveListener<int>(EventID.UPDATEFOLLOWER, OnUpdateFollower);
+        Messenger.RemoveListener<int>(EventID.MODEQUIP, OnEquipUpdate);
+        Messenger.RemoveListener<int>(EventID.UPDATESKILL, OnSkillUpdate);
     }
 
     public override void Close()
@@ -109,9 +109,9 @@ public class LineUpEvent : BaseEvent
 
         Messenger.AddListener(10101, OnChangeEquip);
         Messenger.AddListener(10102, OnChangeSkill);
-        Messenger.AddListener<int>(10560, OnUpdateFollower);
-        Messenger.AddListener<int>(10590, OnEquipUpdate);
-        Messenger.AddListener<int>(10620, OnSkillUpdate);
+        Messenger.AddListener<int>(EventID.UPDATEFOLLOWER, OnUpdateFollower);
+        Messenger.AddListener<int>(EventID.MODEQUIP, OnEquipUpdate);
+        Messenger.AddListener<int>(EventID.UPDATESKILL, OnSkillUpdate);
     }
 
     /// <summary>

@@ -27,25 +27,25 @@ public class PackageEvent : BaseEvent
 	/// </summary>
 	private void Start()
     {
-		Messenger.AddListener(10650, UpdataGetShowBaglist);
-		Messenger.AddListener(10640, DelGetShowBaglist);
-		Messenger.AddListener(10630, ADDGetShowBaglist);
+		Messenger.AddListener(EventID.MODPROP, UpdataGetShowBaglist);
+		Messenger.AddListener(EventID.DELPROP, DelGetShowBaglist);
+		Messenger.AddListener(EventID.ADDPROP, ADDGetShowBaglist);
 		
         packwnd = WndMgr.Instance().GetWnd(WndID.WND_ID_PACKAGE) as PackageWnd;
-        Messenger.AddListener(10491, Open);
+        Messenger.AddListener(EventID.SESSION_USEPROP, Open);
         StartCoroutine(Delay());
-        Messenger.AddListener(10035, ShowList);
-        Messenger.AddListener(14014, seriesOpenBox);
+        Messenger.AddListener(EventID.NetBagData, ShowList);
+        Messenger.AddListener(EventID.SESSION_SERIES_OPEN_BOX, seriesOpenBox);
     }
 	
 	public override void Close()
 	{
-        Messenger.RemoveListener(10650, UpdataGetShowBaglist);
-		Messenger.RemoveListener(10640, DelGetShowBaglist);
-        Messenger.RemoveListener(10630, ADDGetShowBaglist);
-        Messenger.RemoveListener(10035, ShowList);
-        Messenger.RemoveListener(10491, Open);
-        Messenger.RemoveListener(14014, seriesOpenBox);
+        Messenger.RemoveListener(EventID.MODPROP, UpdataGetShowBaglist);
+		Messenger.RemoveListener(EventID.DELPROP, DelGetShowBaglist);
+        Messenger.RemoveListener(EventID.ADDPROP, ADDGetShowBaglist);
+        Messenger.RemoveListener(EventID.NetBagData, ShowList);
+        Messenger.RemoveListener(EventID.SESSION_USEPROP, Open);
+        Messenger.RemoveListener(EventID.SESSION_SERIES_OPEN_BOX, seriesOpenBox);
 		base.Close();
 	}
 	

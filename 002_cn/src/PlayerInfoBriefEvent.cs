@@ -11,8 +11,8 @@ public class PlayerInfoBriefEvent : BaseEvent
 	private void Start(){
 		wnd = WndMgr.Instance().GetWnd(WndID.WND_ID_PLAYERINFO_BRIEF) as PlayerInfoBriefWnd;
 
-        Messenger.AddListener(10500, UpdateInfor);
-        Messenger.AddListener(14007, UpdatePower);
+        Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfor);
+        Messenger.AddListener(EventID.CLIENT_Power, UpdatePower);
 	}
 	
 	/// <summary>
@@ -21,8 +21,8 @@ public class PlayerInfoBriefEvent : BaseEvent
 	/// </summary>
 	public override void Close()
 	{
-        Messenger.RemoveListener(10500, UpdateInfor);
-        Messenger.RemoveListener(14007, UpdatePower);
+        Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfor);
+        Messenger.RemoveListener(EventID.CLIENT_Power, UpdatePower);
 		base.Close();
 	}
 	

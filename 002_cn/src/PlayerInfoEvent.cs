@@ -31,8 +31,8 @@ public class PlayerInfoEvent : BaseEvent
         //Actor_Info
         Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfor);
         Messenger.AddListener(EventID.CLIENT_Power, UpdatePower);
-        Messenger.AddListener(14004, GetNoticeInfo);
-        Messenger.AddListener(14002, ShowVipAnimation);
+        Messenger.AddListener(EventID.ID_NOTICEINFO, GetNoticeInfo);
+        Messenger.AddListener(EventID.ONeventRequestvipMessage, ShowVipAnimation);
         //play Info
         Messenger.AddListener<int[]>(LandingAwardEvent.RESLIGHTBTN, ListenerOpenAwardClick);
         Messenger.AddListener(EventID.CLIENT_GETDAYSIGNINFO, ListenerSignAwardClick);
@@ -60,8 +60,8 @@ public class PlayerInfoEvent : BaseEvent
         //Actor_Info
         Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, UpdateInfor);
         Messenger.RemoveListener(EventID.CLIENT_Power, UpdatePower);
-        Messenger.RemoveListener(14004, GetNoticeInfo);
-        Messenger.RemoveListener(14002, ShowVipAnimation);
+        Messenger.RemoveListener(EventID.ID_NOTICEINFO, GetNoticeInfo);
+        Messenger.RemoveListener(EventID.ONeventRequestvipMessage, ShowVipAnimation);
         //play Info
         Messenger.RemoveListener<int[]>(LandingAwardEvent.RESLIGHTBTN, ListenerOpenAwardClick);
         Messenger.RemoveListener(EventID.CLIENT_GETDAYSIGNINFO, ListenerSignAwardClick);

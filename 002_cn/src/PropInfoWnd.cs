@@ -187,7 +187,7 @@ public class PropInfodropWnd: PopWndBase
 	{
 		// Event 10491 opens window 456. The listener is removed in Close, so InitEvent and Close
 		// must stay paired, or OpenBox would fire more than once.
-		Messenger.AddListener(10491,this.OpenBox);
+		Messenger.AddListener(EventID.SESSION_USEPROP,this.OpenBox);
 		GameTools.EventClick("PropInfodrop_obj_closeBt",this.wndObject,"closes");
 		GameTools.EventClick("PropInfodrop_obj_Open",this.wndObject,"open");
 
@@ -246,7 +246,7 @@ public class PropInfodropWnd: PopWndBase
 	public override void Close ()
 	{
         this.delayClose();
-		Messenger.RemoveListener(10491,OpenBox);
+		Messenger.RemoveListener(EventID.SESSION_USEPROP,OpenBox);
 
 	}
 

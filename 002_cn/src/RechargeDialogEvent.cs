@@ -17,7 +17,7 @@ public class RechargeDialogEvent : BaseEvent
         wnd = (RechargeDialogWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_RECHARGEDIALOG);
         // When the VIP data is not loaded, AddAwardItem runs later, on message 14002 from the
         // reply.
-        Messenger.AddListener(14002, wnd.AddAwardItem);
+        Messenger.AddListener(EventID.ONeventRequestvipMessage, wnd.AddAwardItem);
         if (!Manager<VipPriviligeMgr>.GetIns().Loaded)
         {
             SessionMgr.Instance().SendIsGotVipPrivilegeAward(); //展示vip动画
@@ -29,7 +29,7 @@ public class RechargeDialogEvent : BaseEvent
 
     public void OnCloseBtnClick()
     {
-        Messenger.RemoveListener(14002, wnd.AddAwardItem);
+        Messenger.RemoveListener(EventID.ONeventRequestvipMessage, wnd.AddAwardItem);
         WndMgr.Instance().CloseWnd(WndID.WND_ID_RECHARGEDIALOG);
     }
 
@@ -37,7 +37,7 @@ public class RechargeDialogEvent : BaseEvent
     {
         // The listener is removed before the recharge window opens. If that window fails to open,
         // this dialog stays open with no listener.
-        Messenger.RemoveListener(14002, wnd.AddAwardItem);
+        Messenger.RemoveListener(EventID.ONeventRequestvipMessage, wnd.AddAwardItem);
         RechargeWnd rechargeWnd = (RechargeWnd)WndMgr.Instance().ShowWnd(WndID.WND_ID_RECHARGE);
         if (rechargeWnd == null)
         {

@@ -14,10 +14,10 @@ public class RechargeEvent : BaseEvent
         this.wnd = (RechargeWnd) WndMgr.Instance().GetWnd(WndID.WND_ID_RECHARGE);
         Messenger.AddListener(14000, new Callback(this.OpenRechargeView));
         Messenger.AddListener(14029, new Callback(this.OpenRechargeView));
-        Messenger.AddListener(14002, new Callback(wnd.AddAwardItem));
-        Messenger.AddListener(14059, new Callback(wnd.AddRechargeItem));
-        Messenger.AddListener(10500, new Callback(wnd.UpdateRechargeWnd));
-        Messenger.AddListener(10490, new Callback(wnd.GetVipPrivilegeAward));
+        Messenger.AddListener(EventID.ONeventRequestvipMessage, new Callback(wnd.AddAwardItem));
+        Messenger.AddListener(EventID.RechargeListinfo, new Callback(wnd.AddRechargeItem));
+        Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO, new Callback(wnd.UpdateRechargeWnd));
+        Messenger.AddListener(EventID.SESSION_VIPGET, new Callback(wnd.GetVipPrivilegeAward));
         // The VIP award list is only built while the player is below the window's top VIP level;
         // if the award data is not loaded yet, the server is asked for it first.
         if (PlayerInfo.GetIns().viplv < wnd.maxVipLv)
@@ -111,12 +111,12 @@ public class RechargeEvent : BaseEvent
         base.Close();
         Messenger.RemoveListener(14000, new Callback(this.OpenRechargeView));
         Messenger.RemoveListener(14029, new Callback(this.OpenRechargeView));
-        Messenger.RemoveListener(14002, new Callback(this.wnd.AddAwardItem));
-        Messenger.RemoveListener(14059, new Callback(this.wnd.AddRechargeItem));
+        Messenger.RemoveListener(EventID.ONeventRequestvipMessage, new Callback(this.wnd.AddAwardItem));
+        Messenger.RemoveListener(EventID.RechargeListinfo, new Callback(this.wnd.AddRechargeItem));
         // The 10490 removal names GetVipPrivilegeAward, the method Start registered for that
         // event.
-        Messenger.RemoveListener(10490, new Callback(this.wnd.GetVipPrivilegeAward));
-        Messenger.RemoveListener(10500, new Callback(this.wnd.UpdateRechargeWnd));
+        Messenger.RemoveListener(EventID.SESSION_VIPGET, new Callback(this.wnd.GetVipPrivilegeAward));
+        Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO, new Callback(this.wnd.UpdateRechargeWnd));
     }
 
     private void OnCloseClick()

@@ -8,13 +8,13 @@ public partial class Session : MonoBehaviour
 	private static void HandleBrokenArrayPrepareInfo(string cmd)
 	{
 		SetBrokenPrepareInfo();
-		Messenger.Broadcast(52);
+		Messenger.Broadcast(EventID.BrokenArrayPrepareRefresh);
 	}
 
 	private static void HandleQuitBrokenArrayInfo(string cmd)
 	{
 		SetQuitBrokenInfo();
-		Messenger.Broadcast(53);
+		Messenger.Broadcast(EventID.BrokenArrayQuit);
 	}
 
 	private static void HandleDestroyBrokenArrayBrickInfo(string cmd)
@@ -308,12 +308,12 @@ public partial class Session : MonoBehaviour
 		{
 			Manager<MallMgr>.GetIns().AddMall(packageVo);
 		}
-		Messenger.Broadcast(11);
+		Messenger.Broadcast(EventID.ShopGetProps);
 	}
 
 	private static void HandShopBuy(string cmd)
 	{
-		Messenger.Broadcast(10365);
+		Messenger.Broadcast(EventID.MarketBuyingRS);
 	}
 
 	private static void HandleGetSocietyList(string cmd)
@@ -457,7 +457,7 @@ public partial class Session : MonoBehaviour
 			Manager<SendMessageMgr>.GetIns().Addlist(sysInfoVo);
 			Manager<SendMessageMgr>.GetIns().AddSystemlist(sysInfoVo);
 		}
-		Messenger.Broadcast(10046);
+		Messenger.Broadcast(EventID.INFOR_JUMP);
 	}
 
 	private static void HandAuction(string cmd)
@@ -492,7 +492,7 @@ public partial class Session : MonoBehaviour
 			auctionVo.timeOut = int.Parse(dictionary["timeOut"].ToString());
 			Manager<AuctionMgr>.GetIns().AddAuction(auctionVo);
 		}
-		Messenger.Broadcast(10047);
+		Messenger.Broadcast(EventID.GET_ACUTIONINFO);
 	}
 
 	private static void HandMyBuyInfo(string cmd)
@@ -528,7 +528,7 @@ public partial class Session : MonoBehaviour
 
 	private static void HandleFollowerLeap(string cmd)
 	{
-		Messenger.Broadcast(10050);
+		Messenger.Broadcast(EventID.FollowerLeap);
 	}
 
 	private static void HandleFollowerRecruit(string cmd)
@@ -558,7 +558,7 @@ public partial class Session : MonoBehaviour
 		Manager<MallMgr>.GetIns().count = int.Parse(jsonData["count"].ToString());
 		Manager<MallMgr>.GetIns().showFlag = int.Parse(jsonData["showFlag"].ToString());
 		Manager<MallMgr>.GetIns().followerInsid = int.Parse(jsonData["followerInstid"].ToString());
-		Messenger.Broadcast(47);
+		Messenger.Broadcast(EventID.FollowerShopRecruit);
 	}
 
 	private static void HandFollowerSeriesRecruit(string cmd)
@@ -583,7 +583,7 @@ public partial class Session : MonoBehaviour
 			Manager<MallMgr>.GetIns().isFirstTime[j] = int.Parse(list2[j].ToString());
 		}
 		Manager<MallMgr>.GetIns().showFlag = int.Parse(jsonData["showFlag"].ToString());
-		Messenger.Broadcast(14013);
+		Messenger.Broadcast(EventID.FollowerSeriesRecruit);
 	}
 
 	private static void HandleFollowerInherit(string cmd)
@@ -599,7 +599,7 @@ public partial class Session : MonoBehaviour
 		followerVo.hpValue = int.Parse(jsonData["hp"].ToString());
 		followerVo.dexValue = int.Parse(jsonData["intellect"].ToString());
 		followerVo.ConsumePotential = int.Parse(jsonData["potential"].ToString());
-		Messenger.Broadcast(10080, followerVo);
+		Messenger.Broadcast(EventID.FollowerCultivate, followerVo);
 	}
 
 	private static void HandleFollowerCultivateInfo(string cmd)
@@ -615,12 +615,12 @@ public partial class Session : MonoBehaviour
 		{
 			num = int.Parse(jsonData["potential"].ToString());
 		}
-		Messenger.Broadcast(10075, followerVo, num);
+		Messenger.Broadcast(EventID.GetCultivateInfo, followerVo, num);
 	}
 
 	private static void HandleFollowerCultivateAccept(string cmd)
 	{
-		Messenger.Broadcast(10081);
+		Messenger.Broadcast(EventID.CultivateAccept);
 	}
 
 	private static void HandleFollowerExchange(string cmd)
@@ -678,7 +678,7 @@ public partial class Session : MonoBehaviour
 
 	private static void HandleEquipMake(string cmd)
 	{
-		Messenger.Broadcast(10150, int.Parse(jsonData["instid"].ToString()));
+		Messenger.Broadcast(EventID.GEN_EQUIP, int.Parse(jsonData["instid"].ToString()));
 	}
 
 	private static void HandleEquipSale(string cmd)
@@ -700,7 +700,7 @@ public partial class Session : MonoBehaviour
 
 	private static void HandleUniqueSkillUp(string cmd)
 	{
-		Messenger.Broadcast(10180);
+		Messenger.Broadcast(EventID.TruntkSkillUp);
 	}
 
 	private static void HandleToggleRush(string cmd)
@@ -727,13 +727,13 @@ public partial class Session : MonoBehaviour
 		Manager<DropMgr>.GetIns().battleResult = int.Parse(jsonData["battleResult"].ToString());
 		Manager<DropMgr>.GetIns().star = int.Parse(jsonData["star"].ToString());
 		Manager<DropMgr>.GetIns().totalCount = int.Parse(jsonData["totalCount"].ToString());
-		Messenger.Broadcast(43);
+		Messenger.Broadcast(EventID.DropRush);
 	}
 
 	private static void HandleBrokenArrayRefresh(string cmd)
 	{
 		SetBrokenInfo();
-		Messenger.Broadcast(48);
+		Messenger.Broadcast(EventID.DestroysMaganagerRefresh);
 	}
 
 	private static void HandleBrokenArrayRush(string cmd)

@@ -177,7 +177,7 @@ public partial class Session : MonoBehaviour
 
         // Current stamina is set only after the timer fields, so listeners of this event see both
         // updated together.
-        Messenger.Broadcast(14007);
+        Messenger.Broadcast(EventID.CLIENT_Power);
     }
 
     //----------------------------------------
@@ -311,7 +311,7 @@ public partial class Session : MonoBehaviour
         }
 
         // 派发事件
-        Messenger.Broadcast(14015);
+        Messenger.Broadcast(EventID.GetGMImation);
     }
 
     //------------------------------------------------------

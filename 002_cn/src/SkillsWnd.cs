@@ -92,7 +92,7 @@ public class SkillsWnd : BaseWnd
         // Listens for message 10033, which triggers OnSkillInfoDelegate once skill data arrives.
         // The matching removal is in Close, so each Show must be paired with a Close or the
         // handler is registered twice.
-        Messenger.AddListener(10033, OnSkillInfoDelegate);
+        Messenger.AddListener(EventID.NetSkillData, OnSkillInfoDelegate);
 
         skillEvent = wndObject.GetComponent<SkillsEvent>();
 
@@ -156,7 +156,7 @@ public class SkillsWnd : BaseWnd
         // Slides the panel down while the window runs its delayed close.
         iTween.MoveTo(skills_panel, iTween.Hash("y", -2.5f, "time", 0.5f, "easetype", "easeInCubic"));
 
-        Messenger.RemoveListener(10033, OnSkillInfoDelegate);
+        Messenger.RemoveListener(EventID.NetSkillData, OnSkillInfoDelegate);
 
         delayClose();
         Music.getInit().PlaySound("FaerieHide");

@@ -26,13 +26,13 @@ public class SocietyEvent:BaseEvent
 		passChapter_particle_prefab=PrefabMgr.Instance().GetPrefab("gong_xi_guo_guan");
 		
 		//添加监听事件
-		Messenger.AddListener<int,int>(10190,OnToggleRushDelegate);		//快速战斗
-		Messenger.AddListener<int>(10800,wnd.UpdateToggle);		//章节状态修改
-		Messenger.AddListener<int>(10300,OnEateDelegate);		//扫荡
+		Messenger.AddListener<int,int>(EventID.DROP_UPDATE_INFO,OnToggleRushDelegate);		//快速战斗
+		Messenger.AddListener<int>(EventID.EventToggleUpdate,wnd.UpdateToggle);		//章节状态修改
+		Messenger.AddListener<int>(EventID.SESSION_GET_CHAPTER_FORCE,OnEateDelegate);		//扫荡
 		Messenger.AddListener(9999,OnBattleEnd);		//战斗结束
 		Messenger.AddListener(10191,ShowFightingInfo);	//显示章节战斗结果
-		Messenger.AddListener(10500,OpenNextToggle); //开启下一个章节菜单
-		Messenger.AddListener(70,UpdateGameDisconnect);	//网络连接断开
+		Messenger.AddListener(EventID.SESSION_UPDATE_USER_INFO,OpenNextToggle); //开启下一个章节菜单
+		Messenger.AddListener(EventID.GameDisconnection,UpdateGameDisconnect);	//网络连接断开
 	}
 	
 	public override void Show()
@@ -194,13 +194,13 @@ public class SocietyEvent:BaseEvent
 		// The particle is cleared before unsubscribing so no effect outlives the screen.
 		ClearParticle();
 		
-		Messenger.RemoveListener<int,int>(10190,OnToggleRushDelegate);
-		Messenger.RemoveListener<int>(10800,wnd.UpdateToggle);
-		Messenger.RemoveListener<int>(10300,OnEateDelegate);
+		Messenger.RemoveListener<int,int>(EventID.DROP_UPDATE_INFO,OnToggleRushDelegate);
+		Messenger.RemoveListener<int>(EventID.EventToggleUpdate,wnd.UpdateToggle);
+		Messenger.RemoveListener<int>(EventID.SESSION_GET_CHAPTER_FORCE,OnEateDelegate);
 		Messenger.RemoveListener(9999,OnBattleEnd);
 		Messenger.RemoveListener(10191,ShowFightingInfo);
-		Messenger.RemoveListener(10500,OpenNextToggle);
-		Messenger.RemoveListener(70,			UpdateGameDisconnect);
+		Messenger.RemoveListener(EventID.SESSION_UPDATE_USER_INFO,OpenNextToggle);
+		Messenger.RemoveListener(EventID.GameDisconnection,			UpdateGameDisconnect);
 		
 		base.Close();
 		Music.getInit().FadeInBGMusic("Default",2.5f,2.5f,true);	

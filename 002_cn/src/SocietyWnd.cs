@@ -63,7 +63,7 @@ public class SocietyWnd : BaseWnd
         toggleParent = GameTools.GetGameObject("SubLeversPanel", GetWndGameObject());
         // Chapter data arrives by message 10034; the listener is removed in Close, so a reopened
         // window registers it again here.
-        Messenger.AddListener<int>(10034, LoadToggle);
+        Messenger.AddListener<int>(EventID.NetToggleData, LoadToggle);
         ToggleParent_initLocalPostion = toggleParent.transform.localPosition;
     }
     public override void Show()
@@ -75,7 +75,7 @@ public class SocietyWnd : BaseWnd
 
     public override void Close()
     {
-        Messenger.RemoveListener<int>(10034, LoadToggle);
+        Messenger.RemoveListener<int>(EventID.NetToggleData, LoadToggle);
         // The slide-out tween runs first and delayClose lets it finish before the window is torn
         // down.
         iTween.MoveTo(society_panel, iTween.Hash("y", -2.5f, "time", 0.5f, "easetype", "easeInCubic"));

@@ -318,31 +318,31 @@ public class TrainingEvent : BaseEvent
         Messenger.AddListener(10320, OnHuntSlaveRush);//狩猎随从
         Messenger.AddListener<int>(14012, OnReleaseSlave);//解救随从
         Messenger.AddListener(10039, OnSwordCallBack);//获取论剑信息
-        Messenger.AddListener(10280, getSwordFightInfo);//发送论剑战斗匹配
-        Messenger.AddListener(10290, getSwordGetMoneyInfo);//发送领取银币的信息
-        Messenger.AddListener(10293, getExtraSwordTimesINfo);//刷新或者挑战缺少次数信息
-        Messenger.AddListener(11170, getUpdateSwordInfo);//刷新次数之后的信息
+        Messenger.AddListener(EventID.SESSION_SWORD_RUSH, getSwordFightInfo);//发送论剑战斗匹配
+        Messenger.AddListener(EventID.SESSION_SWORD_GET, getSwordGetMoneyInfo);//发送领取银币的信息
+        Messenger.AddListener(EventID.SESSION_SWORD_EXTRATIMES, getExtraSwordTimesINfo);//刷新或者挑战缺少次数信息
+        Messenger.AddListener(EventID.SwordFight_ID, getUpdateSwordInfo);//刷新次数之后的信息
 
-        Messenger.AddListener(10291, getLunJianLineUpinfo);//论剑阵型信息
-        Messenger.AddListener(10292, getLunJianLooKInfo);//查看阵容信息
+        Messenger.AddListener(EventID.SWORD_VIEW_OTHER_INFO, getLunJianLineUpinfo);//论剑阵型信息
+        Messenger.AddListener(EventID.SWORD_LOOK_SIDE_UPDATE, getLunJianLooKInfo);//查看阵容信息
         Messenger.AddListener(9999, OnBattleEnd);//战斗结束
-        Messenger.AddListener(10038, GetBreakArrayInfo);//刷新破阵列表
-        Messenger.AddListener(12110, GetBreakArrayPrepareInfo);// 团队列表信息
+        Messenger.AddListener(EventID.TOWER_PACKAGE_PRE_OPEN, GetBreakArrayInfo);//刷新破阵列表
+        Messenger.AddListener(EventID.TOWER_PREVIEW_UPDATE, GetBreakArrayPrepareInfo);// 团队列表信息
         Messenger.AddListener(10210, GetBreakArrayFight);// 获取战报成功
-        Messenger.AddListener(10200, GetBreakArrayRefresh);// 工会刷新回调
-        Messenger.AddListener(12111, GetQuitBreakArray);// 工会离开回调
+        Messenger.AddListener(EventID.TOWER_PACKAGE_REFRESH, GetBreakArrayRefresh);// 工会刷新回调
+        Messenger.AddListener(EventID.TOWER_COMLETE_UPDATE, GetQuitBreakArray);// 工会离开回调
         Messenger.AddListener(12112, GetDestroyBreakArrayBrick);// 摧毁工会破阵砖块回调
 
-        Messenger.AddListener(10037, GetResidueInfo);//残片列表回调
-        Messenger.AddListener(10270, getChapterTransform);//芯片合成回调
-        Messenger.AddListener<int>(10710, UpdateResidue);//重新获取全部列表回调
-        Messenger.AddListener<int>(10600, AddSkillInfo);// 合成技能信息
-        Messenger.AddListener<int>(10700, DeleteResidueInfo);//刷新残片列表
+        Messenger.AddListener(EventID.GATE_INFO_UPDATE, GetResidueInfo);//残片列表回调
+        Messenger.AddListener(EventID.SESSION_RESIDUECHAPTERTRANSFORM, getChapterTransform);//芯片合成回调
+        Messenger.AddListener<int>(EventID.MODSKILLCHIP, UpdateResidue);//重新获取全部列表回调
+        Messenger.AddListener<int>(EventID.MODSKILL, AddSkillInfo);// 合成技能信息
+        Messenger.AddListener<int>(EventID.DELSKILLCHIP, DeleteResidueInfo);//刷新残片列表
         Messenger.AddListener<int>(404, ResidueError);  //错误消息显示回调
-        Messenger.AddListener(10033, OnSkillLoad);  //技能数据下载完成
-        Messenger.AddListener(10032, OnEquipLoad);  //装备信息下载完成
+        Messenger.AddListener(EventID.NetSkillData, OnSkillLoad);  //技能数据下载完成
+        Messenger.AddListener(EventID.NetEquipData, OnEquipLoad);  //装备信息下载完成
 
-        Messenger.AddListener(54, Destory1Wait);
+        Messenger.AddListener(EventID.AddListDisap, Destory1Wait);
 
         //龙脉
         Messenger.AddListener<int>(14022, OnOccupyDragon);
@@ -353,10 +353,10 @@ public class TrainingEvent : BaseEvent
         Messenger.AddListener(14045, GetSuppressViewFormationInfo);
         Messenger.AddListener(14044, GetSuppressBattleCallback);
         Messenger.AddListener(14042, GetSuppressInfoCallback);
-        Messenger.AddListener(14041, GetSuppressRewardInfo);
+        Messenger.AddListener(EventID.ID_AWARDNOTIFYRESULT, GetSuppressRewardInfo);
         Messenger.AddListener(14047, GetSuppressCountDownCallback);
 
-        Messenger.AddListener(70, UpdateGameDisconnect);
+        Messenger.AddListener(EventID.GameDisconnection, UpdateGameDisconnect);
     }
 
     /// <summary>
@@ -376,29 +376,29 @@ public class TrainingEvent : BaseEvent
         Messenger.RemoveListener(10320, OnHuntSlaveRush);
         Messenger.RemoveListener<int>(14012, OnReleaseSlave);
         Messenger.RemoveListener(10039, OnSwordCallBack);
-        Messenger.RemoveListener(10290, getSwordGetMoneyInfo);
-        Messenger.RemoveListener(11170, getUpdateSwordInfo);
+        Messenger.RemoveListener(EventID.SESSION_SWORD_GET, getSwordGetMoneyInfo);
+        Messenger.RemoveListener(EventID.SwordFight_ID, getUpdateSwordInfo);
 
-        Messenger.RemoveListener(10280, getSwordFightInfo);
-        Messenger.RemoveListener(10293, getExtraSwordTimesINfo);
-        Messenger.RemoveListener(10291, getLunJianLineUpinfo);
-        Messenger.RemoveListener(10038, GetBreakArrayInfo);
-        Messenger.RemoveListener(12110, GetBreakArrayPrepareInfo);
-        Messenger.RemoveListener(10200, GetBreakArrayRefresh);
-        Messenger.RemoveListener(12111, GetQuitBreakArray);
+        Messenger.RemoveListener(EventID.SESSION_SWORD_RUSH, getSwordFightInfo);
+        Messenger.RemoveListener(EventID.SESSION_SWORD_EXTRATIMES, getExtraSwordTimesINfo);
+        Messenger.RemoveListener(EventID.SWORD_VIEW_OTHER_INFO, getLunJianLineUpinfo);
+        Messenger.RemoveListener(EventID.TOWER_PACKAGE_PRE_OPEN, GetBreakArrayInfo);
+        Messenger.RemoveListener(EventID.TOWER_PREVIEW_UPDATE, GetBreakArrayPrepareInfo);
+        Messenger.RemoveListener(EventID.TOWER_PACKAGE_REFRESH, GetBreakArrayRefresh);
+        Messenger.RemoveListener(EventID.TOWER_COMLETE_UPDATE, GetQuitBreakArray);
         Messenger.RemoveListener(12112, GetDestroyBreakArrayBrick);
         Messenger.RemoveListener(10210, GetBreakArrayFight);
         Messenger.RemoveListener(9999, OnBattleEnd);
-        Messenger.RemoveListener(10292, getLunJianLooKInfo);
-        Messenger.RemoveListener(10037, GetResidueInfo);
-        Messenger.RemoveListener(10270, getChapterTransform);
-        Messenger.RemoveListener<int>(10710, UpdateResidue);
-        Messenger.RemoveListener<int>(10600, AddSkillInfo);
-        Messenger.RemoveListener<int>(10700, DeleteResidueInfo);
+        Messenger.RemoveListener(EventID.SWORD_LOOK_SIDE_UPDATE, getLunJianLooKInfo);
+        Messenger.RemoveListener(EventID.GATE_INFO_UPDATE, GetResidueInfo);
+        Messenger.RemoveListener(EventID.SESSION_RESIDUECHAPTERTRANSFORM, getChapterTransform);
+        Messenger.RemoveListener<int>(EventID.MODSKILLCHIP, UpdateResidue);
+        Messenger.RemoveListener<int>(EventID.MODSKILL, AddSkillInfo);
+        Messenger.RemoveListener<int>(EventID.DELSKILLCHIP, DeleteResidueInfo);
         Messenger.RemoveListener<int>(404, ResidueError);
-        Messenger.RemoveListener(10033, OnSkillLoad);
-        Messenger.RemoveListener(10032, OnEquipLoad);
-        Messenger.RemoveListener(54, Destory1Wait);
+        Messenger.RemoveListener(EventID.NetSkillData, OnSkillLoad);
+        Messenger.RemoveListener(EventID.NetEquipData, OnEquipLoad);
+        Messenger.RemoveListener(EventID.AddListDisap, Destory1Wait);
         //龙脉
         Messenger.RemoveListener<int>(14022, OnOccupyDragon);
         Messenger.RemoveListener<int>(14028, OnGetAssistLineUpInfo);
@@ -408,10 +408,10 @@ public class TrainingEvent : BaseEvent
         Messenger.RemoveListener(14045, GetSuppressViewFormationInfo);
         Messenger.RemoveListener(14044, GetSuppressBattleCallback);
         Messenger.RemoveListener(14042, GetSuppressInfoCallback);
-        Messenger.RemoveListener(14041, GetSuppressRewardInfo);
+        Messenger.RemoveListener(EventID.ID_AWARDNOTIFYRESULT, GetSuppressRewardInfo);
         Messenger.RemoveListener(14047, GetSuppressCountDownCallback);
 
-        Messenger.RemoveListener(70, UpdateGameDisconnect);
+        Messenger.RemoveListener(EventID.GameDisconnection, UpdateGameDisconnect);
         if (Manager<DestroysMgr>.GetIns().lineUplist != null)
         {
             Manager<DestroysMgr>.GetIns().lineUplist.Clear();

@@ -57,7 +57,7 @@ public class TransferEvent : BaseEvent
 		transfer_panel = GameTools.GetGameObject ("transfer_panel",this.gameObject);
 		// Both listeners are added on every Show and removed in Close, so Show and Close must stay
 		// paired or handlers will stack up.
-		Messenger.AddListener(10630, OnAddProp);
+		Messenger.AddListener(EventID.ADDPROP, OnAddProp);
 		Messenger.AddListener(10070,TransferAnimation);
 	}
 
@@ -70,7 +70,7 @@ public class TransferEvent : BaseEvent
 	{
 		base.Close ();
 		Messenger.RemoveListener(10070,TransferAnimation);
-		Messenger.RemoveListener(10630, OnAddProp);
+		Messenger.RemoveListener(EventID.ADDPROP, OnAddProp);
 	}
 	//购买药材 返回处理
 	void OnAddProp()

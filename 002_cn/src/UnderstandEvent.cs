@@ -19,8 +19,8 @@ public class UnderstandEvent : BaseEvent
 		// other value as failure.
 		Messenger.AddListener<int>(10170,SkillAwaken);
 		Messenger.AddListener<int>(10171,SkillAwaken);
-		Messenger.AddListener<int>(10620,UpDateSkill);
-		Messenger.AddListener<int>(10560 ,UpDateFoll);
+		Messenger.AddListener<int>(EventID.UPDATESKILL,UpDateSkill);
+		Messenger.AddListener<int>(EventID.UPDATEFOLLOWER ,UpDateFoll);
 		
 		if(!Manager<SkillMgr>.GetIns().Loaded)
 		{
@@ -40,8 +40,8 @@ public class UnderstandEvent : BaseEvent
 		ClearParticle();
 		Messenger.RemoveListener<int>(10170,SkillAwaken);
 		Messenger.RemoveListener<int>(10171,SkillAwaken);
-		Messenger.RemoveListener<int>(10620,UpDateSkill);
-		Messenger.RemoveListener<int>(10560 ,UpDateFoll);
+		Messenger.RemoveListener<int>(EventID.UPDATESKILL,UpDateSkill);
+		Messenger.RemoveListener<int>(EventID.UPDATEFOLLOWER ,UpDateFoll);
 		base.Close ();
 	}
 	public void Error_CallBack(int error)
@@ -110,7 +110,7 @@ public class UnderstandEvent : BaseEvent
 		WndMgr.Instance().CloseWnd(WndID.WND_ID_UNDERSTAND);
 		// Broadcast 57 only happens if an awaken request was sent during this visit.
 		if(IsQianHua){
-			Messenger.Broadcast(57);
+			Messenger.Broadcast(EventID.SKILL_UNDERSTAND_BTN_CLICK);
 		}
 		TrainingWnd wnd = (TrainingWnd)WndMgr.Instance().GetWnd(WndID.WND_ID_TRAINING);
 		if(wnd != null ){
