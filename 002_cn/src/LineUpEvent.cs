@@ -1954,8 +1954,8 @@ public class LineUpEvent : BaseEvent
             selectVo = lstSelect[0].GetComponent<UIData>().Data;
             if (!selectData.Data.GetType().Equals(typeof(FollowerVo)))
             {
-                // The target slot holds no follower, so 0 is sent as the outgoing follower's id
-                // and the new follower is simply placed.
+                // The target slot holds no follower, so the new follower goes as srcid with 0 as
+                // targetid and is simply placed.
                 SessionMgr.Instance().SendFollowerReplace((uint)((FollowerVo)selectVo).instId, 0, (uint)wnd.GetCurLineUpType(), (uint)iCurIndex);
             }
             else
