@@ -14,9 +14,9 @@ public class Android360Listener : BaseListener
     //成功示例 : android360_loginCallBack(AccessToken + "&" + RefreshToken + "&" + result.getName() + "&" + qid);
     public static string code = null;
     /// <summary>
-    /// Expects at least three '&amp;'-separated fields: access token, refresh token, name. Extra
-    /// fields such as qid are ignored. Empty or short messages return early and leave earlier
-    /// values in place.
+    /// Expects at least three '&amp;'-separated fields: access token, refresh token, name, then the
+    /// qid, which becomes the platform UID (the name stands in when it is missing). Empty or short
+    /// messages return early and leave earlier values in place.
     /// </summary>
     void android360_loginCallBack(string msg)
     {
@@ -33,8 +33,7 @@ public class Android360Listener : BaseListener
         AccessToken = msgList[0];
         RefreshToken = msgList[1];
         NickName = msgList[2];
-        // The name, not an id field, becomes the platform UID.
-        PlatSDKInfo.UID = NickName;
+        PlatSDKInfo.UID = msgList.Length > 3 ? msgList[3] : NickName;
 	OpenFirstLogin ();
         GameTools.SetFirstLoginUserName(NickName);
     }

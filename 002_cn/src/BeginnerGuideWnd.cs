@@ -879,14 +879,15 @@ public class BeginnerGuideWnd : BaseWnd {
 		if( stepID == ( int ) GuideStep.s76 || stepID == ( int ) GuideStep.s77 )
 		{
 			TrainingWnd trainingWnd = ( TrainingWnd )WndMgr.Instance().GetWnd( ( int )WndID.WND_ID_TRAINING );
-			GameObject obj = trainingWnd.trainingBreakArrayLG;
+			GameObject obj = trainingWnd != null ? trainingWnd.trainingBreakArrayLG : null;
 			if( obj != null ) {
 				originBtn = GameTools.GetGameObject( buttonName, obj );
 			}else {
+				originBtn = null;
 				GDebug.Log5( " 没找到 4_BreakArrayLGItem(Clone) " );
 			}
 			
-			if( !originBtn.activeInHierarchy ) {
+			if( originBtn == null || !originBtn.activeInHierarchy ) {
 				SetBtnNormal();
 				SessionMgr.Instance().SendGuideUpdate( stepID, 2, -1, "\"\"" );
 				SetBeginnerGuideVisible( false, 0 );
@@ -1633,6 +1634,9 @@ public class BeginnerGuideWnd : BaseWnd {
 			if( suffice ) {
 				break;
 			}
+		}
+		if( !suffice ) {
+			return;
 		}
 		
 		BeginnersGuideMessenger.Broadcast< int >( ( int ) GuideBroadcastType.TriggerGuide, ( int ) TriggerGuideIndex.EquipCompose );

@@ -106,6 +106,8 @@ public class ForgeWnd : PopWndBase
 	public void SetDrawing( PatternVo pattern )
 	{
 		needNum = 0;
+		bCanForge = true;
+		isHaveGen = false;
 		
 		patternVo = pattern;
 		equipInsID = 0;
@@ -209,7 +211,10 @@ public class ForgeWnd : PopWndBase
 			lblNum.text = GameTools.EncodeColor(Color.green) + GameTools.FormatDigitText(haveNum) + "/" + GameTools.FormatDigitText(needCount);
 		}
 		else
+		{
 			lblNum.text = GameTools.EncodeColor(Color.red) + GameTools.FormatDigitText(haveNum) + "/" + GameTools.FormatDigitText(needCount);
+			bCanForge = false;
+		}
 		GameTools.EventClick("Forge_Btn_lHightMaterial1", wndObject, "OnProduceBtnClickOther");
 		
 		

@@ -38,7 +38,7 @@ public class JFSocket {
     private int currConnectServerIndex = -1;
     /// <summary>
     /// Shared by all four read loops, which call UpdateReciveData from thread-pool callbacks, and
-    /// read by the game through GetReciveDataMap.
+    /// read by the game through GetReciveDataMap; each use locks the map.
     /// </summary>
     static Dictionary<int, string> reciveDataMap = new Dictionary<int, string>();
     private ManualResetEvent TimeoutObject = new ManualResetEvent(false);
@@ -126,8 +126,10 @@ public class JFSocket {
     /// is static and key 0 already exists.
     /// </summary>
     public void UpdateReciveData(string data) {
-        reciveID++;
-        reciveDataMap.Add(reciveID, data);
+        lock (reciveDataMap) {
+            reciveID++;
+            reciveDataMap.Add(reciveID, data);
+        }
     }
 
     public Dictionary<int, string> GetReciveDataMap() {
@@ -135,7 +137,9 @@ public class JFSocket {
     }
 
     public int GetReciveID() {
-        return reciveID;
+        lock (reciveDataMap) {
+            return reciveID;
+        }
     }
 
     /// <summary>
@@ -608,22 +612,27 @@ public class JFSocket {
                 connectInfo = "连接成功！状态:" + tcpclient.Connected;
                 // The read loop is chosen by currConnectServerIndex, which Connection sets just
                 // before TryConnect. Connecting two server types at once would let one callback
-                // start the wrong loop, so connects are expected one at a time.
+                // start the wrong loop, so connects are expected one at a time. The field is set
+                // here, before the first read, since its loop reads through the field.
                 switch (currConnectServerIndex)
                 {
                     case 0:
+                        tclient = tcpclient;
                         data = new byte[tcpclient.ReceiveBufferSize];
                         if (tcpclient.Connected) tcpclient.GetStream().BeginRead(data, 0, System.Convert.ToInt32(tcpclient.ReceiveBufferSize), ReceiveMessage, null);
                         break;
                     case 1:
+                        tclientEx = tcpclient;
                         dataEx = new byte[tcpclient.ReceiveBufferSize];
                         if (tcpclient.Connected) tcpclient.GetStream().BeginRead(dataEx, 0, System.Convert.ToInt32(tcpclient.ReceiveBufferSize), ReceiveMessageEx, null);
                         break;
                     case 2:
+                        tclientboss = tcpclient;
                         dataBoss = new byte[tcpclient.ReceiveBufferSize];
                         if (tcpclient.Connected) tcpclient.GetStream().BeginRead(dataBoss, 0, System.Convert.ToInt32(tcpclient.ReceiveBufferSize), ReceiveMessageboss, null);
                         break;
                     case 3:
+                        tclientChat = tcpclient;
                         dataChat = new byte[tcpclient.ReceiveBufferSize];
                         if (tcpclient.Connected) tcpclient.GetStream().BeginRead(dataChat, 0, System.Convert.ToInt32(tcpclient.ReceiveBufferSize), ReceiveMessageChat, null);
                         break;

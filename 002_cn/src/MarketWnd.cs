@@ -765,9 +765,6 @@ public class MarketWnd: BaseWnd
 
     public void ClearGiftList()
     {
-        // This empties the shared mall list, which is the same list ShowPropsPanel reads. A
-        // rebuild shows no gifts until the list is filled again, for example by ReadShopXlsx.
-        Manager<MallMgr>.GetIns().GetMalllist().Clear();
         if (!NGUITools.GetActive(giftBagPanel))
         {
             NGUITools.SetActive(giftBagPanel, true);

@@ -19,15 +19,15 @@ public class MaterialVo : IComparer<MaterialVo>
 		// cType and uLevel must parse as integers, or int.Parse throws.
 		int xM = int.Parse (BaseData.GetInst ().GetPropData (x.resId) ["cType"].ToString ());
 		int yM = int.Parse (BaseData.GetInst ().GetPropData (y.resId) ["cType"].ToString ());
-		// cType 14 to 16 sorts ahead of cType 7 or above 23, whatever the levels.
+		// cType 14 to 16 sorts ahead of every other cType, whatever the levels.
 		if (xM > 13 && xM < 17) {
-			if (yM == 7 || yM > 23) {
+			if (yM < 14 || yM > 16) {
 				return -1;
 			}
 		}
 
 		if (yM > 13 && yM < 17) {
-			if (xM == 7 || xM > 23) {
+			if (xM < 14 || xM > 16) {
 				return 1;
 			}
 		}

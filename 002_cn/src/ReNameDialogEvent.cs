@@ -83,7 +83,6 @@ public class ReNameDialogEvent : BaseEvent
         if (num <= 14 && _nameInput.text.IndexOf(" ") == -1)
         {
             SessionMgr.Instance().SendReName(_nameInput.text);
-            onReNameCallBack();
         }
         else
         {

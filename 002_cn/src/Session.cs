@@ -55,12 +55,14 @@ public partial class Session : MonoBehaviour
         // The cursor still jumps back to the lower ID.
         for (int i = 0; i < dis ; i ++) {
             int currID = start + i + 1;
-            if (!reciveDataMap.ContainsKey(currID)) {
-                GDebug.Log5("GetDataCircle 43__:" + currID);
-                return;
+            string data;
+            lock (reciveDataMap) {
+                if (!reciveDataMap.ContainsKey(currID)) {
+                    GDebug.Log5("GetDataCircle 43__:" + currID);
+                    return;
+                }
+                data = reciveDataMap[currID];
             }
-
-            string data = reciveDataMap[currID];
             // An empty string is dropped without any handling, but it is still removed from the
             // map below.
             if (data.Length > 0) {
@@ -121,7 +123,7 @@ public partial class Session : MonoBehaviour
             // The entry is removed only after it has been handled. If a handler throws, this line
             // is not reached, the entry stays in the map, and the rest of the batch is abandoned
             // for this tick.
-            reciveDataMap.Remove(currID);
+            lock (reciveDataMap) reciveDataMap.Remove(currID);
         }
     }
 

@@ -108,9 +108,9 @@ public class SystemInfoWnd : PopWndBase
 		UILabel _Name_Lbl = GameTools.GetComponent<UILabel>("SystemItem_Lbl_Name", obj);
 		UILabel _Time_Lbl = GameTools.GetComponent<UILabel>("SystemItem_Lbl_Time", obj);
         _Name_Lbl.text = msgItem.name;
-        // The label shows the "id" field of the prompt record for messageId; a missing record or
+        // The label shows the "des" text of the prompt record for messageId; a missing record or
         // field throws here.
-        _Des_Lbl.text = BaseData.GetInst().GetPromptData(msgItem.messageId)["id"].ToString();
+        _Des_Lbl.text = BaseData.GetInst().GetPromptData(msgItem.messageId)["des"].ToString();
         _Time_Lbl.text = GetLetterTimeText(msgItem.timestamp);
 	}
 

@@ -564,12 +564,12 @@ public class UnderstandWnd : PopWndBase
 	{
 		this.ResetPreSkillVo();
 		this.skillVo = s;
-		// Runs before the null check and copies from the skillVo that was just assigned.
-		this.ResetCurSkillVo();
 		if (this.skillVo == null)
 		{
 			return;
 		}
+		// Copies from the skillVo that was just assigned.
+		this.ResetCurSkillVo();
 		this.jsdSkill = BaseData.GetInst().GetMixData(this.skillVo.resId);
 		int num = int.Parse(this.jsdSkill["itemid"].ToString());
 		this.jsdProp = BaseData.GetInst().GetPropData(num);

@@ -1265,9 +1265,11 @@ public  class parentSkill : MonoBehaviour {
         int cardShakeTGT = (int)param[0];
         int cardShakeTM = (int)param[1];
 
-        // Only the last hit on the last target attaches Des to its shake. That destroys this whole
-        // effect object once the final shake ends, 0.2 × speed seconds later.
-        if (cardShakeTGT == (targets.Length - 1) && cardShakeTM == (list_damageValues[cardShakeTGT].Count - 1))
+        // Only the last hit on the last target PlayKnife gave a hit attaches Des to its shake. That
+        // destroys this whole effect object once the final shake ends, 0.2 × speed seconds later.
+        int lastTarget = targets.Length - 1;
+        while (lastTarget > 0 && (targets[lastTarget] == null || lastTarget >= list_damageValues.Count || list_damageValues[lastTarget].Count == 0)) lastTarget--;
+        if (cardShakeTGT == lastTarget && cardShakeTM == (list_damageValues[cardShakeTGT].Count - 1))
         {
             iTween.ShakePosition(targets[cardShakeTGT],
                 iTween.Hash("x", 0.05,

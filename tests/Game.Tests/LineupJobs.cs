@@ -284,6 +284,12 @@ public partial class Jobs
         Assert.True(GameFixture.Click("ReNameDialog(Clone)/ReNameDialog_Btn_ReName"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "That name is not allowed."));
         Assert.Empty(game.Sent(14060));
+        // A name the server refuses (taken by another player) leaves the name and the dialog as they were.
+        GameFixture.Type("ReNameDialog(Clone)/ReNameDialog_input_lb", "Friend");
+        Assert.True(GameFixture.Click("ReNameDialog(Clone)/ReNameDialog_Btn_ReName"));
+        Assert.True(game.StepUntil(() => GameFixture.Tip() == "That name is taken."));
+        Assert.Equal("Tester", PlayerInfo.GetIns().name);
+        Assert.True(GameFixture.Shown("ReNameDialog(Clone)"));
         GameFixture.Type("ReNameDialog(Clone)/ReNameDialog_input_lb", "Hero");
         Assert.True(GameFixture.Click("ReNameDialog(Clone)/ReNameDialog_Btn_ReName"));
         Assert.True(game.StepUntil(() => GameFixture.Tip() == "Name changed."));
@@ -295,7 +301,7 @@ public partial class Jobs
         OpenRename();
         GameFixture.Type("ReNameDialog(Clone)/ReNameDialog_input_lb", "Tester");
         Assert.True(GameFixture.Click("ReNameDialog(Clone)/ReNameDialog_Btn_ReName"));
-        Assert.True(game.StepUntil(() => game.Sent(14060).Count == 2 && !GameFixture.Shown("LeaderInfo(Clone)")));
+        Assert.True(game.StepUntil(() => game.Sent(14060).Count == 3 && !GameFixture.Shown("LeaderInfo(Clone)")));
         Assert.Equal(0, Manager<PackageMgr>.GetIns().GetPropCount(71905));
         Assert.True(GameFixture.Shown("HomePage(Clone)"));
         game.Step(1);
